@@ -1,7 +1,4 @@
-using Holoville.HOTween;
-using Holoville.HOTween.Plugins;
 using System.Xml.Serialization;
-using ExitGames.Client.Photon;
 using Newtonsoft.Json;
 using UnityEngine;
 
@@ -9,11 +6,6 @@ using ICSharpCode.SharpZipLib.Tar;
 using ICSharpCode.SharpZipLib.GZip;
 using ICSharpCode.SharpZipLib.Zip;
 
-using UnityEngine.Advertisements;
-using GooglePlayGames;
-using GooglePlayGames.BasicApi.SavedGame;
-using GooglePlayGames.BasicApi;
-using UnityEngine.SocialPlatforms;
 
 public enum eLettersScore
 {
