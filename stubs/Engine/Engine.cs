@@ -27,6 +27,7 @@ namespace UnityEngine
 		/// <summary>Forgets the whole world: every object, coroutine and invoke (a new run of the player).</summary>
 		public static void Reset()
 		{
+			foreach (GameObject r in s_roots.ToArray()) DestroyNow(r);
 			s_roots.Clear(); s_behaviours.Clear(); s_coroutines.Clear(); s_invokes.Clear(); s_destroy.Clear();
 			lock (s_mainThread) s_mainThread.Clear();
 			s_pendingLevel = null; QuitRequested = false;
@@ -95,6 +96,7 @@ namespace UnityEngine
 			if (QuitRequested) return;
 			QuitRequested = true;
 			SendToAll("OnApplicationQuit", null);
+			PlayerPrefs.Save();
 			OnQuit?.Invoke(why);
 		}
 

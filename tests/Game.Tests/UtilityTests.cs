@@ -1,8 +1,10 @@
 using System.Linq;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
+	[Collection("game")]
 	public class UtilityTests
 	{
 		[Fact]
@@ -15,6 +17,20 @@ namespace Game.Tests
 			Assert.All(values, v => Assert.InRange(v, 3, 5));
 			Assert.Equal(new[] { 3, 4, 5 }, values.Distinct().OrderBy(v => v));
 			Assert.Equal(30, q.GetCount());
+		}
+
+		[Fact]
+		public void ClayLogCountsEveryListAndOpensTheErrorWindowInTheEditor()
+		{
+			new GameRun(RuntimePlatform.WindowsEditor);
+			ClayLog log = ClayLog.Inst;
+			Assert.Same(log, GameObject.Find("Singleton").GetComponent<ClayLog>());
+			log.Log("first", 1);
+			log.Log1("second");
+			Assert.False(log.bDebugWnd);
+			log.Log_Error("broken");
+			Assert.Equal(3, log.count);
+			Assert.True(log.bDebugWnd);
 		}
 	}
 }
