@@ -107,9 +107,7 @@ namespace Runner
 		/// <summary>A click as the UI camera delivers it (NGUI's OnClick notification).</summary>
 		public static void Click(GameObject go)
 		{
-			MethodInfo notify = Engine.FindType("UICamera")?.GetMethod("Notify", BindingFlags.Public | BindingFlags.Static);
-			if (notify != null) notify.Invoke(null, new object[] { go, "OnClick", null });
-			else go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+			if (!UICamera.HostClick(go)) Console.WriteLine("(" + go.name + " takes no click)");
 		}
 
 		static GameObject Create(string path)

@@ -149,7 +149,7 @@ namespace UnityEngine
 		{
 			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
 			{
-				Type t = a.GetType(name, false);
+				Type t = a.GetType(name, false) ?? a.GetType("UnityEngine." + name, false);
 				if (t != null) return t;
 			}
 			return null;

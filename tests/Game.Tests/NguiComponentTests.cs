@@ -1,0 +1,112 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	[Collection("game")]
+	public class NguiComponentTests
+	{
+		[Fact]
+		public void RouletteLightsStepOneSlotASecondWhileIdle()
+		{
+			var game = new GameRun();
+			game.Run("add Roulette NGRouletteLight", "wait 0.1");
+			var lights = GameObject.Find("Roulette").GetComponent<NGRouletteLight>().transLight;
+			Assert.All(lights, l => Assert.False(l.enabled));
+			game.Run("wait 1.2");
+			Assert.True(lights[1].enabled);
+			Assert.Equal(0f, lights[0].value);
+			string shown = game.Run("wait 1", "show Roulette");
+			Assert.True(lights[2].enabled);
+			Assert.False(lights[1].enabled);
+			Assert.Contains("transLight2 [TweenAlpha value=", shown);
+		}
+
+		[Fact]
+		public void RouletteLightsFollowTheWheelAndWrapTwelveToTheFirst()
+		{
+			var game = new GameRun();
+			game.Run("add Roulette NGRouletteLight", "wait 0.1");
+			var roulette = GameObject.Find("Roulette").GetComponent<NGRouletteLight>();
+			roulette.SetPosition(5);
+			Assert.True(roulette.transLight[5].enabled);
+			Assert.Equal(3f, roulette.transLight[5].duration);
+			roulette.SetPosition(12);
+			Assert.False(roulette.transLight[5].enabled);
+			Assert.True(roulette.transLight[0].enabled);
+		}
+
+		[Fact]
+		public void ClickOnAToggleOfAGroupTurnsTheOtherOff()
+		{
+			var game = new GameRun();
+			game.Run("add Tabs/A UIToggle", "add Tabs/B UIToggle");
+			var a = GameObject.Find("Tabs/A").GetComponent<UIToggle>();
+			var b = GameObject.Find("Tabs/B").GetComponent<UIToggle>();
+			a.group = b.group = 3;
+			a.value = true;
+			b.value = false;
+			game.Run("wait 0.1", "click Tabs/B");
+			string shown = game.Run("show Tabs");
+			Assert.Contains("A [UIToggle value=\"False\"]", shown);
+			Assert.Contains("B [UIToggle value=\"True\"]", shown);
+			game.Run("click Tabs/B");
+			Assert.True(b.value);
+		}
+
+		[Fact]
+		public void ButtonDelegatesPassTheirObjectOrNumberOnTheChosenTrigger()
+		{
+			var game = new GameRun();
+			game.Run("add Button UIButtonDelegate", "add Count UIButtonDelegateInt");
+			var got = new List<string>();
+			var button = GameObject.Find("Button").GetComponent<UIButtonDelegate>();
+			button.SetInputDelegate(go => got.Add(go.name));
+			var count = GameObject.Find("Count").GetComponent<UIButtonDelegateInt>();
+			count.SetInputDelegate(n => got.Add("n" + n), 7);
+			count.AddInputDelegate(n => got.Add("m" + n));
+			game.Run("click Button", "click Count");
+			Assert.Equal(new[] { "Button", "n7", "m7" }, got);
+			button.trigger = UIButtonDelegate.Trigger.OnDoubleClick;
+			game.Run("click Button");
+			Assert.Equal(3, got.Count);
+		}
+
+		[Fact]
+		public void ColorTweenReachesItsColourAndALightGoesOutAtBlack()
+		{
+			var game = new GameRun();
+			game.Run("add Lamp Light", "add Lamp/Label UILabel");
+			var lamp = GameObject.Find("Lamp");
+			TweenColorEx tween = TweenColorEx.Begin(lamp, 0.5f, Color.black);
+			game.Run("wait 0.7");
+			Assert.Equal(Color.black, lamp.GetComponentInChildren<UILabel>().color);
+			Assert.False(lamp.GetComponent<Light>().enabled);
+			Assert.False(tween.enabled);
+		}
+
+		[Fact]
+		public void SpriteStretchScalesWithTheScreenShape()
+		{
+			var game = new GameRun();
+			Screen.width = 2560; Screen.height = 1080;
+			try
+			{
+				game.Run("add Back UISprite", "add Back SpriteStretch", "wait 0.1");
+				Assert.Equal(1.333f, GameObject.Find("Back").transform.localScale.x, 2);
+			}
+			finally { Screen.width = 1280; Screen.height = 720; }
+		}
+
+		[Fact]
+		public void RenderQueueOfThePanelIsCopiedToItsMarkedRenderers()
+		{
+			var game = new GameRun();
+			game.Run("add Effect NGRenderQ", "add Effect/Panel_RenderQ UIPanel", "add Effect/Panel_RenderQ/Icon UISprite", "add Effect/Panel_RenderQ/RenderQData/Mesh MeshRenderer");
+			GameObject.Find("Effect/Panel_RenderQ").GetComponent<UIPanel>().startingRenderQueue = 3100;
+			game.Run("wait 0.2");
+			Assert.Equal(3100, GameObject.Find("Effect/Panel_RenderQ/RenderQData/Mesh").GetComponent<Renderer>().material.renderQueue);
+		}
+	}
+}
