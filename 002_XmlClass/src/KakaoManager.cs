@@ -1554,7 +1554,7 @@ public class KakaoManager : MonoBehaviour {
 
     #region ANDROID PLUGIN FUNCTION
 
-    static void CallActivityFunction(string methodName, params System.Object[] args)
+    public static void CallActivityFunction(string methodName, params System.Object[] args)
     {
         if (Application.platform != RuntimePlatform.Android)
             return;

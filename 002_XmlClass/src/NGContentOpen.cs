@@ -4,6 +4,10 @@ using UnityEngine;
 
 public class NGContentOpen : MonoBehaviour
 {
+    // 열림 종류 (OPENSYS_TABLE.bOpenType)
+    public static class OpenType { public const int ChangeDressUp = 5; }
+    public static class CONTENT_TYPE { public const int TIME = 6; }
+
     public TweenAlpha tweenAlpha;
     public UILabel labelTitle;
     public UILabel labelMessage;

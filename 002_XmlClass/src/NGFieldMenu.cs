@@ -49,7 +49,7 @@ public class NGFieldMenu : MonoBehaviour
 		// Otherwise two OK boxes open one after the other.
 		if (Managers.evnMgr._curRemainTime > 24f && Managers.evnMgr.RemainDate > 0)
 		{
-			EventScript.DialogStart();
+			Event_Script.DialogStart();
 			GameField.EnableActionState(0);
 			// GameField.funcMakeTent receives the button the player picked.
 			UIManager.Inst.ngMessageBox.Open(string.Empty, StringDefine.Get(3002), NGMessageBox.eMessageBoxType.okeycancel, new Action<NGMessageBox.eMessageBoxType>(GameField.funcMakeTent));

@@ -102,7 +102,7 @@ public class NGMessageBox : MonoBehaviour
 	}
 
 	//========================================================
-	public void Open(string title, string message, eMessageBoxType type, Action<eMessageBoxType> callback)
+	public void Open(string title, string message, eMessageBoxType type, Action<eMessageBoxType> callback = null)
 	{
 		// An empty btnName makes the other overload use the type switch.
 		Open(title, message, callback, type, new string[]{});

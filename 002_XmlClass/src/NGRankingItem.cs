@@ -159,7 +159,7 @@ public class NGRankingItem : MonoBehaviour
         {
             if (param == NGMessageBox.eMessageBoxType.okey)
             {
-                NGFriendInfo.szVisitButtonID = friendData.szUserID;
+                NGRanking.szVisitButtonID = friendData.szUserID;
                 Managers.Packet.sendFriendVisit(friendData.szUserID);
             }
         });

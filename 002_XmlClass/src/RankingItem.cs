@@ -72,7 +72,7 @@ public class RankingItem : MonoBehaviour {
 		                 {
 			if(param == NGMessageBox.eMessageBoxType.okey)
 			{
-				NGFriendInfo.szVisitButtonID = friendData.szUserID;
+				NGRanking.szVisitButtonID = friendData.szUserID;
 				Managers.Packet.sendFriendVisit(friendData.szUserID);
 			}
 		});

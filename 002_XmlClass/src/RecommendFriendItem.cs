@@ -45,7 +45,7 @@ public class RecommendFriendItem : MonoBehaviour {
             {
                 if (param == NGMessageBox.eMessageBoxType.okey)
                 {
-                    NGFriendInfo.szVisitButtonID = friendData.szUserID;
+                    NGRanking.szVisitButtonID = friendData.szUserID;
                     Managers.Packet.sendFriendVisit(friendData.szUserID);
                 }
             });

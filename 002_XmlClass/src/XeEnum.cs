@@ -186,7 +186,7 @@ public enum RotationState { eLeft, eLeftStand, eLeftReturn, eRight, eRightStand,
 /// <summary>
 /// PangPang and SeSeSe carry the same numbers as PANGPANG and SESESE in eKFGAME.
 /// </summary>
-public enum eKFGameType { Sum = 0, PangPang = 1, SeSeSe = 2 }
+public enum eKFGameType { Sum = 0, PangPang = 1, SeSeSe = 2, ALL = Sum, FILM_KF = PangPang, COSMETIC_KF = SeSeSe }
 public enum eFeverAni { NORMAL, ALERTGAGE, FEVERSTART, FEVERTIME, SLEEP }
 
 public enum RestSubType : int

@@ -65,6 +65,7 @@ public enum ePetState {
 	Complete,//하늘의 음식 받기
 	Menu, // 펫메뉴
 	FriendHelp,	// 길드원 도움
+	Normal,
 }
 
 public enum ePetMenu {
@@ -80,6 +81,7 @@ public enum ePetType {
 	Egg = 0,	
 	FlyPet,	// 드래곤
 	LandPet,	// 펭귄
+	Normal,
 }
 
 public enum ePetSNGMenu

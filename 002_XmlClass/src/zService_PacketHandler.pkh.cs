@@ -783,7 +783,7 @@ public partial class PacketHandler : MonoBehaviour
 
         this.SendPck(packet.Data);
 
-        szPresentAccount = szAccount;
+        Managers.FamilyData.szPresentAccount = szAccount;
     }
     #endregion
     #region ParserStoreTranPresent

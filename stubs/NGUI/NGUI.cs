@@ -144,6 +144,8 @@ public static class NGUITools
 	public static bool GetActive(Behaviour b) { return b && b.enabled && b.gameObject.activeInHierarchy; }
 	public static void SetActiveChildren(GameObject go, bool state) { foreach (Transform t in go.transform) t.gameObject.SetActive(state); }
 	public static T FindInParents<T>(GameObject go) where T : Component { return go == null ? null : go.GetComponentInParent<T>(); }
+	public static T FindInParents<T>(Transform t) where T : Component { return t == null ? null : t.GetComponentInParent<T>(); }
+	public static void SetLayer(GameObject go, int layer) { go.layer = layer; foreach (Transform t in go.transform) SetLayer(t.gameObject, layer); }
 	public static void Destroy(UnityEngine.Object o) { if (o) UnityEngine.Object.Destroy(o); }
 	public static void DestroyImmediate(UnityEngine.Object o) { if (o) UnityEngine.Object.DestroyImmediate(o); }
 	public static void MarkParentAsChanged(GameObject go) { }

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// 전투 상태.
+/// </summary>
+public class GameBattle : MonoBehaviour
+{
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+/// <summary>
+/// 생성 화면의 희망 직업 안내.
+/// </summary>
+public class NGCreateHopeGuide : MonoBehaviour
+{
+	public int nHopeIndex;
+
+	public void OpenHopeGuide(int nIndex)
+	{
+		nHopeIndex = nIndex;
+		gameObject.SetActive(true);
+	}
+}

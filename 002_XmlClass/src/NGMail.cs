@@ -1,0 +1,15 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+/// <summary>
+/// 우편함 패널.
+/// </summary>
+public class NGMail : MonoBehaviour
+{
+	public int mailCount;
+
+	public void Show(bool bShow)
+	{
+		gameObject.SetActive(bShow);
+	}
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+/// <summary>
+/// 월간 스케줄 패널: the row prefabs its lists are built from.
+/// </summary>
+public class NGMonthlySchedule : MonoBehaviour
+{
+	public GameObject schedulePrefab;
+	public GameObject scheduleRestPrefab;
+	public GameObject scheduleFieldPrefab;
+	public bool bInit;
+
+	public void Init()
+	{
+		bInit = true;
+	}
+}

@@ -1,0 +1,77 @@
+using UnityEngine;
+
+/// <summary>
+/// 펫 목록 한 칸: a pet's data and its row (icon, level, toggle, button).
+/// </summary>
+public class NGPet : MonoBehaviour
+{
+	public int dwIndex;
+	public short wSlot;
+	public byte byLevel;
+	public int nEnchant;
+	public byte byGrade;
+	public string szName = string.Empty;
+	public string szTooltip = string.Empty;
+	public ePetType petType = ePetType.Normal;
+	public byte byStorageType;
+	public bool bSelect;
+	public PetData petData;
+	public UIToggle uiToggle;
+	public UIButton uiButtonPet;
+	public UISprite uiSpriteIcon;
+	public UISprite uiSpriteBack;
+	public UILabel uiLabelLevel;
+
+	/// <summary>펫 정보를 받는다 (name, kind and grade from the item table).</summary>
+	public void SetPetInfo(PetData data)
+	{
+		petData = data;
+		dwIndex = data.dwIndex;
+		wSlot = data.wSlot;
+		byLevel = data.byLevel;
+		nEnchant = data.nEnchant;
+		byStorageType = data.byStorageType;
+		GameTableStruct.ITEM_TABLE item;
+		if (Managers.table.m_tbl_Item.TryGetValue(dwIndex, out item))
+		{
+			szName = item.szName;
+			byGrade = item.bItemRate;
+			szTooltip = item.szExplanation;
+			petType = item.byItemType == (byte)ePetType.FlyPet ? ePetType.FlyPet : ePetType.LandPet;
+		}
+		else
+		{
+			petType = ePetType.Egg;
+		}
+		UpdateInfo();
+	}
+
+	public void UpdateInfo()
+	{
+		if (petData != null) byLevel = petData.byLevel;
+		uiSpriteIcon.spriteName = petData != null ? petData.szIconName : string.Empty;
+		uiLabelLevel.text = "Lv." + byLevel + (nEnchant > 0 ? " +" + nEnchant : string.Empty);
+	}
+
+	public void SetState(byte byType, ePetType type)
+	{
+		byStorageType = byType;
+		petType = type;
+	}
+
+	public void SetBackground(bool bSelected)
+	{
+		uiSpriteBack.spriteName = bSelected ? "pet_back_select" : "pet_back";
+	}
+
+	public void SetToggleActive(bool bActive)
+	{
+		uiToggle.gameObject.SetActive(bActive);
+	}
+
+	public void SetColliderActive(bool bActive)
+	{
+		Collider c = GetComponent<Collider>();
+		if (c != null) c.enabled = bActive;
+	}
+}

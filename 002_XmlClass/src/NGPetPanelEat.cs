@@ -1,0 +1,49 @@
+using UnityEngine;
+
+/// <summary>
+/// 펫 먹이 패널: the feeding state of the chosen pet, with the start button and a friend's help.
+/// </summary>
+public class NGPetPanelEat : MonoBehaviour
+{
+	public ePetState state = ePetState.Normal;
+	public NGPet ngPet;
+	public NGPetSNG ngPetSNG;
+	public GameObject goStart;
+	public GameObject goFriendEffect;
+	public UITexture uiTextureFriend;
+	public UILabel labelState;
+
+	/// <summary>true shows the start button, false the state.</summary>
+	public void Init(bool bStart)
+	{
+		gameObject.SetActive(true);
+		goStart.SetActive(bStart);
+		labelState.gameObject.SetActive(!bStart);
+	}
+
+	public void SetState(ePetState petState, NGPet pet, NGPetSNG sng)
+	{
+		ngPet = pet;
+		SetState(petState, sng);
+	}
+
+	public void SetState(ePetState petState, NGPetSNG sng)
+	{
+		state = petState;
+		ngPetSNG = sng;
+		labelState.text = StringDefine.Get(1400 + (int)petState);
+	}
+
+	public void FriendCheckEffect()
+	{
+		goFriendEffect.SetActive(true);
+	}
+
+	/// <summary>도와준 친구의 사진.</summary>
+	public void SetFriendTexture()
+	{
+		FriendData friend;
+		if (Managers.FriendsData.dicAppFriendData.TryGetValue(Managers.FriendsData.curHelpFriendId, out friend))
+			uiTextureFriend.mainTexture = TableHelper.GetProfileImgPrefer(friend.byPrefer);
+	}
+}

@@ -1,0 +1,538 @@
+using System;
+using System.Collections.Generic;
+
+// 패킷 구조체: the payload classes that sendPacket.InsertClass writes and revPacket.makeClass reads,
+// fields in declaration order.
+
+#region MyInfo
+public class revPck_Inventory
+{
+	public short sItemCount;
+	public List<EquipItem> EquipList = new List<EquipItem>();
+}
+
+public class revPck_MyInfoBuff
+{
+	public byte byType;
+	public byte byCnt;
+	public int dwBuffID;
+}
+#endregion
+
+#region Character
+public class revPck_CharacterStatusUpdate
+{
+	public int dwSID;
+	public int dwBreast;
+	public int dwHip;
+	public int dwHeight;
+	public int dwWeight;
+	public short sStress;
+	public byte bySick;
+	public byte byBad;
+	public byte byLove;
+}
+
+public class revPck_CharacterFamilyPoint
+{
+	public float fFamilyPoint;
+	public float fSociality;
+	public byte byFamilyRank;
+}
+
+public class revPck_CharacterLeave
+{
+	public byte byResult;
+}
+
+public class revPck_CharacterReCreate
+{
+	public int dwUcid;
+}
+
+public class sendPck_CharacterReCreate
+{
+	public byte byNameLen;
+	public string szName;
+}
+#endregion
+
+#region Ending
+public class revPck_Ending
+{
+	public short wEndingId;
+	public short wWeddingId;
+	public int nBasicScore;
+	public int nWeddingScore;
+	public int nJobScore;
+	public int nSuccessScore;
+	public int nTotalScore;
+	public int nFirstEndingScore;
+	public int nDaughterScore;
+	public int nItemScore;
+	public int[] DetailScore = new int[18];
+}
+
+public class revPck_EndingReadAlbum
+{
+	public class AlbumInfo
+	{
+		public int endingId;
+		public string daughterName;
+	}
+	public int albumCount;
+	public List<AlbumInfo> albumList = new List<AlbumInfo>();
+}
+
+public class revPck_ReadCollection
+{
+	public class Collection
+	{
+		public int dwEndingIndex;
+		public string szName;
+	}
+	public List<Collection> listCollection = new List<Collection>();
+}
+
+public class EndingRank
+{
+	public string szAccount;
+	public int dwScore;
+}
+
+public class revPck_EndingRank
+{
+	public byte byLast;
+	public List<EndingRank> listEndingRank = new List<EndingRank>();
+}
+#endregion
+
+#region Invite
+public class revPck_InviteDaughterList
+{
+	public List<InviteDaughterInfo> InviteList = new List<InviteDaughterInfo>();
+}
+
+public class revPck_InviteDaughterFeature
+{
+	public List<InviteDaughterFeature> InviteList = new List<InviteDaughterFeature>();
+}
+#endregion
+
+#region Festival
+public class revPck_KFGameTotalRank
+{
+	public class KFTotalRanking
+	{
+		public int dwRealRank;
+		public string szAccount;
+		public string szFamilyName;
+		public int dwScore;
+	}
+	public List<KFTotalRanking> KFTotalRankingList = new List<KFTotalRanking>();
+}
+#endregion
+
+#region Event
+public class revPck_Pray
+{
+	public class PrayStat
+	{
+		public byte byStatType;
+		public int nStatValue;
+	}
+	public List<PrayStat> listPrayStat = new List<PrayStat>();
+}
+
+public class revPck_EventChoice
+{
+	public byte byChoice;
+}
+
+public class revPck_BattleTrainingMenu
+{
+	public byte byMenu;
+}
+#endregion
+
+#region Schedule
+public class revPck_ScheduleActPower
+{
+	public short wActingPower;
+	public short wMaxActingPower;
+	public short wRemainSec;
+}
+
+public class revPck_DayIndex
+{
+	public int dwDayIndex;
+}
+
+public class revPck_ScheduleProgress
+{
+	public byte byType;
+	public byte byKind;
+	public byte byKind2;
+	public int nCost;
+}
+
+public class revPck_ScheduleProgressCheck
+{
+	public byte byResult;
+	public byte byType;
+	public byte byKind;
+	public byte byKind2;
+}
+
+public class revPck_SchedlueFriendHelpList
+{
+	public class FriendInfo
+	{
+		public string fname;
+		public int dwTime;
+	}
+	public List<FriendInfo> listFriend = new List<FriendInfo>();
+}
+
+public class sendPck_ProgressReq
+{
+	public byte byType;
+	public byte byKind;
+	public byte byKind2;
+}
+
+public class sendPck_DayIndex
+{
+	public int dwDayIndex;
+}
+#endregion
+
+#region Store
+public class revPck_StoreTranOpen
+{
+	public class EventItem
+	{
+		public int dwIndex;
+		public int dwEventRemains;
+	}
+	public List<EventItem> listEventItem = new List<EventItem>();
+}
+
+public class revdPck_StoreBuyResult
+{
+	public byte byResult;
+}
+
+public class revdPck_StoreTranPresent
+{
+	public byte byResult;
+}
+
+public class sendPck_StoreTranBuy
+{
+	public byte byStoreType;
+	public int dwItemID;
+	public short wCount;
+}
+
+public class sendPck_StoreTranSell
+{
+	public byte byCount;
+	public List<StoreSellItem> storeSellList = new List<StoreSellItem>();
+}
+
+public class sendPck_PurchaseData
+{
+	public int dwIndex;
+	public byte byProductIDLength;
+	public string szProductID;
+	public byte byActionType;
+	public byte byAccountLength;
+	public string szAccount;
+	public byte byDeviceType;
+	public short wOrderIDLength;
+	public string szOrderID;
+	public int dwPurchaseTime;
+	public short wBase64EncodedReceiptLength;
+	public string szBase64EncodedReceipt;
+	public short wPublickeyLength;
+	public string szPublickey;
+	public short wSignatureLength;
+	public string szSignature;
+	public short wOriginalJsonLength;
+	public string szOriginalJson;
+}
+#endregion
+
+#region User
+public class sendPck_userRegion
+{
+	public short sRegion;
+}
+
+public class sendPck_userMove
+{
+	public float fX;
+	public float fY;
+	public float fZ;
+}
+
+public class sendPck_warpRequest
+{
+	public byte byLen;
+	public string szAccount;
+}
+
+public class sendPck_chatCommand
+{
+	public byte byOption;
+}
+
+public class sendPck_GpsUpdate
+{
+	public byte byNameLen;
+	public string szName;
+	public byte byUrlLen;
+	public string szUrl;
+	public byte byAddrLen;
+	public string szAddr;
+	public float fx;
+	public float fy;
+}
+#endregion
+
+#region Item
+public class sendPck_ItemMove
+{
+	public byte fromType;
+	public short fromSlot;
+	public int fromItemID;
+	public byte toType;
+	public short toSlot;
+	public int toItemID;
+}
+
+public class sendPck_ItemBreak
+{
+	public short sSlot;
+	public int nItemID;
+	public short sCount;
+	public byte byType;
+}
+
+public class sendPck_ItemUse
+{
+	public short sSlot;
+	public int nItemID;
+	public byte byInvenType;
+}
+
+public class sendPck_ItemGamble
+{
+	public byte byGambleType;
+	public byte byLevel;
+}
+
+public class sendPck_ItemRullet
+{
+}
+
+public class sendPck_ItemChangeFace
+{
+	public byte byHairType;
+	public byte byHairColor;
+	public byte byEyeColor;
+	public byte bySkinColor;
+	public byte byTatooType;
+	public int nCustomEyeShadow;
+	public int nCustomEyelashes;
+	public int nCustomBrush;
+	public int nCustomLib;
+	public int nFaceType;
+}
+
+public class sendPck_ItemChangeOption
+{
+	public short fromSlot;
+	public int fromItemID;
+	public byte toType;
+	public short toSlot;
+	public int toItemID;
+	public byte byInvenType;
+}
+
+public class sendPck_ItemBuyGambleCoin
+{
+}
+
+public class sendPck_ItemBuyRulletCoin
+{
+	public byte byCount;
+}
+
+public class sendPck_ItemBuyAddMaxInvenSlot
+{
+	public byte byType;
+}
+
+public class sendPck_ItemBuyAddMaxEndingSlot
+{
+	public byte byAddAlbum;
+}
+
+public class sendPck_ItemPetUpgrade
+{
+	public byte byStorageType;
+	public byte byRuby;
+	public short wSlot;
+}
+
+public class sendPck_ItemPetCompose
+{
+	public byte byStorageType;
+	public short wSlot;
+	public short wSlot2;
+}
+
+public class sendPck_ItemPetPosition
+{
+	public byte bySlot;
+	public int nPosX;
+	public int nPosY;
+}
+
+public class sendPck_ItemAddPetSlot
+{
+}
+
+public class sendPck_ItemPetSummon
+{
+	public int dwItem;
+	public byte bySlot;
+}
+
+public class sendPck_ItemUseAll
+{
+	public byte byType;
+}
+#endregion
+
+#region Common
+/// <summary>계정 하나 (visit, tiara, best friend, help...).</summary>
+public class sendPck_Account
+{
+	public byte byLen;
+	public string szAccount;
+}
+
+/// <summary>계정과 이름.</summary>
+public class sendPck_AccountName
+{
+	public byte byLen;
+	public string szAccount;
+	public byte byNameLen;
+	public string szName;
+}
+
+public class sendPck_Byte
+{
+	public byte byValue;
+}
+
+public class sendPck_Int
+{
+	public int dwValue;
+}
+#endregion
+
+#region Session
+public class sendPck_SessionLogin
+{
+	public byte byIDLen;
+	public string szID;
+	public byte byPWLen;
+	public string szPW;
+	public int dwGameVer;
+	public byte bySerGroup;
+	public int dwServer;
+}
+
+public class revPck_ServerGroup
+{
+	public List<ServerGroupData> listGroup = new List<ServerGroupData>();
+}
+
+public class revPck_ServerList
+{
+	public class ServerInfo
+	{
+		public int nIndex;
+		public string szName;
+	}
+	public List<ServerInfo> listServer = new List<ServerInfo>();
+}
+
+public class revPck_GameServer
+{
+	public string szIP;
+	public int nPort;
+	public int dwSID;
+}
+
+public class revPck_GuestLogin
+{
+	public string szAccount;
+}
+
+public class sendPck_GameStart
+{
+	public byte byLen;
+	public string szAccount;
+	public int dwSID;
+	public string szToken;
+}
+
+public class sendPck_CreateCharacter
+{
+	public byte byNameLen;
+	public string szName;
+	public byte byHoroscope;
+	public ushort wHope;
+}
+#endregion
+
+#region Invite
+public class sendPck_InviteInsert
+{
+	public int nInviteNum;
+	public byte byMyDaughter;
+	public string strAccount;
+	public string strFamilyName;
+	public string strDaughter;
+	public float fPoint1;
+	public float fPoint2;
+	public int nPlayAni;
+}
+
+public class sendPck_InviteDelete
+{
+	public int nInviteNum;
+	public string strAccount;
+	public string strDaughter;
+}
+#endregion
+
+#region Pet
+public class sendPck_PetHelp
+{
+	public byte bySlot;
+	public byte byLen;
+	public string szAccount;
+}
+
+public class sendPck_PetFoodGet
+{
+	public byte bySlot;
+	public int nType;
+}
+#endregion

@@ -1,0 +1,59 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+/// <summary>
+/// 펫 보관: the pets placed in the room by slot, each with its feeding bubble.
+/// </summary>
+public class PetContainer
+{
+	public Dictionary<short, GameObject> dicPetObj = new Dictionary<short, GameObject>();
+	public Dictionary<short, ePetType> dicPetType = new Dictionary<short, ePetType>();
+	public Dictionary<short, int> dicPetStatus = new Dictionary<short, int>();
+
+	public void AddPetObj(short wSlot, GameObject go, ePetType type)
+	{
+		RemovePet(wSlot);
+		dicPetObj[wSlot] = go;
+		dicPetType[wSlot] = type;
+	}
+
+	public bool Contains(short wSlot)
+	{
+		return dicPetObj.ContainsKey(wSlot);
+	}
+
+	public NGPetSNG GetPetSNG(short wSlot)
+	{
+		GameObject go;
+		return dicPetObj.TryGetValue(wSlot, out go) && go ? go.GetComponentInChildren<NGPetSNG>(true) : null;
+	}
+
+	public void SetPetStatus(short wSlot)
+	{
+		int n;
+		dicPetStatus.TryGetValue(wSlot, out n);
+		dicPetStatus[wSlot] = n + 1;
+	}
+
+	public void RemovePet(short wSlot)
+	{
+		GameObject go;
+		if (dicPetObj.TryGetValue(wSlot, out go) && go) Object.Destroy(go);
+		dicPetObj.Remove(wSlot);
+		dicPetType.Remove(wSlot);
+	}
+
+	/// <summary>지금 바로 지운다 (the object is gone in this frame).</summary>
+	public void ForceRemovePet(short wSlot)
+	{
+		GameObject go;
+		if (dicPetObj.TryGetValue(wSlot, out go) && go) Object.DestroyImmediate(go);
+		dicPetObj.Remove(wSlot);
+		dicPetType.Remove(wSlot);
+	}
+
+	public void ClearAllPetObjs()
+	{
+		foreach (short slot in new List<short>(dicPetObj.Keys)) RemovePet(slot);
+	}
+}
