@@ -21,8 +21,10 @@ namespace Runner
 		readonly Stopwatch m_clock = new Stopwatch();
 		double m_simulated;
 
-		public Host(RuntimePlatform platform)
+		public Host(RuntimePlatform platform, bool bServer = true)
 		{
+			if (bServer) GameServerStandIn.GameServer.Start();
+			AndroidJavaObject.Plugin = NativePlugin.Call;
 			Engine.Reset();
 			PlayerPrefs.Reload();
 			Application.platform = platform;
@@ -70,8 +72,9 @@ namespace Runner
 				case "click": Click(Find(rest)); Frame(); return null;
 				case "send":
 				{
-					string[] a = Split(rest, 3);
-					Find(a[0]).SendMessage(a[1], a.Length > 2 ? a[2] : null, SendMessageOptions.RequireReceiver);
+					GameObject go = FindPrefix(rest, out string after);
+					string[] a = Split(after, 2);
+					go.SendMessage(a[0], a.Length > 1 ? a[1] : null, SendMessageOptions.RequireReceiver);
 					Frame();
 					return null;
 				}
@@ -91,9 +94,10 @@ namespace Runner
 				}
 				case "add":
 				{
-					string[] a = Split(rest, 2);
-					Type t = Engine.FindType(a[1]) ?? throw new ArgumentException("no type " + a[1]);
-					Placeholder.AddFilled(Create(a[0]), t);
+					int sp = rest.LastIndexOf(' ');
+					string type = rest.Substring(sp + 1);
+					Type t = Engine.FindType(type) ?? throw new ArgumentException("no type " + type);
+					Placeholder.AddFilled(Create(rest.Substring(0, sp)), t);
 					return null;
 				}
 				case "show": return Show(rest);
@@ -103,6 +107,20 @@ namespace Runner
 		}
 
 		static string[] Split(string s, int n) { return s.Split(' ', n, StringSplitOptions.RemoveEmptyEntries); }
+
+		/// <summary>The object named by the longest leading words of s (paths may hold spaces); after is the rest.</summary>
+		static GameObject FindPrefix(string s, out string after)
+		{
+			string[] w = s.Split(' ');
+			for (int n = w.Length; n > 0; n--)
+			{
+				GameObject go = Engine.FindAny(string.Join(" ", w, 0, n));
+				if (go == null) continue;
+				after = string.Join(" ", w, n, w.Length - n);
+				return go;
+			}
+			throw new ArgumentException("no object at " + s);
+		}
 
 		/// <summary>A click as the UI camera delivers it (NGUI's OnClick notification).</summary>
 		public static void Click(GameObject go)
@@ -125,12 +143,13 @@ namespace Runner
 
 		void CallMethod(string rest)
 		{
-			string[] a = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-			string[] cm = a[1].Split('.');
-			Component c = Find(a[0]).GetComponent(cm[0]) ?? throw new ArgumentException("no component " + cm[0]);
-			string[] args = a.Skip(2).ToArray();
+			GameObject go = FindPrefix(rest, out string after);
+			string[] a = after.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+			string[] cm = a[0].Split('.');
+			Component c = go.GetComponent(cm[0]) ?? throw new ArgumentException("no component " + cm[0]);
+			string[] args = a.Skip(1).ToArray();
 			MethodInfo m = c.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
-				.FirstOrDefault(x => x.Name == cm[1] && x.GetParameters().Length == args.Length) ?? throw new ArgumentException("no method " + a[1]);
+				.FirstOrDefault(x => x.Name == cm[1] && x.GetParameters().Length == args.Length) ?? throw new ArgumentException("no method " + a[0]);
 			object[] values = m.GetParameters().Select((p, i) => Convert(args[i], p.ParameterType)).ToArray();
 			object r = m.Invoke(c, values);
 			if (r is System.Collections.IEnumerator e) ((MonoBehaviour)c).StartCoroutine(e);

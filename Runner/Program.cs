@@ -11,14 +11,15 @@ namespace Runner
 		public static int Main(string[] args)
 		{
 			var platform = RuntimePlatform.Android;
+			bool bServer = true;
 			string script = null;
 			for (int i = 0; i < args.Length; i++)
 			{
 				if (args[i] == "--platform") platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), args[++i], true);
-				else if (args[i] == "--no-server") { }
+				else if (args[i] == "--no-server") bServer = false;
 				else script = args[i];
 			}
-			var host = new Host(platform);
+			var host = new Host(platform, bServer);
 			TextReader input = script != null ? new StreamReader(script) : Console.In;
 			string line;
 			while (!host.Quit && (line = input.ReadLine()) != null)

@@ -27,9 +27,9 @@ public class FriendsData
 		return szAccount;
 	}
 
-	/// <summary>가문 등급 이름 (string ids 500 + grade).</summary>
+	/// <summary>가문 등급 이름 (string ids 50000 + grade).</summary>
 	public string GetStringGrade(byte byGrade)
 	{
-		return StringDefine.Get(500 + byGrade);
+		return StringDefine.Get(50000 + byGrade);
 	}
 }

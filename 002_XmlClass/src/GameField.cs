@@ -31,7 +31,7 @@ public class GameField : MonoBehaviour
 	/// <summary>집으로 돌아갈지 묻는다.</summary>
 	public static void ReturnHomeMessage()
 	{
-		NGMessageBox.Inst.Open(string.Empty, StringDefine.Get(1420), NGMessageBox.eMessageBoxType.okeycancel, type =>
+		NGMessageBox.Inst.Open(string.Empty, StringDefine.Get(1430), NGMessageBox.eMessageBoxType.okeycancel, type =>
 		{
 			if (type == NGMessageBox.eMessageBoxType.okey)
 				Managers.Procedure.ZoneChange(2, 0);

@@ -31,16 +31,16 @@ namespace GameTableStruct
 		public byte bReqBody;
 		public int dwSupplyCount;
 
-		/// <summary>아이템 종류 이름 (string ids 4000 + type).</summary>
+		/// <summary>아이템 종류 이름 (string ids 40000 + type).</summary>
 		public static string TypeName(byte byType)
 		{
-			return StringDefine.Get(4000 + byType);
+			return StringDefine.Get(40000 + byType);
 		}
 
-		/// <summary>능력치 이름 (string ids 4100 + option type).</summary>
+		/// <summary>능력치 이름 (string ids 41000 + option type).</summary>
 		public string OptionName(byte byOptionType)
 		{
-			return StringDefine.Get(4100 + byOptionType);
+			return StringDefine.Get(41000 + byOptionType);
 		}
 	}
 

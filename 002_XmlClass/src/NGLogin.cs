@@ -220,7 +220,7 @@ public class NGLogin : MonoBehaviour
 	public void OnApplicationResume()
 	{
 		gameObject.SetActive( true );
-		Invoke( "OpenURLPage", 0.2f );
+		Invoke( "OpenURLPageInlineWeb", 0.2f );
 	}
 
 

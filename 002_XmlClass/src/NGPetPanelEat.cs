@@ -31,7 +31,7 @@ public class NGPetPanelEat : MonoBehaviour
 	{
 		state = petState;
 		ngPetSNG = sng;
-		labelState.text = StringDefine.Get(1400 + (int)petState);
+		labelState.text = StringDefine.Get(14100 + (int)petState);
 	}
 
 	public void FriendCheckEffect()

@@ -23,12 +23,12 @@ public class NGReward : MonoBehaviour
 		listReward.Add(StringDefine.Get(nStringID) + " x" + nCount);
 	}
 
-	public void AddTiara(int nCount) { Add(110, nCount); }
-	public void AddGold(int nCount) { Add(111, nCount); }
-	public void AddRuby(int nCount) { Add(112, nCount); }
-	public void AddSociality(int nCount) { Add(113, nCount); }
-	public void AddRouletteCoin(int nCount) { Add(114, nCount); }
-	public void AddExp(int nCount) { Add(116, nCount); }
+	public void AddTiara(int nCount) { Add(11000, nCount); }
+	public void AddGold(int nCount) { Add(11001, nCount); }
+	public void AddRuby(int nCount) { Add(11002, nCount); }
+	public void AddSociality(int nCount) { Add(11003, nCount); }
+	public void AddRouletteCoin(int nCount) { Add(11004, nCount); }
+	public void AddExp(int nCount) { Add(11006, nCount); }
 
 	public void AddItem(int dwItemID)
 	{

@@ -68,7 +68,7 @@ public class NGShop : MonoBehaviour
 	{
 		ShopBuyEnd();
 		byLastResult = byResult;
-		NGMessageBox.Inst.Open(StringDefine.Get(3500), StringDefine.Get(byResult == 0 ? 3608 : 3609 + byResult), NGMessageBox.eMessageBoxType.okey);
+		NGMessageBox.Inst.Open(StringDefine.Get(3500), StringDefine.Get(byResult == 0 ? 3620 : 3621), NGMessageBox.eMessageBoxType.okey);
 	}
 
 	public void ParserStoreTranBuyRandomBox(byte byResult, int dwItemID, int nCount)

@@ -12,7 +12,7 @@ public class NGVersionCheck : MonoBehaviour
 	public void SetType(int type)
 	{
 		nType = type;
-		if (labelMessage) labelMessage.text = StringDefine.Get(200211 + type);
+		if (labelMessage) labelMessage.text = StringDefine.Get(200220 + type);
 	}
 
 	void OnClickUpdate()

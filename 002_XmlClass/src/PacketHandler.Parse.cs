@@ -9,6 +9,14 @@ public partial class PacketHandler : MonoBehaviour
 {
 	void RegisterParsers()
 	{
+		Register(P.SESSION, P.SESSION_SERVERGROUP, ParserServerGroup);
+		Register(P.SESSION, P.SESSION_SERVERLIST, ParserServerList);
+		Register(P.SESSION, P.SESSION_GAMESERVER, ParserGameServer);
+		Register(P.SESSION, P.SESSION_GUESTLOGIN, ParserGuestLogin);
+		Register(P.GAMESTART, 0, ParserGameStart);
+		Register(P.MYINFO, P.MYINFO_CHARACTER, ParserMyInfoCharacter);
+		Register(P.MYINFO, P.MYINFO_PLAYTIME, ParserPlayTime);
+		Register(P.MYINFO, P.MYINFO_VIPLEVEL, ParserVIPLevel);
 		Register(P.MYINFO, P.MYINFO_INVENTORY, parserMyInfoInventory);
 		Register(P.MYINFO, P.MYINFO_BUFF, parserMyInfoBuff);
 		Register((P)User.Packet.USER_WARP, 0, parserUserWarp);
@@ -33,4 +41,114 @@ public partial class PacketHandler : MonoBehaviour
 		Register(P.SCHEDULE, P.REQ_SCH_PROGRESS, ParserScheduleProgress);
 		Register(P.SCHEDULE, P.SCH_PROGRESS_CHECK, ParserScheduleProgressCheck);
 	}
+
+	#region Session
+	/// <summary>서버 그룹: the player picks one; then the login and server list are asked for.</summary>
+	public void ParserServerGroup(revPacket packet)
+	{
+		revPck_ServerGroup pck = new revPck_ServerGroup();
+		packet.makeClass(pck);
+		NGServerGroup.Set(pck.listGroup, OnSelectServerGroup);
+		UIManager.Inst.ngServerGroup.Show(true);
+	}
+
+	void OnSelectServerGroup(int nIndex)
+	{
+		SessionLogin.sergroup = (byte)nIndex;
+		sendSessionLoginServerlist();
+	}
+
+	/// <summary>서버 목록: on the phone the first server, on desktop the one picked in the server window.</summary>
+	public void ParserServerList(revPacket packet)
+	{
+		revPck_ServerList pck = new revPck_ServerList();
+		packet.makeClass(pck);
+		SessionLogin login = Managers.Procedure.CurrentComponent as SessionLogin;
+		if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer || login == null)
+		{
+			Managers.nServerSelect = pck.listServer.Count > 0 ? pck.listServer[0].nIndex : 0;
+			sendSessionLoginGameserver(Managers.nServerSelect);
+		}
+		else
+		{
+			login.SetServerList(pck.listServer);
+		}
+	}
+
+	/// <summary>게임서버 주소: the game server is connected and the game started.</summary>
+	public void ParserGameServer(revPacket packet)
+	{
+		revPck_GameServer pck = new revPck_GameServer();
+		packet.makeClass(pck);
+		nGameSID = pck.dwSID;
+		ServerConnect(pck.szIP, pck.nPort, 1, sendGameStart);
+	}
+
+	public void ParserGuestLogin(revPacket packet)
+	{
+		revPck_GuestLogin pck = new revPck_GuestLogin();
+		packet.makeClass(pck);
+		SessionLogin login = Managers.Procedure.CurrentComponent as SessionLogin;
+		if (login != null)
+			login.ParseGuestLogin(pck.szAccount);
+	}
+	#endregion
+
+	#region GameStart
+	/// <summary>게임 시작: 0 enters the room.</summary>
+	public void ParserGameStart(revPacket packet)
+	{
+		revPck_GameStart pck = new revPck_GameStart();
+		packet.makeClass(pck);
+		if (pck.byResult != 0)
+		{
+			NGMessageBox.Inst.Open(string.Empty, StringDefine.Get(10008), NGMessageBox.eMessageBoxType.okey);
+			return;
+		}
+		if (UIManager.Inst.ngIntro) UIManager.Inst.ngIntro.Show(false, NGIntro.eIntroState.eLoading);
+		if (UIManager.Inst.ngLogin) UIManager.Inst.ngLogin.Show(false);
+		Managers.Procedure.ZoneChange(2, 0);
+	}
+
+	public void ParserMyInfoCharacter(revPacket packet)
+	{
+		revPck_MyInfoCharacter pck = new revPck_MyInfoCharacter();
+		packet.makeClass(pck);
+		FamilyData family = Managers.FamilyData;
+		EntityMgr.Instance.MySocketID = pck.dwSID;
+		family.szName = pck.szFamilyName;
+		family.child.ucid = pck.ucid;
+		family.child.name = pck.szChildName;
+		family.child.age = pck.byAge;
+		family.child.birthday = new DateTime(pck.wBirthYear, pck.byBirthMonth, pck.byBirthDay);
+		family.child.curDate = new DateTime(pck.wYear, pck.byMonth, pck.byDay);
+		family.gold = pck.nGold;
+		family.ruby = pck.nRuby;
+		family.rulletCoin = pck.sRulletCoin;
+		family.familyPoint = pck.fFamilyPoint;
+		family.sociality = pck.fSociality;
+		family.FamilyRank = pck.byFamilyRank;
+		family.child.actingPower = pck.sActingPower;
+		family.sEndingSlotCount = pck.sEndingSlotCount;
+		family.byMaxArea = pck.byMaxArea;
+		family.lTutorialFlag = pck.lTutorialFlag;
+		Managers.FriendsData.myData.szUserID = family.Userid;
+		Managers.FriendsData.myData.familyName = family.szName;
+	}
+
+	/// <summary>오늘 논 시간 (seconds): the play-time warnings follow it.</summary>
+	public void ParserPlayTime(revPacket packet)
+	{
+		revPck_PlayTime pck = new revPck_PlayTime();
+		packet.makeClass(pck);
+		Managers.Procedure.SetGameAddiction(pck.dwPlayTime);
+	}
+
+	public void ParserVIPLevel(revPacket packet)
+	{
+		revPck_VIPLevel pck = new revPck_VIPLevel();
+		packet.makeClass(pck);
+		if (UIManager.Inst.ngStatus) UIManager.Inst.ngStatus.SetVIP(pck.byVIPLevel);
+	}
+	#endregion
 }

@@ -536,3 +536,45 @@ public class sendPck_PetFoodGet
 	public int nType;
 }
 #endregion
+
+#region GameStart
+public class revPck_GameStart
+{
+	public byte byResult;
+}
+
+public class revPck_MyInfoCharacter
+{
+	public int dwSID;
+	public int ucid;
+	public string szFamilyName;
+	public string szChildName;
+	public byte byAge;
+	public short wBirthYear;
+	public byte byBirthMonth;
+	public byte byBirthDay;
+	public short wYear;
+	public byte byMonth;
+	public byte byDay;
+	public int nGold;
+	public int nRuby;
+	public short sRulletCoin;
+	public float fFamilyPoint;
+	public float fSociality;
+	public byte byFamilyRank;
+	public short sActingPower;
+	public short sEndingSlotCount;
+	public byte byMaxArea;
+	public long lTutorialFlag;
+}
+
+public class revPck_PlayTime
+{
+	public int dwPlayTime;
+}
+
+public class revPck_VIPLevel
+{
+	public byte byVIPLevel;
+}
+#endregion

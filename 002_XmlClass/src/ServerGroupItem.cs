@@ -13,6 +13,7 @@ public class ServerGroupItem : MonoBehaviour
 	public void Set(byte byIndex, string szName)
 	{
 		nIndex = byIndex;
+		name = "ServerGroup" + byIndex;
 		labelName.text = szName;
 		bSelected = false;
 	}

@@ -155,6 +155,29 @@ public class SessionLogin : MonoBehaviour {
 		Rate.ScaleGUI();
         GUI.skin = null;
         GUI.Window((int)WindowID.Login, new Rect(390, 160, 500, 400), DrawLogin, string.Empty);
+
+        // 서버 창: a server picked there is the game server asked for.
+        if (uiServer != null && uiServer.active)
+        {
+            GUI.changed = false;
+            uiServer.Draw();
+            if (GUI.changed)
+            {
+                uiServer.active = false;
+                Managers.Packet.sendSessionLoginGameserver(Managers.nServerSelect);
+            }
+        }
+    }
+
+    /// <summary>
+    /// 서버 목록 (desktop): the server window lists them.
+    /// </summary>
+    public void SetServerList(System.Collections.Generic.List<revPck_ServerList.ServerInfo> listServer)
+    {
+        uiServer = new UIServer((int)WindowID.Server);
+        foreach (revPck_ServerList.ServerInfo info in listServer)
+            uiServer.serverSel.Add(new UIServer.ServerSel(info.nIndex, false, info.szName));
+        uiServer.active = true;
     }
 
     void DrawLogin(int id)

@@ -96,6 +96,7 @@ public class UIManager : MonoBehaviour
 	public NGRoomMenu ngRoomMenu;
 	public NGScheduleNotice ngScheduleNotice;
 	public NGSendButton ngSendButton;
+	public NGServerGroup ngServerGroup;
 	public NGShop ngShop;
 	public NGStatusDetail ngStatusDetail;
 	public NGStorage ngStorage;
@@ -153,9 +154,10 @@ public class UIManager : MonoBehaviour
 	{
 		GameObject prefab = Resources.Load("UI/" + type.Name) as GameObject;
 		if (prefab == null) return null;
+		// 꺼진 채로 만든 패널은 켜질 때 Awake 한다.
+		prefab.SetActive(bActive);
 		GameObject go = (GameObject)Instantiate(prefab);
 		go.name = type.Name;
-		go.SetActive(bActive);
 		go.transform.parent = camTransform;
 		go.transform.localScale = Vector3.one;
 		return go.GetComponent(type);

@@ -298,7 +298,7 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>The note beside the data: "field length" for arrays the code leaves null, "component Type" for what the prefab carries.</summary>
+		/// <summary>The note beside the data: "field length" for arrays the code leaves null, "component Type [child]" for what the prefab carries.</summary>
 		static void ApplyNote(string path, GameObject go, Component main, List<Component> created)
 		{
 			string note = Path.Combine(Resources.Root, path + ".prefab.txt");
@@ -306,11 +306,13 @@ namespace UnityEngine
 			foreach (string raw in File.ReadAllLines(note))
 			{
 				string[] p = raw.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
-				if (p.Length != 2 || p[0].StartsWith("#")) continue;
+				if (p.Length < 2 || p[0].StartsWith("#")) continue;
 				if (p[0] == "component")
 				{
+					// "component Type [child path]": on the root, or on the named child.
 					Type t = Engine.FindType(p[1]);
-					if (t != null) { Component c = AddRaw(go, t, created); Fill(c, 1, new HashSet<Type> { t }, created); }
+					GameObject on = p.Length > 2 ? Engine.FindPath(go, p[2], false) : go;
+					if (t != null && on != null) { Component c = AddRaw(on, t, created); Fill(c, 1, new HashSet<Type> { t }, created); }
 				}
 				else if (main != null)
 				{
@@ -343,7 +345,21 @@ namespace UnityEngine
 	/// <summary>Real HTTP (the system proxy, HTTP_PROXY, is used) or file://, done on a worker thread.</summary>
 	public class WWW : CustomYieldInstruction, IDisposable
 	{
-		static readonly HttpClient s_http = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
+		static HttpClient s_http;
+		static string s_proxy;
+		/// <summary>The client for the proxy named in HTTP_PROXY now (none: direct).</summary>
+		static HttpClient Client()
+		{
+			string proxy = Environment.GetEnvironmentVariable("HTTP_PROXY");
+			if (s_http == null || proxy != s_proxy)
+			{
+				s_proxy = proxy;
+				var handler = new HttpClientHandler { UseProxy = !string.IsNullOrEmpty(proxy) };
+				if (handler.UseProxy) handler.Proxy = new System.Net.WebProxy(proxy);
+				s_http = new HttpClient(handler) { Timeout = TimeSpan.FromSeconds(30) };
+			}
+			return s_http;
+		}
 		readonly Task m_task;
 		byte[] m_bytes;
 		Texture2D m_texture;
@@ -355,12 +371,13 @@ namespace UnityEngine
 		public WWW(string url, byte[] post)
 		{
 			this.url = url;
+			HttpClient http = Client();
 			m_task = Task.Run(async () =>
 			{
 				try
 				{
 					if (url.StartsWith("file://")) { m_bytes = File.ReadAllBytes(url.Substring(7)); return; }
-					HttpResponseMessage r = post == null ? await s_http.GetAsync(url) : await s_http.PostAsync(url, new ByteArrayContent(post));
+					HttpResponseMessage r = post == null ? await http.GetAsync(url) : await http.PostAsync(url, new ByteArrayContent(post));
 					m_bytes = await r.Content.ReadAsByteArrayAsync();
 					if (!r.IsSuccessStatusCode) error = (int)r.StatusCode + " " + r.ReasonPhrase;
 				}

@@ -284,6 +284,7 @@ namespace UnityEngine
 				if (v is string s && pt != typeof(string) && pt != typeof(object))
 					v = pt.IsEnum ? Enum.Parse(pt, s) : Convert.ChangeType(s, pt, System.Globalization.CultureInfo.InvariantCulture);
 				else if (v == null && pt.IsValueType) v = Activator.CreateInstance(pt);
+				else if (v != null && !pt.IsInstanceOfType(v) && v is IConvertible) v = Convert.ChangeType(v, pt, System.Globalization.CultureInfo.InvariantCulture);
 				args = new[] { v };
 			}
 			found = true;

@@ -1,0 +1,252 @@
+// Stand-in for the game's servers: the session server (server groups, login, server list, guest
+// accounts), the game server (game start and the requests the jobs send) and the web host, all on
+// 127.0.0.1 at the ports of the game's settings. It is not the real server: it keeps one in-memory
+// world loaded from world.json and answers each request with the packets the client parses, by the
+// plain rule the request names. It reuses the game's packet classes and serializer.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using Newtonsoft.Json;
+using P = IG.NETWORK.Packet;
+
+namespace GameServerStandIn
+{
+	public class Account
+	{
+		public revPck_MyInfoCharacter character = new revPck_MyInfoCharacter();
+		public int playTime;
+		public byte vipLevel;
+	}
+
+	public class World
+	{
+		public List<ServerGroupData> groups = new List<ServerGroupData>();
+		public List<revPck_ServerList.ServerInfo> servers = new List<revPck_ServerList.ServerInfo>();
+		public Dictionary<string, Account> accounts = new Dictionary<string, Account>();
+		public Account newAccount = new Account();
+		public int nextGuest = 1;
+		public int nextSID = 1000;
+	}
+
+	/// <summary>One client connection: whose account it is and its socket id.</summary>
+	public class Conn
+	{
+		public NetworkStream stream;
+		public string account = string.Empty;
+		public int sid;
+		public bool game;
+	}
+
+	public partial class GameServer
+	{
+		static GameServer s_inst;
+		public static string Dir { get { return Path.Combine(AppContext.BaseDirectory, "GameServer"); } }
+
+		public World world;
+		public int sessionPort, gamePort, webPort;
+		public readonly List<string> Log = new List<string>();
+		readonly Dictionary<int, Action<Conn, revPacket>> handlers = new Dictionary<int, Action<Conn, revPacket>>();
+		readonly Dictionary<int, string> pendingSID = new Dictionary<int, string>();
+
+		/// <summary>Starts the stand-in once a process (HTTP_PROXY then points at its web host); every call loads the world anew.</summary>
+		public static GameServer Start()
+		{
+			if (s_inst == null)
+			{
+				s_inst = new GameServer();
+				s_inst.Listen();
+			}
+			s_inst.LoadWorld();
+			Environment.SetEnvironmentVariable("HTTP_PROXY", "http://127.0.0.1:" + s_inst.webPort);
+			return s_inst;
+		}
+
+		public void LoadWorld()
+		{
+			lock (this)
+			{
+				world = JsonConvert.DeserializeObject<World>(File.ReadAllText(Path.Combine(Dir, "world.json")));
+				pendingSID.Clear();
+			}
+		}
+
+		static string Setting(string key, string def)
+		{
+			foreach (KeyValuePair<string, string> kv in ConfigMgr.ReadSettings())
+				if (kv.Key == key) return kv.Value;
+			return def;
+		}
+
+		void Listen()
+		{
+			sessionPort = int.Parse(Setting("ForcedSessionServPort", "15010"));
+			gamePort = int.Parse(Setting("GameServerPort", "15011"));
+			webPort = int.Parse(Setting("WebProxyPort", "15012"));
+			RegisterHandlers();
+			Accept(sessionPort, c => Serve(c, false));
+			Accept(gamePort, c => Serve(c, true));
+			Accept(webPort, ServeWeb);
+		}
+
+		static void Accept(int port, Action<TcpClient> serve)
+		{
+			var listener = new TcpListener(IPAddress.Loopback, port);
+			listener.Start();
+			var t = new Thread(() =>
+			{
+				while (true)
+				{
+					TcpClient c = listener.AcceptTcpClient();
+					new Thread(() => serve(c)) { IsBackground = true }.Start();
+				}
+			});
+			t.IsBackground = true;
+			t.Start();
+		}
+
+		void Serve(TcpClient client, bool game)
+		{
+			var conn = new Conn { stream = client.GetStream(), game = game };
+			try
+			{
+				byte[] head = new byte[2];
+				while (ReadFull(conn.stream, head, 2))
+				{
+					int length = head[0] | (head[1] << 8);
+					byte[] data = new byte[length];
+					data[0] = head[0];
+					data[1] = head[1];
+					if (length < 4 || !ReadFull(conn.stream, data, length - 2, 2)) break;
+					var packet = new revPacket(data);
+					Action<Conn, revPacket> handler;
+					lock (this)
+					{
+						Log.Add(packet.byMain + "/" + packet.bySub);
+						if (handlers.TryGetValue((packet.byMain << 8) | packet.bySub, out handler))
+							handler(conn, packet);
+					}
+				}
+			}
+			catch (IOException)
+			{
+			}
+			client.Close();
+		}
+
+		static bool ReadFull(Stream s, byte[] buf, int count, int offset = 0)
+		{
+			while (count > 0)
+			{
+				int n = s.Read(buf, offset, count);
+				if (n <= 0) return false;
+				offset += n;
+				count -= n;
+			}
+			return true;
+		}
+
+		void On(P main, P sub, Action<Conn, revPacket> handler)
+		{
+			handlers[((byte)main << 8) | (byte)sub] = handler;
+		}
+
+		static T Read<T>(revPacket packet) where T : new()
+		{
+			T data = new T();
+			packet.makeClass(data);
+			return data;
+		}
+
+		static void Send(Conn conn, P main, P sub, object data = null)
+		{
+			var packet = new sendPacket((byte)main, (byte)sub);
+			if (data != null) packet.InsertClass(data);
+			byte[] bytes = packet.Data;
+			conn.stream.Write(bytes, 0, bytes.Length);
+		}
+
+		/// <summary>The account, made from the new-account template the first time it is seen.</summary>
+		public Account GetAccount(string id)
+		{
+			Account acc;
+			if (!world.accounts.TryGetValue(id, out acc))
+			{
+				acc = JsonConvert.DeserializeObject<Account>(JsonConvert.SerializeObject(world.newAccount));
+				world.accounts[id] = acc;
+			}
+			return acc;
+		}
+
+		void RegisterHandlers()
+		{
+			// 세션: groups, then login with the server list, then the chosen game server's address.
+			On(P.SESSION, P.SESSION_SERVERGROUP, (c, p) =>
+			{
+				c.account = Read<sendPck_Account>(p).szAccount;
+				Send(c, P.SESSION, P.SESSION_SERVERGROUP, new revPck_ServerGroup { listGroup = world.groups });
+			});
+			On(P.SESSION, P.SESSION_SERVERLIST, (c, p) =>
+			{
+				sendPck_SessionLogin login = Read<sendPck_SessionLogin>(p);
+				if (string.IsNullOrEmpty(login.szID) || string.IsNullOrEmpty(login.szPW)) return;
+				c.account = login.szID;
+				Send(c, P.SESSION, P.SESSION_SERVERLIST, new revPck_ServerList { listServer = world.servers });
+			});
+			On(P.SESSION, P.SESSION_GAMESERVER, (c, p) =>
+			{
+				int sid = world.nextSID++;
+				pendingSID[sid] = c.account;
+				Send(c, P.SESSION, P.SESSION_GAMESERVER, new revPck_GameServer { szIP = "127.0.0.1", nPort = gamePort, dwSID = sid });
+			});
+			On(P.SESSION, P.SESSION_GUESTLOGIN, (c, p) =>
+			{
+				string guest = "guest" + world.nextGuest++;
+				GetAccount(guest);
+				Send(c, P.SESSION, P.SESSION_GUESTLOGIN, new revPck_GuestLogin { szAccount = guest });
+			});
+
+			// 게임 시작: the character and its state, then the start.
+			On(P.GAMESTART, 0, (c, p) =>
+			{
+				sendPck_GameStart start = Read<sendPck_GameStart>(p);
+				string account;
+				c.account = pendingSID.TryGetValue(start.dwSID, out account) ? account : start.szAccount;
+				c.sid = start.dwSID;
+				Account acc = GetAccount(c.account);
+				acc.character.dwSID = c.sid;
+				Send(c, P.MYINFO, P.MYINFO_CHARACTER, acc.character);
+				Send(c, P.MYINFO, P.MYINFO_PLAYTIME, new revPck_PlayTime { dwPlayTime = acc.playTime });
+				Send(c, P.MYINFO, P.MYINFO_VIPLEVEL, new revPck_VIPLevel { byVIPLevel = acc.vipLevel });
+				Send(c, P.GAMESTART, 0, new revPck_GameStart { byResult = 0 });
+			});
+		}
+
+		/// <summary>The web host, reached as an HTTP proxy: any URL is the file web/&lt;last path segment&gt;.</summary>
+		void ServeWeb(TcpClient client)
+		{
+			using (client)
+			using (NetworkStream ns = client.GetStream())
+			{
+				var reader = new StreamReader(ns);
+				string request = reader.ReadLine();
+				string line;
+				while (!string.IsNullOrEmpty(line = reader.ReadLine())) { }
+				if (request == null) return;
+				string url = request.Split(' ')[1];
+				string name = Uri.UnescapeDataString(url.TrimEnd('/').Substring(url.TrimEnd('/').LastIndexOf('/') + 1));
+				int q = name.IndexOf('?');
+				if (q >= 0) name = name.Substring(0, q);
+				string file = Path.Combine(Dir, "web", name);
+				lock (this) Log.Add("GET " + url);
+				byte[] body = File.Exists(file) ? File.ReadAllBytes(file) : new byte[0];
+				string status = File.Exists(file) ? "200 OK" : "404 Not Found";
+				byte[] head = System.Text.Encoding.ASCII.GetBytes("HTTP/1.1 " + status + "\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n");
+				ns.Write(head, 0, head.Length);
+				ns.Write(body, 0, body.Length);
+			}
+		}
+	}
+}

@@ -1,0 +1,82 @@
+// Stand-in for the phone's native plugin (the Android activity behind AndroidJavaObject and the
+// sign-in, billing and system SDKs it wraps). Each call is printed; the SDK answers the game as the
+// real one would, through UnitySendMessage to the named object: sign-in logs in the test user of
+// the settings, billing is never paid, alerts and notices wait for the user's answer ("send").
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+
+public static class NativePlugin
+{
+	/// <summary>The alerts and dialogs shown so far (message texts), newest last.</summary>
+	public static readonly List<string> Shown = new List<string>();
+
+	static string Setting(string key, string def)
+	{
+		string file = Path.Combine(Resources.Root, "Config", "Settings.txt");
+		if (File.Exists(file))
+			foreach (string line in File.ReadAllLines(file))
+				if (line.StartsWith(key + "=")) return line.Substring(key.Length + 1).Trim();
+		return def;
+	}
+
+	/// <summary>UnitySendMessage: delivered on the next frame, as from the phone's thread.</summary>
+	public static void UnitySendMessage(string obj, string method, string arg)
+	{
+		Engine.Post(() =>
+		{
+			GameObject go = GameObject.Find(obj);
+			if (go != null) go.SendMessage(method, arg, SendMessageOptions.DontRequireReceiver);
+		});
+	}
+
+	static void Show(string kind, string text, string answer)
+	{
+		Shown.Add(text);
+		Console.WriteLine("[Phone] " + kind + ": " + text + (answer != null ? "   (answer: " + answer + ")" : ""));
+	}
+
+	public static object Call(string cls, string method, object[] args)
+	{
+		string a0 = args.Length > 0 ? Convert.ToString(args[0]) : "";
+		string a1 = args.Length > 1 ? Convert.ToString(args[1]) : "";
+		switch (method)
+		{
+			case "CallTWInit":
+			case "CallTWLogin":
+				Console.WriteLine("[Phone] sign-in: " + method);
+				UnitySendMessage("KakaoManager", "response_login", "{\"code\":\"01\",\"userId\":\"" + Setting("SdkTestUser", "tester01") + "\"}");
+				return null;
+			case "CallTWLogout":
+				Console.WriteLine("[Phone] sign-out");
+				UnitySendMessage("KakaoManager", "response_logout_aos", "{\"code\":\"01\"}");
+				return null;
+			case "CallDeviceID":
+				return "device-" + Setting("SdkTestUser", "tester01");
+			case "CallTWPurchseItem":
+				Console.WriteLine("[Phone] billing: order " + a0 + " not paid");
+				UnitySendMessage("KakaoManager", "response_purchase", "{\"code\":\"02\",\"orderId\":\"" + a0 + "\"}");
+				return null;
+			case "CallQuitAlter":
+				Show("quit alert", a0, "send KakaoManager ResponseAlterOK QUIT");
+				return null;
+			case "CallResponseAlter":
+				Show("alert", a0, "send KakaoManager ResponseAlter " + a1);
+				return null;
+			case "CallResponseAlterOK":
+				Show("alert", a0, "send KakaoManager ResponseAlterOK " + a1);
+				return null;
+			case "CallNoticeMsgAlter":
+				Show("notice", a0, "send KakaoManager onCheckNoticeDlg 0|1");
+				return null;
+			case "CallInlineWebView":
+				Show("web view", a0, null);
+				return null;
+			default:
+				Console.WriteLine("[Phone] " + method + "(" + string.Join(", ", args.Select(x => Convert.ToString(x))) + ")");
+				return null;
+		}
+	}
+}
