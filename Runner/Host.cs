@@ -21,7 +21,8 @@ namespace Runner
 		readonly Stopwatch m_clock = new Stopwatch();
 		double m_simulated;
 
-		public Host(RuntimePlatform platform, bool bServer = true)
+		/// <param name="bFirstScene">false: an empty scene, for components tried on their own.</param>
+		public Host(RuntimePlatform platform, bool bServer = true, bool bFirstScene = true)
 		{
 			if (bServer) GameServerStandIn.GameServer.Start();
 			AndroidJavaObject.Plugin = NativePlugin.Call;
@@ -29,7 +30,7 @@ namespace Runner
 			PlayerPrefs.Reload();
 			Application.platform = platform;
 			Assembly game = typeof(RandQueue).Assembly;
-			foreach (string name in FirstScene)
+			foreach (string name in bFirstScene ? FirstScene : new string[0])
 			{
 				Type t = game.GetType(name);
 				if (t != null) new GameObject(name).AddComponent(t);

@@ -42,6 +42,9 @@ public class Managers : MonoBehaviour
 	void Awake()
 	{
 		Inst = this;
+		bIsReStart = bLogout = bIsExit = false;
+		szTWChannelID = "000";
+		nServerSelect = 0;
 		DontDestroyOnLoad(gameObject);
 		table = new TableManager();
 		table.LoadAll();

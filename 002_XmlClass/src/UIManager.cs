@@ -138,14 +138,20 @@ public class UIManager : MonoBehaviour
 		if (inst == this) inst = null;
 	}
 
-	/// <summary>Escape closes the panel that was opened last.</summary>
+	/// <summary>Escape closes the panel that was opened last; with none, the login's terms page.</summary>
 	void Update()
 	{
-		if (Input.GetKeyDown(KeyCode.Escape) && listEsc.Count > 0)
+		if (!Input.GetKeyDown(KeyCode.Escape))
+			return;
+		if (listEsc.Count > 0)
 		{
 			EscEntry entry = listEsc[listEsc.Count - 1];
 			listEsc.RemoveAt(listEsc.Count - 1);
 			if (entry.callback != null) entry.callback();
+		}
+		else if (ngLogin && ngLogin.gameObject.activeSelf && ngLogin.bOpenWeb)
+		{
+			ngLogin.KeyDownEscape();
 		}
 	}
 

@@ -30,6 +30,7 @@ namespace UnityEngine
 			foreach (GameObject r in s_roots.ToArray()) DestroyNow(r);
 			s_roots.Clear(); s_behaviours.Clear(); s_coroutines.Clear(); s_invokes.Clear(); s_destroy.Clear();
 			lock (s_mainThread) s_mainThread.Clear();
+			lock (s_later) s_later.Clear();
 			s_pendingLevel = null; QuitRequested = false;
 			Time.Reset(); Input.Reset(); GUI.Reset();
 			Application.loadedLevelName = ""; Application.loadedLevel = 0;
@@ -38,10 +39,17 @@ namespace UnityEngine
 		/// <summary>Runs an action on the frame loop (for answers that arrive from other threads).</summary>
 		public static void Post(Action a) { lock (s_mainThread) s_mainThread.Enqueue(a); }
 
+		static readonly List<KeyValuePair<float, Action>> s_later = new List<KeyValuePair<float, Action>>();
+		/// <summary>Runs an action on the frame loop once the given seconds of game time have passed.</summary>
+		public static void PostAfter(float seconds, Action a) { lock (s_later) s_later.Add(new KeyValuePair<float, Action>(Time.unscaledTime + seconds, a)); }
+
 		/// <summary>Runs one frame of dt seconds.</summary>
 		public static void Step(float dt)
 		{
 			Time.Advance(dt);
+			lock (s_later)
+				foreach (var l in s_later.ToArray())
+					if (l.Key <= Time.unscaledTime) { s_later.Remove(l); Post(l.Value); }
 			while (true)
 			{
 				Action a;

@@ -50,6 +50,7 @@ namespace GameServerStandIn
 		public readonly List<string> Log = new List<string>();
 		readonly Dictionary<int, Action<Conn, revPacket>> handlers = new Dictionary<int, Action<Conn, revPacket>>();
 		readonly Dictionary<int, string> pendingSID = new Dictionary<int, string>();
+		readonly List<TcpClient> clients = new List<TcpClient>();
 
 		/// <summary>Starts the stand-in once a process (HTTP_PROXY then points at its web host); every call loads the world anew.</summary>
 		public static GameServer Start()
@@ -107,8 +108,19 @@ namespace GameServerStandIn
 			t.Start();
 		}
 
+		/// <summary>Closes every open connection, as a server going down would.</summary>
+		public void DropClients()
+		{
+			lock (clients)
+			{
+				foreach (TcpClient c in clients) c.Close();
+				clients.Clear();
+			}
+		}
+
 		void Serve(TcpClient client, bool game)
 		{
+			lock (clients) clients.Add(client);
 			var conn = new Conn { stream = client.GetStream(), game = game };
 			try
 			{
@@ -130,10 +142,11 @@ namespace GameServerStandIn
 					}
 				}
 			}
-			catch (IOException)
+			catch (Exception)
 			{
 			}
 			client.Close();
+			lock (clients) clients.Remove(client);
 		}
 
 		static bool ReadFull(Stream s, byte[] buf, int count, int offset = 0)

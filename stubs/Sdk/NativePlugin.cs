@@ -22,10 +22,13 @@ public static class NativePlugin
 		return def;
 	}
 
-	/// <summary>UnitySendMessage: delivered on the next frame, as from the phone's thread.</summary>
-	public static void UnitySendMessage(string obj, string method, string arg)
+	/// <summary>Seconds the SDK's own sign-in screen takes before it answers.</summary>
+	public static float SignInSeconds = 3f;
+
+	/// <summary>UnitySendMessage: delivered on a later frame, as from the phone's thread.</summary>
+	public static void UnitySendMessage(string obj, string method, string arg, float delay = 0f)
 	{
-		Engine.Post(() =>
+		Engine.PostAfter(delay, () =>
 		{
 			GameObject go = GameObject.Find(obj);
 			if (go != null) go.SendMessage(method, arg, SendMessageOptions.DontRequireReceiver);
@@ -47,7 +50,7 @@ public static class NativePlugin
 			case "CallTWInit":
 			case "CallTWLogin":
 				Console.WriteLine("[Phone] sign-in: " + method);
-				UnitySendMessage("KakaoManager", "response_login", "{\"code\":\"01\",\"userId\":\"" + Setting("SdkTestUser", "tester01") + "\"}");
+				UnitySendMessage("KakaoManager", "response_login", "{\"code\":\"01\",\"userId\":\"" + Setting("SdkTestUser", "tester01") + "\"}", SignInSeconds);
 				return null;
 			case "CallTWLogout":
 				Console.WriteLine("[Phone] sign-out");

@@ -9,7 +9,7 @@ namespace Game.Tests
 		[Fact]
 		public void ClickActiveShowsAndHidesItsTarget()
 		{
-			var game = new GameRun();
+			var game = GameRun.Empty();
 			string shown = game.Run("add Panel ClickActive", "send Panel OnClickDeactive", "show Panel");
 			Assert.Contains("target (inactive)", shown);
 			shown = game.Run("send Panel OnClickActive", "show Panel");
@@ -20,7 +20,7 @@ namespace Game.Tests
 		[Fact]
 		public void MouseCursorHidesTheSystemCursorAndDrawsItsImageAtTheFlippedMousePosition()
 		{
-			var game = new GameRun();
+			var game = GameRun.Empty();
 			Screen.showCursor = true;
 			game.Run("add Cursor MouseCursor2");
 			Input.mousePosition = new Vector3(100, 200, 0);
@@ -32,7 +32,7 @@ namespace Game.Tests
 		[Fact]
 		public void BillboardTakesTheFacingOfItsCamera()
 		{
-			var game = new GameRun();
+			var game = GameRun.Empty();
 			game.Run("add Board UIBillboard");
 			var board = GameObject.Find("Board").GetComponent<UIBillboard>();
 			board.target.transform.parent = null;

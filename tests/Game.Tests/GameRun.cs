@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using Runner;
 using UnityEngine;
+using Xunit;
 
 namespace Game.Tests
 {
@@ -10,11 +11,36 @@ namespace Game.Tests
 	{
 		public readonly Host Host;
 
-		public GameRun(RuntimePlatform platform = RuntimePlatform.Android)
+		public GameRun(RuntimePlatform platform = RuntimePlatform.Android, bool bFirstScene = true)
 		{
 			string dir = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 			Environment.SetEnvironmentVariable("GAME_PERSISTENT_PATH", dir);
-			Host = new Host(platform);
+			Host = new Host(platform, true, bFirstScene);
+		}
+
+		/// <summary>An empty scene, for a component tried on its own.</summary>
+		public static GameRun Empty()
+		{
+			return new GameRun(RuntimePlatform.Android, false);
+		}
+
+		/// <summary>Runs frames until the condition holds (false when the time runs out first).</summary>
+		public bool WaitUntil(Func<bool> condition, float seconds = 10f)
+		{
+			for (float t = 0; t < seconds; t += Host.FrameTime)
+			{
+				if (condition()) return true;
+				Host.Frame();
+			}
+			return condition();
+		}
+
+		/// <summary>Logs in as the phone's user does and picks the first server group: ends in the room.</summary>
+		public void LoginToRoom()
+		{
+			Assert.True(WaitUntil(() => GameObject.Find("UI Root/Camera/NGServerGroup/grid/ServerGroup1") != null), "server groups shown");
+			Run("click UI Root/Camera/NGServerGroup/grid/ServerGroup1", "send UI Root/Camera/NGServerGroup OnSelect");
+			Assert.True(WaitUntil(() => Managers.Procedure.CurrentStateType == typeof(GameRoom)), "in the room");
 		}
 
 		/// <summary>Runs the command lines; returns what the last "show" printed.</summary>

@@ -10,7 +10,7 @@ namespace Game.Tests
 		[Fact]
 		public void RouletteLightsStepOneSlotASecondWhileIdle()
 		{
-			var game = new GameRun();
+			var game = GameRun.Empty();
 			game.Run("add Roulette NGRouletteLight", "wait 0.1");
 			var lights = GameObject.Find("Roulette").GetComponent<NGRouletteLight>().transLight;
 			Assert.All(lights, l => Assert.False(l.enabled));
@@ -26,7 +26,7 @@ namespace Game.Tests
 		[Fact]
 		public void RouletteLightsFollowTheWheelAndWrapTwelveToTheFirst()
 		{
-			var game = new GameRun();
+			var game = GameRun.Empty();
 			game.Run("add Roulette NGRouletteLight", "wait 0.1");
 			var roulette = GameObject.Find("Roulette").GetComponent<NGRouletteLight>();
 			roulette.SetPosition(5);
@@ -40,7 +40,7 @@ namespace Game.Tests
 		[Fact]
 		public void ClickOnAToggleOfAGroupTurnsTheOtherOff()
 		{
-			var game = new GameRun();
+			var game = GameRun.Empty();
 			game.Run("add Tabs/A UIToggle", "add Tabs/B UIToggle");
 			var a = GameObject.Find("Tabs/A").GetComponent<UIToggle>();
 			var b = GameObject.Find("Tabs/B").GetComponent<UIToggle>();
@@ -58,7 +58,7 @@ namespace Game.Tests
 		[Fact]
 		public void ButtonDelegatesPassTheirObjectOrNumberOnTheChosenTrigger()
 		{
-			var game = new GameRun();
+			var game = GameRun.Empty();
 			game.Run("add Button UIButtonDelegate", "add Count UIButtonDelegateInt");
 			var got = new List<string>();
 			var button = GameObject.Find("Button").GetComponent<UIButtonDelegate>();
@@ -76,7 +76,7 @@ namespace Game.Tests
 		[Fact]
 		public void ColorTweenReachesItsColourAndALightGoesOutAtBlack()
 		{
-			var game = new GameRun();
+			var game = GameRun.Empty();
 			game.Run("add Lamp Light", "add Lamp/Label UILabel");
 			var lamp = GameObject.Find("Lamp");
 			TweenColorEx tween = TweenColorEx.Begin(lamp, 0.5f, Color.black);
@@ -89,7 +89,7 @@ namespace Game.Tests
 		[Fact]
 		public void SpriteStretchScalesWithTheScreenShape()
 		{
-			var game = new GameRun();
+			var game = GameRun.Empty();
 			Screen.width = 2560; Screen.height = 1080;
 			try
 			{
@@ -102,7 +102,7 @@ namespace Game.Tests
 		[Fact]
 		public void RenderQueueOfThePanelIsCopiedToItsMarkedRenderers()
 		{
-			var game = new GameRun();
+			var game = GameRun.Empty();
 			game.Run("add Effect NGRenderQ", "add Effect/Panel_RenderQ UIPanel", "add Effect/Panel_RenderQ/Icon UISprite", "add Effect/Panel_RenderQ/RenderQData/Mesh MeshRenderer");
 			GameObject.Find("Effect/Panel_RenderQ").GetComponent<UIPanel>().startingRenderQueue = 3100;
 			game.Run("wait 0.2");

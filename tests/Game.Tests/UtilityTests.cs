@@ -22,7 +22,7 @@ namespace Game.Tests
 		[Fact]
 		public void ClayLogCountsEveryListAndOpensTheErrorWindowInTheEditor()
 		{
-			new GameRun(RuntimePlatform.WindowsEditor);
+			new GameRun(RuntimePlatform.WindowsEditor, false);
 			ClayLog log = ClayLog.Inst;
 			Assert.Same(log, GameObject.Find("Singleton").GetComponent<ClayLog>());
 			log.Log("first", 1);

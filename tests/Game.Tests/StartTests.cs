@@ -1,0 +1,128 @@
+using System;
+using System.IO;
+using System.Linq;
+using Runner;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>Jobs A1-A10: from the first scene through login to the room.</summary>
+	[Collection("game")]
+	public class StartTests
+	{
+		[Fact]
+		public void BootShowsTheLogoThenPlaysTheOpeningMusicAndTicksTheRankTimers()
+		{
+			var game = new GameRun();
+			game.Run("wait 1");
+			Assert.True(UIManager.Inst.ngLogin.gameObject.activeSelf);
+			Assert.True(UIManager.Inst.ngLogin.goLoginState[(int)NGLogin.eLoginState.eJalberixLogo].activeSelf);
+			Assert.True(Managers.bShaderInit);
+			Assert.True(game.WaitUntil(() => Managers.Audio._curBgAudioSrc.isPlaying, 3f));
+			Assert.Equal("BG_OPENING", Managers.Audio._curBgAudioSrc.clip.name);
+			KakaoManager.bRankUpdate = false;
+			KakaoManager.fRankTimer = 0.1f;
+			game.Run("wait 0.3");
+			Assert.True(KakaoManager.bRankUpdate);
+			KakaoManager.fRankTimer = 600f;
+		}
+
+		[Fact]
+		public void ListInfoIsReadAndAPastNoticeLeadsStraightToTheSignIn()
+		{
+			var game = new GameRun();
+			Assert.True(game.WaitUntil(() => Managers.mProfile != null, 5f));
+			Assert.Equal((1, 0, 3), (KakaoManager.Instance.iClientMinVersion, KakaoManager.Instance.iMarketReviewSrv, KakaoManager.Instance.iResourceVersion));
+			Assert.Equal("000tester01", Managers.mProfile.szUserID);
+		}
+
+		static void WithWebFile(string name, string text, Action run)
+		{
+			string file = Path.Combine(GameServerStandIn.GameServer.Dir, "web", name);
+			string keep = File.ReadAllText(file);
+			if (text == null) File.Delete(file); else File.WriteAllText(file, text);
+			try { run(); }
+			finally { File.WriteAllText(file, keep); }
+		}
+
+		[Fact]
+		public void ACurrentNoticeWaitsForThePlayerAndItsLinkOpens()
+		{
+			string now = DateTime.Now.AddDays(-1).ToString("yyyyMMddHHmm"), end = DateTime.Now.AddDays(1).ToString("yyyyMMddHHmm");
+			WithWebFile("notice.xml", "<ROOT><NOTICE><FLAG>1</FLAG><TYPE>0</TYPE><DATESTART>" + now + "</DATESTART><DATEEND>" + end
+				+ "</DATEEND><MESSAGE>Closed today</MESSAGE><LINK>http://web.game.example/news.html</LINK></NOTICE></ROOT>", () =>
+			{
+				var game = new GameRun();
+				Assert.True(game.WaitUntil(() => NativePlugin.Shown.LastOrDefault() == "Closed today", 5f));
+				game.Run("wait 1");
+				Assert.Null(Managers.mProfile);
+				game.Run("send KakaoManager onCheckNoticeDlg 1");
+				Assert.Equal("http://web.game.example/news.html", Application.OpenedUrls.Last());
+				game.Run("send KakaoManager onCheckNoticeDlg 0");
+				Assert.True(game.Host.Quit);
+			});
+		}
+
+		[Fact]
+		public void AListInfoThatCannotBeDownloadedRaisesTheQuitAlert()
+		{
+			WithWebFile("listInfo_xml.assetbundle", null, () =>
+			{
+				var game = new GameRun();
+				Assert.True(game.WaitUntil(() => NativePlugin.Shown.LastOrDefault() == StringDefine.PreString(4), 5f));
+				Assert.False(KakaoManager.Instance.bDownloadListinfoXml);
+			});
+		}
+
+		[Fact]
+		public void LoginScreenNeedsTheAgreeTickAndOpensAndClosesTheTermsPage()
+		{
+			var game = new GameRun();
+			game.Run("wait 0.1");
+			string login = "UI Root/Camera/NGLogin/";
+			game.Run("click " + login + "listenerKokaoLogin");
+			Assert.Equal(StringDefine.Get(63), NativePlugin.Shown.Last());
+			Assert.Equal("", PlayerPrefs.GetString("Agreement"));
+			game.Run("click " + login + "listenerAgreeCheck");
+			Assert.True(UIManager.Inst.ngLogin.sprAgreeCheck.gameObject.activeSelf);
+			game.Run("click " + login + "listenerKokaoLogin");
+			Assert.Equal("true", PlayerPrefs.GetString("Agreement"));
+
+			game.Run("click " + login + "listenerAgreeText");
+			Assert.True(UIManager.Inst.ngLogin.bOpenWeb && UIManager.Inst.ngLogin.goAgreeWeb.activeSelf);
+			Assert.Equal(URLData.urlAgreement, NativePlugin.Shown.Last());
+			game.Run("key Escape");
+			Assert.False(UIManager.Inst.ngLogin.bOpenWeb || UIManager.Inst.ngLogin.goAgreeWeb.activeSelf);
+			game.Run("click " + login + "listenerAgreeText", "click " + login + "listenerWebBtnClose");
+			Assert.False(UIManager.Inst.ngInlineWeb.bOpenWeb);
+
+			NativePlugin.Shown.Clear();
+			UIManager.Inst.ngLogin.OnApplicationResume();
+			game.Run("wait 0.3");
+			Assert.Equal(URLData.urlAgreement, NativePlugin.Shown.Last());
+			UIManager.Inst.ngLogin.LoginSuccess();
+			Assert.False(UIManager.Inst.ngLogin.goLoginMenu.activeSelf);
+		}
+
+		[Fact]
+		public void SignInCallbacksFillTheProfileAndTheTokenStartsTheGame()
+		{
+			var game = new GameRun();
+			game.LoginToRoom();
+			game.Run("send KakaoManager MyInfo u77,Olive,http://img.example/u77.png", "send KakaoManager SetChannelID 7",
+				"send KakaoManager SetRetinaDisplay 1,640,960", "send KakaoManager UserCenter true", "send KakaoManager BBS true",
+				"send KakaoManager ClearFriends appFriends", "send KakaoManager AddAppFriends f1,Ann,http://img.example/f1.png,1");
+			Assert.Equal(("u77", "Olive", "http://img.example/u77.png"), (Managers.FamilyData.Userid, Managers.FamilyData.szName, Managers.FamilyData.Url));
+			Assert.Equal("007", Managers.szTWChannelID);
+			Assert.True(Managers.bRetinaDisplay && Managers.bUserCenter && Managers.bBBS);
+			Assert.Equal((640f, 960f), (Managers.deviceWidthPoint, Managers.deviceHeightPoint));
+			Assert.Equal("Ann", KakaoManager.Instance.dicAppFriends["f1"].szKakaoProfileName);
+			var server = GameServerStandIn.GameServer.Start();
+			int starts = server.Log.Count(l => l == (byte)IG.NETWORK.Packet.GAMESTART + "/0");
+			game.Run("send KakaoManager TokenCheck tok9,5,2", "wait 0.5");
+			Assert.Equal("tok9", KakaoManager.Instance.szToken);
+			Assert.Equal(starts + 1, server.Log.Count(l => l == (byte)IG.NETWORK.Packet.GAMESTART + "/0"));
+		}
+	}
+}
