@@ -43,6 +43,7 @@ public class Managers : MonoBehaviour
 	{
 		Inst = this;
 		bIsReStart = bLogout = bIsExit = false;
+		mProfile = null;
 		szTWChannelID = "000";
 		nServerSelect = 0;
 		DontDestroyOnLoad(gameObject);
@@ -58,7 +59,7 @@ public class Managers : MonoBehaviour
 		uiRoot.AddComponent<UIManager>();
 	}
 
-	/// <summary>한 번의 접속 동안의 데이터.</summary>
+	/// <summary>한 번의 접속 동안의 데이터 (the signed-in profile stays).</summary>
 	static void NewSession()
 	{
 		FamilyData = new FamilyData();
@@ -70,7 +71,6 @@ public class Managers : MonoBehaviour
 		kingdomFestival = new KingdomFestival();
 		scheduleDialog = new ScheduleDialog();
 		uiRubyManager = new UIRubyManager();
-		mProfile = null;
 	}
 
 	/// <summary>번들 로더 씬: the game procedure starts there.</summary>

@@ -84,16 +84,19 @@ public partial class PacketHandler : MonoBehaviour
 	public void Disconnect()
 	{
 		bConnected = false;
+		// 먼저 비운다: the receive thread then sees a closed stream that is not the current one.
+		NetworkStream ns = stream;
+		TcpClient tc = client;
+		stream = null;
+		client = null;
 		try
 		{
-			if (stream != null) stream.Close();
-			if (client != null) client.Close();
+			if (ns != null) ns.Close();
+			if (tc != null) tc.Close();
 		}
 		catch (Exception)
 		{
 		}
-		stream = null;
-		client = null;
 		lock (queueReceive) queueReceive.Clear();
 	}
 

@@ -184,7 +184,7 @@ namespace UnityEngine
 			foreach (GameObject root in Engine.Roots())
 			{
 				if (!root.activeInHierarchy) continue;
-				GameObject go = Engine.FindPath(root, p, true);
+				GameObject go = Engine.FindPath(root, p, true, false);
 				if (go != null) return go;
 			}
 			foreach (GameObject go in Engine.AllObjects())

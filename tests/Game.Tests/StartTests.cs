@@ -124,5 +124,116 @@ namespace Game.Tests
 			Assert.Equal("tok9", KakaoManager.Instance.szToken);
 			Assert.Equal(starts + 1, server.Log.Count(l => l == (byte)IG.NETWORK.Packet.GAMESTART + "/0"));
 		}
+
+		[Fact]
+		public void DesktopLoginRefusesListedCharactersNeedsAPasswordAndReachesTheRoom()
+		{
+			var game = new GameRun(RuntimePlatform.WindowsPlayer);
+			game.Run("wait 0.5", "send KakaoManager funGuest");
+			Assert.True(game.WaitUntil(() => SessionLogin.ID.StartsWith("guest") && GUI.Drawn.Contains("[Window 20001] ")));
+			string guest = SessionLogin.ID;
+			game.Run("gui focus id", "gui type ab@c");
+			Assert.Equal(guest, SessionLogin.ID);
+			game.Run("gui type mira");
+			Assert.Equal(guest + "mira", SessionLogin.ID);
+
+			var server = GameServerStandIn.GameServer.Start();
+			int before = server.Log.Count;
+			SessionLogin.Password = string.Empty;
+			game.Run("gui click OK", "wait 0.3");
+			Assert.Equal(before, server.Log.Count);
+
+			game.Run("gui focus pw", "gui type pw1", "gui key return", "wait 0.5");
+			Assert.Equal("pw1", SessionLogin.Password);
+			Assert.True(game.WaitUntil(() => GameObject.Find("UI Root/Camera/NGServerGroup/grid/ServerGroup2") != null));
+			game.Run("click UI Root/Camera/NGServerGroup/grid/ServerGroup2", "send UI Root/Camera/NGServerGroup OnSelect");
+			Assert.Equal(2, SessionLogin.sergroup);
+			Assert.True(game.WaitUntil(() => GUI.Drawn.Contains("[Toggle] Server 2 = off")));
+			game.Run("gui click Server 2");
+			Assert.True(game.WaitUntil(() => Managers.Procedure.CurrentStateType == typeof(GameRoom)));
+			Assert.Equal(1, Managers.nServerSelect);
+			Assert.Equal("Anne", Managers.FamilyData.child.name);
+		}
+
+		[Fact]
+		public void GuestLoginCreatesAnAccountAndKeepsIt()
+		{
+			var game = new GameRun(RuntimePlatform.WindowsPlayer);
+			game.Run("wait 0.5", "send KakaoManager funGuest");
+			Assert.True(game.WaitUntil(() => PlayerPrefs.GetString("GuestAccount") != ""));
+			string guest = PlayerPrefs.GetString("GuestAccount");
+			Assert.StartsWith("guest", guest);
+			Assert.Equal(guest, Managers.mProfile.szUserID);
+			Assert.True(KakaoManager.bGuest);
+		}
+
+		[Fact]
+		public void ALostConnectionShowsTheExitWindowWhoseButtonRestarts()
+		{
+			var game = new GameRun();
+			game.LoginToRoom();
+			GameServerStandIn.GameServer.Start().DropClients();
+			Assert.True(game.WaitUntil(() => UIManager.Inst.ngConnect.gameObject.activeSelf && UIManager.Inst.ngConnect.objConnectPanel[0].activeSelf, 3f));
+			KakaoManager before = KakaoManager.Instance;
+			game.Run("click UI Root/Camera/NGConnect/objBtnClick");
+			Assert.True(Managers.bIsReStart);
+			Assert.False(UIManager.Inst.ngConnect.objConnectPanel[0].activeSelf);
+			Assert.True(game.WaitUntil(() => KakaoManager.Instance != before));
+			game.LoginToRoom();
+		}
+
+		[Fact]
+		public void VersionCheckShowsByCodeAndUpdateClosesIt()
+		{
+			var game = new GameRun();
+			game.Run("wait 0.2", "send KakaoManager CheckVersion 04");
+			Assert.Equal(1, UIManager.Inst.ngVersionCheck.nType);
+			Assert.Equal(StringDefine.Get(200221), UIManager.Inst.ngVersionCheck.labelMessage.text);
+			game.Run("send KakaoManager CheckVersion 01");
+			Assert.Equal(0, UIManager.Inst.ngVersionCheck.nType);
+			game.Run("send KakaoManager CallUpdateAPP 1");
+			Assert.Null(UIManager.Inst.ngVersionCheck);
+		}
+
+		[Fact]
+		public void LogoutSignsOutAndLogsInAgainAndQuitEndsTheProgram()
+		{
+			var game = new GameRun();
+			game.LoginToRoom();
+			UIManager.Inst.ngOption.Show(true);
+			game.Run("click UI Root/Camera/NGOption/goButtonLogout");
+			Assert.Equal(StringDefine.Get(122), UIManager.Inst.ngOption.dlgText.text);
+			game.Run("click UI Root/Camera/NGOption/goButtonOk");
+			Assert.True(Managers.bLogout && Managers.bIsReStart);
+			Assert.Equal(0, Managers.FamilyData.child.endingid);
+			Assert.True(game.WaitUntil(() => Managers.Procedure.CurrentStateType == typeof(SessionLogin), 10f));
+			game.LoginToRoom();
+			game.Run("send KakaoManager ResponseAlterOK QUIT");
+			Assert.True(game.Host.Quit);
+		}
+
+		[Fact]
+		public void ZoneChangeLoadsTheZoneSceneAndStateAndPlayTimeWarns()
+		{
+			var game = new GameRun();
+			game.LoginToRoom();
+			Assert.Equal("MyRoom", Application.loadedLevelName);
+			Assert.Equal(2, Managers.Procedure.sCurZoneID);
+			Managers.Procedure.ZoneChange(3, 0);
+			game.Run("wait 0.1");
+			Assert.Equal(typeof(GameHouse), Managers.Procedure.CurrentStateType);
+			Assert.Equal("PMO_House", Application.loadedLevelName);
+			Managers.Procedure.ZoneChange(3, 1);
+			Assert.True(Managers.Procedure.bDontClear);
+			Assert.Equal(1, Managers.Procedure.byCurZoneFloorID);
+			Assert.NotNull(Managers.Procedure.getComponent("GameHouse"));
+
+			Managers.Procedure.SetGameAddiction(3600 * 2 + 3599);
+			game.Run("wait 1.2");
+			Assert.Equal(StringDefine.Get(299), UIManager.Inst.ngChatting.listMessage.Last());
+			Assert.False(Managers.Procedure.GetGameAddiction());
+			Managers.Procedure.fGameAddictionTime = 5;
+			Assert.True(Managers.Procedure.GetGameAddiction());
+		}
 	}
 }
