@@ -99,7 +99,7 @@ namespace GameTableStruct
 		}
 	}
 
-	public class OPENSYS_TABLE
+	public struct OPENSYS_TABLE
 	{
 		public int dwIndex;
 		public string szPath;

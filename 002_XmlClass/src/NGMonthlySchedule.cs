@@ -11,8 +11,10 @@ public class NGMonthlySchedule : MonoBehaviour
 	public GameObject scheduleFieldPrefab;
 	public bool bInit;
 
+	/// <summary>이번 달 스케줄을 연다.</summary>
 	public void Init()
 	{
 		bInit = true;
+		gameObject.SetActive(true);
 	}
 }

@@ -17,6 +17,8 @@ public partial class PacketHandler : MonoBehaviour
 		Register(P.MYINFO, P.MYINFO_CHARACTER, ParserMyInfoCharacter);
 		Register(P.MYINFO, P.MYINFO_PLAYTIME, ParserPlayTime);
 		Register(P.MYINFO, P.MYINFO_VIPLEVEL, ParserVIPLevel);
+		Register(P.MYINFO, P.MYINFO_STATE, ParserMyInfoState);
+		Register(P.EVENT, P.EVENT_PRAY, ParserPray);
 		Register(P.MYINFO, P.MYINFO_INVENTORY, parserMyInfoInventory);
 		Register(P.MYINFO, P.MYINFO_BUFF, parserMyInfoBuff);
 		Register((P)User.Packet.USER_WARP, 0, parserUserWarp);
@@ -116,6 +118,7 @@ public partial class PacketHandler : MonoBehaviour
 		packet.makeClass(pck);
 		FamilyData family = Managers.FamilyData;
 		EntityMgr.Instance.MySocketID = pck.dwSID;
+		family.Userid = pck.szAccount;
 		family.szName = pck.szFamilyName;
 		family.child.ucid = pck.ucid;
 		family.child.name = pck.szChildName;
@@ -149,6 +152,33 @@ public partial class PacketHandler : MonoBehaviour
 		revPck_VIPLevel pck = new revPck_VIPLevel();
 		packet.makeClass(pck);
 		if (UIManager.Inst.ngStatus) UIManager.Inst.ngStatus.SetVIP(pck.byVIPLevel);
+	}
+	#endregion
+
+	#region State and event
+	/// <summary>딸의 상태: hit points and the abilities.</summary>
+	public void ParserMyInfoState(revPacket packet)
+	{
+		revPck_MyInfoState pck = new revPck_MyInfoState();
+		packet.makeClass(pck);
+		ChildData child = Managers.FamilyData.child;
+		child.dwHP = pck.dwHP;
+		child.dwMaxHP = pck.dwMaxHP;
+		child.dwMP = pck.dwMP;
+		child.dwMaxMP = pck.dwMaxMP;
+		foreach (revPck_MyInfoState.AbilityValue ability in pck.listAbility)
+		{
+			child.ability.SetAbility(ability.byType, ability.nValue);
+			child.abilityBase.SetAbility(ability.byType, ability.nValue);
+		}
+	}
+
+	/// <summary>기도 결과: the stats it gave.</summary>
+	public void ParserPray(revPacket packet)
+	{
+		revPck_Pray pck = new revPck_Pray();
+		packet.makeClass(pck);
+		UIManager.Inst.ngPray.ParserPray(pck);
 	}
 	#endregion
 }

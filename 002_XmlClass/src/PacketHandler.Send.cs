@@ -335,7 +335,9 @@ public partial class PacketHandler : MonoBehaviour
 
 	public void sendPray(int nType, short wEndingIndex)
 	{
-		sendPck_AccountName data = AccountName(nType.ToString(), wEndingIndex.ToString());
+		sendPck_Pray data = new sendPck_Pray();
+		data.byType = (byte)nType;
+		data.wEndingIndex = wEndingIndex;
 		Send("sendPray", P.EVENT, P.EVENT_PRAY, data);
 	}
 

@@ -545,6 +545,7 @@ public class revPck_GameStart
 
 public class revPck_MyInfoCharacter
 {
+	public string szAccount;
 	public int dwSID;
 	public int ucid;
 	public string szFamilyName;
@@ -576,5 +577,27 @@ public class revPck_PlayTime
 public class revPck_VIPLevel
 {
 	public byte byVIPLevel;
+}
+#endregion
+
+#region MyInfo state and event
+public class revPck_MyInfoState
+{
+	public class AbilityValue
+	{
+		public byte byType;
+		public int nValue;
+	}
+	public int dwHP;
+	public int dwMaxHP;
+	public int dwMP;
+	public int dwMaxMP;
+	public List<AbilityValue> listAbility = new List<AbilityValue>();
+}
+
+public class sendPck_Pray
+{
+	public byte byType;
+	public short wEndingIndex;
 }
 #endregion

@@ -100,10 +100,10 @@ public class TableManager
 			if (lines[l].Trim().Length == 0 || lines[l].StartsWith("#"))
 				continue;
 			string[] cols = lines[l].Split('\t');
-			T row = new T();
+			object row = new T();
 			for (int i = 0; i < fields.Length && i < cols.Length; i++)
 				fields[i].SetValue(row, Parse(cols[i], fields[i].FieldType));
-			rows.Add(new KeyValuePair<int, T>(Convert.ToInt32(fields[0].GetValue(row)), row));
+			rows.Add(new KeyValuePair<int, T>(Convert.ToInt32(fields[0].GetValue(row)), (T)row));
 		}
 		return rows;
 	}

@@ -138,7 +138,7 @@ public class UIManager : MonoBehaviour
 		if (inst == this) inst = null;
 	}
 
-	/// <summary>Escape closes the panel that was opened last; with none, the login's terms page.</summary>
+	/// <summary>Escape closes the panel that was opened last; with none, the login's terms page or the coupon page.</summary>
 	void Update()
 	{
 		if (!Input.GetKeyDown(KeyCode.Escape))
@@ -152,6 +152,10 @@ public class UIManager : MonoBehaviour
 		else if (ngLogin && ngLogin.gameObject.activeSelf && ngLogin.bOpenWeb)
 		{
 			ngLogin.KeyDownEscape();
+		}
+		else if (ngCoupon && ngCoupon.gameObject.activeSelf)
+		{
+			ngCoupon.KeyDownEscape();
 		}
 	}
 

@@ -231,6 +231,7 @@ namespace UnityEngine
 
 		static Type Concrete(Type t)
 		{
+			if (t == typeof(UIWidget)) return typeof(UISprite);
 			if (!t.IsAbstract) return t;
 			if (t == typeof(Collider)) return typeof(BoxCollider);
 			if (t == typeof(Renderer)) return typeof(MeshRenderer);
@@ -298,7 +299,7 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>The note beside the data: "field length" for arrays the code leaves null, "component Type [child]" for what the prefab carries.</summary>
+		/// <summary>The note beside the data: "field length" for arrays the code leaves null, "component Type [child]" for what the prefab carries, "inactive child" for a child it keeps off.</summary>
 		static void ApplyNote(string path, GameObject go, Component main, List<Component> created)
 		{
 			string note = Path.Combine(Resources.Root, path + ".prefab.txt");
@@ -307,11 +308,20 @@ namespace UnityEngine
 			{
 				string[] p = raw.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
 				if (p.Length < 2 || p[0].StartsWith("#")) continue;
-				if (p[0] == "component")
+				if (p[0] == "inactive")
+				{
+					// "inactive child path": a child the prefab keeps switched off.
+					GameObject off = Engine.FindPath(go, p[1], false);
+					if (off != null) off.m_activeSelf = false;
+				}
+				else if (p[0] == "component")
 				{
 					// "component Type [child path]": on the root, or on the named child.
 					Type t = Engine.FindType(p[1]);
-					GameObject on = p.Length > 2 ? Engine.FindPath(go, p[2], false) : go;
+					GameObject on = go;
+					if (p.Length > 2)
+						foreach (string part in p[2].Split('/'))
+							on = Engine.FindPath(on, part, false) ?? Child(on, part);
 					if (t != null && on != null) { Component c = AddRaw(on, t, created); Fill(c, 1, new HashSet<Type> { t }, created); }
 				}
 				else if (main != null)

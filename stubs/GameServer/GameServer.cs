@@ -17,8 +17,13 @@ namespace GameServerStandIn
 	public class Account
 	{
 		public revPck_MyInfoCharacter character = new revPck_MyInfoCharacter();
+		public revPck_MyInfoState state = new revPck_MyInfoState();
+		public short maxActingPower = 30;
 		public int playTime;
 		public byte vipLevel;
+		public bool privateProfile;
+		public byte kakaoMsg = 1;
+		public List<revPck_Pray.PrayStat> pray;
 	}
 
 	public class World
@@ -51,6 +56,8 @@ namespace GameServerStandIn
 		readonly Dictionary<int, Action<Conn, revPacket>> handlers = new Dictionary<int, Action<Conn, revPacket>>();
 		readonly Dictionary<int, string> pendingSID = new Dictionary<int, string>();
 		readonly List<TcpClient> clients = new List<TcpClient>();
+		readonly List<Conn> conns = new List<Conn>();
+		readonly List<Timer> timers = new List<Timer>();
 
 		/// <summary>Starts the stand-in once a process (HTTP_PROXY then points at its web host); every call loads the world anew.</summary>
 		public static GameServer Start()
@@ -115,6 +122,7 @@ namespace GameServerStandIn
 			{
 				foreach (TcpClient c in clients) c.Close();
 				clients.Clear();
+				conns.Clear();
 			}
 		}
 
@@ -122,6 +130,7 @@ namespace GameServerStandIn
 		{
 			lock (clients) clients.Add(client);
 			var conn = new Conn { stream = client.GetStream(), game = game };
+			lock (clients) conns.Add(conn);
 			try
 			{
 				byte[] head = new byte[2];
@@ -146,7 +155,7 @@ namespace GameServerStandIn
 			{
 			}
 			client.Close();
-			lock (clients) clients.Remove(client);
+			lock (clients) { clients.Remove(client); conns.Remove(conn); }
 		}
 
 		static bool ReadFull(Stream s, byte[] buf, int count, int offset = 0)
@@ -173,7 +182,7 @@ namespace GameServerStandIn
 			return data;
 		}
 
-		static void Send(Conn conn, P main, P sub, object data = null)
+		public static void Send(Conn conn, P main, P sub, object data = null)
 		{
 			var packet = new sendPacket((byte)main, (byte)sub);
 			if (data != null) packet.InsertClass(data);
@@ -195,6 +204,7 @@ namespace GameServerStandIn
 
 		void RegisterHandlers()
 		{
+			RegisterHudHandlers();
 			// 세션: groups, then login with the server list, then the chosen game server's address.
 			On(P.SESSION, P.SESSION_SERVERGROUP, (c, p) =>
 			{
@@ -230,10 +240,15 @@ namespace GameServerStandIn
 				c.sid = start.dwSID;
 				Account acc = GetAccount(c.account);
 				acc.character.dwSID = c.sid;
+				acc.character.szAccount = c.account;
 				Send(c, P.MYINFO, P.MYINFO_CHARACTER, acc.character);
 				Send(c, P.MYINFO, P.MYINFO_PLAYTIME, new revPck_PlayTime { dwPlayTime = acc.playTime });
-				Send(c, P.MYINFO, P.MYINFO_VIPLEVEL, new revPck_VIPLevel { byVIPLevel = acc.vipLevel });
+				Send(c, P.MYINFO, P.MYINFO_STATE, acc.state);
+				SendActingPower(c, acc);
+				SendFamilyPoint(c, acc);
 				Send(c, P.GAMESTART, 0, new revPck_GameStart { byResult = 0 });
+				// VIP 등급 알림: sent once the room is up, a second after the start.
+				timers.Add(new Timer(_ => { lock (this) try { Send(c, P.MYINFO, P.MYINFO_VIPLEVEL, new revPck_VIPLevel { byVIPLevel = acc.vipLevel }); } catch (Exception) { } }, null, 1000, Timeout.Infinite));
 			});
 		}
 

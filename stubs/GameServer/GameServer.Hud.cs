@@ -1,0 +1,73 @@
+// Game-server stand-in: the HUD's and common panels' requests (acting power, family point, options,
+// pray).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using P = IG.NETWORK.Packet;
+
+namespace GameServerStandIn
+{
+	public partial class GameServer
+	{
+		readonly Random random = new Random();
+
+		static void SendActingPower(Conn c, Account acc)
+		{
+			Send(c, P.SCHEDULE, P.ACTING_POWER, new revPck_ScheduleActPower { wActingPower = acc.character.sActingPower, wMaxActingPower = acc.maxActingPower, wRemainSec = 300 });
+		}
+
+		static void SendFamilyPoint(Conn c, Account acc)
+		{
+			Send(c, P.CHARACTER, P.CHARACTER_FAMILYPOINT, new revPck_CharacterFamilyPoint { fFamilyPoint = acc.character.fFamilyPoint, fSociality = acc.character.fSociality, byFamilyRank = acc.character.byFamilyRank });
+		}
+
+		/// <summary>Pushes the account's family point to its game connection (as the server does when it changes).</summary>
+		public void SetFamilyPoint(string account, float fPoint)
+		{
+			lock (this)
+			{
+				Account acc = GetAccount(account);
+				acc.character.fFamilyPoint = fPoint;
+				lock (clients)
+					foreach (Conn c in conns.Where(x => x.game && x.account == account)) SendFamilyPoint(c, acc);
+			}
+		}
+
+		/// <summary>Spends ruby at the price table's price; false when there is not enough.</summary>
+		bool SpendRuby(Conn c, Account acc, int nPriceID)
+		{
+			int price = PriceTable.Get(nPriceID);
+			if (acc.character.nRuby < price) return false;
+			acc.character.nRuby -= price;
+			Send(c, P.MYINFO, P.MYINFO_CHARACTER, acc.character);
+			return true;
+		}
+
+		void RegisterHudHandlers()
+		{
+			On(P.FRIENDS, P.FRIENDS_PRIVATEPROFILE, (c, p) => GetAccount(c.account).privateProfile = Read<sendPck_Byte>(p).byValue == 1);
+			On(P.FRIENDS2, P.FRIENDS2_KAKAOMSGSET, (c, p) => GetAccount(c.account).kakaoMsg = Read<sendPck_Byte>(p).byValue);
+
+			// 기도: the first roll is free, a roll again costs ruby (price 17); three abilities move.
+			On(P.EVENT, P.EVENT_PRAY, (c, p) =>
+			{
+				sendPck_Pray pray = Read<sendPck_Pray>(p);
+				Account acc = GetAccount(c.account);
+				if (pray.byType == 1 && !SpendRuby(c, acc, 17)) return;
+				var types = acc.state.listAbility.Select(a => a.byType).OrderBy(t => random.Next()).Take(3);
+				acc.pray = types.Select(t => new revPck_Pray.PrayStat { byStatType = t, nStatValue = random.Next(-5, 11) }).ToList();
+				Send(c, P.EVENT, P.EVENT_PRAY, new revPck_Pray { listPrayStat = acc.pray });
+			});
+			On(P.EVENT, P.EVENT_PRAYRESULT, (c, p) =>
+			{
+				Account acc = GetAccount(c.account);
+				if (acc.pray == null) return;
+				foreach (revPck_Pray.PrayStat stat in acc.pray)
+					foreach (revPck_MyInfoState.AbilityValue a in acc.state.listAbility)
+						if (a.byType == stat.byStatType) a.nValue += stat.nStatValue;
+				acc.pray = null;
+				Send(c, P.MYINFO, P.MYINFO_STATE, acc.state);
+			});
+		}
+	}
+}

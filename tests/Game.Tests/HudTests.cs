@@ -1,0 +1,146 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>Jobs B1-B12: the HUD, options and common panels, after logging in.</summary>
+	[Collection("game")]
+	public class HudTests
+	{
+		const string Status = "UI Root/Camera/NGStatus";
+
+		static GameRun InRoom()
+		{
+			var game = new GameRun();
+			game.LoginToRoom();
+			game.Run("wait 1.2");
+			return game;
+		}
+
+		[Fact]
+		public void HudShowsTheWorldsFamilyDateMoneyAndStats()
+		{
+			var game = InRoom();
+			string shown = game.Run("show " + Status);
+			foreach (string s in new[] { "12살", "3월", "Maria", "5,200", "150", "30/40", "145Cm 38Kg", "기사", "Mar" })
+				Assert.Contains("\"" + s + "\"", shown);
+			Assert.Contains("otherData0_label [UILabel text=\"기력\"]", shown);
+			Assert.Equal("MUI_vipIcon01", UIManager.Inst.ngStatus.goVIP.GetComponent<UIButton>().normalSprite);
+			UIManager.Inst.ngStatus.SetVIP(0);
+			Assert.Equal("MUI_vipIcon00", UIManager.Inst.ngStatus.goVIP.GetComponent<UIButton>().normalSprite);
+		}
+
+		[Fact]
+		public void StatusButtonsOpenTheirPanelsAndCalendarIsClosedToGuests()
+		{
+			var game = InRoom();
+			game.Run("send " + Status + " SystemButton");
+			Assert.True(UIManager.Inst.ngOption.gameObject.activeSelf);
+			game.Run("send " + Status + " RubyButton");
+			Assert.True(UIManager.Inst.ngShop.gameObject.activeSelf);
+			Assert.Equal(NGShop.eShopTab.Ruby, UIManager.Inst.ngShop.curTab);
+			game.Run("send " + Status + " MailButton");
+			Assert.True(UIManager.Inst.ngMail.gameObject.activeSelf);
+			game.Run("send " + Status + " CalendarButton");
+			Assert.True(UIManager.Inst.ngMonthlySchedule.gameObject.activeSelf);
+			game.Run("send " + Status + " OnVIPInfo");
+			Assert.True(UIManager.Inst.ngMessageBoxVIP.goVIPInfo.activeSelf);
+			Assert.Equal(9, UIManager.Inst.ngMessageBoxVIP.Grid.transform.childCount);
+
+			KakaoManager.bGuest = true;
+			game.Run("send " + Status + " CalendarButton");
+			Assert.Equal(StringDefine.Get(200214), NGMessageBox.Inst.labelText.text);
+			Assert.True(NGMessageBox.Inst.gameObject.activeSelf);
+		}
+
+		[Fact]
+		public void OptionsKeepTheirTogglesAndSlidersAfterClosingAndReopening()
+		{
+			var game = InRoom();
+			game.Run("send " + Status + " SystemButton");
+			Assert.Equal("버전: v2.1.4", UIManager.Inst.ngOption.labelVersion.text);
+			game.Run("click UI Root/Camera/NGOption/toggle2");
+			UIManager.Inst.ngOption.slider[0].value = 0.25f;
+			game.Run("send UI Root/Camera/NGOption funcMusicVolume", "key Escape");
+			Assert.False(UIManager.Inst.ngOption.gameObject.activeSelf);
+			Assert.False(Managers.FamilyData.option.haloEffect);
+			Assert.Equal(0.25f, Managers.FamilyData.option.musicVolume);
+			Assert.Equal(0.25f, PlayerPrefs.GetFloat("musicVolume"));
+			game.Run("send " + Status + " SystemButton");
+			Assert.False(UIManager.Inst.ngOption.toggle[2].value);
+			Assert.Equal(0.25f, UIManager.Inst.ngOption.slider[0].value);
+		}
+
+		[Fact]
+		public void MessageBoxCallsBackWithTheButtonPressed()
+		{
+			var game = InRoom();
+			NGMessageBox.eMessageBoxType? got = null;
+			NGMessageBox.Inst.Open("T", "question", NGMessageBox.eMessageBoxType.okeycancel, t => got = t);
+			game.Run("wait 0.1");
+			Assert.Equal("question", NGMessageBox.Inst.labelText.text);
+			game.Run("click UI Root/Camera/NGMessageBox/listenerCancel", "wait 0.1");
+			Assert.Equal(NGMessageBox.eMessageBoxType.cancel, got);
+			Assert.False(NGMessageBox.Inst.gameObject.activeSelf);
+			NGMessageBox.Inst.Open("T", "sure", t => got = t, NGMessageBox.eMessageBoxType.okeycancel, "Yes", "No");
+			game.Run("wait 0.1");
+			Assert.Equal("Yes", NGMessageBox.Inst.labelOK.text);
+			game.Run("click UI Root/Camera/NGMessageBox/listenerOK", "wait 0.1");
+			Assert.Equal(NGMessageBox.eMessageBoxType.okey, got);
+		}
+
+		[Fact]
+		public void VipLevelUpShowsTheMessageWithFireworks()
+		{
+			var game = InRoom();
+			UIManager.Inst.ngMessageBoxVIP.Open(NGMessageBoxVIP.eVIPMessageType.get, 3);
+			game.Run("wait 1");
+			Assert.Equal(StringDefine.Get(2007013), UIManager.Inst.ngMessageBoxVIP.labelText2.text);
+			Assert.True(UIManager.Inst.ngMessageBoxVIP.goVIPMsgBox.activeSelf);
+			game.Run("click UI Root/Camera/NGMessageBoxVIP/listenerOK");
+			Assert.False(UIManager.Inst.ngMessageBoxVIP.gameObject.activeSelf);
+		}
+
+		[Fact]
+		public void CouponPageOpensWithTheUserIdAndEscapeClosesIt()
+		{
+			var game = InRoom();
+			UIManager.Inst.ngCoupon.Show(true);
+			game.Run("wait 0.1");
+			Assert.StartsWith(URLData.urlCoupon + "?uaid=000tester01&ostype=1", NativePlugin.Shown.Last());
+			game.Run("key Escape");
+			Assert.False(UIManager.Inst.ngCoupon.gameObject.activeSelf);
+		}
+
+		[Fact]
+		public void FamilyPointPastAThresholdLiftsTheLockAndShowsContentOpened()
+		{
+			var game = InRoom();
+			Assert.False(NGContentOpen.IsOpenByType(NGContentOpen.OpenType.ChangeDressUp));
+			Assert.NotNull(GameObject.Find(Status + "/CalendarObj/Lock (2_200)"));
+			GameServerStandIn.GameServer.Start().SetFamilyPoint("000tester01", 250f);
+			Assert.True(game.WaitUntil(() => UIManager.Inst.ngContentOpen.gameObject.activeSelf, 6f));
+			Assert.Equal("Dress up", UIManager.Inst.ngContentOpen.labelMessage.text);
+			Assert.True(NGContentOpen.IsOpenByType(NGContentOpen.OpenType.ChangeDressUp));
+		}
+
+		[Fact]
+		public void PrayRollsFreeThenAskedForRubyGoesToTheShop()
+		{
+			var game = InRoom();
+			NGPray pray = UIManager.Inst.ngPray;
+			pray.wEndingIndex = 3;
+			pray.OnClickTryAgain();
+			Assert.True(game.WaitUntil(() => pray.gameObject.activeSelf && pray.grid.transform.childCount == 3, 3f));
+			game.Run("wait 1.2");
+			Assert.True(pray.goResult.activeSelf);
+			pray.OnClickTryAgain();
+			Assert.Equal(StringDefine.Get(1082), NGMessageBox.Inst.labelText.text);
+			game.Run("click UI Root/Camera/NGMessageBox/listenerOK", "wait 0.1");
+			Assert.Equal(NGShop.eShopTab.Ruby, UIManager.Inst.ngShop.curTab);
+			Assert.True(UIManager.Inst.ngShop.gameObject.activeSelf);
+			Assert.False(pray.gameObject.activeSelf);
+		}
+	}
+}
