@@ -57,7 +57,7 @@ public class FamilyData
 	public bool bMainQuestIC;
 	public bool bSwapChar;
 	public bool bTutorialRest;
-	public bool bUpdateMainQuestReq;
+	public bool bUpdateMainQuestReq = true;
 	public bool MonthlyRewardBox;
 
 	/// <summary>끝내지 않은 튜토리얼 단계 (bits of the tutorial flags).</summary>

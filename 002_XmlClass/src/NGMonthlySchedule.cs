@@ -9,12 +9,14 @@ public class NGMonthlySchedule : MonoBehaviour
 	public GameObject schedulePrefab;
 	public GameObject scheduleRestPrefab;
 	public GameObject scheduleFieldPrefab;
+	public NGMonthlyQuest monthlyQuest;
 	public bool bInit;
 
-	/// <summary>이번 달 스케줄을 연다.</summary>
+	/// <summary>이번 달 스케줄을 연다: the month's quests are listed.</summary>
 	public void Init()
 	{
 		bInit = true;
 		gameObject.SetActive(true);
+		monthlyQuest.SetQuest();
 	}
 }

@@ -19,6 +19,7 @@ public partial class PacketHandler : MonoBehaviour
 		Register(P.MYINFO, P.MYINFO_VIPLEVEL, ParserVIPLevel);
 		Register(P.MYINFO, P.MYINFO_STATE, ParserMyInfoState);
 		Register(P.EVENT, P.EVENT_PRAY, ParserPray);
+		Register(P.QUEST, P.QUEST_MAINREQ, ParserMainQuest);
 		Register(P.MYINFO, P.MYINFO_INVENTORY, parserMyInfoInventory);
 		Register(P.MYINFO, P.MYINFO_BUFF, parserMyInfoBuff);
 		Register((P)User.Packet.USER_WARP, 0, parserUserWarp);
@@ -179,6 +180,25 @@ public partial class PacketHandler : MonoBehaviour
 		revPck_Pray pck = new revPck_Pray();
 		packet.makeClass(pck);
 		UIManager.Inst.ngPray.ParserPray(pck);
+	}
+	#endregion
+
+	#region Quest
+	/// <summary>이번 달 퀘스트: the monthly schedule lists them when it is open.</summary>
+	public void ParserMainQuest(revPacket packet)
+	{
+		revPck_MainQuest pck = new revPck_MainQuest();
+		packet.makeClass(pck);
+		QuestManager.Instans.questData.Clear();
+		foreach (int target in pck.listTarget)
+		{
+			QuestManager.QuestData quest = new QuestManager.QuestData();
+			quest.dwTargetIndex = target;
+			QuestManager.Instans.questData.Add(quest);
+		}
+		Managers.FamilyData.bUpdateMainQuestReq = false;
+		if (UIManager.Inst.ngMonthlySchedule.gameObject.activeSelf)
+			UIManager.Inst.ngMonthlySchedule.monthlyQuest.SetQuest();
 	}
 	#endregion
 }

@@ -601,3 +601,10 @@ public class sendPck_Pray
 	public short wEndingIndex;
 }
 #endregion
+
+#region Quest
+public class revPck_MainQuest
+{
+	public List<int> listTarget = new List<int>();
+}
+#endregion

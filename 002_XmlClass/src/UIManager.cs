@@ -66,9 +66,11 @@ public class UIManager : MonoBehaviour
 	public NGEventFade ngEventFade;
 	public NGFamilyChange ngFamilyChange;
 	public NGFieldMenu ngFieldMenu;
+	public NGFieldPanel ngFieldPanel;
 	public NGFriend ngFriend;
 	public NGRanking ngFriendInfo;
 	public NGFriendMenu ngFriendMenu;
+	public NGHouseMenu ngHouseMenu;
 	public NGHelpOut ngHelpOut;
 	public NGHelper ngHelper;
 	public NGHopeGuide ngHopeGuide;
@@ -290,11 +292,14 @@ public class UIManager : MonoBehaviour
 		if (bAdd) listEsc.Add(new EscEntry { type = type, callback = callback });
 	}
 
-	/// <summary>상태가 바뀔 때: the HUD and chat follow the new state one frame later.</summary>
+	/// <summary>상태가 바뀔 때: the HUD, chat and the state's menu (room, field, house) follow the new state one frame later.</summary>
 	public IEnumerator SetState(Type newStateType)
 	{
 		yield return null;
 		if (ngChatting) ngChatting.SetState(newStateType);
+		if (ngRoomMenu) ngRoomMenu.gameObject.SetActive(newStateType == typeof(GameRoom));
+		if (ngFieldMenu) ngFieldMenu.gameObject.SetActive(newStateType == typeof(GameField));
+		if (ngHouseMenu) ngHouseMenu.gameObject.SetActive(newStateType == typeof(GameHouse));
 		if (ngStatus)
 		{
 			bool bShow = newStateType != typeof(SessionLogin);

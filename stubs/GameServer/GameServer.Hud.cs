@@ -48,6 +48,8 @@ namespace GameServerStandIn
 			On(P.FRIENDS, P.FRIENDS_PRIVATEPROFILE, (c, p) => GetAccount(c.account).privateProfile = Read<sendPck_Byte>(p).byValue == 1);
 			On(P.FRIENDS2, P.FRIENDS2_KAKAOMSGSET, (c, p) => GetAccount(c.account).kakaoMsg = Read<sendPck_Byte>(p).byValue);
 
+			On(P.QUEST, P.QUEST_MAINREQ, (c, p) => Send(c, P.QUEST, P.QUEST_MAINREQ, new revPck_MainQuest { listTarget = GetAccount(c.account).quests }));
+
 			// 기도: the first roll is free, a roll again costs ruby (price 17); three abilities move.
 			On(P.EVENT, P.EVENT_PRAY, (c, p) =>
 			{

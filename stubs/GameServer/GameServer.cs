@@ -24,6 +24,7 @@ namespace GameServerStandIn
 		public bool privateProfile;
 		public byte kakaoMsg = 1;
 		public List<revPck_Pray.PrayStat> pray;
+		public List<int> quests = new List<int>();
 	}
 
 	public class World
