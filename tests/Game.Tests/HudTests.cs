@@ -73,6 +73,29 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void OptionButtonsOpenTheirPagesAndTheMessageToggleReachesTheServer()
+		{
+			var game = InRoom();
+			game.Run("send " + Status + " SystemButton");
+			string o = "UI Root/Camera/NGOption/";
+			game.Run("click " + o + "goButton3");
+			Assert.Equal(URLData.urlTips, Application.OpenedUrls.Last());
+			game.Run("click " + o + "goButton2");
+			Assert.Equal(URLData.urlPrivacy, Application.OpenedUrls.Last());
+			game.Run("click " + o + "goButton6");
+			Assert.True(UIManager.Inst.ngCredit.gameObject.activeSelf);
+			game.Run("key Escape");
+			Assert.False(UIManager.Inst.ngCredit.gameObject.activeSelf);
+			Assert.True(UIManager.Inst.ngOption.gameObject.activeSelf);
+			var server = GameServerStandIn.GameServer.Start();
+			game.Run("click " + o + "goMsgRev", "wait 0.3");
+			Assert.Equal(0, server.GetAccount("000tester01").kakaoMsg);
+			PlayerPrefs.SetString("LastEdu", "3");
+			UIManager.Inst.ngOption.ClearLastSchedlue();
+			Assert.Equal("", PlayerPrefs.GetString("LastEdu"));
+		}
+
+		[Fact]
 		public void MessageBoxCallsBackWithTheButtonPressed()
 		{
 			var game = InRoom();
