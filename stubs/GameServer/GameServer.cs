@@ -25,6 +25,8 @@ namespace GameServerStandIn
 		public byte kakaoMsg = 1;
 		public List<revPck_Pray.PrayStat> pray;
 		public List<int> quests = new List<int>();
+		public List<EquipItem> items = new List<EquipItem>();
+		public int dayIndex;
 	}
 
 	public class World
@@ -206,6 +208,7 @@ namespace GameServerStandIn
 		void RegisterHandlers()
 		{
 			RegisterHudHandlers();
+			RegisterItemHandlers();
 			// 세션: groups, then login with the server list, then the chosen game server's address.
 			On(P.SESSION, P.SESSION_SERVERGROUP, (c, p) =>
 			{
@@ -245,6 +248,7 @@ namespace GameServerStandIn
 				Send(c, P.MYINFO, P.MYINFO_CHARACTER, acc.character);
 				Send(c, P.MYINFO, P.MYINFO_PLAYTIME, new revPck_PlayTime { dwPlayTime = acc.playTime });
 				Send(c, P.MYINFO, P.MYINFO_STATE, acc.state);
+				Send(c, P.MYINFO, P.MYINFO_INVENTORY, Inventory(acc));
 				SendActingPower(c, acc);
 				SendFamilyPoint(c, acc);
 				Send(c, P.GAMESTART, 0, new revPck_GameStart { byResult = 0 });
@@ -262,17 +266,30 @@ namespace GameServerStandIn
 				var reader = new StreamReader(ns);
 				string request = reader.ReadLine();
 				string line;
-				while (!string.IsNullOrEmpty(line = reader.ReadLine())) { }
+				long from = 0;
+				while (!string.IsNullOrEmpty(line = reader.ReadLine()))
+					if (line.StartsWith("Range: bytes=", StringComparison.OrdinalIgnoreCase))
+						long.TryParse(line.Substring(13).Split('-')[0], out from);
 				if (request == null) return;
 				string url = request.Split(' ')[1];
 				string name = Uri.UnescapeDataString(url.TrimEnd('/').Substring(url.TrimEnd('/').LastIndexOf('/') + 1));
 				int q = name.IndexOf('?');
 				if (q >= 0) name = name.Substring(0, q);
 				string file = Path.Combine(Dir, "web", name);
-				lock (this) Log.Add("GET " + url);
+				lock (this) Log.Add("GET " + url + (from > 0 ? " from " + from : ""));
 				byte[] body = File.Exists(file) ? File.ReadAllBytes(file) : new byte[0];
 				string status = File.Exists(file) ? "200 OK" : "404 Not Found";
-				byte[] head = System.Text.Encoding.ASCII.GetBytes("HTTP/1.1 " + status + "\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n");
+				string range = string.Empty;
+				if (from > 0 && from < body.Length)
+				{
+					// 이어받기: the bytes from the asked offset on.
+					range = "Content-Range: bytes " + from + "-" + (body.Length - 1) + "/" + body.Length + "\r\n";
+					byte[] rest = new byte[body.Length - from];
+					Array.Copy(body, from, rest, 0, rest.Length);
+					body = rest;
+					status = "206 Partial Content";
+				}
+				byte[] head = System.Text.Encoding.ASCII.GetBytes("HTTP/1.1 " + status + "\r\nContent-Length: " + body.Length + "\r\n" + range + "Connection: close\r\n\r\n");
 				ns.Write(head, 0, head.Length);
 				ns.Write(body, 0, body.Length);
 			}

@@ -1,0 +1,100 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using P = IG.NETWORK.Packet;
+
+namespace Game.Tests
+{
+	/// <summary>Jobs H1, H2, H4: the packet handler's parsers and senders against the stand-in.</summary>
+	[Collection("game")]
+	public class PacketJobTests
+	{
+		static GameRun InRoom()
+		{
+			var game = new GameRun();
+			game.LoginToRoom();
+			return game;
+		}
+
+		static EquipItem Slot(int slot)
+		{
+			return EntityMgr.Instance.playerInventory.InvenList.FirstOrDefault(i => i.sSlot == slot);
+		}
+
+		[Fact]
+		public void InventoryArrivesAndAMoveBreakAndUseChangeIt()
+		{
+			var game = InRoom();
+			Assert.Equal(3, EntityMgr.Instance.playerInventory.InvenCount);
+			Assert.Equal(6200200, Slot(1).dwItemID);
+			game.Run("call Managers PacketHandler.SendItemPckMove 0 1 6200200 0 7 6200200", "wait 0.3");
+			Assert.Null(Slot(1));
+			Assert.Equal(6200200, Slot(7).dwItemID);
+			game.Run("call Managers PacketHandler.SendItemPckMove 0 7 6200200 0 0 6200200", "wait 0.3");
+			Assert.Equal(6200200, Slot(7).dwItemID);
+
+			Managers.Packet.sendItemBreak(new sendPck_ItemBreak { sSlot = 2, nItemID = 5020004, sCount = 2 });
+			game.Run("wait 0.3");
+			Assert.Equal(3, Slot(2).sItemCount);
+			game.Run("call Managers PacketHandler.sendItemUse 0 5010016 0", "wait 0.3");
+			Assert.Equal(2, Slot(0).sItemCount);
+			Assert.Equal(135, Managers.FamilyData.child.ability.GetAbility(1));
+		}
+
+		[Fact]
+		public void BuffStatusFamilyPointLeaveAndReCreateUpdateTheFamily()
+		{
+			var game = InRoom();
+			var server = GameServerStandIn.GameServer.Start();
+			server.Push("000tester01", P.MYINFO, P.MYINFO_BUFF, new revPck_MyInfoBuff { byType = 1, byCnt = 3, dwBuffID = 9 });
+			server.Push("000tester01", P.MYINFO, P.MYINFO_BUFF, new revPck_MyInfoBuff { byType = 1, byCnt = 1, dwBuffID = 4 });
+			server.Push("000tester01", P.MYINFO, P.MYINFO_BUFF, new revPck_MyInfoBuff { byType = 2, byCnt = 5, dwBuffID = 9 });
+			server.Push("000tester01", P.CHARACTER, P.CHARACTER_STATUSUPDATE, new revPck_CharacterStatusUpdate { dwSID = EntityMgr.Instance.MySocketID, dwHeight = 150, sStress = 7, bySick = 1, byBad = 2, byLove = 3 });
+			server.Push("000tester01", P.CHARACTER, P.CHARACTER_RE_CREATE, new revPck_CharacterReCreate { dwUcid = 8123 });
+			game.Run("wait 0.3");
+			Assert.Equal(new[] { 4, 9 }, Managers.FamilyData.child.buffList.Select(b => b.buffID));
+			Assert.Equal(5, Managers.FamilyData.child.buffList[1].data);
+			Assert.Equal((1, 2, 3), (Managers.FamilyData.child.Disease, Managers.FamilyData.child.Misdeed, Managers.FamilyData.child.Love));
+			Assert.Equal(7, Managers.FamilyData.child.ability.GetAbility(5));
+			Assert.Equal("sick", EntityMgr.Instance.GetEntityMySelf().szCharacterState);
+			Assert.Equal(8123, Managers.FamilyData.child.ucid);
+		}
+
+		[Fact]
+		public void DayIndexMovesTheHudDateAndAScheduleCostsItsGold()
+		{
+			var game = InRoom();
+			Managers.Packet.sendDayIndex(new sendPck_DayIndex { dwDayIndex = 72 });
+			game.Run("wait 1.5");
+			Assert.Equal(new DateTime(1210, 3, 15), Managers.FamilyData.child.curDate);
+			Assert.Equal("15", UIManager.Inst.ngStatus.uiLabel[2].text);
+			Managers.Packet.sendDayIndex(new sendPck_DayIndex { dwDayIndex = 0 });
+			game.Run("wait 0.3");
+			Assert.Equal(new DateTime(1210, 1, 2), Managers.FamilyData.child.curDate);
+
+			int gold = Managers.FamilyData.gold;
+			Managers.Packet.sendReqSchedule(new sendPck_ProgressReq { byType = 1, byKind = 2 });
+			game.Run("wait 0.3");
+			Assert.Equal(gold - 100, Managers.FamilyData.gold);
+			Assert.Equal(-100, Managers.scheduleDialog.lastProgress.nCost);
+			GameServerStandIn.GameServer.Start().Push("000tester01", P.SCHEDULE, P.SCH_PROGRESS_CHECK, new revPck_ScheduleProgressCheck { byResult = 1, byType = 2, byKind = 1 });
+			game.Run("wait 0.3");
+			Assert.Equal(gold - 150, Managers.FamilyData.gold);
+		}
+
+		[Fact]
+		public void NameChecksAnswerTakenForAnExistingNameAndFreeForANewOne()
+		{
+			var game = InRoom();
+			Managers.Packet.sendFamilyDupCheck(5, "Olive");
+			game.Run("wait 0.3");
+			Assert.Equal(1, UIManager.Inst.ngCreate.byNameResult);
+			Assert.Equal(StringDefine.Get(1405), NGMessageBox.Inst.labelText.text);
+			Managers.Packet.sendCharacterDupcheck(4, "Zoey");
+			game.Run("wait 0.3");
+			Assert.Equal(0, UIManager.Inst.ngCreate.byNameResult);
+		}
+	}
+}
