@@ -1,0 +1,138 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>Jobs I1-I4: resource download, small utilities, UI components and the entity.</summary>
+	[Collection("game")]
+	public class UtilityJobTests
+	{
+		[Fact]
+		public void DownloadsListedFilesOnceAndResumesAnInterruptedOne()
+		{
+			var game = new GameRun();
+			var server = GameServerStandIn.GameServer.Start();
+			string web = Path.Combine(GameServerStandIn.GameServer.Dir, "web");
+			byte[] a = Enumerable.Range(0, 3000).Select(i => (byte)i).ToArray(), b = Enumerable.Range(0, 5000).Select(i => (byte)(i * 7)).ToArray();
+			File.WriteAllBytes(Path.Combine(web, "res_a.bin"), a);
+			File.WriteAllBytes(Path.Combine(web, "res_b.bin"), b);
+			try
+			{
+				string root = Application.persistentDataPath + "/";
+				KakaoManager.szRootPath = root;
+				KakaoManager.szWebRootAddr = "http://download.example/res/";
+				KakaoManager.ResVersionMgr = new ResourceVersionManager();
+				KakaoManager.ResVersionMgr.SetPersistentDataPath(Application.persistentDataPath);
+				KakaoManager.ResVersionMgr.PrepareVerListData();
+				Directory.CreateDirectory(root + "ZipTemp");
+				File.WriteAllBytes(root + "ZipTemp/b.zip", b.Take(2000).ToArray());
+
+				var down = new ThreadDownManager();
+				down.AddData("a", "res_a.bin", 3, a.Length);
+				down.AddData("b", "res_b.bin", 4, b.Length);
+				down.DownStart();
+				Assert.Equal(a, File.ReadAllBytes(root + "res_a.bin"));
+				Assert.Equal(b, File.ReadAllBytes(root + "res_b.bin"));
+				Assert.Contains(server.Log, l => l.EndsWith("res_b.bin from 2000"));
+				Assert.Equal(new[] { "3|a", "4|b" }, File.ReadAllLines(root + "version_list.dat"));
+
+				int gets = server.Log.Count(l => l.StartsWith("GET"));
+				KakaoManager.ResVersionMgr = new ResourceVersionManager();
+				KakaoManager.ResVersionMgr.PrepareVerListData();
+				var again = new ThreadDownManager();
+				again.AddData("a", "res_a.bin", 3, a.Length);
+				again.DownStart();
+				Assert.Equal(gets, server.Log.Count(l => l.StartsWith("GET")));
+			}
+			finally
+			{
+				File.Delete(Path.Combine(web, "res_a.bin"));
+				File.Delete(Path.Combine(web, "res_b.bin"));
+				KakaoManager.ResVersionMgr = null;
+			}
+		}
+
+		[Fact]
+		public void TempFileKeepsBytesByUrlNameAndClayStateKeepsItsSettings()
+		{
+			new GameRun(RuntimePlatform.Android, false);
+			TempFile.Write("http://web.game.example/img/banner1.png", new byte[] { 1, 2, 3 });
+			Assert.True(TempFile.Read("http://cdn.example/other/banner1.png", out byte[] bytes));
+			Assert.Equal(new byte[] { 1, 2, 3 }, bytes);
+			Assert.False(TempFile.Read("missing.png", out bytes));
+			Assert.Empty(bytes);
+
+			ClayState clay = ClayState.Inst;
+			Assert.Equal(1, clay.Sound);
+			clay.Sound = 0;
+			clay.Vibration = 0;
+			PlayerPrefs.Reload();
+			Assert.Equal((0, 0), (PlayerPrefs.GetInt("sound", 1), PlayerPrefs.GetInt("vibration", 1)));
+			Assert.Equal((-1, 3, 300), (clay.gameData.currentZoneIndex, clay.gameData.maxHp, clay.gameData.maxBullet));
+		}
+
+		[Fact]
+		public void PositionStretchFollowsTheUiCameraSizeAndAnimationsSwitchByPrefix()
+		{
+			var game = new GameRun();
+			game.Run("wait 0.1", "add UI Root/Camera/Top PositionStretch");
+			var top = GameObject.Find("UI Root/Camera/Top").GetComponent<PositionStretch>();
+			top.type = PositionStretch.Type.Anchor;
+			top.transform.position = new Vector3(0, 300, 0);
+			UIManager.Inst.uiCamera.cachedCamera.orthographicSize = 400;
+			game.Run("wait 0.1");
+			Assert.Equal(340f, top.transform.position.y, 3);
+			top.SetPosition(new Vector3(0, -300, 0));
+			game.Run("wait 0.1");
+			Assert.Equal(-340f, top.transform.position.y, 3);
+
+			var go = new GameObject("Fx");
+			go.SetActive(false);
+			var sprite = go.AddComponent<UISprite>();
+			sprite.atlas = go.AddComponent<UIAtlas>();
+			foreach (string n in new[] { "walk1", "walk2", "walk3", "jump1", "jump2" }) sprite.atlas.spriteList.Add(new UISpriteData { name = n });
+			var ctl = go.AddComponent<UISpriteAniControler>();
+			ctl.animation = new[] { new _sprAniInfo { mPrefix = "walk", mFPS = 10, mLoop = true }, new _sprAniInfo { mPrefix = "jump", mFPS = 10 } };
+			go.SetActive(true);
+			UISpriteAnimationEx walk = ctl.Play("walk");
+			game.Run("wait 0.5");
+			Assert.True(walk.isPlaying);
+			Assert.StartsWith("walk", sprite.spriteName);
+			UISpriteAnimationEx jump = ctl.Play("jump");
+			Assert.False(walk.isPlaying);
+			game.Run("wait 0.5");
+			Assert.False(jump.isPlaying);
+			Assert.Null(ctl.Play("run"));
+		}
+
+		[Fact]
+		public void EntityGetsItsNameLabelShadowChatAndFocusAndIsDisposed()
+		{
+			var game = new GameRun();
+			game.LoginToRoom();
+			EntityMyself me = EntityMgr.Instance.GetEntityMySelf();
+			me.entityGO.AddComponent<CapsuleCollider>().height = 1.5f;
+			var mesh = new GameObject("Body").AddComponent<MeshRenderer>();
+			mesh.transform.parent = me.entityGO.transform;
+			me.SetNameLabel("Maria");
+			TextMesh label = me.entityGO.GetComponentInChildren<TextMesh>();
+			Assert.Equal("Maria", label.text);
+			Assert.Equal(1.7f, label.transform.localPosition.y, 3);
+			me.ShadowSetting();
+			Assert.Equal(Vector3.zero, me.entityGO.transform.Find("blob(Clone)").localPosition);
+			me.SetChat(new GUIStyle { fontSize = 20 }, "Hello");
+			me.SetFocusEntity();
+			Assert.Equal(-10.35f, mesh.material.GetFloat("_RimIntesity"));
+			me.UnFocusEntity();
+			Assert.Equal(1.12f, mesh.material.GetFloat("_ColorIntensity"));
+			GameObject body = me.entityGO;
+			me.Dispose();
+			game.Run("wait 0.1");
+			Assert.True(body == null);
+			Assert.Null(me.entityGO);
+		}
+	}
+}
