@@ -129,6 +129,7 @@ namespace Game.Tests
 		public void DesktopLoginRefusesListedCharactersNeedsAPasswordAndReachesTheRoom()
 		{
 			var game = new GameRun(RuntimePlatform.WindowsPlayer);
+			SessionLogin.ID = string.Empty;
 			game.Run("wait 0.5", "send KakaoManager funGuest");
 			Assert.True(game.WaitUntil(() => SessionLogin.ID.StartsWith("guest") && GUI.Drawn.Contains("[Window 20001] ")));
 			string guest = SessionLogin.ID;
