@@ -122,6 +122,7 @@ namespace IG.NETWORK
 		EVENT_OPENREVIEW = EventSubID.EventOpenReview,
 		EVENT_PRAY = 30,
 		EVENT_PRAYRESULT = 31,
+		EVENT_START = EventSubID.Start,
 
 		// ITEM
 		ITEM_MOVE = ItemSubID.Move,

@@ -20,6 +20,7 @@ public partial class PacketHandler : MonoBehaviour
 		Register(P.MYINFO, P.MYINFO_STATE, ParserMyInfoState);
 		Register(P.EVENT, P.EVENT_PRAY, ParserPray);
 		Register(P.QUEST, P.QUEST_MAINREQ, ParserMainQuest);
+		Register(P.EVENT, P.EVENT_START, ParserEventStart);
 		Register(P.MYINFO, P.MYINFO_INVENTORY, parserMyInfoInventory);
 		Register(P.MYINFO, P.MYINFO_BUFF, parserMyInfoBuff);
 		Register((P)User.Packet.USER_WARP, 0, parserUserWarp);
@@ -199,6 +200,32 @@ public partial class PacketHandler : MonoBehaviour
 		Managers.FamilyData.bUpdateMainQuestReq = false;
 		if (UIManager.Inst.ngMonthlySchedule.gameObject.activeSelf)
 			UIManager.Inst.ngMonthlySchedule.monthlyQuest.SetQuest();
+	}
+	#endregion
+
+	#region Event start
+	/// <summary>로그인 때의 이벤트: each pop-up is told its event is on.</summary>
+	public void ParserEventStart(revPacket packet)
+	{
+		revPck_EventStart pck = new revPck_EventStart();
+		packet.makeClass(pck);
+		DateTime start = new DateTime(pck.lStartTicks);
+		DateTime end = new DateTime(pck.lEndTicks);
+		switch (pck.byType)
+		{
+			case 1: MEventAttendance.SetEvent(start, end, pck.byRemainDay); break;
+			case 2: MEventPathImage.SetEvent(start, end); break;
+			case 3: MEventReview.SetEvent(start, end); break;
+			case 4:
+				GameTableStruct.NORMALEVENT_TABLE tbl;
+				if (Managers.table.m_tbl_NormalEvent.TryGetValue(pck.dwNormalEvent, out tbl))
+					MEventSalesPromotion.SetEvent(start, end, tbl);
+				break;
+			case 5: MEventFacebook.SetEvent(start, end); break;
+			case 6: MEventFriendInvite.SetEvent(start, end); break;
+			case 7: MEventEnding.SetEvent(); break;
+			case 8: MEventHelp.SetEvent(); break;
+		}
 	}
 	#endregion
 }

@@ -608,3 +608,15 @@ public class revPck_MainQuest
 	public List<int> listTarget = new List<int>();
 }
 #endregion
+
+#region Event start
+/// <summary>이벤트 시작: 1 attendance, 2 banners, 3 review, 4 sales promotion, 5 facebook, 6 friend invite, 7 ending, 8 help.</summary>
+public class revPck_EventStart
+{
+	public byte byType;
+	public long lStartTicks;
+	public long lEndTicks;
+	public byte byRemainDay;
+	public int dwNormalEvent;
+}
+#endregion

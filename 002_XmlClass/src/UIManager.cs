@@ -300,6 +300,9 @@ public class UIManager : MonoBehaviour
 		if (ngRoomMenu) ngRoomMenu.gameObject.SetActive(newStateType == typeof(GameRoom));
 		if (ngFieldMenu) ngFieldMenu.gameObject.SetActive(newStateType == typeof(GameField));
 		if (ngHouseMenu) ngHouseMenu.gameObject.SetActive(newStateType == typeof(GameHouse));
+		// 방에 처음 들어오면 이벤트 팝업 차례.
+		if (newStateType == typeof(GameRoom) && NGMarketingEvent.eventFirst && ngMarketingEvent)
+			ngMarketingEvent.Show(true);
 		if (ngStatus)
 		{
 			bool bShow = newStateType != typeof(SessionLogin);

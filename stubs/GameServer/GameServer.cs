@@ -27,6 +27,7 @@ namespace GameServerStandIn
 		public List<int> quests = new List<int>();
 		public List<EquipItem> items = new List<EquipItem>();
 		public int dayIndex;
+		public List<revPck_EventStart> events = new List<revPck_EventStart>();
 	}
 
 	public class World
@@ -249,6 +250,7 @@ namespace GameServerStandIn
 				Send(c, P.MYINFO, P.MYINFO_PLAYTIME, new revPck_PlayTime { dwPlayTime = acc.playTime });
 				Send(c, P.MYINFO, P.MYINFO_STATE, acc.state);
 				Send(c, P.MYINFO, P.MYINFO_INVENTORY, Inventory(acc));
+				foreach (revPck_EventStart e in acc.events) Send(c, P.EVENT, P.EVENT_START, e);
 				SendActingPower(c, acc);
 				SendFamilyPoint(c, acc);
 				Send(c, P.GAMESTART, 0, new revPck_GameStart { byResult = 0 });

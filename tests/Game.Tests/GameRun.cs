@@ -15,7 +15,23 @@ namespace Game.Tests
 		{
 			string dir = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 			Environment.SetEnvironmentVariable("GAME_PERSISTENT_PATH", dir);
+			NewProcess();
 			Host = new Host(platform, true, bFirstScene);
+		}
+
+		/// <summary>The game's once-a-run statics as a new process has them.</summary>
+		static void NewProcess()
+		{
+			NGMarketingEvent.eventFirst = true;
+			MEventAttendance.eventFirst = true; MEventAttendance.eventActive = false;
+			MEventPathImage.eventFirst = true; MEventPathImage.eventActive = false; MEventPathImage.eventBanner10.Clear();
+			MEventReview.eventFirst = true; MEventReview.eventActive = false;
+			MEventEnding.eventFirst = true; MEventEnding.eventActive = false;
+			MEventFacebook.eventFirst = true; MEventFacebook.eventActive = false;
+			MEventFriendInvite.eventFirst = true; MEventFriendInvite.eventActive = false;
+			MEventSalesPromotion.eventFirst = true; MEventSalesPromotion.eventActive = false;
+			MEventHelp.eventActive = false;
+			SessionLogin.ID = SessionLogin.Password = string.Empty;
 		}
 
 		/// <summary>An empty scene, for a component tried on its own.</summary>
@@ -35,9 +51,11 @@ namespace Game.Tests
 			return condition();
 		}
 
-		/// <summary>Logs in as the phone's user does and picks the first server group: ends in the room.</summary>
-		public void LoginToRoom()
+		/// <summary>Logs in as the phone's user does and picks the first server group: ends in the room.
+		/// Unless asked for, the event pop-ups count as seen this session.</summary>
+		public void LoginToRoom(bool bEvents = false)
 		{
+			if (!bEvents) NGMarketingEvent.eventFirst = false;
 			Assert.True(WaitUntil(() => GameObject.Find("UI Root/Camera/NGServerGroup/grid/ServerGroup1") != null), "server groups shown");
 			Run("click UI Root/Camera/NGServerGroup/grid/ServerGroup1", "send UI Root/Camera/NGServerGroup OnSelect");
 			Assert.True(WaitUntil(() => Managers.Procedure.CurrentStateType == typeof(GameRoom)), "in the room");

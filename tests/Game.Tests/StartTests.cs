@@ -131,7 +131,8 @@ namespace Game.Tests
 			var game = new GameRun(RuntimePlatform.WindowsPlayer);
 			SessionLogin.ID = string.Empty;
 			game.Run("wait 0.5", "send KakaoManager funGuest");
-			Assert.True(game.WaitUntil(() => SessionLogin.ID.StartsWith("guest") && GUI.Drawn.Contains("[Window 20001] ")));
+			Assert.True(game.WaitUntil(() => SessionLogin.ID.StartsWith("guest") && GUI.Drawn.Contains("[Window 20001] ")
+				&& GameObject.Find("UI Root/Camera/NGServerGroup/grid/ServerGroup1") != null));
 			string guest = SessionLogin.ID;
 			game.Run("gui focus id", "gui type ab@c");
 			Assert.Equal(guest, SessionLogin.ID);
