@@ -40,11 +40,16 @@ public class NGShop : MonoBehaviour
 		if (!bShow && callbackShopClose != null) callbackShopClose();
 	}
 
+	/// <summary>탭을 연다: its store items (STORE_TABLE by tab) fill the list.</summary>
 	public void Show(eShopTab tab)
 	{
 		curTab = tab;
 		gameObject.SetActive(true);
 		panelShop.SetTab(tab);
+		List<GameTableStruct.STORE_TABLE> list = new List<GameTableStruct.STORE_TABLE>();
+		foreach (GameTableStruct.STORE_TABLE store in Managers.table.m_tbl_Store.Values)
+			if (store.bItemTapType == (byte)tab) list.Add(store);
+		panelShopItem.SetItemList(list);
 	}
 
 	/// <summary>구매 응답을 기다리는 중.</summary>
@@ -63,19 +68,19 @@ public class NGShop : MonoBehaviour
 		bShopBuying = false;
 	}
 
-	/// <summary>구매 결과: 0 bought, anything else refused.</summary>
+	/// <summary>구매 결과: 0 refused (as with selling), anything else bought.</summary>
 	public void ParserStoreTranBuy(byte byResult)
 	{
 		ShopBuyEnd();
 		byLastResult = byResult;
-		NGMessageBox.Inst.Open(StringDefine.Get(3500), StringDefine.Get(byResult == 0 ? 3620 : 3621), NGMessageBox.eMessageBoxType.okey);
+		NGMessageBox.Inst.Open(StringDefine.Get(3500), StringDefine.Get(byResult != 0 ? 3620 : 3621), NGMessageBox.eMessageBoxType.okey);
 	}
 
 	public void ParserStoreTranBuyRandomBox(byte byResult, int dwItemID, int nCount)
 	{
 		ShopBuyEnd();
 		byLastResult = byResult;
-		if (byResult == 0)
+		if (byResult != 0)
 		{
 			UIManager.Inst.ngReward.AddItem(dwItemID);
 			UIManager.Inst.ngReward.ShowReward(StringDefine.Get(115), null);

@@ -21,6 +21,9 @@ public partial class PacketHandler : MonoBehaviour
 		Register(P.EVENT, P.EVENT_PRAY, ParserPray);
 		Register(P.QUEST, P.QUEST_MAINREQ, ParserMainQuest);
 		Register(P.EVENT, P.EVENT_START, ParserEventStart);
+		Register(P.ITEM, P.ITEM_ROULETTE, ParserRoulette);
+		Register(P.ITEM, P.ITEM_ROULETTE_COIN, ParserRulletCoin);
+		Register(P.ITEM, P.ITEM_RUBY, ParserRuby);
 		Register(P.MYINFO, P.MYINFO_INVENTORY, parserMyInfoInventory);
 		Register(P.MYINFO, P.MYINFO_BUFF, parserMyInfoBuff);
 		Register((P)User.Packet.USER_WARP, 0, parserUserWarp);
@@ -226,6 +229,32 @@ public partial class PacketHandler : MonoBehaviour
 			case 7: MEventEnding.SetEvent(); break;
 			case 8: MEventHelp.SetEvent(); break;
 		}
+	}
+	#endregion
+
+	#region Roulette and money
+	/// <summary>룰렛 결과: the slot the wheel stops on.</summary>
+	public void ParserRoulette(revPacket packet)
+	{
+		revPck_Roulette pck = new revPck_Roulette();
+		packet.makeClass(pck);
+		if (UIManager.Inst.ngRoulette) UIManager.Inst.ngRoulette.SetResult(pck.byResult);
+	}
+
+	public void ParserRulletCoin(revPacket packet)
+	{
+		revPck_RulletCoin pck = new revPck_RulletCoin();
+		packet.makeClass(pck);
+		Managers.FamilyData.rulletCoin = pck.sRulletCoin;
+	}
+
+	/// <summary>루비와 골드 (after the server spent them).</summary>
+	public void ParserRuby(revPacket packet)
+	{
+		revPck_Ruby pck = new revPck_Ruby();
+		packet.makeClass(pck);
+		Managers.FamilyData.ruby = pck.nRuby;
+		Managers.FamilyData.gold = pck.nGold;
 	}
 	#endregion
 }

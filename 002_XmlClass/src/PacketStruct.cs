@@ -620,3 +620,21 @@ public class revPck_EventStart
 	public int dwNormalEvent;
 }
 #endregion
+
+#region Roulette and money
+public class revPck_Roulette
+{
+	public byte byResult;
+}
+
+public class revPck_RulletCoin
+{
+	public short sRulletCoin;
+}
+
+public class revPck_Ruby
+{
+	public int nRuby;
+	public int nGold;
+}
+#endregion

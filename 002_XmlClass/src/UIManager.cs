@@ -96,6 +96,7 @@ public class UIManager : MonoBehaviour
 	public NGRewardBox ngRewardBox;
 	public NGRoomInput ngRoomInput;
 	public NGRoomMenu ngRoomMenu;
+	public NGRoulette ngRoulette;
 	public NGScheduleNotice ngScheduleNotice;
 	public NGSendButton ngSendButton;
 	public NGServerGroup ngServerGroup;

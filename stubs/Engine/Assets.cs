@@ -278,6 +278,11 @@ namespace UnityEngine
 				{
 					if ((v as Object) == null) f.SetValue(target, Make(t, owner, prefix + f.Name, depth, chain, created));
 				}
+				else if (t == typeof(AnimationCurve))
+				{
+					// A curve the prefab would have drawn: a plain rise over two seconds.
+					if (v == null || ((AnimationCurve)v).length == 0) f.SetValue(target, AnimationCurve.Linear(0f, 0f, 2f, 1f));
+				}
 				else if (t.IsArray && typeof(Object).IsAssignableFrom(t.GetElementType()) && v is Array a)
 				{
 					for (int i = 0; i < a.Length; i++)

@@ -33,13 +33,18 @@ namespace GameServerStandIn
 			}
 		}
 
+		static void SendMoney(Conn c, Account acc)
+		{
+			Send(c, P.ITEM, P.ITEM_RUBY, new revPck_Ruby { nRuby = acc.character.nRuby, nGold = acc.character.nGold });
+		}
+
 		/// <summary>Spends ruby at the price table's price; false when there is not enough.</summary>
 		bool SpendRuby(Conn c, Account acc, int nPriceID)
 		{
 			int price = PriceTable.Get(nPriceID);
 			if (acc.character.nRuby < price) return false;
 			acc.character.nRuby -= price;
-			Send(c, P.MYINFO, P.MYINFO_CHARACTER, acc.character);
+			SendMoney(c, acc);
 			return true;
 		}
 
@@ -57,7 +62,7 @@ namespace GameServerStandIn
 				Account acc = GetAccount(c.account);
 				if (pray.byType == 1 && !SpendRuby(c, acc, 17)) return;
 				var types = acc.state.listAbility.Select(a => a.byType).OrderBy(t => random.Next()).Take(3);
-				acc.pray = types.Select(t => new revPck_Pray.PrayStat { byStatType = t, nStatValue = random.Next(-5, 11) }).ToList();
+				acc.pray = types.Select(t => new revPck_Pray.PrayStat { byStatType = t, nStatValue = random.Next(1, 11) * (random.Next(3) == 0 ? -1 : 1) }).ToList();
 				Send(c, P.EVENT, P.EVENT_PRAY, new revPck_Pray { listPrayStat = acc.pray });
 			});
 			On(P.EVENT, P.EVENT_PRAYRESULT, (c, p) =>

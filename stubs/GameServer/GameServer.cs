@@ -210,6 +210,7 @@ namespace GameServerStandIn
 		{
 			RegisterHudHandlers();
 			RegisterItemHandlers();
+			RegisterShopHandlers();
 			// 세션: groups, then login with the server list, then the chosen game server's address.
 			On(P.SESSION, P.SESSION_SERVERGROUP, (c, p) =>
 			{

@@ -60,7 +60,7 @@ public static class NativePlugin
 				return "device-" + Setting("SdkTestUser", "tester01");
 			case "CallTWPurchseItem":
 				Console.WriteLine("[Phone] billing: order " + a0 + " not paid");
-				UnitySendMessage("KakaoManager", "response_purchase", "{\"code\":\"02\",\"orderId\":\"" + a0 + "\"}");
+				UnitySendMessage("KakaoManager", "response_purchase", "{\"code\":\"03\",\"orderId\":\"" + a0 + "\"}");
 				return null;
 			case "CallQuitAlter":
 				Show("quit alert", a0, "send KakaoManager ResponseAlterOK QUIT");

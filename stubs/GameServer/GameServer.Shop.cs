@@ -1,0 +1,95 @@
+// Game-server stand-in: roulette, roulette coins and the store (ruby or gold at the table prices).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using P = IG.NETWORK.Packet;
+
+namespace GameServerStandIn
+{
+	public partial class GameServer
+	{
+		static void SendCoins(Conn c, Account acc)
+		{
+			Send(c, P.ITEM, P.ITEM_ROULETTE_COIN, new revPck_RulletCoin { sRulletCoin = acc.character.sRulletCoin });
+		}
+
+		static void AddItem(Account acc, int dwItemID, int nCount)
+		{
+			EquipItem item = acc.items.FirstOrDefault(i => i.dwItemID == dwItemID);
+			if (item != null) { item.sItemCount += (short)nCount; return; }
+			short slot = 0;
+			while (acc.items.Any(i => i.sSlot == slot)) slot++;
+			acc.items.Add(new EquipItem { sSlot = slot, dwItemID = dwItemID, sItemCount = (short)nCount });
+		}
+
+		void RegisterShopHandlers()
+		{
+			// 룰렛: a coin for a random slot of the roulette table, whose reward the account gets.
+			On(P.ITEM, P.ITEM_ROULETTE, (c, p) =>
+			{
+				Account acc = GetAccount(c.account);
+				if (acc.character.sRulletCoin <= 0) return;
+				acc.character.sRulletCoin--;
+				List<int> slots = Managers.table.m_tbl_Rullet.Keys.ToList();
+				GameTableStruct.RULLET_TABLE row = Managers.table.m_tbl_Rullet[slots[random.Next(slots.Count)]];
+				switch (row.bDlRewardType)
+				{
+					case eRullet.GOLD: acc.character.nGold += row.dDlRewardCount; break;
+					case eRullet.ITEM: AddItem(acc, row.dDlReward, row.dDlRewardCount); break;
+					case eRullet.ROULETTECOIN: acc.character.sRulletCoin += (short)row.dDlRewardCount; break;
+					case eRullet.SOCIALITY: acc.character.fSociality += row.dDlRewardCount; break;
+					case eRullet.ACTION: acc.character.sActingPower += (short)row.dDlRewardCount; break;
+				}
+				SendCoins(c, acc);
+				Send(c, P.ITEM, P.ITEM_ROULETTE, new revPck_Roulette { byResult = row.bDolimID });
+			});
+			// 코인 충전: one coin at the refill price, more at the bundle price.
+			On(P.ITEM, P.ITEM_BUY_ROULETTE_COIN, (c, p) =>
+			{
+				byte count = Read<sendPck_ItemBuyRulletCoin>(p).byCount;
+				Account acc = GetAccount(c.account);
+				if (!SpendRuby(c, acc, count == 1 ? (int)PriceTable.Row.RouletteRefill : (int)PriceTable.Row.RouletteRefillSlash)) return;
+				acc.character.sRulletCoin += count;
+				SendCoins(c, acc);
+			});
+			// 상점 구매: cost type 1 is ruby, 2 gold, at the item table's price; 1 bought, 0 refused.
+			On(P.TRAN_STORE, P.TRAN_STORE_TYPE_BUY, (c, p) =>
+			{
+				sendPck_StoreTranBuy buy = Read<sendPck_StoreTranBuy>(p);
+				Account acc = GetAccount(c.account);
+				GameTableStruct.ITEM_TABLE item;
+				byte result = 0;
+				if (Managers.table.m_tbl_Item.TryGetValue(buy.dwItemID, out item))
+				{
+					int price = item.dwBuyPrice * Math.Max(1, (int)buy.wCount);
+					if (item.bCostType == 1 && acc.character.nRuby >= price) { acc.character.nRuby -= price; result = 1; }
+					else if (item.bCostType == 2 && acc.character.nGold >= price) { acc.character.nGold -= price; result = 1; }
+					if (result == 1)
+					{
+						AddItem(acc, item.dwID, Math.Max(1, (int)buy.wCount));
+						SendMoney(c, acc);
+						Send(c, P.MYINFO, P.MYINFO_INVENTORY, Inventory(acc));
+					}
+				}
+				Send(c, P.TRAN_STORE, P.TRAN_STORE_TYPE_BUY, new revdPck_StoreBuyResult { byResult = result });
+			});
+			// 상점 판매: each listed slot at the item table's sell price in gold.
+			On(P.TRAN_STORE, P.TRAN_STORE_TYPE_SELL, (c, p) =>
+			{
+				sendPck_StoreTranSell sell = Read<sendPck_StoreTranSell>(p);
+				Account acc = GetAccount(c.account);
+				foreach (StoreSellItem s in sell.storeSellList)
+				{
+					EquipItem item = acc.items.FirstOrDefault(i => i.sSlot == s.byIndex);
+					GameTableStruct.ITEM_TABLE tbl;
+					if (item == null || !Managers.table.m_tbl_Item.TryGetValue(item.dwItemID, out tbl)) continue;
+					acc.character.nGold += tbl.dwSellPrice * Math.Max(1, (int)s.wCount);
+					acc.items.Remove(item);
+				}
+				SendMoney(c, acc);
+				Send(c, P.MYINFO, P.MYINFO_INVENTORY, Inventory(acc));
+				Send(c, P.TRAN_STORE, P.TRAN_STORE_TYPE_SELL, new sendPck_Byte { byValue = 1 });
+			});
+		}
+	}
+}

@@ -1,0 +1,108 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>Jobs F1, F2, F4, F5: roulette, shop items, real-money purchase and store packets.</summary>
+	[Collection("game")]
+	public class ShopTests
+	{
+		static GameRun InRoom()
+		{
+			var game = new GameRun();
+			game.LoginToRoom();
+			game.Run("wait 0.2");
+			return game;
+		}
+
+		[Fact]
+		public void RouletteSpinsForACoinAndPaysTheSlotsReward()
+		{
+			var game = InRoom();
+			NGRoulette roulette = UIManager.Inst.ngRoulette;
+			game.Run("call UI Root/Camera/NGRoulette NGRoulette.Show true", "wait 0.1");
+			Assert.Equal("3", roulette.labelRouletteCoin.text);
+			Assert.Equal("골드 500", roulette.itemName[0].text);
+			int coins = Managers.FamilyData.rulletCoin;
+			game.Run("call UI Root/Camera/NGRoulette NGRoulette.OnStart");
+			Assert.False(roulette.uiButtonStart.isEnabled);
+			Assert.True(game.WaitUntil(() => UIManager.Inst.ngReward.gameObject.activeSelf, 4f));
+			Assert.Equal(StringDefine.Get(115), UIManager.Inst.ngReward.labelTitle.text);
+			Assert.Equal(coins - 1, Managers.FamilyData.rulletCoin);
+			Assert.Single(roulette.gridItem.GetComponentsInChildren<RewardItem>());
+			game.Run("click UI Root/Camera/NGReward/listenerOk");
+			Assert.True(roulette.uiButtonStart.isEnabled);
+		}
+
+		[Fact]
+		public void CoinsAreBoughtWithRubyAndTooLittleRubyGoesToTheShop()
+		{
+			var game = InRoom();
+			NGRoulette roulette = UIManager.Inst.ngRoulette;
+			game.Run("call UI Root/Camera/NGRoulette NGRoulette.Show true", "wait 0.1");
+			roulette.goCharge.SetActive(true);
+			roulette.uiChargeType1.value = true;
+			roulette.uiChargeType2.value = false;
+			int ruby = Managers.FamilyData.ruby, coins = Managers.FamilyData.rulletCoin;
+			game.Run("call UI Root/Camera/NGRoulette NGRoulette.OnRouletteCoinOk", "wait 0.3");
+			Assert.Equal(ruby - TableHelper.GetUseRuby(PriceTable.Row.RouletteRefill), Managers.FamilyData.ruby);
+			Assert.Equal(coins + 1, Managers.FamilyData.rulletCoin);
+
+			Managers.FamilyData.ruby = 0;
+			roulette.goCharge.SetActive(true);
+			game.Run("call UI Root/Camera/NGRoulette NGRoulette.OnRouletteCoinOk");
+			Assert.Equal(StringDefine.Get(3027), NGMessageBox.Inst.labelText.text);
+			game.Run("click UI Root/Camera/NGMessageBox/listenerOK", "wait 0.1");
+			Assert.Equal(NGShop.eShopTab.Ruby, UIManager.Inst.ngShop.curTab);
+			Assert.False(roulette.gameObject.activeSelf);
+		}
+
+		[Fact]
+		public void ShopTabListsItsItemsWithPricesLocksAndOpensItemInfo()
+		{
+			var game = InRoom();
+			game.Run("send UI Root/Camera/NGStatus TiarraButton", "wait 0.1");
+			var items = UIManager.Inst.ngShop.panelShopItem.listItem;
+			Assert.Equal(new[] { 5010016, 6200200 }, items.Select(i => i.tblItem.dwID));
+			Assert.Equal("300", items[0].labelPrice.text);
+			Assert.Equal("MUI_shopicon02", items[0].sprPrice.spriteName);
+			Assert.True(items[1].sprLock.gameObject.activeSelf);
+			Assert.False(items[0].sprLock.gameObject.activeSelf);
+			game.Run("click UI Root/Camera/NGShop/panelShopItem/grid/ShopItem5010016/listenerOnClickItem");
+			Assert.Equal("체력 물약", UIManager.Inst.ngShop.panelItemInfo.labelName.text);
+		}
+
+		[Fact]
+		public void BuyingSpendsAtTheTablePriceAndIsRefusedWithoutEnough()
+		{
+			var game = InRoom();
+			int gold = Managers.FamilyData.gold;
+			Managers.Packet.SendStoreBuy(1, 5010016, 2);
+			game.Run("wait 0.3");
+			Assert.Equal(gold - 600, Managers.FamilyData.gold);
+			Assert.Equal(5, EntityMgr.Instance.playerInventory.InvenList.First(i => i.dwItemID == 5010016).sItemCount);
+			Assert.Equal(StringDefine.Get(3620), NGMessageBox.Inst.labelText.text);
+			Assert.False(UIManager.Inst.ngShop.CheckShopBuying());
+			Managers.Packet.SendStoreBuy(4, 6300100, 10);
+			game.Run("wait 0.3");
+			Assert.Equal(StringDefine.Get(3621), NGMessageBox.Inst.labelText.text);
+			Assert.Equal(150, Managers.FamilyData.ruby);
+
+			Managers.Packet.sendStoreTranSell(new System.Collections.Generic.List<StoreSellItem> { new StoreSellItem { byIndex = 1, wCount = 1 } });
+			game.Run("wait 0.3");
+			Assert.Equal(gold - 600 + 400, Managers.FamilyData.gold);
+			Assert.DoesNotContain(EntityMgr.Instance.playerInventory.InvenList, i => i.dwItemID == 6200200);
+		}
+
+		[Fact]
+		public void RealMoneyPurchaseIsNeverPaidHereAndSaysSo()
+		{
+			var game = InRoom();
+			KakaoManager.Instance.CallTWPurchseItem("order-1");
+			game.Run("wait 0.2");
+			Assert.Equal(StringDefine.Get(316), NGMessageBox.Inst.labelText.text);
+			Assert.Equal(150, Managers.FamilyData.ruby);
+		}
+	}
+}
