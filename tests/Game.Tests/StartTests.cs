@@ -139,11 +139,10 @@ namespace Game.Tests
 			game.Run("gui type mira");
 			Assert.Equal(guest + "mira", SessionLogin.ID);
 
-			var server = GameServerStandIn.GameServer.Start();
-			int before = server.Log.Count;
+			Managers.Audio.szLastEffect = null;
 			SessionLogin.Password = string.Empty;
 			game.Run("gui click OK", "wait 0.3");
-			Assert.Equal(before, server.Log.Count);
+			Assert.Null(Managers.Audio.szLastEffect);
 
 			game.Run("gui focus pw", "gui type pw1", "gui key return", "wait 0.5");
 			Assert.Equal("pw1", SessionLogin.Password);
