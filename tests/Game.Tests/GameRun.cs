@@ -61,6 +61,15 @@ namespace Game.Tests
 			Assert.True(WaitUntil(() => Managers.Procedure.CurrentStateType == typeof(GameRoom)), "in the room");
 		}
 
+		/// <summary>A new run logged in and in the room, after the given seconds more.</summary>
+		public static GameRun InRoom(float seconds = 0.2f)
+		{
+			var game = new GameRun();
+			game.LoginToRoom();
+			game.Host.Wait(seconds);
+			return game;
+		}
+
 		/// <summary>Runs the command lines; returns what the last "show" printed.</summary>
 		public string Run(params string[] lines)
 		{

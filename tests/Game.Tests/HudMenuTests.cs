@@ -8,18 +8,10 @@ namespace Game.Tests
 	[Collection("game")]
 	public class HudMenuTests
 	{
-		static GameRun InRoom()
-		{
-			var game = new GameRun();
-			game.LoginToRoom();
-			game.Run("wait 0.2");
-			return game;
-		}
-
 		[Fact]
 		public void FieldMenuPitchesTheTentShowsHelpAndReturnsHome()
 		{
-			var game = InRoom();
+			var game = GameRun.InRoom();
 			Managers.Procedure.ZoneChange(10, 0);
 			game.Run("wait 0.2");
 			Assert.True(UIManager.Inst.ngFieldMenu.gameObject.activeSelf);
@@ -40,7 +32,7 @@ namespace Game.Tests
 		[Fact]
 		public void FieldPanelTabsEnableTheFieldsTheFamilyHasReached()
 		{
-			var game = InRoom();
+			var game = GameRun.InRoom();
 			NGFieldPanel panel = UIManager.Inst.ngFieldPanel;
 			Managers.FamilyData.byStage1 = 3;
 			panel.SelectChanged(NGFieldPanel.BT.BT_EAST);
@@ -55,7 +47,7 @@ namespace Game.Tests
 		[Fact]
 		public void HouseMenuZoomsAndGoesHome()
 		{
-			var game = InRoom();
+			var game = GameRun.InRoom();
 			Managers.Procedure.ZoneChange(3, 0);
 			game.Run("wait 0.2");
 			Assert.True(UIManager.Inst.ngHouseMenu.gameObject.activeSelf);
@@ -70,7 +62,7 @@ namespace Game.Tests
 		[Fact]
 		public void MonthlyScheduleListsTheMonthsQuestsByScheduleType()
 		{
-			var game = InRoom();
+			var game = GameRun.InRoom();
 			game.Run("send UI Root/Camera/NGStatus CalendarButton", "wait 0.5");
 			string shown = game.Run("show UI Root/Camera/NGMonthlySchedule/monthlyQuest");
 			Assert.Contains("schedulePrefab(Clone) [NGScheduleItem]", shown);
@@ -83,7 +75,7 @@ namespace Game.Tests
 		[Fact]
 		public void TutorialClicksForwardToTheirPanels()
 		{
-			var game = InRoom();
+			var game = GameRun.InRoom();
 			game.Run("add UI Root/Camera/Tutorial TutorialStep09", "wait 0.1");
 			string t = "UI Root/Camera/Tutorial/";
 			game.Run("click " + t + "store_click");

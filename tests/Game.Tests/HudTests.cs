@@ -10,18 +10,10 @@ namespace Game.Tests
 	{
 		const string Status = "UI Root/Camera/NGStatus";
 
-		static GameRun InRoom()
-		{
-			var game = new GameRun();
-			game.LoginToRoom();
-			game.Run("wait 1.2");
-			return game;
-		}
-
 		[Fact]
 		public void HudShowsTheWorldsFamilyDateMoneyAndStats()
 		{
-			var game = InRoom();
+			var game = GameRun.InRoom(1.2f);
 			string shown = game.Run("show " + Status);
 			foreach (string s in new[] { "12살", "3월", "Maria", "5,200", "150", "30/40", "145Cm 38Kg", "기사", "Mar" })
 				Assert.Contains("\"" + s + "\"", shown);
@@ -34,7 +26,7 @@ namespace Game.Tests
 		[Fact]
 		public void StatusButtonsOpenTheirPanelsAndCalendarIsClosedToGuests()
 		{
-			var game = InRoom();
+			var game = GameRun.InRoom(1.2f);
 			game.Run("send " + Status + " SystemButton");
 			Assert.True(UIManager.Inst.ngOption.gameObject.activeSelf);
 			game.Run("send " + Status + " RubyButton");
@@ -57,7 +49,7 @@ namespace Game.Tests
 		[Fact]
 		public void OptionsKeepTheirTogglesAndSlidersAfterClosingAndReopening()
 		{
-			var game = InRoom();
+			var game = GameRun.InRoom(1.2f);
 			game.Run("send " + Status + " SystemButton");
 			Assert.Equal("버전: v2.1.4", UIManager.Inst.ngOption.labelVersion.text);
 			game.Run("click UI Root/Camera/NGOption/toggle2");
@@ -75,7 +67,7 @@ namespace Game.Tests
 		[Fact]
 		public void OptionButtonsOpenTheirPagesAndTheMessageToggleReachesTheServer()
 		{
-			var game = InRoom();
+			var game = GameRun.InRoom(1.2f);
 			game.Run("send " + Status + " SystemButton");
 			string o = "UI Root/Camera/NGOption/";
 			game.Run("click " + o + "goButton3");
@@ -98,7 +90,7 @@ namespace Game.Tests
 		[Fact]
 		public void MessageBoxCallsBackWithTheButtonPressed()
 		{
-			var game = InRoom();
+			var game = GameRun.InRoom(1.2f);
 			NGMessageBox.eMessageBoxType? got = null;
 			NGMessageBox.Inst.Open("T", "question", NGMessageBox.eMessageBoxType.okeycancel, t => got = t);
 			game.Run("wait 0.1");
@@ -116,7 +108,7 @@ namespace Game.Tests
 		[Fact]
 		public void VipLevelUpShowsTheMessageWithFireworks()
 		{
-			var game = InRoom();
+			var game = GameRun.InRoom(1.2f);
 			UIManager.Inst.ngMessageBoxVIP.Open(NGMessageBoxVIP.eVIPMessageType.get, 3);
 			game.Run("wait 1");
 			Assert.Equal(StringDefine.Get(2007013), UIManager.Inst.ngMessageBoxVIP.labelText2.text);
@@ -128,7 +120,7 @@ namespace Game.Tests
 		[Fact]
 		public void CouponPageOpensWithTheUserIdAndEscapeClosesIt()
 		{
-			var game = InRoom();
+			var game = GameRun.InRoom(1.2f);
 			UIManager.Inst.ngCoupon.Show(true);
 			game.Run("wait 0.1");
 			Assert.StartsWith(URLData.urlCoupon + "?uaid=000tester01&ostype=1", NativePlugin.Shown.Last());
@@ -139,7 +131,7 @@ namespace Game.Tests
 		[Fact]
 		public void FamilyPointPastAThresholdLiftsTheLockAndShowsContentOpened()
 		{
-			var game = InRoom();
+			var game = GameRun.InRoom(1.2f);
 			Assert.False(NGContentOpen.IsOpenByType(NGContentOpen.OpenType.ChangeDressUp));
 			Assert.NotNull(GameObject.Find(Status + "/CalendarObj/Lock (2_200)"));
 			GameServerStandIn.GameServer.Start().SetFamilyPoint("000tester01", 250f);
@@ -151,7 +143,7 @@ namespace Game.Tests
 		[Fact]
 		public void PrayRollsFreeThenAskedForRubyGoesToTheShop()
 		{
-			var game = InRoom();
+			var game = GameRun.InRoom(1.2f);
 			NGPray pray = UIManager.Inst.ngPray;
 			pray.wEndingIndex = 3;
 			pray.OnClickTryAgain();

@@ -11,13 +11,6 @@ namespace Game.Tests
 	[Collection("game")]
 	public class PacketJobTests
 	{
-		static GameRun InRoom()
-		{
-			var game = new GameRun();
-			game.LoginToRoom();
-			return game;
-		}
-
 		static EquipItem Slot(int slot)
 		{
 			return EntityMgr.Instance.playerInventory.InvenList.FirstOrDefault(i => i.sSlot == slot);
@@ -26,7 +19,7 @@ namespace Game.Tests
 		[Fact]
 		public void InventoryArrivesAndAMoveBreakAndUseChangeIt()
 		{
-			var game = InRoom();
+			var game = GameRun.InRoom();
 			Assert.Equal(3, EntityMgr.Instance.playerInventory.InvenCount);
 			Assert.Equal(6200200, Slot(1).dwItemID);
 			game.Run("call Managers PacketHandler.SendItemPckMove 0 1 6200200 0 7 6200200", "wait 0.3");
@@ -46,7 +39,7 @@ namespace Game.Tests
 		[Fact]
 		public void BuffStatusFamilyPointLeaveAndReCreateUpdateTheFamily()
 		{
-			var game = InRoom();
+			var game = GameRun.InRoom();
 			var server = GameServerStandIn.GameServer.Start();
 			server.Push("000tester01", P.MYINFO, P.MYINFO_BUFF, new revPck_MyInfoBuff { byType = 1, byCnt = 3, dwBuffID = 9 });
 			server.Push("000tester01", P.MYINFO, P.MYINFO_BUFF, new revPck_MyInfoBuff { byType = 1, byCnt = 1, dwBuffID = 4 });
@@ -65,7 +58,7 @@ namespace Game.Tests
 		[Fact]
 		public void DayIndexMovesTheHudDateAndAScheduleCostsItsGold()
 		{
-			var game = InRoom();
+			var game = GameRun.InRoom();
 			Managers.Packet.sendDayIndex(new sendPck_DayIndex { dwDayIndex = 72 });
 			game.Run("wait 1.5");
 			Assert.Equal(new DateTime(1210, 3, 15), Managers.FamilyData.child.curDate);
@@ -87,7 +80,7 @@ namespace Game.Tests
 		[Fact]
 		public void NameChecksAnswerTakenForAnExistingNameAndFreeForANewOne()
 		{
-			var game = InRoom();
+			var game = GameRun.InRoom();
 			Managers.Packet.sendFamilyDupCheck(5, "Olive");
 			game.Run("wait 0.3");
 			Assert.Equal(1, UIManager.Inst.ngCreate.byNameResult);

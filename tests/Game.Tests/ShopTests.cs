@@ -8,18 +8,10 @@ namespace Game.Tests
 	[Collection("game")]
 	public class ShopTests
 	{
-		static GameRun InRoom()
-		{
-			var game = new GameRun();
-			game.LoginToRoom();
-			game.Run("wait 0.2");
-			return game;
-		}
-
 		[Fact]
 		public void RouletteSpinsForACoinAndPaysTheSlotsReward()
 		{
-			var game = InRoom();
+			var game = GameRun.InRoom();
 			NGRoulette roulette = UIManager.Inst.ngRoulette;
 			game.Run("call UI Root/Camera/NGRoulette NGRoulette.Show true", "wait 0.1");
 			Assert.Equal("3", roulette.labelRouletteCoin.text);
@@ -38,7 +30,7 @@ namespace Game.Tests
 		[Fact]
 		public void CoinsAreBoughtWithRubyAndTooLittleRubyGoesToTheShop()
 		{
-			var game = InRoom();
+			var game = GameRun.InRoom();
 			NGRoulette roulette = UIManager.Inst.ngRoulette;
 			game.Run("call UI Root/Camera/NGRoulette NGRoulette.Show true", "wait 0.1");
 			roulette.goCharge.SetActive(true);
@@ -61,7 +53,7 @@ namespace Game.Tests
 		[Fact]
 		public void ShopTabListsItsItemsWithPricesLocksAndOpensItemInfo()
 		{
-			var game = InRoom();
+			var game = GameRun.InRoom();
 			game.Run("send UI Root/Camera/NGStatus TiarraButton", "wait 0.1");
 			var items = UIManager.Inst.ngShop.panelShopItem.listItem;
 			Assert.Equal(new[] { 5010016, 6200200 }, items.Select(i => i.tblItem.dwID));
@@ -76,7 +68,7 @@ namespace Game.Tests
 		[Fact]
 		public void BuyingSpendsAtTheTablePriceAndIsRefusedWithoutEnough()
 		{
-			var game = InRoom();
+			var game = GameRun.InRoom();
 			int gold = Managers.FamilyData.gold;
 			Managers.Packet.SendStoreBuy(1, 5010016, 2);
 			game.Run("wait 0.3");
@@ -98,7 +90,7 @@ namespace Game.Tests
 		[Fact]
 		public void RealMoneyPurchaseIsNeverPaidHereAndSaysSo()
 		{
-			var game = InRoom();
+			var game = GameRun.InRoom();
 			KakaoManager.Instance.CallTWPurchseItem("order-1");
 			game.Run("wait 0.2");
 			Assert.Equal(StringDefine.Get(316), NGMessageBox.Inst.labelText.text);
