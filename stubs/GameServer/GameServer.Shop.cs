@@ -30,6 +30,8 @@ namespace GameServerStandIn
 				Account acc = GetAccount(c.account);
 				if (acc.character.sRulletCoin <= 0) return;
 				acc.character.sRulletCoin--;
+				// The coin count goes out before the reward: the client adds the reward itself when the wheel stops.
+				SendCoins(c, acc);
 				List<int> slots = Managers.table.m_tbl_Rullet.Keys.ToList();
 				GameTableStruct.RULLET_TABLE row = Managers.table.m_tbl_Rullet[slots[random.Next(slots.Count)]];
 				switch (row.bDlRewardType)
@@ -40,7 +42,6 @@ namespace GameServerStandIn
 					case eRullet.SOCIALITY: acc.character.fSociality += row.dDlRewardCount; break;
 					case eRullet.ACTION: acc.character.sActingPower += (short)row.dDlRewardCount; break;
 				}
-				SendCoins(c, acc);
 				Send(c, P.ITEM, P.ITEM_ROULETTE, new revPck_Roulette { byResult = row.bDolimID });
 			});
 			// 코인 충전: one coin at the refill price, more at the bundle price.

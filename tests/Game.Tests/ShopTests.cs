@@ -19,9 +19,9 @@ namespace Game.Tests
 			int coins = Managers.FamilyData.rulletCoin;
 			game.Run("call UI Root/Camera/NGRoulette NGRoulette.OnStart");
 			Assert.False(roulette.uiButtonStart.isEnabled);
+			Assert.True(game.WaitUntil(() => Managers.FamilyData.rulletCoin == coins - 1, 1f));
 			Assert.True(game.WaitUntil(() => UIManager.Inst.ngReward.gameObject.activeSelf, 4f));
 			Assert.Equal(StringDefine.Get(115), UIManager.Inst.ngReward.labelTitle.text);
-			Assert.Equal(coins - 1, Managers.FamilyData.rulletCoin);
 			Assert.Single(roulette.gridItem.GetComponentsInChildren<RewardItem>());
 			game.Run("click UI Root/Camera/NGReward/listenerOk");
 			Assert.True(roulette.uiButtonStart.isEnabled);
