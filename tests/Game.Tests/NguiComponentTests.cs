@@ -108,5 +108,73 @@ namespace Game.Tests
 			game.Run("wait 0.2");
 			Assert.Equal(3100, GameObject.Find("Effect/Panel_RenderQ/RenderQData/Mesh").GetComponent<Renderer>().material.renderQueue);
 		}
+
+		[Fact]
+		public void SpriteAnimationGroupPlaysOneByPrefixAndStopsTheLast()
+		{
+			var game = GameRun.Empty();
+			game.Run("add Atlas UIAtlas");
+			var atlas = GameObject.Find("Atlas").GetComponent<UIAtlas>();
+			foreach (string name in new[] { "jump1", "jump2", "run1", "run2", "run3" })
+				atlas.spriteList.Add(new UISpriteData { name = name });
+			var fx = new GameObject("Fx");
+			fx.SetActive(false);
+			var sprite = fx.AddComponent<UISprite>();
+			sprite.atlas = atlas;
+			var group = fx.AddComponent<UISpriteAniControler>();
+			group.animation = new[] {
+				new _sprAniInfo { mPrefix = "run", mFPS = 10, mLoop = true },
+				new _sprAniInfo { mPrefix = "jump", mFPS = 10 },
+				new _sprAniInfo { mPrefix = "run", mFPS = 1 } };
+			fx.SetActive(true);
+			Assert.Equal(2, fx.GetComponents<UISpriteAnimationEx>().Length);
+			game.Run("wait 0.3");
+			UISpriteAnimationEx run = group.Play("run");
+			Assert.Equal(10, run.framesPerSecond);
+			Assert.Equal("run1", sprite.spriteName);
+			game.Run("wait 0.15");
+			Assert.Equal("run2", sprite.spriteName);
+			Assert.Null(group.Play("swim"));
+			Assert.True(run.isPlaying);
+			UISpriteAnimationEx jump = group.Play("jump");
+			Assert.False(run.isPlaying);
+			Assert.Equal("jump1", sprite.spriteName);
+			game.Run("wait 0.5");
+			Assert.False(jump.isPlaying);
+			group.Stop();
+			Assert.Same(run, group.Play("run"));
+		}
+
+		[Fact]
+		public void ReusedRowReportsItsIndexOnlyWhileOutsideTheGridRange()
+		{
+			var game = GameRun.Empty();
+			game.Run("add List UIPanel", "add List/Grid UIGridReuse", "add List/Grid/Row UIDragScrollViewReuse", "wait 0.1");
+			var grid = GameObject.Find("List/Grid").GetComponent<UIGridReuse>();
+			grid.nMinRowCount = 0;
+			grid.arrangement = UIGrid.Arrangement.Vertical;
+			var row = grid.transform.Find("Row").GetComponent<UIDragScrollViewReuse>();
+			Assert.False(row.gameObject.activeSelf);
+			var outside = new List<int>();
+			row.gridReuse = grid;
+			row.onOutsideToGrid = idx => outside.Add(idx);
+			row.Inside(4);
+			row.transform.localPosition = new Vector3(900f, 100f, 0f);
+			row.gameObject.SetActive(true);
+			game.Run("wait 0.1");
+			Assert.Empty(outside);
+			grid.arrangement = UIGrid.Arrangement.Horizontal;
+			game.Run("wait 0.1");
+			Assert.Contains(4, outside);
+			outside.Clear();
+			row.alwaysOn = true;
+			game.Run("wait 0.1");
+			Assert.Empty(outside);
+			row.Init();
+			grid.nMinRowCount = grid.transform.childCount;
+			game.Run("wait 0.1");
+			Assert.Empty(outside);
+			Assert.True(row.CheckValidItem(9));
+		}
 	}
 }
