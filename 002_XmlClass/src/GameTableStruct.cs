@@ -235,6 +235,12 @@ namespace GameTableStruct
 		public string szText;
 	}
 
+	public class PRICE_TABLE
+	{
+		public int dwID;
+		public int dwRuby;
+	}
+
 	public class DESIGNCHANGE_TABLE
 	{
 		public int dwID;

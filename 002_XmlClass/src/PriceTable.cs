@@ -12,24 +12,14 @@ public static class PriceTable
 		RouletteRefillSlash = 21,
 	}
 
-	static Dictionary<int, int> dicPrice;
+	static Dictionary<int, GameTableStruct.PRICE_TABLE> dicPrice;
 
 	public static int Get(int nID)
 	{
 		if (dicPrice == null)
-		{
-			dicPrice = new Dictionary<int, int>();
-			TextAsset text = Resources.Load("Table/Price") as TextAsset;
-			if (text != null)
-				foreach (string line in text.text.Split('\n'))
-				{
-					string[] col = line.Trim().Split('\t');
-					int id, ruby;
-					if (col.Length >= 2 && int.TryParse(col[0], out id) && int.TryParse(col[1], out ruby)) dicPrice[id] = ruby;
-				}
-		}
-		int price;
-		return dicPrice.TryGetValue(nID, out price) ? price : 0;
+			dicPrice = TableManager.Load<GameTableStruct.PRICE_TABLE>("Price");
+		GameTableStruct.PRICE_TABLE price;
+		return dicPrice.TryGetValue(nID, out price) ? price.dwRuby : 0;
 	}
 }
 
