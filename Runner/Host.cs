@@ -161,6 +161,15 @@ namespace Runner
 			if (t == typeof(string)) return s;
 			if (t.IsEnum) return Enum.Parse(t, s, true);
 			if (t == typeof(bool)) return s == "1" || s.Equals("true", StringComparison.OrdinalIgnoreCase);
+			if (t.IsClass && t.GetConstructor(Type.EmptyTypes) != null)
+			{
+				// A data class: its public fields in order, comma-separated ("8,1,2").
+				object o = Activator.CreateInstance(t);
+				string[] v = s.Split(',');
+				FieldInfo[] fs = t.GetFields();
+				for (int i = 0; i < v.Length && i < fs.Length; i++) fs[i].SetValue(o, Convert(v[i], fs[i].FieldType));
+				return o;
+			}
 			return System.Convert.ChangeType(s, t, CultureInfo.InvariantCulture);
 		}
 

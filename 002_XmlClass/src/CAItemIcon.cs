@@ -52,12 +52,12 @@ public class CAItemIcon : MonoBehaviour
 		if (goWall) goWall.name = szName;
 	}
 
-	/// <summary>디자인 구매 (ruby at the price of its slot).</summary>
+	/// <summary>디자인 구매 (ruby at the price of its slot): the window's wall pattern, else this icon's design.</summary>
 	public bool SendPurchase(int nDesignID, int nPattID)
 	{
 		if (!Managers.Packet.ConnectedSocket())
 			return false;
-		Managers.Packet.SendDesignChangeBuy(nDesignID, nPattID);
+		Managers.Packet.SendDesignChangeBuy(nDesignID != 0 ? nDesignID : nDesignChangeTableID, nPattID);
 		return true;
 	}
 }

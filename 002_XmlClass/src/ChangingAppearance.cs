@@ -16,6 +16,14 @@ public class ChangingAppearance : MonoBehaviour
 	public GameObject ChangeWnd;
 	public GameObject FurnitureInfo;
 
+	/// <summary>모습 바꾸기 창을 연다: the window for the clicked slot (a worn item or a piece of furniture).</summary>
+	public void ShowChangeWnd(FurnitureData fd, bool bCloth, bool bClothWindow)
+	{
+		gameObject.SetActive(true);
+		ChangeWnd.SetActive(true);
+		ChangeWnd.GetComponent<CAWindow>().SetData(fd, bCloth, bClothWindow);
+	}
+
 	public void ShowFurniture(bool bShow)
 	{
 		FurnitureInfo.SetActive(bShow);

@@ -127,6 +127,7 @@ namespace IG.NETWORK
 		// ITEM
 		ITEM_MOVE = ItemSubID.Move,
 		ITEM_USE = ItemSubID.Use,
+		ITEM_EQUIP = ItemSubID.Equip,
 		ITEM_DESTORY = ItemSubID.Break,
 		ITEM_GAMBLE = ItemSubID.Gamble,
 		ITEM_ROULETTE = ItemSubID.Rullet,

@@ -12,8 +12,10 @@ public static class MenuMgr
 	/// <summary>인벤토리 갱신 전에: the worn slots of the player are emptied of the items now carried.</summary>
 	public static void ClearItemSlots(List<EquipItem> list)
 	{
+		Dictionary<short, EquipItem> worn = EntityMgr.Instance.playerInventory.EquipItemList;
 		foreach (EquipItem item in list)
-			if (item != null) EntityMgr.Instance.playerInventory.EquipItemList.Remove(item.sSlot);
+			foreach (short sSlot in new List<short>(worn.Keys))
+				if (item != null && worn[sSlot].dwItemID == item.dwItemID) worn.Remove(sSlot);
 	}
 
 	/// <summary>매달 1일: the man's talk is offered again.</summary>

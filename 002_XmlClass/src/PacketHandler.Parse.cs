@@ -25,6 +25,7 @@ public partial class PacketHandler : MonoBehaviour
 		Register(P.ITEM, P.ITEM_ROULETTE_COIN, ParserRulletCoin);
 		Register(P.ITEM, P.ITEM_RUBY, ParserRuby);
 		Register(P.MYINFO, P.MYINFO_INVENTORY, parserMyInfoInventory);
+		Register(P.ITEM, P.ITEM_EQUIP, ParserItemEquip);
 		Register(P.MYINFO, P.MYINFO_BUFF, parserMyInfoBuff);
 		Register((P)User.Packet.USER_WARP, 0, parserUserWarp);
 		Register(P.CREATE, P.CREATE_CHECKNAME, ParserCharacterDupcheck);
@@ -255,6 +256,16 @@ public partial class PacketHandler : MonoBehaviour
 		packet.makeClass(pck);
 		Managers.FamilyData.ruby = pck.nRuby;
 		Managers.FamilyData.gold = pck.nGold;
+	}
+
+	/// <summary>착용 아이템: what each worn slot holds; dwExp is the design it shows when changed.</summary>
+	public void ParserItemEquip(revPacket packet)
+	{
+		revPck_Inventory pck = new revPck_Inventory();
+		packet.makeClass(pck);
+		EntityMgr.Instance.playerInventory.EquipItemList.Clear();
+		foreach (EquipItem item in pck.EquipList)
+			EntityMgr.Instance.playerInventory.AddSlot((int)eSlotType.equipType, item);
 	}
 	#endregion
 }

@@ -13,6 +13,11 @@ namespace GameServerStandIn
 			return new revPck_Inventory { sItemCount = (short)acc.items.Count, EquipList = acc.items };
 		}
 
+		static revPck_Inventory Equips(Account acc)
+		{
+			return new revPck_Inventory { sItemCount = (short)acc.equips.Count, EquipList = acc.equips };
+		}
+
 		/// <summary>Sends a packet to the account's game connection, as the server does on its own.</summary>
 		public void Push(string account, P main, P sub, object data)
 		{

@@ -74,6 +74,19 @@ namespace GameServerStandIn
 				}
 				Send(c, P.TRAN_STORE, P.TRAN_STORE_TYPE_BUY, new revdPck_StoreBuyResult { byResult = result });
 			});
+			// 모습 바꾸기: the design goes on its worn slot (a wall pattern on the wall) for the ruby of price row 100 + slot.
+			On(P.ITEM, P.ITEM_DESIGNCHANGE, (c, p) =>
+			{
+				sendPck_AccountName buy = Read<sendPck_AccountName>(p);
+				Account acc = GetAccount(c.account);
+				GameTableStruct.DESIGNCHANGE_TABLE design;
+				if (!Managers.table.m_tbl_DesignChange.TryGetValue(int.Parse(buy.szAccount), out design)) return;
+				short sSlot = design.bItemGroup == 30 ? (short)UIIconType.WallSlot : design.bItemGroup;
+				EquipItem worn = acc.equips.FirstOrDefault(i => i.sSlot == sSlot);
+				if (worn == null || !SpendRuby(c, acc, 100 + sSlot)) return;
+				worn.dwExp = design.dwID;
+				Send(c, P.ITEM, P.ITEM_EQUIP, Equips(acc));
+			});
 			// 상점 판매: each listed slot at the item table's sell price in gold.
 			On(P.TRAN_STORE, P.TRAN_STORE_TYPE_SELL, (c, p) =>
 			{

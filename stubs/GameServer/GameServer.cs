@@ -26,6 +26,7 @@ namespace GameServerStandIn
 		public List<revPck_Pray.PrayStat> pray;
 		public List<int> quests = new List<int>();
 		public List<EquipItem> items = new List<EquipItem>();
+		public List<EquipItem> equips = new List<EquipItem>();
 		public int dayIndex;
 		public List<revPck_EventStart> events = new List<revPck_EventStart>();
 	}
@@ -251,6 +252,7 @@ namespace GameServerStandIn
 				Send(c, P.MYINFO, P.MYINFO_PLAYTIME, new revPck_PlayTime { dwPlayTime = acc.playTime });
 				Send(c, P.MYINFO, P.MYINFO_STATE, acc.state);
 				Send(c, P.MYINFO, P.MYINFO_INVENTORY, Inventory(acc));
+				Send(c, P.ITEM, P.ITEM_EQUIP, Equips(acc));
 				foreach (revPck_EventStart e in acc.events) Send(c, P.EVENT, P.EVENT_START, e);
 				SendActingPower(c, acc);
 				SendFamilyPoint(c, acc);

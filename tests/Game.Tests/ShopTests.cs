@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	/// <summary>Jobs F1, F2, F4, F5: roulette, shop items, real-money purchase and store packets.</summary>
+	/// <summary>Jobs F1-F5: roulette, shop items, change of appearance, real-money purchase and store packets.</summary>
 	[Collection("game")]
 	public class ShopTests
 	{
@@ -85,6 +85,46 @@ namespace Game.Tests
 			game.Run("wait 0.3");
 			Assert.Equal(gold - 600 + 400, Managers.FamilyData.gold);
 			Assert.DoesNotContain(EntityMgr.Instance.playerInventory.InvenList, i => i.dwItemID == 6200200);
+		}
+
+		const string ChangeWnd = "UI Root/Camera/ChangingAppearance/ChangeWnd";
+
+		[Fact]
+		public void ChangeOfAppearanceListsTheSlotsDesignsAndBuysOneWithRuby()
+		{
+			var game = GameRun.InRoom();
+			game.Run("call UI Root/Camera/ChangingAppearance ChangingAppearance.ShowChangeWnd 8,1,1 1 1", "wait 0.1");
+			CAWindow wnd = UIManager.Inst.ngChangingAppearance.ChangeWnd.GetComponent<CAWindow>();
+			CAItemIcon[] icons = wnd.objGrid.GetComponentsInChildren<CAItemIcon>();
+			Assert.Equal(new[] { 400, 401 }, icons.Select(i => i.nDesignChangeTableID));
+			// 401 asks for grade 2, above the daughter's grade 1.
+			Assert.Equal(new[] { 0, 3 }, icons.Select(i => i.nState));
+			Assert.Equal("x5", wnd.labelPrice.text);
+			Assert.False(UIManager.Inst.ngStatus.gameObject.activeSelf);
+
+			game.Run("click " + ChangeWnd + "/objGrid/401", "click " + ChangeWnd + "/objChcngeCloth");
+			Assert.Equal(string.Format(StringDefine.Get(33001), 5), NGMessageBox.Inst.labelText.text);
+			game.Run("click UI Root/Camera/NGMessageBox/listenerOK", "wait 0.3");
+			Assert.Equal(145, Managers.FamilyData.ruby);
+			Assert.Equal(401, EntityMgr.Instance.playerInventory.EquipItemList[(short)UIIconType.Dress].dwExp);
+		}
+
+		[Fact]
+		public void ChangeOfAppearanceWithoutRubyGoesToTheShopAndCancelRestoresTheFurniture()
+		{
+			var game = GameRun.InRoom();
+			game.Run("call UI Root/Camera/ChangingAppearance ChangingAppearance.ShowChangeWnd 13,0,1 0 0", "wait 0.1");
+			game.Run("click " + ChangeWnd + "/objGrid/700");
+			Assert.Equal(700, EnvHouseCommon.dicSlotItem[UIIconType.BedSlot]);
+			Managers.FamilyData.ruby = 2;
+			game.Run("click " + ChangeWnd + "/objChcngeFurniture");
+			Assert.Equal(StringDefine.Get(1059), NGMessageBox.Inst.labelText.text);
+			game.Run("click UI Root/Camera/NGMessageBox/listenerOK", "wait 0.1");
+			Assert.Equal(NGShop.eShopTab.Ruby, UIManager.Inst.ngShop.curTab);
+
+			game.Run("click " + ChangeWnd + "/objCancel", "wait 0.1");
+			Assert.Equal(6200311, EnvHouseCommon.dicSlotItem[UIIconType.BedSlot]);
+			Assert.False(UIManager.Inst.ngChangingAppearance.ChangeWnd.activeSelf);
 		}
 
 		[Fact]
