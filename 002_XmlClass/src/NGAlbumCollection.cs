@@ -28,6 +28,7 @@ public class NGAlbumCollection : MonoBehaviour
 			card.transform.parent = gridCollection.transform;
 			card.gameObject.SetActive(true);
 			card.SetTable(kv.Key);
+			UIEventListener.Get(card.gameObject).onClick = UIManager.Inst.ngAlbum.OnCollectionCardClick;
 			foreach (revPck_ReadCollection.Collection c in NGAlbum.pckReadCollection.listCollection)
 			{
 				GameTableStruct.PMO_ENDING_TABLE data;

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public static class NGEndingEstimateDetail
 {
-	static readonly string[] szGrade = { "S", "A", "B", "C", "D" };
+	static readonly string[] szGrade = { "D", "C", "B", "A", "S" };
 
 	public static string GetGradeType(byte byGrade)
 	{

@@ -24,7 +24,7 @@ public class NGRoomMenu : MonoBehaviour
 
 	public void OnMenuAlbum()
 	{
-		UIManager.Inst.ngAlbum.GameAlbum();
+		UIManager.Inst.ngAlbum.Show(true);
 	}
 
 	public void OnMenuShop()

@@ -26,6 +26,13 @@ public partial class PacketHandler : MonoBehaviour
 		Register(P.ITEM, P.ITEM_RUBY, ParserRuby);
 		Register(P.MYINFO, P.MYINFO_INVENTORY, parserMyInfoInventory);
 		Register(P.ITEM, P.ITEM_EQUIP, ParserItemEquip);
+		Register(P.ENDINGBROWSE, P.ENDING_READALBUM, ParserEndingReadAlbum);
+		Register(P.ENDINGBROWSE, P.ENDING_READCOLLECTION, ParserReadCollection);
+		Register(P.ENDINGBROWSE, P.ENDING_CLOSESLOT, ParserCloseEndingSlot);
+		Register(P.ENDINGBROWSE, P.ENDING_UPDATEREADFLAG, ParserUpdateReadFlag);
+		Register(P.ITEM, P.ITEM_BUY_ADD_ENDING_MAXSLOT, ParserAddEndingSlot);
+		Register(P.RANK, P.RANK_ENDING, ParserEndingRank);
+		Register(P.FRIENDS, P.FRIENDS_APPFRIEND, ParserAppFriendList);
 		Register(P.MYINFO, P.MYINFO_BUFF, parserMyInfoBuff);
 		Register((P)User.Packet.USER_WARP, 0, parserUserWarp);
 		Register(P.CREATE, P.CREATE_CHECKNAME, ParserCharacterDupcheck);
@@ -266,6 +273,71 @@ public partial class PacketHandler : MonoBehaviour
 		EntityMgr.Instance.playerInventory.EquipItemList.Clear();
 		foreach (EquipItem item in pck.EquipList)
 			EntityMgr.Instance.playerInventory.AddSlot((int)eSlotType.equipType, item);
+	}
+	#endregion
+
+	#region Album
+	/// <summary>앨범: the daughters kept, then the album's own reply handling.</summary>
+	public void ParserEndingReadAlbum(revPacket packet)
+	{
+		revPck_EndingReadAlbum pck = new revPck_EndingReadAlbum();
+		packet.makeClass(pck);
+		if (!Managers.FriendRoomData.bIsFrienRoom)
+			Managers.FamilyData.nAlbumItemCount = pck.albumCount;
+		NGAlbum.SetAlbumData(pck);
+		UIManager.Inst.ngAlbum.ReceiveReadAlbum();
+	}
+
+	public void ParserReadCollection(revPacket packet)
+	{
+		revPck_ReadCollection pck = new revPck_ReadCollection();
+		packet.makeClass(pck);
+		NGAlbum.SetCollectionData(pck);
+		UIManager.Inst.ngAlbum.ReceiveReadCollection();
+	}
+
+	public void ParserCloseEndingSlot(revPacket packet)
+	{
+		UIManager.Inst.ngAlbum.ParserCloseEndingSlot();
+	}
+
+	public void ParserUpdateReadFlag(revPacket packet)
+	{
+		UIManager.Inst.ngAlbum.ParserUpdateReadFlag();
+	}
+
+	/// <summary>앨범 칸 구매: the new slot count.</summary>
+	public void ParserAddEndingSlot(revPacket packet)
+	{
+		revPck_AddEndingSlot pck = new revPck_AddEndingSlot();
+		packet.makeClass(pck);
+		UIManager.Inst.ngShop.ShopBuyEnd();
+		Managers.FamilyData.sEndingSlotCount = pck.sEndingSlotCount;
+		UIManager.Inst.ngAlbum.ParserAddSlot();
+	}
+
+	public void ParserEndingRank(revPacket packet)
+	{
+		revPck_EndingRank pck = new revPck_EndingRank();
+		packet.makeClass(pck);
+		UIManager.Inst.ngEndingRank.ParserEndingRank(pck);
+	}
+
+	/// <summary>게임을 하는 친구 목록.</summary>
+	public void ParserAppFriendList(revPacket packet)
+	{
+		revPck_AppFriendList pck = new revPck_AppFriendList();
+		packet.makeClass(pck);
+		Managers.FriendsData.dicAppFriendData.Clear();
+		foreach (revPck_AppFriendList.FriendInfo info in pck.listFriend)
+		{
+			FriendData fd = new FriendData();
+			fd.szUserID = info.szUserID;
+			fd.familyName = info.szFamilyName;
+			fd.byGrade = info.byGrade;
+			fd.friendType = info.friendType;
+			Managers.FriendsData.dicAppFriendData[fd.szUserID] = fd;
+		}
 	}
 	#endregion
 }

@@ -105,6 +105,23 @@ public class revPck_EndingRank
 	public byte byLast;
 	public List<EndingRank> listEndingRank = new List<EndingRank>();
 }
+
+public class revPck_AddEndingSlot
+{
+	public short sEndingSlotCount;
+}
+
+public class revPck_AppFriendList
+{
+	public class FriendInfo
+	{
+		public string szUserID;
+		public string szFamilyName;
+		public byte byGrade;
+		public byte friendType;
+	}
+	public List<FriendInfo> listFriend = new List<FriendInfo>();
+}
 #endregion
 
 #region Invite

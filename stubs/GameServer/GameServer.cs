@@ -27,6 +27,10 @@ namespace GameServerStandIn
 		public List<int> quests = new List<int>();
 		public List<EquipItem> items = new List<EquipItem>();
 		public List<EquipItem> equips = new List<EquipItem>();
+		public List<revPck_EndingReadAlbum.AlbumInfo> album = new List<revPck_EndingReadAlbum.AlbumInfo>();
+		public List<revPck_ReadCollection.Collection> collection = new List<revPck_ReadCollection.Collection>();
+		public List<revPck_AppFriendList.FriendInfo> friends = new List<revPck_AppFriendList.FriendInfo>();
+		public Dictionary<byte, List<EndingRank>> endingRanks = new Dictionary<byte, List<EndingRank>>();
 		public int dayIndex;
 		public List<revPck_EventStart> events = new List<revPck_EventStart>();
 	}
@@ -212,6 +216,7 @@ namespace GameServerStandIn
 			RegisterHudHandlers();
 			RegisterItemHandlers();
 			RegisterShopHandlers();
+			RegisterAlbumHandlers();
 			// 세션: groups, then login with the server list, then the chosen game server's address.
 			On(P.SESSION, P.SESSION_SERVERGROUP, (c, p) =>
 			{
@@ -253,6 +258,7 @@ namespace GameServerStandIn
 				Send(c, P.MYINFO, P.MYINFO_STATE, acc.state);
 				Send(c, P.MYINFO, P.MYINFO_INVENTORY, Inventory(acc));
 				Send(c, P.ITEM, P.ITEM_EQUIP, Equips(acc));
+				Send(c, P.FRIENDS, P.FRIENDS_APPFRIEND, new revPck_AppFriendList { listFriend = acc.friends });
 				foreach (revPck_EventStart e in acc.events) Send(c, P.EVENT, P.EVENT_START, e);
 				SendActingPower(c, acc);
 				SendFamilyPoint(c, acc);

@@ -1,0 +1,79 @@
+// Game-server stand-in: the album, the ending collection and the ending ranking.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using P = IG.NETWORK.Packet;
+
+namespace GameServerStandIn
+{
+	public partial class GameServer
+	{
+		static revPck_EndingReadAlbum Album(Account acc)
+		{
+			return new revPck_EndingReadAlbum { albumCount = acc.album.Count, albumList = acc.album };
+		}
+
+		/// <summary>판매 가격: price rows 30-33 by the ending's grade (C, B, A, else the job rank's).</summary>
+		static int SellPrice(int endingId)
+		{
+			GameTableStruct.PMO_ENDING_TABLE ending;
+			byte grade = Managers.table.m_tbl_Ending.TryGetValue(endingId, out ending) ? ending.bEndingGradeType : (byte)0;
+			return PriceTable.Get(grade >= 1 && grade <= 3 ? 29 + grade : 33);
+		}
+
+		void RegisterAlbumHandlers()
+		{
+			// 앨범과 컬렉션: of the account asked for (a friend's in a friend's room).
+			On(P.ENDINGBROWSE, P.ENDING_READALBUM, (c, p) => Send(c, P.ENDINGBROWSE, P.ENDING_READALBUM, Album(GetAccount(Read<sendPck_Account>(p).szAccount))));
+			On(P.ENDINGBROWSE, P.ENDING_READCOLLECTION, (c, p) =>
+				Send(c, P.ENDINGBROWSE, P.ENDING_READCOLLECTION, new revPck_ReadCollection { listCollection = GetAccount(Read<sendPck_Account>(p).szAccount).collection }));
+
+			// 카드 판매: the daughter leaves the album and the card's ruby price is paid.
+			On(P.ENDINGBROWSE, P.ENDING_CLOSESLOT, (c, p) =>
+			{
+				string daughter = Read<sendPck_Account>(p).szAccount;
+				Account acc = GetAccount(c.account);
+				revPck_EndingReadAlbum.AlbumInfo card = acc.album.FirstOrDefault(a => a.daughterName == daughter);
+				if (card == null || daughter == acc.character.szChildName) return;
+				acc.album.Remove(card);
+				acc.character.nRuby += SellPrice(card.endingId);
+				SendMoney(c, acc);
+				Send(c, P.ENDINGBROWSE, P.ENDING_CLOSESLOT, new sendPck_Byte { byValue = 1 });
+			});
+			// 엔딩 후 칸 비우기: the daughter's card is given up for the child just ended.
+			On(P.ENDINGBROWSE, P.ENDING_UPDATEREADFLAG, (c, p) =>
+			{
+				sendPck_AccountName flag = Read<sendPck_AccountName>(p);
+				Account acc = GetAccount(c.account);
+				acc.album.RemoveAll(a => a.daughterName == flag.szAccount);
+				Send(c, P.ENDINGBROWSE, P.ENDING_UPDATEREADFLAG, new sendPck_Byte { byValue = 1 });
+			});
+			// 다시 키우기: the album's daughter becomes the child, and the child goes into her card.
+			On(P.ENDINGBROWSE, P.ENDING_SWAPGROWING, (c, p) =>
+			{
+				string daughter = Read<sendPck_Account>(p).szAccount;
+				Account acc = GetAccount(c.account);
+				revPck_EndingReadAlbum.AlbumInfo card = acc.album.FirstOrDefault(a => a.daughterName == daughter);
+				if (card == null) return;
+				card.daughterName = acc.character.szChildName;
+				acc.character.szChildName = daughter;
+			});
+			// 앨범 칸 구매: one more slot for the price row's ruby; the count comes back either way.
+			On(P.ITEM, P.ITEM_BUY_ADD_ENDING_MAXSLOT, (c, p) =>
+			{
+				Account acc = GetAccount(c.account);
+				if (SpendRuby(c, acc, (int)UIWidgetBuyCount.CellRow.ALBUM_MAX)) acc.character.sEndingSlotCount++;
+				Send(c, P.ITEM, P.ITEM_BUY_ADD_ENDING_MAXSLOT, new revPck_AddEndingSlot { sEndingSlotCount = acc.character.sEndingSlotCount });
+			});
+			// 엔딩 순위: the group's scores, two a packet, byLast on the last.
+			On(P.RANK, P.RANK_ENDING, (c, p) =>
+			{
+				byte group = Read<sendPck_Byte>(p).byValue;
+				List<EndingRank> ranks;
+				if (!GetAccount(c.account).endingRanks.TryGetValue(group, out ranks)) ranks = new List<EndingRank>();
+				for (int i = 0; i == 0 || i < ranks.Count; i += 2)
+					Send(c, P.RANK, P.RANK_ENDING, new revPck_EndingRank { byLast = (byte)(i + 2 >= ranks.Count ? 1 : 0), listEndingRank = ranks.Skip(i).Take(2).ToList() });
+			});
+		}
+	}
+}

@@ -1,0 +1,131 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>Jobs C1-C5: the album, its collection, selling and slots, the ending flow and the ending ranking.</summary>
+	[Collection("game")]
+	public class AlbumTests
+	{
+		const string Album = "UI Root/Camera/NGAlbum";
+
+		static GameRun OpenAlbum()
+		{
+			var game = GameRun.InRoom();
+			game.Run("send UI Root/Camera/NGRoomMenu OnMenuAlbum", "wait 0.3");
+			return game;
+		}
+
+		[Fact]
+		public void AlbumOpensOnTheCollectionAndClosingKeepsTheCount()
+		{
+			var game = OpenAlbum();
+			NGAlbum album = UIManager.Inst.ngAlbum;
+			Assert.Equal(NGAlbum.CardType.Collection, album.state);
+			Assert.Equal(new[] { "Card101", "Card201", "Card301" }, album.ngAlbumCollection.listCard.Select(c => c.name));
+			game.Run("send " + Album + " OnClose");
+			Assert.False(album.gameObject.activeSelf);
+			Assert.Equal(3, PlayerPrefs.GetInt("PMMAlbum_lastCount"));
+		}
+
+		[Fact]
+		public void FriendsAlbumShowsTheirCardsWithoutSlotsOrSelling()
+		{
+			var game = GameRun.InRoom();
+			Managers.FriendRoomData.bIsFrienRoom = true;
+			Managers.FriendRoomData.szUserSid = "000tester02";
+			game.Run("send UI Root/Camera/NGRoomMenu OnMenuAlbum", "wait 0.3", "click " + Album + "/goToAlbum");
+			NGAlbum album = UIManager.Inst.ngAlbum;
+			Assert.Equal("2", album.labelSlotCount.text);
+			Assert.Equal("Emma", album.labelDaughterName.text);
+			Assert.False(album.goSell.activeSelf);
+			Assert.False(album.goAddSlot.GetComponent<BoxCollider>().enabled);
+		}
+
+		[Fact]
+		public void CardsPageWithinTheAlbumAndAJobRankCardLeadsToItsDaughter()
+		{
+			var game = OpenAlbum();
+			NGAlbum album = UIManager.Inst.ngAlbum;
+			game.Run("click " + Album + "/goToAlbum");
+			Assert.Equal("Anna", album.labelDaughterName.text);
+			Assert.Equal("3/3", album.labelSlotCount.text);
+			game.Run("click " + Album + "/goBtnPrevious");
+			Assert.Equal("Anna", album.labelDaughterName.text);
+			game.Run("click " + Album + "/goBtnNext", "click " + Album + "/goBtnNext", "click " + Album + "/goBtnNext");
+			Assert.Equal("Clara", album.labelDaughterName.text);
+			Assert.True(game.WaitUntil(() => album.albumCardItem.curState == AlbumCardItem.eCardState.Illustration, 1f));
+
+			game.Run("click " + Album + "/goToCollection", "click " + Album + "/ngAlbumCollection/gridCollection/Card201");
+			Assert.Equal(NGAlbum.CardType.JobRank, album.state);
+			Assert.Equal("Clara", album.ngAlbumCollection.jobRanks[1].daughterName);
+			game.Run("click " + Album + "/ngAlbumCollection/jobRanks2");
+			Assert.Equal(NGAlbum.CardType.Album, album.state);
+			Assert.Equal("Maria", album.labelDaughterName.text);
+		}
+
+		[Fact]
+		public void SellingPaysTheGradesRubyButNotForTheCurrentChild()
+		{
+			var game = OpenAlbum();
+			NGAlbum album = UIManager.Inst.ngAlbum;
+			game.Run("click " + Album + "/goToAlbum", "click " + Album + "/goSell");
+			int price = TableHelper.GetUseRuby(UIWidgetBuyCount.CellRow.ALBUM_SELL_C);
+			Assert.Equal(string.Format(StringDefine.Get(3508), "Anna", price), NGMessageBox.Inst.labelText.text);
+			game.Run("click UI Root/Camera/NGMessageBox/listenerOK", "wait 0.3");
+			Assert.Equal(150 + price, Managers.FamilyData.ruby);
+			Assert.Equal("2/3", album.labelSlotCount.text);
+			Assert.Equal("Maria", album.labelDaughterName.text);
+
+			game.Run("click " + Album + "/goSell");
+			Assert.Equal(StringDefine.Get(310), NGMessageBox.Inst.labelText.text);
+		}
+
+		[Fact]
+		public void BuyingASlotSpendsRubyAndWithoutEnoughGoesToTheShop()
+		{
+			var game = OpenAlbum();
+			game.Run("click " + Album + "/goToAlbum", "click " + Album + "/goAddSlot", "click UI Root/Camera/NGMessageBox/listenerOK", "wait 0.3");
+			Assert.Equal(4, Managers.FamilyData.sEndingSlotCount);
+			Assert.Equal(150 - TableHelper.GetUseRuby(UIWidgetBuyCount.CellRow.ALBUM_MAX), Managers.FamilyData.ruby);
+			Assert.Equal("3/4", UIManager.Inst.ngAlbum.labelSlotCount.text);
+
+			Managers.FamilyData.ruby = 0;
+			game.Run("click " + Album + "/goAddSlot", "click UI Root/Camera/NGMessageBox/listenerOK", "wait 0.3");
+			Assert.Equal(StringDefine.Get(1059), NGMessageBox.Inst.labelText.text);
+			game.Run("click UI Root/Camera/NGMessageBox/listenerOK", "wait 0.1");
+			Assert.Equal(NGShop.eShopTab.Ruby, UIManager.Inst.ngShop.curTab);
+			Assert.Equal(4, Managers.FamilyData.sEndingSlotCount);
+		}
+
+		[Fact]
+		public void EndingFlowOpensTheJobCollectionAndFindsTheChildSaved()
+		{
+			var game = GameRun.InRoom();
+			Managers.FamilyData.bIsEndDirect = true;
+			Managers.FamilyData.child.endingid = 203;
+			NGAlbum album = UIManager.Inst.ngAlbum;
+			game.Run("call " + Album + " NGAlbum.EndingJobCollectionShow", "wait 0.3");
+			Assert.Equal(NGAlbum.CardType.JobRank, album.state);
+			Assert.Equal("Maria", album.ngAlbumCollection.jobRanks[2].daughterName);
+
+			game.Run("send " + Album + " OnClose");
+			Assert.Equal(StringDefine.Get(3513), NGMessageBox.Inst.labelText.text);
+			Assert.Equal("Maria", PlayerPrefs.GetString("NEWALBUM000tester01"));
+			Assert.True(album.bSaveAlbum);
+		}
+
+		[Fact]
+		public void EndingRankMergesTheRepliesAndSharesTiedRanks()
+		{
+			var game = OpenAlbum();
+			game.Run("click " + Album + "/ngAlbumCollection/gridCollection/Card101", "click " + Album + "/goRank", "wait 0.3");
+			NGEndingRank rank = UIManager.Inst.ngEndingRank;
+			Assert.True(rank.gameObject.activeSelf);
+			ERCardItem[] rows = rank.gridObj.GetComponentsInChildren<ERCardItem>();
+			Assert.Equal(new[] { "Olive:3", "Rose:1", "Lily:1", "Ivy:4" }, rows.Select(r => r.labelName.text + ":" + r.labelRank.text));
+			Assert.Equal("300", rows[0].labelXP.text);
+		}
+	}
+}
