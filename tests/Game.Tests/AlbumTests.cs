@@ -117,6 +117,20 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void SelectingAnotherDaughterSwapsAndTearsTheRoomDown()
+		{
+			var game = OpenAlbum();
+			game.Run("click " + Album + "/goToAlbum", "click " + Album + "/goBtnNext", "click " + Album + "/albumCardItem");
+			Assert.Equal(StringDefine.Get(144), NGMessageBox.Inst.labelText.text);
+			game.Run("click UI Root/Camera/NGMessageBox/listenerOK", "wait 0.1", "click " + Album + "/goBtnPrevious", "click " + Album + "/albumCardItem");
+			Assert.Equal(UICore.Postposition(string.Format(StringDefine.Get(143), "Anna")), NGMessageBox.Inst.labelText.text);
+			game.Run("click UI Root/Camera/NGMessageBox/listenerOK", "wait 0.1");
+			Assert.True(Managers.FamilyData.bSwapChar);
+			Assert.False(UIManager.Inst.ngAlbum.gameObject.activeSelf);
+			Assert.Empty(EntityMgr.Instance.playerInventory.InvenList);
+		}
+
+		[Fact]
 		public void EndingRankMergesTheRepliesAndSharesTiedRanks()
 		{
 			var game = OpenAlbum();

@@ -7,7 +7,7 @@ using P = IG.NETWORK.Packet;
 
 namespace Game.Tests
 {
-	/// <summary>Jobs H1, H2, H4: the packet handler's parsers and senders against the stand-in.</summary>
+	/// <summary>Jobs H1-H4: the packet handler's parsers and senders against the stand-in.</summary>
 	[Collection("game")]
 	public class PacketJobTests
 	{
@@ -88,6 +88,28 @@ namespace Game.Tests
 			Managers.Packet.sendCharacterDupcheck(4, "Zoey");
 			game.Run("wait 0.3");
 			Assert.Equal(0, UIManager.Inst.ngCreate.byNameResult);
+		}
+
+		[Fact]
+		public void EndingPacketsStartTheEndingAndTheSceneGoesBackToTheStart()
+		{
+			var game = GameRun.InRoom();
+			var server = GameServerStandIn.GameServer.Start();
+			server.Push("000tester01", P.ENDING, P.ENDING_TEMP_START, new revPck_Ending { wEndingId = 203, nTotalScore = 700 });
+			server.Push("000tester01", P.ENDING, P.ENDING_SCHEDULE, new sendPck_Byte());
+			server.Push("000tester01", P.ENDING, P.ENDING_START, new sendPck_Byte());
+			game.Run("wait 0.3");
+			Assert.Equal(203, Managers.FamilyData.child.endingid);
+			Assert.Equal(700, Managers.FamilyData.child.nTotalScore);
+			Assert.True(GameRoom.Inst.bEndingStart);
+			Assert.True(UIManager.Inst.bEndingSequences);
+			Assert.True(Managers.FamilyData.bIsEndDirect && !Managers.FamilyData.bIsTempEnding);
+			Assert.True(UIManager.Inst.ngEndingResult.gameObject.activeSelf);
+
+			server.Push("000tester01", P.ENDING, P.ENDING_SCENE, new sendPck_Byte());
+			game.Run("wait 0.3");
+			Assert.False(Managers.FamilyData.bEndingMode);
+			Assert.Equal("PMO_Start", AssetBundleManager.Instance.curScene);
 		}
 	}
 }
