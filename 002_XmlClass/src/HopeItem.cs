@@ -39,6 +39,19 @@ public class HopeItem : MonoBehaviour
 		gameObject.SetActive(false);
 	}
 
+	/// <summary>클릭: this career becomes the picker's selection and its next careers fill the column beside it.</summary>
+	void OnClick()
+	{
+		NGHope hope = NGUITools.FindInParents<NGHope>(gameObject);
+		if (hope == null || !bEnable)
+			return;
+		if (hope.selObject != null)
+			hope.selObject.GetComponent<HopeItem>().Select.SetActive(false);
+		hope.selObject = gameObject;
+		Select.SetActive(true);
+		hope.funcJobSelect(labelName.text);
+	}
+
 	/// <summary>고른 직업을 보낸다.</summary>
 	public void sendJobSelect()
 	{

@@ -82,6 +82,8 @@ namespace IG.NETWORK
 		ENDING_TEMP_START = EndingSubID.TempEnding_Start,
 
 		// ENDINGBROWSE
+		ENDING_READBROWSE = EndingBrowseSubID.ReadBrowse,
+		ENDING_READBROWSE2 = EndingBrowseSubID.ReadBrowse2,
 		ENDING_READALBUM = EndingBrowseSubID.ReadAlbum,
 		ENDING_READSINGLE = EndingBrowseSubID.ReadSingleEnding,
 		ENDING_UPDATEREADFLAG = EndingBrowseSubID.UpdateReadFlag,

@@ -21,6 +21,12 @@ public class NGCreate : MonoBehaviour
 	public void SetState(eCreateType eType)
 	{
 		eState = eType;
+		// 희망 직업 단계: the career picker opens over the creation panel.
+		if (eType == eCreateType.Hope)
+		{
+			UIManager.Inst.ngHope.Show(true);
+			UIManager.Inst.ngHope.ItemSetting();
+		}
 	}
 
 	public string GetNewChildName()

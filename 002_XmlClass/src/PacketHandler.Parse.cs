@@ -26,6 +26,8 @@ public partial class PacketHandler : MonoBehaviour
 		Register(P.ITEM, P.ITEM_RUBY, ParserRuby);
 		Register(P.MYINFO, P.MYINFO_INVENTORY, parserMyInfoInventory);
 		Register(P.ITEM, P.ITEM_EQUIP, ParserItemEquip);
+		Register(P.ENDINGBROWSE, P.ENDING_READBROWSE, ParserEndingBrowse);
+		Register(P.ENDINGBROWSE, P.ENDING_READBROWSE2, ParserEndingBrowse2);
 		Register(P.ENDINGBROWSE, P.ENDING_READALBUM, ParserEndingReadAlbum);
 		Register(P.ENDINGBROWSE, P.ENDING_READCOLLECTION, ParserReadCollection);
 		Register(P.ENDINGBROWSE, P.ENDING_CLOSESLOT, ParserCloseEndingSlot);
@@ -277,6 +279,21 @@ public partial class PacketHandler : MonoBehaviour
 	#endregion
 
 	#region Album
+	/// <summary>이룬 엔딩 (bit fields): ids 1-256, then from 257 on.</summary>
+	public void ParserEndingBrowse(revPacket packet)
+	{
+		revPck_EndingBrowse pck = new revPck_EndingBrowse();
+		packet.makeClass(pck);
+		NGHope.ParserEnding(pck.dwEnding);
+	}
+
+	public void ParserEndingBrowse2(revPacket packet)
+	{
+		revPck_EndingBrowse pck = new revPck_EndingBrowse();
+		packet.makeClass(pck);
+		NGHope.ParserEnding2(pck.dwEnding);
+	}
+
 	/// <summary>앨범: the daughters kept, then the album's own reply handling.</summary>
 	public void ParserEndingReadAlbum(revPacket packet)
 	{

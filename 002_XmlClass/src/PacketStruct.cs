@@ -106,6 +106,11 @@ public class revPck_EndingRank
 	public List<EndingRank> listEndingRank = new List<EndingRank>();
 }
 
+public class revPck_EndingBrowse
+{
+	public int[] dwEnding = new int[8];
+}
+
 public class revPck_AddEndingSlot
 {
 	public short sEndingSlotCount;

@@ -56,6 +56,7 @@ public class UIManager : MonoBehaviour
 	public NGCoupon ngCoupon;
 	public NGCreate ngCreate;
 	public NGCreateHopeGuide ngCreateHopeGuide;
+	public NGHope ngHope;
 	public NGCredit ngCredit;
 	public NGDialog ngDialog;
 	public NGEmotion ngEmotion;

@@ -304,7 +304,7 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>The note beside the data: "field length" for arrays the code leaves null, "component Type [child]" for what the prefab carries, "inactive child" for a child it keeps off, "onclick child Method" for a button bound to the prefab's script.</summary>
+		/// <summary>The note beside the data: "field length" for arrays the code leaves null, "component Type [child]" for what the prefab carries, "inactive child" for a child it keeps off, "onclick child Method" for a button bound to the prefab's script, "empty field" for a reference left unset.</summary>
 		static void ApplyNote(string path, GameObject go, Component main, List<Component> created)
 		{
 			string note = Path.Combine(Resources.Root, path + ".prefab.txt");
@@ -328,6 +328,11 @@ namespace UnityEngine
 						foreach (string part in p[2].Split('/'))
 							on = Engine.FindPath(on, part, false) ?? Child(on, part);
 					if (t != null && on != null) { Component c = AddRaw(on, t, created); Fill(c, 1, new HashSet<Type> { t }, created); }
+				}
+				else if (p[0] == "empty" && main != null)
+				{
+					// "empty field": a reference the prefab leaves unset.
+					Fields(main.GetType()).FirstOrDefault(x => x.Name == p[1])?.SetValue(main, null);
 				}
 				else if (p[0] == "onclick" && p.Length > 2 && main is MonoBehaviour mb)
 				{

@@ -21,6 +21,18 @@ namespace GameServerStandIn
 			return PriceTable.Get(grade >= 1 && grade <= 3 ? 29 + grade : 33);
 		}
 
+		/// <summary>이룬 엔딩 (the collection's) as the client's bit fields: ids 1-256 last word first, then 257 on.</summary>
+		static revPck_EndingBrowse EndingBits(Account acc, bool bSecond)
+		{
+			revPck_EndingBrowse bits = new revPck_EndingBrowse();
+			foreach (revPck_ReadCollection.Collection c in acc.collection)
+			{
+				int n = c.dwEndingIndex - (bSecond ? 0x101 : 1);
+				if (n >= 0 && n < 256) bits.dwEnding[bSecond ? n / 32 : 7 - n / 32] |= 1 << (n % 32);
+			}
+			return bits;
+		}
+
 		void RegisterAlbumHandlers()
 		{
 			// 앨범과 컬렉션: of the account asked for (a friend's in a friend's room).

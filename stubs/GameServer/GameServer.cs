@@ -259,6 +259,8 @@ namespace GameServerStandIn
 				Send(c, P.MYINFO, P.MYINFO_INVENTORY, Inventory(acc));
 				Send(c, P.ITEM, P.ITEM_EQUIP, Equips(acc));
 				Send(c, P.FRIENDS, P.FRIENDS_APPFRIEND, new revPck_AppFriendList { listFriend = acc.friends });
+				Send(c, P.ENDINGBROWSE, P.ENDING_READBROWSE, EndingBits(acc, false));
+				Send(c, P.ENDINGBROWSE, P.ENDING_READBROWSE2, EndingBits(acc, true));
 				foreach (revPck_EventStart e in acc.events) Send(c, P.EVENT, P.EVENT_START, e);
 				SendActingPower(c, acc);
 				SendFamilyPoint(c, acc);

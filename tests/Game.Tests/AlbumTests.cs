@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	/// <summary>Jobs C1-C5: the album, its collection, selling and slots, the ending flow and the ending ranking.</summary>
+	/// <summary>Jobs C1-C6: the album, its collection, selling and slots, the ending flow, the ending ranking and the career picker.</summary>
 	[Collection("game")]
 	public class AlbumTests
 	{
@@ -128,6 +128,28 @@ namespace Game.Tests
 			Assert.True(Managers.FamilyData.bSwapChar);
 			Assert.False(UIManager.Inst.ngAlbum.gameObject.activeSelf);
 			Assert.Empty(EntityMgr.Instance.playerInventory.InvenList);
+		}
+
+		[Fact]
+		public void CareerPickerMarksCompletedCareersAndASelectFillsTheNextColumn()
+		{
+			var game = GameRun.InRoom();
+			Assert.Equal(1, NGHope.completeJobClassType);
+			game.Run("call UI Root/Camera/NGCreate NGCreate.SetState Hope");
+			NGHope hope = UIManager.Inst.ngHope;
+			HopeItem police = hope.grid[0].transform.Find("0_01").GetComponent<HopeItem>();
+			Assert.Equal("경찰", police.labelName.text);
+			Assert.True(police.goComplete.activeSelf);
+
+			game.Run("click UI Root/Camera/NGHope/grid0/0_01");
+			Assert.Equal("형사", hope.grid[1].transform.Find("1_00").GetComponent<HopeItem>().labelName.text);
+			Assert.False(hope.grid[1].transform.Find("1_01").gameObject.activeSelf);
+			game.Run("click UI Root/Camera/NGHope/btnRight");
+			Assert.Equal(string.Format(StringDefine.Get(501), 2), hope.label[0].text);
+			game.Run("click UI Root/Camera/NGHope/btnLeft", "click UI Root/Camera/NGHope/btnLeft");
+			Assert.Equal(string.Format(StringDefine.Get(501), 1), hope.label[0].text);
+			game.Run("click UI Root/Camera/NGHope/btnSelect");
+			Assert.Equal(2, UIManager.Inst.ngCreateHopeGuide.nHopeIndex);
 		}
 
 		[Fact]
