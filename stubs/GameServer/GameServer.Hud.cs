@@ -51,6 +51,7 @@ namespace GameServerStandIn
 		void RegisterHudHandlers()
 		{
 			On(P.FRIENDS, P.FRIENDS_PRIVATEPROFILE, (c, p) => GetAccount(c.account).privateProfile = Read<sendPck_Byte>(p).byValue == 1);
+			On(P.FRIENDS, P.FRIENDS_GPSUPDATE, (c, p) => GetAccount(c.account).gps = Read<sendPck_GpsUpdate>(p));
 			On(P.FRIENDS2, P.FRIENDS2_KAKAOMSGSET, (c, p) => GetAccount(c.account).kakaoMsg = Read<sendPck_Byte>(p).byValue);
 
 			On(P.QUEST, P.QUEST_MAINREQ, (c, p) => Send(c, P.QUEST, P.QUEST_MAINREQ, new revPck_MainQuest { listTarget = GetAccount(c.account).quests }));

@@ -31,6 +31,7 @@ namespace GameServerStandIn
 		public List<revPck_ReadCollection.Collection> collection = new List<revPck_ReadCollection.Collection>();
 		public List<revPck_AppFriendList.FriendInfo> friends = new List<revPck_AppFriendList.FriendInfo>();
 		public Dictionary<byte, List<EndingRank>> endingRanks = new Dictionary<byte, List<EndingRank>>();
+		public sendPck_GpsUpdate gps;
 		public int dayIndex;
 		public List<revPck_EventStart> events = new List<revPck_EventStart>();
 	}

@@ -62,6 +62,10 @@ public static class NativePlugin
 				Console.WriteLine("[Phone] billing: order " + a0 + " not paid");
 				UnitySendMessage("KakaoManager", "response_purchase", "{\"code\":\"03\",\"orderId\":\"" + a0 + "\"}");
 				return null;
+			case "CallCheckGps":
+				// 위치 설정: on unless the settings turn it off, then the phone asks the game to show its GPS-off box.
+				UnitySendMessage("KakaoManager", "GpsCheckService", Setting("PhoneGps", "on") == "on" ? "true" : "check");
+				return null;
 			case "CallQuitAlter":
 				Show("quit alert", a0, "send KakaoManager ResponseAlterOK QUIT");
 				return null;

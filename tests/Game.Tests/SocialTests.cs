@@ -1,0 +1,29 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>Job E9: GPS on the phone, the address from the web, the update to the server.</summary>
+	[Collection("game")]
+	public class SocialTests
+	{
+		[Fact]
+		public void GpsOnSendsTheDistrictOfTheAddressAtTheLocation()
+		{
+			var game = GameRun.InRoom();
+			var server = GameServerStandIn.GameServer.Start();
+			game.Run("call KakaoManager KakaoManager.CallCheckGps");
+			Assert.True(game.WaitUntil(() => server.world.accounts["000tester01"].gps != null, 5f));
+			sendPck_GpsUpdate gps = server.world.accounts["000tester01"].gps;
+			Assert.Equal("중구", gps.szAddr);
+			Assert.Equal(37.5665f, gps.fx, 3);
+			Assert.Equal("대한민국 서울특별시 중구 세종대로 110", GPSManager.Instance.address);
+			Assert.Contains(server.Log, l => l.Contains("geocode/xml?latlng=37.5665"));
+
+			// GPS off: the phone's answer asks to open the settings.
+			game.Run("send KakaoManager GpsCheckService check");
+			Assert.Equal(StringDefine.Get(15029), NGMessageBox.Inst.labelText.text);
+		}
+	}
+}
