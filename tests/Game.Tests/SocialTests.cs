@@ -4,10 +4,26 @@ using Xunit;
 
 namespace Game.Tests
 {
-	/// <summary>Job E9: GPS on the phone, the address from the web, the update to the server.</summary>
+	/// <summary>Jobs E8, E9: profile pictures through the web and the disk cache; GPS on the phone, the address from the web, the update to the server.</summary>
 	[Collection("game")]
 	public class SocialTests
 	{
+		[Fact]
+		public void ProfilePictureIsFetchedOnceThenReadFromTheDiskCache()
+		{
+			var game = GameRun.InRoom();
+			var server = GameServerStandIn.GameServer.Start();
+			string loaded = null;
+			KakaoManager.Instance.GetProfileImg("000tester02", "http://pictures.test/u/profile1.png", id => loaded = id);
+			Assert.True(game.WaitUntil(() => loaded != null, 5f));
+			Assert.Equal("000tester02", loaded);
+			KakaoManager.Instance.DelProfileImg("000tester02");
+			loaded = null;
+			KakaoManager.Instance.GetProfileImg("000tester02", "http://pictures.test/u/profile1.png", id => loaded = id);
+			Assert.Equal("000tester02", loaded);
+			Assert.Single(server.Log, l => l.Contains("profile1.png"));
+		}
+
 		[Fact]
 		public void GpsOnSendsTheDistrictOfTheAddressAtTheLocation()
 		{
