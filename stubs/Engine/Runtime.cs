@@ -111,7 +111,9 @@ namespace UnityEngine
 		public static void OpenURL(string url) { OpenedUrls.Add(url); Debug.Log("[Engine] OpenURL " + url); }
 		public static void CaptureScreenshot(string file)
 		{
-			string path = Path.IsPathRooted(file) ? file : Path.Combine(persistentDataPath, file);
+			// On the phone the name is always taken inside the persistent data folder.
+			bool bPhone = platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer;
+			string path = Path.IsPathRooted(file) && !bPhone ? file : Path.Combine(persistentDataPath, file.TrimStart('/'));
 			var tex = new Texture2D(Screen.width / 8, Screen.height / 8);
 			File.WriteAllBytes(path, tex.EncodeToPNG());
 			Debug.Log("[Engine] screenshot " + path);

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	/// <summary>Jobs E8, E9: profile pictures through the web and the disk cache; GPS on the phone, the address from the web, the update to the server.</summary>
+	/// <summary>Jobs E8-E10: profile pictures through the web and the disk cache; GPS on the phone, the address from the web, the update to the server; the screenshot share.</summary>
 	[Collection("game")]
 	public class SocialTests
 	{
@@ -40,6 +40,20 @@ namespace Game.Tests
 			// GPS off: the phone's answer asks to open the settings.
 			game.Run("send KakaoManager GpsCheckService check");
 			Assert.Equal(StringDefine.Get(15029), NGMessageBox.Inst.labelText.text);
+		}
+	
+
+		[Fact]
+		public void ScreenshotShareWritesTheThumbnailAndBringsTheUiBack()
+		{
+			var game = GameRun.InRoom();
+			game.Run("send KakaoManager WeChatShareCapture false");
+			Assert.False(UIManager.Inst.gameObject.activeSelf);
+			game.Run("wait 1.2");
+			Assert.True(UIManager.Inst.gameObject.activeSelf);
+			var thumb = new Texture2D(1, 1);
+			thumb.LoadImage(System.IO.File.ReadAllBytes(Application.persistentDataPath + "/wechat_thumbnail.png"));
+			Assert.Equal((240, 160), (thumb.width, thumb.height));
 		}
 	}
 }
