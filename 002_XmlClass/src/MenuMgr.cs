@@ -13,9 +13,8 @@ public static class MenuMgr
 	public static void ClearItemSlots(List<EquipItem> list)
 	{
 		Dictionary<short, EquipItem> worn = EntityMgr.Instance.playerInventory.EquipItemList;
-		foreach (EquipItem item in list)
-			foreach (short sSlot in new List<short>(worn.Keys))
-				if (item != null && worn[sSlot].dwItemID == item.dwItemID) worn.Remove(sSlot);
+		foreach (short sSlot in new List<short>(worn.Keys))
+			if (list.Exists(item => item != null && item.dwItemID == worn[sSlot].dwItemID)) worn.Remove(sSlot);
 	}
 
 	/// <summary>매달 1일: the man's talk is offered again.</summary>

@@ -13,12 +13,12 @@ namespace GameServerStandIn
 			return new revPck_EndingReadAlbum { albumCount = acc.album.Count, albumList = acc.album };
 		}
 
-		/// <summary>판매 가격: price rows 30-33 by the ending's grade (C, B, A, else the job rank's).</summary>
+		/// <summary>판매 가격: the album's sell rows by the ending's grade (C, B, A, else the job rank's).</summary>
 		static int SellPrice(int endingId)
 		{
 			GameTableStruct.PMO_ENDING_TABLE ending;
 			byte grade = Managers.table.m_tbl_Ending.TryGetValue(endingId, out ending) ? ending.bEndingGradeType : (byte)0;
-			return PriceTable.Get(grade >= 1 && grade <= 3 ? 29 + grade : 33);
+			return PriceTable.Get(grade >= 1 && grade <= 3 ? (int)UIWidgetBuyCount.CellRow.ALBUM_SELL_C + grade - 1 : (int)UIWidgetBuyCount.CellRow.ALBUM_SELL_JOB);
 		}
 
 		/// <summary>이룬 엔딩 (the collection's) as the client's bit fields: ids 1-256 last word first, then 257 on.</summary>
