@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Collections.Generic;
 using P = IG.NETWORK.Packet;
 
 /// <summary>
@@ -35,6 +36,9 @@ public partial class PacketHandler : MonoBehaviour
 		Register(P.ITEM, P.ITEM_BUY_ADD_ENDING_MAXSLOT, ParserAddEndingSlot);
 		Register(P.RANK, P.RANK_ENDING, ParserEndingRank);
 		Register(P.FRIENDS, P.FRIENDS_APPFRIEND, ParserAppFriendList);
+		Register(P.FRIENDS, P.FRIENDS_FRIENDLIST, ParserFriendList);
+		Register(P.RANK, P.RANK_SCORE, ParserRankScore);
+		Register(P.FRIENDS, P.FRIENDS_VISIT, ParserFriendVisit);
 		Register(P.MYINFO, P.MYINFO_BUFF, parserMyInfoBuff);
 		Register((P)User.Packet.USER_WARP, 0, parserUserWarp);
 		Register(P.CREATE, P.CREATE_CHECKNAME, ParserCharacterDupcheck);
@@ -152,6 +156,7 @@ public partial class PacketHandler : MonoBehaviour
 		family.lTutorialFlag = pck.lTutorialFlag;
 		Managers.FriendsData.myData.szUserID = family.Userid;
 		Managers.FriendsData.myData.familyName = family.szName;
+		Managers.FriendsData.myData.szGrade = Managers.FriendsData.GetStringGrade(pck.byFamilyRank);
 	}
 
 	/// <summary>오늘 논 시간 (seconds): the play-time warnings follow it.</summary>
@@ -343,18 +348,74 @@ public partial class PacketHandler : MonoBehaviour
 	/// <summary>게임을 하는 친구 목록.</summary>
 	public void ParserAppFriendList(revPacket packet)
 	{
+		SetFriendList(packet, Managers.FriendsData.dicAppFriendData);
+	}
+
+	/// <summary>게임 친구 목록: grades, weekly scores, tiara and pester flags.</summary>
+	public void ParserFriendList(revPacket packet)
+	{
+		SetFriendList(packet, Managers.FriendsData.dicFriendData);
+	}
+
+	void SetFriendList(revPacket packet, Dictionary<string, FriendData> dic)
+	{
 		revPck_AppFriendList pck = new revPck_AppFriendList();
 		packet.makeClass(pck);
-		Managers.FriendsData.dicAppFriendData.Clear();
+		dic.Clear();
 		foreach (revPck_AppFriendList.FriendInfo info in pck.listFriend)
 		{
 			FriendData fd = new FriendData();
 			fd.szUserID = info.szUserID;
 			fd.familyName = info.szFamilyName;
 			fd.byGrade = info.byGrade;
+			fd.szGrade = Managers.FriendsData.GetStringGrade(info.byGrade);
 			fd.friendType = info.friendType;
-			Managers.FriendsData.dicAppFriendData[fd.szUserID] = fd;
+			fd.bySex = info.bySex;
+			fd.byPrefer = info.byPrefer;
+			fd.dwWeeklyScore = info.dwWeeklyScore;
+			fd.byTiaraFlag = info.byTiaraFlag;
+			fd.bSendTiara = info.bSendTiara;
+			fd.sendBF = info.sendBF;
+			fd.bPesterTiara = info.bPesterTiara;
+			fd.bPesterRuby = info.bPesterRuby;
+			dic[fd.szUserID] = fd;
 		}
+	}
+
+	/// <summary>주간 점수: the friends' and mine; an open ranking shows them again.</summary>
+	public void ParserRankScore(revPacket packet)
+	{
+		revPck_RankScore pck = new revPck_RankScore();
+		packet.makeClass(pck);
+		FriendsData friends = Managers.FriendsData;
+		foreach (revPck_RankScore.Score score in pck.listScore)
+		{
+			FriendData fd;
+			if (score.szUserID == friends.myData.szUserID)
+				friends.myData.dwWeeklyScore = score.dwWeeklyScore;
+			else if (friends.dicFriendData.TryGetValue(score.szUserID, out fd))
+				fd.dwWeeklyScore = score.dwWeeklyScore;
+		}
+		if (UIManager.Inst.ngFriendInfo && UIManager.Inst.ngFriendInfo.panelRanking.gameObject.activeInHierarchy)
+			UIManager.Inst.ngFriendInfo.panelRanking.SetList();
+	}
+
+	/// <summary>친구 방 방문: the owner is kept and the room is entered as the friend's.</summary>
+	public void ParserFriendVisit(revPacket packet)
+	{
+		revPck_FriendVisit pck = new revPck_FriendVisit();
+		packet.makeClass(pck);
+		if (pck.byResult != 0) return;
+		FriendRoomData room = Managers.FriendRoomData;
+		room.data.strAccount = pck.szAccount;
+		room.data.strName = pck.szFamilyName;
+		room.data.byFamilyRank = pck.byFamilyRank;
+		room.szUserSid = pck.szAccount;
+		room.szFamilyName = pck.szFamilyName;
+		room.szDaughterName = pck.szDaughterName;
+		room.bIsFrienRoom = true;
+		if (UIManager.Inst.ngFriendInfo) UIManager.Inst.ngFriendInfo.Show(false);
+		Managers.Procedure.ZoneChange(2, 0);
 	}
 	#endregion
 }

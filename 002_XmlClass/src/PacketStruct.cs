@@ -124,8 +124,37 @@ public class revPck_AppFriendList
 		public string szFamilyName;
 		public byte byGrade;
 		public byte friendType;
+		public byte bySex;
+		public byte byPrefer;
+		public int dwWeeklyScore;
+		public byte byTiaraFlag;
+		public bool bSendTiara;
+		public bool sendBF;
+		public bool bPesterTiara = true;
+		public bool bPesterRuby = true;
 	}
 	public List<FriendInfo> listFriend = new List<FriendInfo>();
+}
+
+/// <summary>주간 점수: a score for each account, mine included.</summary>
+public class revPck_RankScore
+{
+	public class Score
+	{
+		public string szUserID;
+		public int dwWeeklyScore;
+	}
+	public List<Score> listScore = new List<Score>();
+}
+
+/// <summary>친구 방 방문: whose room it is.</summary>
+public class revPck_FriendVisit
+{
+	public byte byResult;
+	public string szAccount;
+	public string szFamilyName;
+	public string szDaughterName;
+	public byte byFamilyRank;
 }
 #endregion
 

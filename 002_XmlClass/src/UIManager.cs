@@ -299,7 +299,10 @@ public class UIManager : MonoBehaviour
 	{
 		yield return null;
 		if (ngChatting) ngChatting.SetState(newStateType);
-		if (ngRoomMenu) ngRoomMenu.gameObject.SetActive(newStateType == typeof(GameRoom));
+		// 친구 방에서는 방 메뉴 대신 친구 방 메뉴.
+		bool bFriendRoom = Managers.FriendRoomData.bIsFrienRoom;
+		if (ngRoomMenu) ngRoomMenu.gameObject.SetActive(newStateType == typeof(GameRoom) && !bFriendRoom);
+		if (ngFriendMenu) ngFriendMenu.gameObject.SetActive(newStateType == typeof(GameRoom) && bFriendRoom);
 		if (ngFieldMenu) ngFieldMenu.gameObject.SetActive(newStateType == typeof(GameField));
 		if (ngHouseMenu) ngHouseMenu.gameObject.SetActive(newStateType == typeof(GameHouse));
 		// 방에 처음 들어오면 이벤트 팝업 차례.

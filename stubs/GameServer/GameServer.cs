@@ -32,6 +32,8 @@ namespace GameServerStandIn
 		public List<revPck_AppFriendList.FriendInfo> friends = new List<revPck_AppFriendList.FriendInfo>();
 		public Dictionary<byte, List<EndingRank>> endingRanks = new Dictionary<byte, List<EndingRank>>();
 		public sendPck_GpsUpdate gps;
+		public int weeklyScore;
+		public byte tiaraFlag;
 		public int dayIndex;
 		public List<revPck_EventStart> events = new List<revPck_EventStart>();
 	}
@@ -218,6 +220,7 @@ namespace GameServerStandIn
 			RegisterItemHandlers();
 			RegisterShopHandlers();
 			RegisterAlbumHandlers();
+			RegisterFriendHandlers();
 			// 세션: groups, then login with the server list, then the chosen game server's address.
 			On(P.SESSION, P.SESSION_SERVERGROUP, (c, p) =>
 			{
@@ -260,6 +263,8 @@ namespace GameServerStandIn
 				Send(c, P.MYINFO, P.MYINFO_INVENTORY, Inventory(acc));
 				Send(c, P.ITEM, P.ITEM_EQUIP, Equips(acc));
 				Send(c, P.FRIENDS, P.FRIENDS_APPFRIEND, new revPck_AppFriendList { listFriend = acc.friends });
+				Send(c, P.FRIENDS, P.FRIENDS_FRIENDLIST, new revPck_AppFriendList { listFriend = acc.friends });
+				SendRankScore(c, acc);
 				Send(c, P.ENDINGBROWSE, P.ENDING_READBROWSE, EndingBits(acc, false));
 				Send(c, P.ENDINGBROWSE, P.ENDING_READBROWSE2, EndingBits(acc, true));
 				foreach (revPck_EventStart e in acc.events) Send(c, P.EVENT, P.EVENT_START, e);

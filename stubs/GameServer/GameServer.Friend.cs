@@ -1,0 +1,69 @@
+// Game-server stand-in: friends (the game-friend list, weekly scores, tiara, best friend, pester
+// requests) and visits to a friend's room.
+using System.Linq;
+using P = IG.NETWORK.Packet;
+
+namespace GameServerStandIn
+{
+	public partial class GameServer
+	{
+		static revPck_AppFriendList.FriendInfo Friend(Account acc, string id)
+		{
+			return acc.friends.FirstOrDefault(f => f.szUserID == id);
+		}
+
+		void RegisterFriendHandlers()
+		{
+			On(P.RANK, P.RANK_REQSCORE, (c, p) => SendRankScore(c, GetAccount(c.account)));
+			On(P.FRIENDS, P.FRIENDS_TIARAFLAG, (c, p) => GetAccount(c.account).tiaraFlag = Read<sendPck_Byte>(p).byValue);
+			On(P.FRIENDS, P.FRIENDS_SENDTIARA, (c, p) =>
+			{
+				revPck_AppFriendList.FriendInfo f = Friend(GetAccount(c.account), Read<sendPck_Account>(p).szAccount);
+				if (f != null) f.bSendTiara = true;
+			});
+			// 베스트 프렌드: the mark changes and the friend list is sent again.
+			On(P.FRIENDS, P.FRIENDS_ADDBF, (c, p) => SetBestFriend(c, Read<sendPck_Account>(p).szAccount, true));
+			On(P.FRIENDS, P.FRIENDS_REMOVEBF, (c, p) => SetBestFriend(c, Read<sendPck_Account>(p).szAccount, false));
+			// 조르기: 7 asks for a tiara, 6 for ruby; each once.
+			On(P.FRIENDS, P.FRIENDS_GIFTREQUEST, (c, p) =>
+			{
+				sendPck_AccountName req = Read<sendPck_AccountName>(p);
+				revPck_AppFriendList.FriendInfo f = Friend(GetAccount(c.account), req.szAccount);
+				if (f == null) return;
+				if (req.szName == "7") f.bPesterTiara = false;
+				else f.bPesterRuby = false;
+			});
+			// 친구 방 방문: the owner's family and daughter; an unknown account is refused.
+			On(P.FRIENDS, P.FRIENDS_VISIT, (c, p) =>
+			{
+				string id = Read<sendPck_Account>(p).szAccount;
+				Account owner;
+				if (!world.accounts.TryGetValue(id, out owner))
+				{
+					Send(c, P.FRIENDS, P.FRIENDS_VISIT, new revPck_FriendVisit { byResult = 1, szAccount = id, szFamilyName = string.Empty, szDaughterName = string.Empty });
+					return;
+				}
+				Send(c, P.FRIENDS, P.FRIENDS_VISIT, new revPck_FriendVisit { szAccount = id, szFamilyName = owner.character.szFamilyName, szDaughterName = owner.character.szChildName, byFamilyRank = owner.character.byFamilyRank });
+			});
+		}
+
+		/// <summary>주간 점수: each friend's and mine.</summary>
+		static void SendRankScore(Conn c, Account acc)
+		{
+			revPck_RankScore score = new revPck_RankScore();
+			score.listScore.Add(new revPck_RankScore.Score { szUserID = c.account, dwWeeklyScore = acc.weeklyScore });
+			foreach (revPck_AppFriendList.FriendInfo f in acc.friends)
+				score.listScore.Add(new revPck_RankScore.Score { szUserID = f.szUserID, dwWeeklyScore = f.dwWeeklyScore });
+			Send(c, P.RANK, P.RANK_SCORE, score);
+		}
+
+		void SetBestFriend(Conn c, string id, bool bBest)
+		{
+			Account acc = GetAccount(c.account);
+			revPck_AppFriendList.FriendInfo f = Friend(acc, id);
+			if (f == null) return;
+			f.sendBF = bBest;
+			Send(c, P.FRIENDS, P.FRIENDS_FRIENDLIST, new revPck_AppFriendList { listFriend = acc.friends });
+		}
+	}
+}
