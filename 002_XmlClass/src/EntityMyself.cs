@@ -45,6 +45,7 @@ public class EntityMyself : EntityPlayer
 		m_strAccount = pck.strAccount;
 		m_strName = pck.strAccount;
 		entityGO = new GameObject("Invite" + pck.byInviteNum);
+		if (GameRoom.Inst) entityGO.transform.parent = GameRoom.Inst.transform;
 		EntityMgr.Instance.dicInviteChar[pck.byInviteNum] = this;
 		mLoadState = PlayerLoadState.LoadDone;
 		return true;

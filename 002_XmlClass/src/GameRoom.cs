@@ -22,6 +22,9 @@ public class GameRoom : MonoBehaviour
 			myself.entityGO.transform.parent = transform;
 			EntityMgr.Instance.SetEntityMySelf(myself);
 		}
+		// 집에 돌아오면 손님들을 다시 세운다.
+		if (!Managers.FriendRoomData.bIsFrienRoom)
+			Managers.FamilyData.child.roomInvite.ReCreateInviteFriends();
 	}
 
 	void OnDestroy()
@@ -34,9 +37,19 @@ public class GameRoom : MonoBehaviour
 		return selectPlayer;
 	}
 
+	/// <summary>캐릭터 선택: the send buttons show for a selected character and go with the selection.</summary>
 	public void SetSelectPlayer(EntityMyself player)
 	{
 		selectPlayer = player;
+		UIManager.Inst.ngSendButton.ShowButton(player != null, player != null && player.AniRepeat);
+	}
+
+	/// <summary>손님 클릭: the guest in the slot is selected.</summary>
+	public void SelectInvite(int nInviteNum)
+	{
+		EntityMyself player;
+		EntityMgr.Instance.dicInviteChar.TryGetValue(nInviteNum, out player);
+		SetSelectPlayer(player);
 	}
 
 	/// <summary>엔딩 시작.</summary>

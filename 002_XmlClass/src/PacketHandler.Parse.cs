@@ -39,6 +39,9 @@ public partial class PacketHandler : MonoBehaviour
 		Register(P.FRIENDS, P.FRIENDS_FRIENDLIST, ParserFriendList);
 		Register(P.RANK, P.RANK_SCORE, ParserRankScore);
 		Register(P.FRIENDS, P.FRIENDS_VISIT, ParserFriendVisit);
+		Register(P.FRIENDS, P.FRIENDS_SCHEDULEHELPLIST, ParserScheduleHelpList);
+		Register(P.FRIENDS2, P.FRIENDS2_INVITELIST, ParserInviteRoomList);
+		Register(P.FRIENDS2, P.FRIENDS2_INVITEFEATURE, ParserInviteRoomListFeature);
 		Register(P.MYINFO, P.MYINFO_BUFF, parserMyInfoBuff);
 		Register((P)User.Packet.USER_WARP, 0, parserUserWarp);
 		Register(P.CREATE, P.CREATE_CHECKNAME, ParserCharacterDupcheck);
@@ -129,6 +132,31 @@ public partial class PacketHandler : MonoBehaviour
 		if (UIManager.Inst.ngIntro) UIManager.Inst.ngIntro.Show(false, NGIntro.eIntroState.eLoading);
 		if (UIManager.Inst.ngLogin) UIManager.Inst.ngLogin.Show(false);
 		Managers.Procedure.ZoneChange(2, 0);
+	}
+
+	/// <summary>스케줄을 도운 친구: the seconds left become the end time on the realtimeSinceStartup clock, as NGFriend reads it.</summary>
+	public void ParserScheduleHelpList(revPacket packet)
+	{
+		revPck_SchedlueFriendHelpList pck = new revPck_SchedlueFriendHelpList();
+		packet.makeClass(pck);
+		foreach (revPck_SchedlueFriendHelpList.FriendInfo info in pck.listFriend)
+			info.dwTime += (int)Time.realtimeSinceStartup;
+		Managers.FriendsData.listScheduleHelped = pck.listFriend;
+	}
+
+	/// <summary>방 손님 목록: the slots, then (next packet) what each guest wears.</summary>
+	public void ParserInviteRoomList(revPacket packet)
+	{
+		revPck_InviteDaughterList pck = new revPck_InviteDaughterList();
+		packet.makeClass(pck);
+		Managers.FamilyData.child.roomInvite.RecvInviteRoomList(pck);
+	}
+
+	public void ParserInviteRoomListFeature(revPacket packet)
+	{
+		revPck_InviteDaughterFeature pck = new revPck_InviteDaughterFeature();
+		packet.makeClass(pck);
+		Managers.FamilyData.child.roomInvite.RecvInviteRoomListFeature(pck);
 	}
 
 	public void ParserMyInfoCharacter(revPacket packet)

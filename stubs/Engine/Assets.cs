@@ -304,7 +304,7 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>The note beside the data: "field length" for arrays the code leaves null, "component Type [child]" for what the prefab carries, "inactive child" for a child it keeps off, "onclick child Method" for a button bound to the prefab's script, "empty field" for a reference left unset.</summary>
+		/// <summary>The note beside the data: "field length" for arrays the code leaves null, "component Type [child]" for what the prefab carries, "inactive child" for a child it keeps off, "onclick child Method" for a button bound to the prefab's script, "empty field" for a reference left unset, "root field" for a reference to the root's own component.</summary>
 		static void ApplyNote(string path, GameObject go, Component main, List<Component> created)
 		{
 			string note = Path.Combine(Resources.Root, path + ".prefab.txt");
@@ -333,6 +333,12 @@ namespace UnityEngine
 				{
 					// "empty field": a reference the prefab leaves unset.
 					Fields(main.GetType()).FirstOrDefault(x => x.Name == p[1])?.SetValue(main, null);
+				}
+				else if (p[0] == "root" && main != null)
+				{
+					// "root field": the reference is the component on the prefab's own root.
+					FieldInfo f = Fields(main.GetType()).FirstOrDefault(x => x.Name == p[1]);
+					if (f != null) f.SetValue(main, go.GetComponent(f.FieldType) ?? AddRaw(go, f.FieldType, created));
 				}
 				else if (p[0] == "onclick" && p.Length > 2 && main is MonoBehaviour mb)
 				{

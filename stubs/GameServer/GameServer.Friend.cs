@@ -33,6 +33,24 @@ namespace GameServerStandIn
 				if (req.szName == "7") f.bPesterTiara = false;
 				else f.bPesterRuby = false;
 			});
+			// 방 손님: insert, update (also a friend's daughter invited from her album), delete.
+			On(P.FRIENDS2, P.FRIENDS2_INVITEINSERT, (c, p) =>
+			{
+				sendPck_InviteInsert ins = Read<sendPck_InviteInsert>(p);
+				SetInvite(c, GetAccount(c.account), new InviteDaughterInfo { byInviteNum = (byte)ins.nInviteNum, byMyDaughter = ins.byMyDaughter, strAccount = ins.strAccount, strFamilyName = ins.strFamilyName, strDaughter = ins.strDaughter, fPoint1 = ins.fPoint1, fPoint2 = ins.fPoint2, byPlayAni = (byte)ins.nPlayAni });
+			});
+			On(P.FRIENDS2, P.FRIENDS2_INVITEUPDATE, (c, p) =>
+			{
+				InviteDaughterUpdateInfo up = Read<InviteDaughterUpdateInfo>(p);
+				SetInvite(c, GetAccount(c.account), new InviteDaughterInfo { byInviteNum = up.byInviteNum, byMyDaughter = up.byMyDaughter, strAccount = up.strAccount, strFamilyName = up.strFamilyName, strDaughter = up.strDaughter, fPoint1 = up.fPoint1, fPoint2 = up.fPoint2, byPlayAni = up.byPlayAni });
+			});
+			On(P.FRIENDS2, P.FRIENDS2_INVITEDELETE, (c, p) =>
+			{
+				sendPck_InviteDelete del = Read<sendPck_InviteDelete>(p);
+				Account acc = GetAccount(c.account);
+				acc.invites.RemoveAll(i => i.byInviteNum == del.nInviteNum);
+				acc.inviteFeatures.RemoveAll(f => f.byInviteNum == del.nInviteNum);
+			});
 			// 친구 방 방문: the owner's family and daughter; an unknown account is refused.
 			On(P.FRIENDS, P.FRIENDS_VISIT, (c, p) =>
 			{
@@ -55,6 +73,23 @@ namespace GameServerStandIn
 			foreach (revPck_AppFriendList.FriendInfo f in acc.friends)
 				score.listScore.Add(new revPck_RankScore.Score { szUserID = f.szUserID, dwWeeklyScore = f.dwWeeklyScore });
 			Send(c, P.RANK, P.RANK_SCORE, score);
+		}
+
+		/// <summary>방 손님: the slots, then what each guest wears.</summary>
+		static void SendInvites(Conn c, Account acc)
+		{
+			Send(c, P.FRIENDS2, P.FRIENDS2_INVITELIST, new revPck_InviteDaughterList { InviteList = acc.invites });
+			Send(c, P.FRIENDS2, P.FRIENDS2_INVITEFEATURE, new revPck_InviteDaughterFeature { InviteList = acc.inviteFeatures });
+		}
+
+		/// <summary>A guest takes the slot (one she held before is given up) and the room gets the list again.</summary>
+		void SetInvite(Conn c, Account acc, InviteDaughterInfo info)
+		{
+			acc.invites.RemoveAll(i => i.byInviteNum == info.byInviteNum || (i.strAccount == info.strAccount && i.strDaughter == info.strDaughter));
+			acc.inviteFeatures.RemoveAll(f => acc.invites.All(i => i.byInviteNum != f.byInviteNum));
+			acc.invites.Add(info);
+			acc.inviteFeatures.Add(new InviteDaughterFeature { byInviteNum = info.byInviteNum, strAccount = info.strAccount });
+			SendInvites(c, acc);
 		}
 
 		void SetBestFriend(Conn c, string id, bool bBest)

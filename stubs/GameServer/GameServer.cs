@@ -33,6 +33,9 @@ namespace GameServerStandIn
 		public Dictionary<byte, List<EndingRank>> endingRanks = new Dictionary<byte, List<EndingRank>>();
 		public sendPck_GpsUpdate gps;
 		public int weeklyScore;
+		public List<revPck_SchedlueFriendHelpList.FriendInfo> scheduleHelped = new List<revPck_SchedlueFriendHelpList.FriendInfo>();
+		public List<InviteDaughterInfo> invites = new List<InviteDaughterInfo>();
+		public List<InviteDaughterFeature> inviteFeatures = new List<InviteDaughterFeature>();
 		public byte tiaraFlag;
 		public int dayIndex;
 		public List<revPck_EventStart> events = new List<revPck_EventStart>();
@@ -265,14 +268,15 @@ namespace GameServerStandIn
 				Send(c, P.FRIENDS, P.FRIENDS_APPFRIEND, new revPck_AppFriendList { listFriend = acc.friends });
 				Send(c, P.FRIENDS, P.FRIENDS_FRIENDLIST, new revPck_AppFriendList { listFriend = acc.friends });
 				SendRankScore(c, acc);
+				Send(c, P.FRIENDS, P.FRIENDS_SCHEDULEHELPLIST, new revPck_SchedlueFriendHelpList { listFriend = acc.scheduleHelped });
 				Send(c, P.ENDINGBROWSE, P.ENDING_READBROWSE, EndingBits(acc, false));
 				Send(c, P.ENDINGBROWSE, P.ENDING_READBROWSE2, EndingBits(acc, true));
 				foreach (revPck_EventStart e in acc.events) Send(c, P.EVENT, P.EVENT_START, e);
 				SendActingPower(c, acc);
 				SendFamilyPoint(c, acc);
 				Send(c, P.GAMESTART, 0, new revPck_GameStart { byResult = 0 });
-				// VIP 등급 알림: sent once the room is up, a second after the start.
-				timers.Add(new Timer(_ => { lock (this) try { Send(c, P.MYINFO, P.MYINFO_VIPLEVEL, new revPck_VIPLevel { byVIPLevel = acc.vipLevel }); } catch (Exception) { } }, null, 1000, Timeout.Infinite));
+				// VIP 등급 알림과 방 손님: sent once the room is up, a second after the start.
+				timers.Add(new Timer(_ => { lock (this) try { Send(c, P.MYINFO, P.MYINFO_VIPLEVEL, new revPck_VIPLevel { byVIPLevel = acc.vipLevel }); SendInvites(c, acc); } catch (Exception) { } }, null, 1000, Timeout.Infinite));
 			});
 		}
 

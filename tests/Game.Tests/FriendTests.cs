@@ -74,5 +74,53 @@ namespace Game.Tests
 			Assert.True(UIManager.Inst.ngPester.btnPesterTiara.GetComponent<BoxCollider>().enabled);
 			Assert.False(server.world.accounts["000tester01"].friends.Single(f => f.szUserID == "000tester02").bPesterRuby);
 		}
+	
+		[Fact]
+		public void GuestsArriveAndOneIsSentAwayAnotherLeadsToHerRoom()
+		{
+			var game = GameRun.InRoom();
+			var server = GameServerStandIn.GameServer.Start();
+			InvitedDaughters guests = Managers.FamilyData.child.roomInvite;
+			Assert.True(game.WaitUntil(() => guests.GetDaughterFeature(10) != null, 3f));
+			Assert.True(guests.IsInvitedDaughter("000tester01", "Clara"));
+			Assert.Equal(new[] { 0, 10 }, EntityMgr.Instance.dicInviteChar.Keys.OrderBy(k => k));
+			Assert.Equal(1, guests.GetEmptyInviteNum(true));
+
+			game.Run("call Managers/GameRoom GameRoom.SelectInvite 0");
+			Assert.True(UIManager.Inst.ngSendButton.gameObject.activeSelf);
+			Assert.True(UIManager.Inst.ngSendButton.toggle_Active.value);
+			game.Run("click UI Root/Camera/NGSendButton/bt_Send", "click UI Root/Camera/NGMessageBox/listenerOK", "wait 0.3");
+			Assert.False(guests.IsInvitedDaughter("000tester01", "Clara"));
+			Assert.False(EntityMgr.Instance.dicInviteChar.ContainsKey(0));
+			Assert.False(UIManager.Inst.ngSendButton.gameObject.activeSelf);
+			Assert.DoesNotContain(server.world.accounts["000tester01"].invites, i => i.strDaughter == "Clara");
+
+			// 친구의 딸: her room is visited, and at home again the guest stands there anew.
+			game.Run("call Managers/GameRoom GameRoom.SelectInvite 10", "click UI Root/Camera/NGSendButton/bt_Room");
+			Assert.True(game.WaitUntil(() => UIManager.Inst.ngFriendMenu.gameObject.activeSelf, 3f));
+			game.Run("click UI Root/Camera/NGFriendMenu/goButtonGoHome", "wait 0.3");
+			Assert.True(EntityMgr.Instance.dicInviteChar[10].entityGO != null);
+		}
+	
+		[Fact]
+		public void HelperPickerChecksOneFriendAndAHelpedFriendCountsDown()
+		{
+			var game = GameRun.InRoom();
+			game.Run("add UI Root/Camera/FriendSelect NGFriendSelect", "call UI Root/Camera/FriendSelect NGFriendSelect.InitFriend");
+			NGFriend[] rows = GameObject.Find("UI Root/Camera/FriendSelect").GetComponentsInChildren<NGFriend>();
+			// 도움 받은 친구는 맨 뒤: by grade, then the helped one.
+			Assert.Equal(new[] { "Ivy", "Rose", "Lily" }, rows.Select(r => r.szFamilyName));
+			Assert.False(rows[2].uiButtonSelect.isEnabled);
+			Assert.Matches("^00:00:(0[1-9]|1[0-2])$", rows[2].uiLabelRemainTime.text);
+
+			game.Run("click UI Root/Camera/FriendSelect/Friend1");
+			game.Run("click UI Root/Camera/FriendSelect/Friend0");
+			Assert.Equal(new[] { true, false }, rows.Take(2).Select(r => r.bChecked));
+			Assert.True(Managers.FriendsData.dicAppFriendData["000tester04"].bAssistor);
+			Assert.False(Managers.FriendsData.dicAppFriendData["000tester02"].bAssistor);
+
+			Assert.True(game.WaitUntil(() => rows[2].uiButtonSelect.isEnabled, 12f));
+			Assert.Empty(Managers.FriendsData.listScheduleHelped);
+		}
 	}
 }
