@@ -5,7 +5,13 @@ using UnityEngine;
 /// </summary>
 public class KfLastRewardTable : MonoBehaviour
 {
-	public _LastRewardInfo[] rewardList = new _LastRewardInfo[0];
+	// 프리팹의 보상표: total rank 1, up to 3, up to 10.
+	public _LastRewardInfo[] rewardList = new _LastRewardInfo[]
+	{
+		new _LastRewardInfo { wID = 3, nMaxTotalRank = 1 },
+		new _LastRewardInfo { wID = 2, nMaxTotalRank = 3 },
+		new _LastRewardInfo { wID = 1, nMaxTotalRank = 10 },
+	};
 
 	/// <summary>순위에 맞는 보상: the first row whose ranks cover both (rank 0 gets nothing).</summary>
 	public _LastRewardInfo GetReward(int nGameRank, int nTotalRank)

@@ -40,6 +40,8 @@ public partial class PacketHandler : MonoBehaviour
 		Register(P.RANK, P.RANK_SCORE, ParserRankScore);
 		Register(P.FRIENDS, P.FRIENDS_VISIT, ParserFriendVisit);
 		Register(P.FRIENDS, P.FRIENDS_SCHEDULEHELPLIST, ParserScheduleHelpList);
+		Register(P.FRIENDS, P.FRIENDS_KFLASTRANK, ParserKFLastRank);
+		Register(P.RANK, P.RANK_LASTWEEK, ParserKFGameLastTotalRank);
 		Register(P.FRIENDS2, P.FRIENDS2_INVITELIST, ParserInviteRoomList);
 		Register(P.FRIENDS2, P.FRIENDS2_INVITEFEATURE, ParserInviteRoomListFeature);
 		Register(P.MYINFO, P.MYINFO_BUFF, parserMyInfoBuff);
@@ -142,6 +144,27 @@ public partial class PacketHandler : MonoBehaviour
 		foreach (revPck_SchedlueFriendHelpList.FriendInfo info in pck.listFriend)
 			info.dwTime += (int)Time.realtimeSinceStartup;
 		Managers.FriendsData.listScheduleHelped = pck.listFriend;
+	}
+
+	/// <summary>지난주 축제: my ranks and the reward left to claim.</summary>
+	public void ParserKFLastRank(revPacket packet)
+	{
+		revPck_KFLastRank pck = new revPck_KFLastRank();
+		packet.makeClass(pck);
+		KingdomFestival kf = Managers.kingdomFestival;
+		kf.nLastGameRank = pck.dwGameRank;
+		kf.nLastTotalRank = pck.dwTotalRank;
+		kf.szLastDate = pck.szDate;
+		kf.nLastRewardCount = pck.nRewardCount;
+		kf.bLastRank = pck.dwTotalRank > 0;
+		Managers.FriendsData.myData.dwKF_LastTotalRank = pck.dwTotalRank;
+	}
+
+	public void ParserKFGameLastTotalRank(revPacket packet)
+	{
+		revPck_KFGameTotalRank pck = new revPck_KFGameTotalRank();
+		packet.makeClass(pck);
+		Managers.kingdomFestival.Recv_GameLastTotalRank(pck);
 	}
 
 	/// <summary>방 손님 목록: the slots, then (next packet) what each guest wears.</summary>

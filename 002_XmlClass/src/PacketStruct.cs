@@ -182,6 +182,15 @@ public class revPck_KFGameTotalRank
 	}
 	public List<KFTotalRanking> KFTotalRankingList = new List<KFTotalRanking>();
 }
+
+/// <summary>지난주 내 축제 순위와 남은 보상.</summary>
+public class revPck_KFLastRank
+{
+	public int dwGameRank;
+	public int dwTotalRank;
+	public string szDate;
+	public int nRewardCount;
+}
 #endregion
 
 #region Event

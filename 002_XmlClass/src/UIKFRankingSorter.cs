@@ -8,6 +8,7 @@ public class UIKFRankingSorter : MonoBehaviour
 {
 	public delegate void CompleteSortEvent(int nCount);
 	public CompleteSortEvent OnCompleteSortEvent;
+	[System.NonSerialized]
 	public KFScoreItem myItem;
 	List<KFScoreItem> listSort = new List<KFScoreItem>();
 

@@ -204,6 +204,7 @@ namespace UnityEngine
 			var created = new List<Component>();
 			Component c = AddRaw(go, type, created);
 			Fill(c, 0, new HashSet<Type> { type }, created);
+			ApplyNote("UI/" + type.Name, go, c, created);
 			foreach (Component x in created) Engine.ComponentAdded(x);
 			return c;
 		}
@@ -304,7 +305,7 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>The note beside the data: "field length" for arrays the code leaves null, "component Type [child]" for what the prefab carries, "inactive child" for a child it keeps off, "onclick child Method" for a button bound to the prefab's script, "empty field" for a reference left unset, "root field" for a reference to the root's own component.</summary>
+		/// <summary>The note beside the data: "field length" for arrays the code leaves null, "component Type [child]" for what the prefab carries, "inactive child" for a child it keeps off, "onclick child Method" for a button bound to the prefab's script, "empty field" for a reference left unset, "ref field [child]" for a reference to the component on the root or a child, "onchange child Method" for a toggle bound to the prefab's script.</summary>
 		static void ApplyNote(string path, GameObject go, Component main, List<Component> created)
 		{
 			string note = Path.Combine(Resources.Root, path + ".prefab.txt");
@@ -334,11 +335,18 @@ namespace UnityEngine
 					// "empty field": a reference the prefab leaves unset.
 					Fields(main.GetType()).FirstOrDefault(x => x.Name == p[1])?.SetValue(main, null);
 				}
-				else if (p[0] == "root" && main != null)
+				else if (p[0] == "ref" && main != null)
 				{
-					// "root field": the reference is the component on the prefab's own root.
+					// "ref field [child path]": the reference is the component on the root, or on the named child.
 					FieldInfo f = Fields(main.GetType()).FirstOrDefault(x => x.Name == p[1]);
-					if (f != null) f.SetValue(main, go.GetComponent(f.FieldType) ?? AddRaw(go, f.FieldType, created));
+					GameObject on = p.Length > 2 ? Engine.FindPath(go, p[2], false) : go;
+					if (f != null && on != null) f.SetValue(main, on.GetComponent(f.FieldType) ?? AddRaw(on, f.FieldType, created));
+				}
+				else if (p[0] == "onchange" && p.Length > 2 && main is MonoBehaviour mbc)
+				{
+					// "onchange child/path Method": the child's toggle calls the prefab's script.
+					GameObject on = Engine.FindPath(go, p[1], false);
+					if (on != null) ((UIToggle)AddRaw(on, typeof(UIToggle), created)).onChange.Add(new EventDelegate(mbc, p[2]));
 				}
 				else if (p[0] == "onclick" && p.Length > 2 && main is MonoBehaviour mb)
 				{

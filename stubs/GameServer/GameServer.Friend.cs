@@ -51,6 +51,21 @@ namespace GameServerStandIn
 				acc.invites.RemoveAll(i => i.byInviteNum == del.nInviteNum);
 				acc.inviteFeatures.RemoveAll(f => f.byInviteNum == del.nInviteNum);
 			});
+			// 지난주 축제 순위: the ranks between the asked two; the reward is ruby, once.
+			On(P.RANK, P.RANK_LASTWEEK, (c, p) =>
+			{
+				sendPck_AccountName range = Read<sendPck_AccountName>(p);
+				int min = int.Parse(range.szAccount), max = int.Parse(range.szName);
+				Send(c, P.RANK, P.RANK_LASTWEEK, new revPck_KFGameTotalRank { KFTotalRankingList = world.kfLastWeek.Where(r => r.dwRealRank >= min && r.dwRealRank <= max).OrderBy(r => r.dwRealRank).ToList() });
+			});
+			On(P.RANK, P.RANK_LASTWEEKREWORD, (c, p) =>
+			{
+				Account acc = GetAccount(c.account);
+				if (acc.kfLastRank.nRewardCount <= 0) return;
+				acc.kfLastRank.nRewardCount--;
+				acc.character.nRuby += 10 * int.Parse(Read<sendPck_AccountName>(p).szAccount);
+				SendMoney(c, acc);
+			});
 			// 친구 방 방문: the owner's family and daughter; an unknown account is refused.
 			On(P.FRIENDS, P.FRIENDS_VISIT, (c, p) =>
 			{

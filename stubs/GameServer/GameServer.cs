@@ -33,6 +33,7 @@ namespace GameServerStandIn
 		public Dictionary<byte, List<EndingRank>> endingRanks = new Dictionary<byte, List<EndingRank>>();
 		public sendPck_GpsUpdate gps;
 		public int weeklyScore;
+		public revPck_KFLastRank kfLastRank = new revPck_KFLastRank { szDate = string.Empty };
 		public List<revPck_SchedlueFriendHelpList.FriendInfo> scheduleHelped = new List<revPck_SchedlueFriendHelpList.FriendInfo>();
 		public List<InviteDaughterInfo> invites = new List<InviteDaughterInfo>();
 		public List<InviteDaughterFeature> inviteFeatures = new List<InviteDaughterFeature>();
@@ -48,6 +49,7 @@ namespace GameServerStandIn
 		public Dictionary<string, Account> accounts = new Dictionary<string, Account>();
 		public Account newAccount = new Account();
 		public int nextGuest = 1;
+		public List<revPck_KFGameTotalRank.KFTotalRanking> kfLastWeek = new List<revPck_KFGameTotalRank.KFTotalRanking>();
 		public int nextSID = 1000;
 	}
 
@@ -269,6 +271,7 @@ namespace GameServerStandIn
 				Send(c, P.FRIENDS, P.FRIENDS_FRIENDLIST, new revPck_AppFriendList { listFriend = acc.friends });
 				SendRankScore(c, acc);
 				Send(c, P.FRIENDS, P.FRIENDS_SCHEDULEHELPLIST, new revPck_SchedlueFriendHelpList { listFriend = acc.scheduleHelped });
+				Send(c, P.FRIENDS, P.FRIENDS_KFLASTRANK, acc.kfLastRank);
 				Send(c, P.ENDINGBROWSE, P.ENDING_READBROWSE, EndingBits(acc, false));
 				Send(c, P.ENDINGBROWSE, P.ENDING_READBROWSE2, EndingBits(acc, true));
 				foreach (revPck_EventStart e in acc.events) Send(c, P.EVENT, P.EVENT_START, e);

@@ -122,5 +122,28 @@ namespace Game.Tests
 			Assert.True(game.WaitUntil(() => rows[2].uiButtonSelect.isEnabled, 12f));
 			Assert.Empty(Managers.FriendsData.listScheduleHelped);
 		}
+	
+		[Fact]
+		public void LastWeekFestivalRankingShowsTheRanksAndClaimsTheReward()
+		{
+			var game = GameRun.InRoom();
+			var server = GameServerStandIn.GameServer.Start();
+			int ruby = Managers.FamilyData.ruby;
+			game.Run("add UI Root/Camera/KFRanking UIKFLastWeek", "wait 0.1", "call UI Root/Camera/KFRanking UIKFLastWeek.Show true");
+			UIKFLastWeek lastWeek = GameObject.Find("UI Root/Camera/KFRanking").GetComponent<UIKFLastWeek>();
+			// 3위: ranks 1-10 asked for, my row found, the reward of "up to 3" (wID 2) claimed.
+			Assert.True(game.WaitUntil(() => lastWeek.totalRanking.listItem.Count == 10, 3f));
+			Assert.Equal("3. Olive", lastWeek.totalSorter.myItem.labelRank.text);
+			Assert.Equal(string.Format(StringDefine.Get(182), "Maria"), lastWeek.txt_RewardMessage.text);
+			Assert.True(game.WaitUntil(() => Managers.FamilyData.ruby == ruby + 20, 3f));
+			Assert.Equal(0, server.world.accounts["000tester01"].kfLastRank.nRewardCount);
+
+			game.Run("click UI Root/Camera/KFRanking/tabGame1");
+			Assert.True(lastWeek.kfRankPangPang.gameObject.activeSelf);
+			Assert.False(lastWeek.totalRanking.transform.parent.gameObject.activeSelf);
+			game.Run("click UI Root/Camera/KFRanking/buttonOk");
+			Assert.False(lastWeek.GetPanel().gameObject.activeSelf);
+			Assert.True(lastWeek.GetComponent<UIKFRanking>().gameObject.activeSelf);
+		}
 	}
 }
