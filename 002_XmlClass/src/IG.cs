@@ -94,6 +94,9 @@ namespace IG.NETWORK
 		// FRIENDS
 		FRIENDS_BF = FriendSubID.BF,
 		FRIENDS_SENDTIARA = FriendSubID.SendTiara,
+		FRIENDS_REVHELPLIST = FriendSubID.RevHelpList,
+		FRIENDS_SENDHELP = FriendSubID.SendHelp,
+		FRIENDS_REVHELP = FriendSubID.RevHelp,
 		FRIENDS_ADDBF = FriendSubID.AddBF,
 		FRIENDS_REMOVEBF = FriendSubID.RemoveBF,
 		FRIENDS_LOADLETTER = FriendSubID.LoadLetter,

@@ -41,6 +41,10 @@ public partial class PacketHandler : MonoBehaviour
 		Register(P.FRIENDS, P.FRIENDS_VISIT, ParserFriendVisit);
 		Register(P.FRIENDS, P.FRIENDS_SCHEDULEHELPLIST, ParserScheduleHelpList);
 		Register(P.FRIENDS, P.FRIENDS_KFLASTRANK, ParserKFLastRank);
+		Register(P.FRIENDS, P.FRIENDS_GPSLOAD, ParserGpsLoad);
+		Register(P.FRIENDS, P.FRIENDS_REVHELPLIST, ParserHelpList);
+		Register(P.FRIENDS, P.FRIENDS_SENDHELP, ParserHelpResult);
+		Register(P.FRIENDS, P.FRIENDS_REVHELP, ParserHelpResult);
 		Register(P.RANK, P.RANK_LASTWEEK, ParserKFGameLastTotalRank);
 		Register(P.FRIENDS2, P.FRIENDS2_INVITELIST, ParserInviteRoomList);
 		Register(P.FRIENDS2, P.FRIENDS2_INVITEFEATURE, ParserInviteRoomListFeature);
@@ -165,6 +169,22 @@ public partial class PacketHandler : MonoBehaviour
 		revPck_KFGameTotalRank pck = new revPck_KFGameTotalRank();
 		packet.makeClass(pck);
 		Managers.kingdomFestival.Recv_GameLastTotalRank(pck);
+	}
+
+	/// <summary>나를 도와준 친구들: markers in my room.</summary>
+	public void ParserHelpList(revPacket packet)
+	{
+		revPck_HelpList pck = new revPck_HelpList();
+		packet.makeClass(pck);
+		UIManager.Inst.ngHelpOut.SetHelpList(pck.listHelp);
+	}
+
+	/// <summary>도와주기, 도움 받기 결과: the slot's marker shows the rewards.</summary>
+	public void ParserHelpResult(revPacket packet)
+	{
+		revPck_HelpResult pck = new revPck_HelpResult();
+		packet.makeClass(pck);
+		UIManager.Inst.ngHelpOut.HelpResult(pck);
 	}
 
 	/// <summary>방 손님 목록: the slots, then (next packet) what each guest wears.</summary>
@@ -414,23 +434,38 @@ public partial class PacketHandler : MonoBehaviour
 		packet.makeClass(pck);
 		dic.Clear();
 		foreach (revPck_AppFriendList.FriendInfo info in pck.listFriend)
-		{
-			FriendData fd = new FriendData();
-			fd.szUserID = info.szUserID;
-			fd.familyName = info.szFamilyName;
-			fd.byGrade = info.byGrade;
-			fd.szGrade = Managers.FriendsData.GetStringGrade(info.byGrade);
-			fd.friendType = info.friendType;
-			fd.bySex = info.bySex;
-			fd.byPrefer = info.byPrefer;
-			fd.dwWeeklyScore = info.dwWeeklyScore;
-			fd.byTiaraFlag = info.byTiaraFlag;
-			fd.bSendTiara = info.bSendTiara;
-			fd.sendBF = info.sendBF;
-			fd.bPesterTiara = info.bPesterTiara;
-			fd.bPesterRuby = info.bPesterRuby;
-			dic[fd.szUserID] = fd;
-		}
+			dic[info.szUserID] = MakeFriendData(info);
+	}
+
+	/// <summary>가까운 친구: the nearby families go to the friend-info panel's suggestions.</summary>
+	public void ParserGpsLoad(revPacket packet)
+	{
+		revPck_AppFriendList pck = new revPck_AppFriendList();
+		packet.makeClass(pck);
+		List<FriendData> list = new List<FriendData>();
+		foreach (revPck_AppFriendList.FriendInfo info in pck.listFriend)
+			list.Add(MakeFriendData(info));
+		if (UIManager.Inst.ngFriendInfo)
+			UIManager.Inst.ngFriendInfo.panelRecommendFriend.SetList(list);
+	}
+
+	static FriendData MakeFriendData(revPck_AppFriendList.FriendInfo info)
+	{
+		FriendData fd = new FriendData();
+		fd.szUserID = info.szUserID;
+		fd.familyName = info.szFamilyName;
+		fd.byGrade = info.byGrade;
+		fd.szGrade = Managers.FriendsData.GetStringGrade(info.byGrade);
+		fd.friendType = info.friendType;
+		fd.bySex = info.bySex;
+		fd.byPrefer = info.byPrefer;
+		fd.dwWeeklyScore = info.dwWeeklyScore;
+		fd.byTiaraFlag = info.byTiaraFlag;
+		fd.bSendTiara = info.bSendTiara;
+		fd.sendBF = info.sendBF;
+		fd.bPesterTiara = info.bPesterTiara;
+		fd.bPesterRuby = info.bPesterRuby;
+		return fd;
 	}
 
 	/// <summary>주간 점수: the friends' and mine; an open ranking shows them again.</summary>

@@ -185,6 +185,27 @@ public partial class PacketHandler : MonoBehaviour
 		Send("sendRemoveBF", P.FRIENDS, P.FRIENDS_REMOVEBF, Account(szAccount));
 	}
 
+	/// <summary>친구 방 가구 돕기.</summary>
+	public void SendHelpOut(string szAccount, int nSlot)
+	{
+		Send("SendHelpOut", P.FRIENDS, P.FRIENDS_SENDHELP, Help(szAccount, nSlot));
+	}
+
+	/// <summary>친구가 도와준 것 받기.</summary>
+	public void SendBeHelp(string szAccount, int nSlot)
+	{
+		Send("SendBeHelp", P.FRIENDS, P.FRIENDS_REVHELP, Help(szAccount, nSlot));
+	}
+
+	static sendPck_Help Help(string szAccount, int nSlot)
+	{
+		sendPck_Help data = new sendPck_Help();
+		data.byLen = (byte)Managers.StrLength(szAccount);
+		data.szAccount = szAccount;
+		data.bySlot = (byte)nSlot;
+		return data;
+	}
+
 	public void sendFriendVisit(string szAccount)
 	{
 		Send("sendFriendVisit", P.FRIENDS, P.FRIENDS_VISIT, Account(szAccount));

@@ -147,6 +147,25 @@ public class revPck_RankScore
 	public List<Score> listScore = new List<Score>();
 }
 
+/// <summary>도와주기 결과: the furniture slot and the rewards.</summary>
+public class revPck_HelpResult
+{
+	public byte bySlot;
+	public byte byFamilyPoint;
+	public byte byTiara;
+}
+
+/// <summary>나를 도와준 친구: who helped at which furniture slot, not yet received.</summary>
+public class revPck_HelpList
+{
+	public class HelpInfo
+	{
+		public string szAccount;
+		public byte bySlot;
+	}
+	public List<HelpInfo> listHelp = new List<HelpInfo>();
+}
+
 /// <summary>친구 방 방문: whose room it is.</summary>
 public class revPck_FriendVisit
 {
@@ -483,6 +502,14 @@ public class sendPck_Account
 {
 	public byte byLen;
 	public string szAccount;
+}
+
+/// <summary>도와주기: whose furniture slot.</summary>
+public class sendPck_Help
+{
+	public byte byLen;
+	public string szAccount;
+	public byte bySlot;
 }
 
 /// <summary>계정과 이름.</summary>

@@ -1,9 +1,25 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
-/// 추천 친구 패널: friends nearby by GPS.
+/// 추천 친구 패널: friends nearby by GPS, a RecommendFriendItem row each.
 /// </summary>
 public class PanelRecommendFriend : MonoBehaviour
 {
 	public UIToggle toggleGPS;
+	public UIGrid grid;
+	public RecommendFriendItem recommendItem;
+
+	public void SetList(List<FriendData> list)
+	{
+		for (int i = grid.transform.childCount - 1; i >= 0; --i)
+			Destroy(grid.transform.GetChild(i).gameObject);
+		foreach (FriendData fd in list)
+		{
+			GameObject go = NGUITools.AddChild(grid.gameObject, recommendItem.gameObject);
+			go.SetActive(true);
+			go.GetComponent<RecommendFriendItem>().SetData(fd.szUserID, fd);
+		}
+		grid.Reposition();
+	}
 }

@@ -313,6 +313,7 @@ public class UIManager : MonoBehaviour
 			bool bShow = newStateType != typeof(SessionLogin);
 			ngStatus.gameObject.SetActive(bShow);
 			if (bShow) ngStatus.SetState(newStateType);
+			if (newStateType == typeof(GameRoom)) ngStatus.SetFriendRoom(bFriendRoom);
 		}
 	}
 

@@ -305,7 +305,7 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>The note beside the data: "field length" for arrays the code leaves null, "component Type [child]" for what the prefab carries, "inactive child" for a child it keeps off, "onclick child Method" for a button bound to the prefab's script, "empty field" for a reference left unset, "ref field [child]" for a reference to the component on the root or a child, "onchange child Method" for a toggle bound to the prefab's script.</summary>
+		/// <summary>The note beside the data: "field length" for arrays the code leaves null, "component Type [child]" for what the prefab carries, "inactive child" for a child it keeps off, "onclick child [Type.]Method" for a button bound to the prefab's script (or to the named script above the child), "empty field" for a reference left unset, "ref field [child]" for a reference to the component on the root or a child, "onchange child Method" for a toggle bound to the prefab's script, "activate|deactivate toggle target" for a tab.</summary>
 		static void ApplyNote(string path, GameObject go, Component main, List<Component> created)
 		{
 			string note = Path.Combine(Resources.Root, path + ".prefab.txt");
@@ -342,6 +342,14 @@ namespace UnityEngine
 					GameObject on = p.Length > 2 ? Engine.FindPath(go, p[2], false) : go;
 					if (f != null && on != null) f.SetValue(main, on.GetComponent(f.FieldType) ?? AddRaw(on, f.FieldType, created));
 				}
+				else if ((p[0] == "activate" || p[0] == "deactivate") && p.Length > 2)
+				{
+					// "activate|deactivate toggle/path target/path": a tab toggle turns the target on (or off) with it.
+					GameObject on = Engine.FindPath(go, p[1], false) ?? Child(go, p[1]), target = Engine.FindPath(go, p[2], false);
+					AddRaw(on, typeof(UIToggle), created);
+					UIToggledObjects t = (UIToggledObjects)AddRaw(on, typeof(UIToggledObjects), created);
+					(p[0] == "activate" ? t.activate : t.deactivate).Add(target);
+				}
 				else if (p[0] == "onchange" && p.Length > 2 && main is MonoBehaviour mbc)
 				{
 					// "onchange child/path Method": the child's toggle calls the prefab's script.
@@ -352,7 +360,17 @@ namespace UnityEngine
 				{
 					// "onclick child/path Method": the child's button calls the prefab's script.
 					GameObject on = Engine.FindPath(go, p[1], false);
-					if (on != null) ((UIButton)AddRaw(on, typeof(UIButton), created)).onClick.Add(new EventDelegate(mb, p[2]));
+					// "Type.Method" calls the script of that type on the child or above it.
+					MonoBehaviour target = mb;
+					string method = p[2];
+					if (method.Contains("."))
+					{
+						Type t = Engine.FindType(method.Split('.')[0]);
+						method = method.Split('.')[1];
+						for (Transform up = on != null ? on.transform : null; up != null && target == mb; up = up.parent)
+							target = up.gameObject.GetComponent(t) as MonoBehaviour ?? mb;
+					}
+					if (on != null) ((UIButton)AddRaw(on, typeof(UIButton), created)).onClick.Add(new EventDelegate(target, method));
 				}
 				else if (main != null)
 				{

@@ -1,5 +1,6 @@
 // Game-server stand-in: friends (the game-friend list, weekly scores, tiara, best friend, pester
 // requests) and visits to a friend's room.
+using System.Collections.Generic;
 using System.Linq;
 using P = IG.NETWORK.Packet;
 
@@ -66,6 +67,33 @@ namespace GameServerStandIn
 				acc.character.nRuby += 10 * int.Parse(Read<sendPck_AccountName>(p).szAccount);
 				SendMoney(c, acc);
 			});
+			// 가까운 가족: others whose GPS district is mine, not yet friends.
+			On(P.FRIENDS, P.FRIENDS_GPSLOAD, (c, p) =>
+			{
+				Account acc = GetAccount(c.account);
+				if (Read<sendPck_Int>(p).dwValue != 1 || acc.gps == null) return;
+				revPck_AppFriendList near = new revPck_AppFriendList();
+				foreach (KeyValuePair<string, Account> kv in world.accounts)
+					if (kv.Key != c.account && kv.Value.gps != null && kv.Value.gps.szAddr == acc.gps.szAddr && Friend(acc, kv.Key) == null)
+						near.listFriend.Add(new revPck_AppFriendList.FriendInfo { szUserID = kv.Key, szFamilyName = kv.Value.character.szFamilyName, byGrade = kv.Value.character.byFamilyRank, friendType = FriendData.Game, bySex = 2, byPrefer = 1 });
+				Send(c, P.FRIENDS, P.FRIENDS_GPSLOAD, near);
+			});
+			// 도와주기: a friend's slot takes one helper until its owner receives it; helping and
+			// receiving each give a family point and a tiara.
+			On(P.FRIENDS, P.FRIENDS_SENDHELP, (c, p) =>
+			{
+				sendPck_Help help = Read<sendPck_Help>(p);
+				Account owner;
+				if (!world.accounts.TryGetValue(help.szAccount, out owner)) return;
+				bool bFree = owner.helps.All(h => h.bySlot != help.bySlot);
+				if (bFree) owner.helps.Add(new revPck_HelpList.HelpInfo { szAccount = c.account, bySlot = help.bySlot });
+				HelpReward(c, help.bySlot, bFree);
+			});
+			On(P.FRIENDS, P.FRIENDS_REVHELP, (c, p) =>
+			{
+				sendPck_Help help = Read<sendPck_Help>(p);
+				HelpReward(c, help.bySlot, GetAccount(c.account).helps.RemoveAll(h => h.bySlot == help.bySlot && h.szAccount == help.szAccount) > 0);
+			});
 			// 친구 방 방문: the owner's family and daughter; an unknown account is refused.
 			On(P.FRIENDS, P.FRIENDS_VISIT, (c, p) =>
 			{
@@ -105,6 +133,14 @@ namespace GameServerStandIn
 			acc.invites.Add(info);
 			acc.inviteFeatures.Add(new InviteDaughterFeature { byInviteNum = info.byInviteNum, strAccount = info.strAccount });
 			SendInvites(c, acc);
+		}
+
+		void HelpReward(Conn c, byte bySlot, bool bReward)
+		{
+			Account acc = GetAccount(c.account);
+			if (bReward) acc.character.fFamilyPoint += 1;
+			Send(c, P.FRIENDS, P.FRIENDS_SENDHELP, new revPck_HelpResult { bySlot = bySlot, byFamilyPoint = (byte)(bReward ? 1 : 0), byTiara = (byte)(bReward ? 1 : 0) });
+			if (bReward) SendFamilyPoint(c, acc);
 		}
 
 		void SetBestFriend(Conn c, string id, bool bBest)

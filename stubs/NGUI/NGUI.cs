@@ -454,3 +454,23 @@ public class UISlider : UIProgressBar
 }
 
 public class UIWidgetContainer : MonoBehaviour { }
+
+/// <summary>Objects a toggle turns on with it (activate) or off with it (deactivate), as tab panels use.</summary>
+public class UIToggledObjects : MonoBehaviour
+{
+	public List<GameObject> activate = new List<GameObject>();
+	public List<GameObject> deactivate = new List<GameObject>();
+
+	void Awake()
+	{
+		EventDelegate.Add(GetComponent<UIToggle>().onChange, Toggle);
+	}
+
+	public void Toggle()
+	{
+		bool val = UIToggle.current.value;
+		if (!enabled) return;
+		foreach (GameObject go in activate) if (go) go.SetActive(val);
+		foreach (GameObject go in deactivate) if (go) go.SetActive(!val);
+	}
+}

@@ -145,5 +145,54 @@ namespace Game.Tests
 			Assert.False(lastWeek.GetPanel().gameObject.activeSelf);
 			Assert.True(lastWeek.GetComponent<UIKFRanking>().gameObject.activeSelf);
 		}
+	
+		[Fact]
+		public void TabsShowPesterRowsAndNearbyFamiliesToInvite()
+		{
+			var game = GameRun.InRoom();
+			var server = GameServerStandIn.GameServer.Start();
+			game.Run("call UI Root UIManager.LoadFriendInfo true", "click UI Root/Camera/NGRanking/tabPester", "wait 0.1");
+			NGRanking info = UIManager.Inst.ngFriendInfo;
+			Assert.False(info.panelRanking.gameObject.activeSelf);
+			PesterItem lily = info.panelPester.grid.GetComponentsInChildren<PesterItem>().Single(r => r.labelFamilyName.text == "Lily");
+			Assert.True(lily.btnPesterTiara.isEnabled);
+			Assert.False(lily.btnPesterRuby.isEnabled);
+
+			// 가까운 가족: GPS on, the family in the same district (not a friend) can be invited.
+			game.Run("click UI Root/Camera/NGRanking/tabRecommend", "call KakaoManager KakaoManager.CallCheckGps");
+			Assert.True(game.WaitUntil(() => info.panelRecommendFriend.grid.transform.childCount > 0, 5f));
+			RecommendFriendItem willow = info.panelRecommendFriend.grid.GetComponentInChildren<RecommendFriendItem>();
+			Assert.Equal("Willow", willow.labelFamilyName.text);
+			Assert.Single(info.panelRecommendFriend.grid.GetComponentsInChildren<RecommendFriendItem>());
+			game.Run("click UI Root/Camera/NGRanking/panelRecommendFriend/grid/Item Willow/listenerFriendInvite", "click UI Root/Camera/NGMessageBox/listenerOK", "wait 0.3");
+			Assert.Contains(server.Log, l => l == (byte)IG.NETWORK.Packet.FRIENDS + "/" + (byte)IG.NETWORK.Packet.FRIENDS_INVITATION);
+		}
+	
+		[Fact]
+		public void HelpOutMarkersReceiveAHelperAndHelpAFriendsSlotOnce()
+		{
+			var game = GameRun.InRoom(1f);
+			var server = GameServerStandIn.GameServer.Start();
+			const string Markers = "UI Root/Camera/NGHelpOut";
+			// 내 방: Rose helped at the bed; receiving it fills the bar, then shows the rewards.
+			HelpOutItem bed = GameObject.Find(Markers + "/Bed").GetComponent<HelpOutItem>();
+			Assert.True(bed.texImage.gameObject.activeSelf);
+			float point = Managers.FamilyData.familyPoint;
+			game.Run("click " + Markers + "/Bed/texImage", "wait 2.5");
+			Assert.Equal("+1", bed.labelFamilyPoint.text);
+			Assert.False(bed.pbWork.gameObject.activeSelf);
+			Assert.Equal(point + 1, Managers.FamilyData.familyPoint);
+			Assert.Empty(server.world.accounts["000tester01"].helps);
+
+			// 친구 방: every slot can be helped; a slot already helped gives nothing.
+			game.Run("call Managers PacketHandler.sendFriendVisit 000tester02", "wait 1");
+			Assert.Equal(new[] { "Bed", "Fireplace", "Sofa" }, GameObject.Find(Markers).GetComponentsInChildren<HelpOutItem>().Select(m => m.name));
+			game.Run("click " + Markers + "/Fireplace/spriteWork", "wait 2.5");
+			Assert.Equal("+1", GameObject.Find(Markers + "/Fireplace").GetComponent<HelpOutItem>().labelTiara.text);
+			Assert.Contains(server.world.accounts["000tester02"].helps, h => h.szAccount == "000tester01" && h.bySlot == 17);
+			game.Run("click UI Root/Camera/NGFriendMenu/goButtonGoHome", "wait 0.5", "call Managers PacketHandler.sendFriendVisit 000tester02", "wait 1");
+			game.Run("click " + Markers + "/Fireplace/spriteWork", "wait 2.5");
+			Assert.Equal(string.Empty, GameObject.Find(Markers + "/Fireplace").GetComponent<HelpOutItem>().labelTiara.text);
+		}
 	}
 }
