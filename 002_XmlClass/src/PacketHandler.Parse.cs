@@ -422,10 +422,12 @@ public partial class PacketHandler : MonoBehaviour
 		SetFriendList(packet, Managers.FriendsData.dicAppFriendData);
 	}
 
-	/// <summary>게임 친구 목록: grades, weekly scores, tiara and pester flags.</summary>
+	/// <summary>게임 친구 목록: grades, weekly scores, tiara and pester flags; an open ranking shows them again.</summary>
 	public void ParserFriendList(revPacket packet)
 	{
 		SetFriendList(packet, Managers.FriendsData.dicFriendData);
+		if (UIManager.Inst.ngFriendInfo && UIManager.Inst.ngFriendInfo.panelRanking.gameObject.activeInHierarchy)
+			UIManager.Inst.ngFriendInfo.panelRanking.SetList();
 	}
 
 	void SetFriendList(revPacket packet, Dictionary<string, FriendData> dic)

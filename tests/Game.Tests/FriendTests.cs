@@ -38,6 +38,14 @@ namespace Game.Tests
 			Assert.True(server.world.accounts["000tester01"].friends.Single(f => f.szUserID == "000tester02").bSendTiara);
 			game.Run("wait 5");
 			Assert.True(rows[1].btnTiara.isEnabled);
+
+			// 베스트 프렌드 해제: asked, sent, and the list comes back with the mark gone.
+			game.Run("click " + Rows + "/Item 2/listenerBestFriend");
+			Assert.Equal(string.Format(StringDefine.Get(15015), "Rose"), NGMessageBox.Inst.labelText.text);
+			game.Run("click UI Root/Camera/NGMessageBox/listenerOK", "wait 0.3");
+			Assert.False(Managers.FriendsData.dicFriendData["000tester02"].sendBF);
+			game.Run("click " + Rows + "/Item 2/listenerBestFriend");
+			Assert.Equal(string.Format(StringDefine.Get(15002), "Rose"), NGMessageBox.Inst.labelText.text);
 		}
 
 		[Fact]
