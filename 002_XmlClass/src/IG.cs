@@ -97,6 +97,7 @@ namespace IG.NETWORK
 		FRIENDS_REVHELPLIST = FriendSubID.RevHelpList,
 		FRIENDS_SENDHELP = FriendSubID.SendHelp,
 		FRIENDS_REVHELP = FriendSubID.RevHelp,
+		FRIENDS_PETHELPREQUESTLIST = FriendSubID.PetHelpRequestList,
 		FRIENDS_ADDBF = FriendSubID.AddBF,
 		FRIENDS_REMOVEBF = FriendSubID.RemoveBF,
 		FRIENDS_LOADLETTER = FriendSubID.LoadLetter,

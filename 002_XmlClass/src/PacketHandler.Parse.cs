@@ -43,6 +43,8 @@ public partial class PacketHandler : MonoBehaviour
 		Register(P.FRIENDS, P.FRIENDS_KFLASTRANK, ParserKFLastRank);
 		Register(P.FRIENDS, P.FRIENDS_GPSLOAD, ParserGpsLoad);
 		Register(P.FRIENDS, P.FRIENDS_REVHELPLIST, ParserHelpList);
+		Register(P.FRIENDS, P.FRIENDS_PETHELPREQUESTLIST, ParserPetHelpRequestList);
+		Register(P.FRIENDS2, P.FRIENDS2_PETHELPREQUEST, ParserPetHelpRequest);
 		Register(P.FRIENDS, P.FRIENDS_SENDHELP, ParserHelpResult);
 		Register(P.FRIENDS, P.FRIENDS_REVHELP, ParserHelpResult);
 		Register(P.RANK, P.RANK_LASTWEEK, ParserKFGameLastTotalRank);
@@ -185,6 +187,21 @@ public partial class PacketHandler : MonoBehaviour
 		revPck_HelpResult pck = new revPck_HelpResult();
 		packet.makeClass(pck);
 		UIManager.Inst.ngHelpOut.HelpResult(pck);
+	}
+
+	/// <summary>펫 도움 요청: today's asked friends, then each new one as it is asked.</summary>
+	public void ParserPetHelpRequestList(revPacket packet)
+	{
+		revPck_PetHelpRequestList pck = new revPck_PetHelpRequestList();
+		packet.makeClass(pck);
+		UIManager.Inst.ngPetHelpList.SetHelpList(pck.listRequest);
+	}
+
+	public void ParserPetHelpRequest(revPacket packet)
+	{
+		PetHelpRequest pck = new PetHelpRequest();
+		packet.makeClass(pck);
+		UIManager.Inst.ngPetHelpList.HelpRequestResult(pck.szAccountID);
 	}
 
 	/// <summary>방 손님 목록: the slots, then (next packet) what each guest wears.</summary>

@@ -166,6 +166,12 @@ public class revPck_HelpList
 	public List<HelpInfo> listHelp = new List<HelpInfo>();
 }
 
+/// <summary>오늘 펫 도움을 요청한 친구들.</summary>
+public class revPck_PetHelpRequestList
+{
+	public List<PetHelpRequest> listRequest = new List<PetHelpRequest>();
+}
+
 /// <summary>친구 방 방문: whose room it is.</summary>
 public class revPck_FriendVisit
 {

@@ -94,6 +94,16 @@ namespace GameServerStandIn
 				sendPck_Help help = Read<sendPck_Help>(p);
 				HelpReward(c, help.bySlot, GetAccount(c.account).helps.RemoveAll(h => h.bySlot == help.bySlot && h.szAccount == help.szAccount) > 0);
 			});
+			// 펫 도움 요청: each friend once a day.
+			On(P.FRIENDS2, P.FRIENDS2_PETHELPREQUEST, (c, p) =>
+			{
+				string id = Read<sendPck_Account>(p).szAccount;
+				Account acc = GetAccount(c.account);
+				if (acc.petHelpRequests.Any(r => r.szAccountID == id)) return;
+				PetHelpRequest req = new PetHelpRequest { byLen = (byte)id.Length, szAccountID = id };
+				acc.petHelpRequests.Add(req);
+				Send(c, P.FRIENDS2, P.FRIENDS2_PETHELPREQUEST, req);
+			});
 			// 친구 방 방문: the owner's family and daughter; an unknown account is refused.
 			On(P.FRIENDS, P.FRIENDS_VISIT, (c, p) =>
 			{

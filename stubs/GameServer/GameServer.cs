@@ -33,6 +33,7 @@ namespace GameServerStandIn
 		public Dictionary<byte, List<EndingRank>> endingRanks = new Dictionary<byte, List<EndingRank>>();
 		public sendPck_GpsUpdate gps;
 		public int weeklyScore;
+		public List<PetHelpRequest> petHelpRequests = new List<PetHelpRequest>();
 		public List<revPck_HelpList.HelpInfo> helps = new List<revPck_HelpList.HelpInfo>();
 		public revPck_KFLastRank kfLastRank = new revPck_KFLastRank { szDate = string.Empty };
 		public List<revPck_SchedlueFriendHelpList.FriendInfo> scheduleHelped = new List<revPck_SchedlueFriendHelpList.FriendInfo>();
@@ -274,6 +275,7 @@ namespace GameServerStandIn
 				Send(c, P.FRIENDS, P.FRIENDS_SCHEDULEHELPLIST, new revPck_SchedlueFriendHelpList { listFriend = acc.scheduleHelped });
 				Send(c, P.FRIENDS, P.FRIENDS_KFLASTRANK, acc.kfLastRank);
 				Send(c, P.FRIENDS, P.FRIENDS_REVHELPLIST, new revPck_HelpList { listHelp = acc.helps });
+				Send(c, P.FRIENDS, P.FRIENDS_PETHELPREQUESTLIST, new revPck_PetHelpRequestList { listRequest = acc.petHelpRequests });
 				Send(c, P.ENDINGBROWSE, P.ENDING_READBROWSE, EndingBits(acc, false));
 				Send(c, P.ENDINGBROWSE, P.ENDING_READBROWSE2, EndingBits(acc, true));
 				foreach (revPck_EventStart e in acc.events) Send(c, P.EVENT, P.EVENT_START, e);
