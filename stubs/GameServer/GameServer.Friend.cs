@@ -1,5 +1,6 @@
-// Game-server stand-in: friends (the game-friend list, weekly scores, tiara, best friend, pester
-// requests) and visits to a friend's room.
+// Game-server stand-in: friends (weekly scores, tiara, best friend, pester and pet-help requests,
+// families nearby by GPS), room guests, help-out, last week's festival ranks and visits to a
+// friend's room.
 using System.Collections.Generic;
 using System.Linq;
 using P = IG.NETWORK.Packet;
