@@ -79,6 +79,15 @@ namespace Runner
 					Frame();
 					return null;
 				}
+				case "drag":
+				{
+					// "drag PATH DX DY": an NGUI drag of the item by (DX, DY), dropped where it ends.
+					GameObject go = FindPrefix(rest, out string after);
+					float[] d = Split(after, 2).Select(x => float.Parse(x, CultureInfo.InvariantCulture)).ToArray();
+					go.GetComponent<UIDragDropItem>().HostDrag(new Vector3(d[0], d[1], 0f), null);
+					Frame();
+					return null;
+				}
 				case "call": CallMethod(rest); Frame(); return null;
 				case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), rest, true)); Frame(); return null;
 				case "gui":

@@ -121,6 +121,7 @@ namespace GameTableStruct
 
 	public class PET_TABLE
 	{
+		public int dwIndex;
 		public int dwPetID;
 		public byte bPetLv;
 		public short wBasicOptionType1;

@@ -44,6 +44,7 @@ public class NGPet : MonoBehaviour
 			petType = ePetType.Egg;
 		}
 		UpdateInfo();
+		SetState(byStorageType, petType);
 	}
 
 	public void UpdateInfo()
@@ -53,10 +54,12 @@ public class NGPet : MonoBehaviour
 		uiLabelLevel.text = "Lv." + byLevel + (nEnchant > 0 ? " +" + nEnchant : string.Empty);
 	}
 
+	/// <summary>장착 표시: the toggle is on for the pet with the child.</summary>
 	public void SetState(byte byType, ePetType type)
 	{
 		byStorageType = byType;
 		petType = type;
+		uiToggle.value = dwIndex != 0 && wSlot == Managers.FamilyData.byEquipPetSlot;
 	}
 
 	public void SetBackground(bool bSelected)

@@ -6,8 +6,8 @@ using UnityEngine;
 public class NGPetPanelEat : MonoBehaviour
 {
 	public ePetState state = ePetState.Normal;
-	public NGPet ngPet;
-	public NGPetSNG ngPetSNG;
+	[System.NonSerialized] public NGPet ngPet;
+	[System.NonSerialized] public NGPetSNG ngPetSNG;
 	public GameObject goStart;
 	public GameObject goFriendEffect;
 	public UITexture uiTextureFriend;

@@ -9,7 +9,7 @@ public class NGPetSelectPanel : MonoBehaviour
 	public UILabel labelInfo;
 	public UILabel labelPotion;
 	public GameObject goLevelUpEffect;
-	public NGPet ngPetSelect;
+	[System.NonSerialized] public NGPet ngPetSelect;
 	public bool bEquip;
 
 	public void StartLevelUpEffect()

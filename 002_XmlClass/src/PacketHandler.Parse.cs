@@ -72,6 +72,7 @@ public partial class PacketHandler : MonoBehaviour
 		Register(P.SCHEDULE, P.DAY_IDX, ParserDayIndex);
 		Register(P.SCHEDULE, P.REQ_SCH_PROGRESS, ParserScheduleProgress);
 		Register(P.SCHEDULE, P.SCH_PROGRESS_CHECK, ParserScheduleProgressCheck);
+		RegisterPetParsers();
 	}
 
 	#region Session

@@ -628,6 +628,41 @@ public class sendPck_PetFoodGet
 	public byte bySlot;
 	public int nType;
 }
+
+/// <summary>알: its level and exp; a pet id once it has hatched.</summary>
+public class revPck_Egg
+{
+	public byte byLevel;
+	public int dwExp;
+	public int dwPetID;
+}
+
+/// <summary>펫 결과 (강화, 합성, 먹이, 도움): which slot and whether it worked (1).</summary>
+public class revPck_PetResult
+{
+	public byte bySuccess;
+	public short wSlot;
+}
+
+/// <summary>밖에 나간 펫: its place (hundredths), when its food is ready (unix seconds) and the exp it brings.</summary>
+public class revPck_LoadPetFood
+{
+	public class PetFood
+	{
+		public byte bySlot;
+		public int nPosX;
+		public int nPosY;
+		public int nEndTime;
+		public int nExp;
+	}
+	public List<PetFood> listFood = new List<PetFood>();
+}
+
+/// <summary>내 펫을 도와준 친구들.</summary>
+public class revPck_LoadPetHelp
+{
+	public List<revPck_HelpList.HelpInfo> listHelp = new List<revPck_HelpList.HelpInfo>();
+}
 #endregion
 
 #region GameStart

@@ -17,6 +17,34 @@ public class PetContainer
 		dicPetType[wSlot] = type;
 	}
 
+	/// <summary>밖에 나간 펫의 말풍선: the pet stands at its place (made if it is not out yet) with its bubble over it.</summary>
+	public NGPetSNG AddPetSNG(short wSlot, Vector3 vPos)
+	{
+		GameObject go;
+		if (!dicPetObj.TryGetValue(wSlot, out go) || !go)
+		{
+			go = new GameObject("Pet" + wSlot);
+			go.transform.position = vPos;
+			AddPetObj(wSlot, go, PetType(wSlot));
+		}
+		GameObject bubble = (GameObject)Object.Instantiate(Resources.Load("UI/NGPetSNG"));
+		bubble.transform.parent = go.transform;
+		NGPetSNG sng = bubble.GetComponent<NGPetSNG>();
+		sng.SetFlyingPet(dicPetType[wSlot] == ePetType.FlyPet);
+		sng.SetPosition(go.transform.position);
+		return sng;
+	}
+
+	/// <summary>나는 펫 (the item table's kind) or one that walks.</summary>
+	static ePetType PetType(short wSlot)
+	{
+		EquipItem item;
+		GameTableStruct.ITEM_TABLE tbl;
+		if (EntityMgr.Instance.playerInventory.PetItemList.TryGetValue(wSlot, out item) && Managers.table.m_tbl_Item.TryGetValue(item.dwItemID, out tbl) && tbl.byItemType == (byte)ePetType.FlyPet)
+			return ePetType.FlyPet;
+		return ePetType.LandPet;
+	}
+
 	public bool Contains(short wSlot)
 	{
 		return dicPetObj.ContainsKey(wSlot);

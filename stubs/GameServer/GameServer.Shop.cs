@@ -87,21 +87,23 @@ namespace GameServerStandIn
 				worn.dwExp = design.dwID;
 				Send(c, P.ITEM, P.ITEM_EQUIP, Equips(acc));
 			});
-			// 상점 판매: each listed slot at the item table's sell price in gold.
+			// 상점 판매: each listed slot (of the bag or the pet bag) at the item table's sell price in gold.
 			On(P.TRAN_STORE, P.TRAN_STORE_TYPE_SELL, (c, p) =>
 			{
 				sendPck_StoreTranSell sell = Read<sendPck_StoreTranSell>(p);
 				Account acc = GetAccount(c.account);
 				foreach (StoreSellItem s in sell.storeSellList)
 				{
-					EquipItem item = acc.items.FirstOrDefault(i => i.sSlot == s.byIndex);
+					List<EquipItem> from = s.byStorageType == (byte)EquipType.Pet ? acc.pets : acc.items;
+					EquipItem item = from.FirstOrDefault(i => i.sSlot == s.byIndex);
 					GameTableStruct.ITEM_TABLE tbl;
 					if (item == null || !Managers.table.m_tbl_Item.TryGetValue(item.dwItemID, out tbl)) continue;
 					acc.character.nGold += tbl.dwSellPrice * Math.Max(1, (int)s.wCount);
-					acc.items.Remove(item);
+					from.Remove(item);
 				}
 				SendMoney(c, acc);
 				Send(c, P.MYINFO, P.MYINFO_INVENTORY, Inventory(acc));
+				Send(c, P.MYINFO, P.MYINFO_PETINVENTORY, Pets(acc));
 				Send(c, P.TRAN_STORE, P.TRAN_STORE_TYPE_SELL, new sendPck_Byte { byValue = 1 });
 			});
 		}

@@ -34,6 +34,14 @@ namespace GameServerStandIn
 		public sendPck_GpsUpdate gps;
 		public int weeklyScore;
 		public List<PetHelpRequest> petHelpRequests = new List<PetHelpRequest>();
+		public List<EquipItem> pets = new List<EquipItem>();
+		public revPck_Egg egg = new revPck_Egg { byLevel = 1 };
+		public int eggPet;
+		public byte equipPetSlot = 100;
+		public byte maxPetSlot = 4;
+		/// <summary>The pets placed outside; in world.json nEndTime is the seconds left from the load.</summary>
+		public List<revPck_LoadPetFood.PetFood> petFoods = new List<revPck_LoadPetFood.PetFood>();
+		public List<revPck_HelpList.HelpInfo> petHelps = new List<revPck_HelpList.HelpInfo>();
 		public List<revPck_HelpList.HelpInfo> helps = new List<revPck_HelpList.HelpInfo>();
 		public revPck_KFLastRank kfLastRank = new revPck_KFLastRank { szDate = string.Empty };
 		public List<revPck_SchedlueFriendHelpList.FriendInfo> scheduleHelped = new List<revPck_SchedlueFriendHelpList.FriendInfo>();
@@ -96,6 +104,8 @@ namespace GameServerStandIn
 			lock (this)
 			{
 				world = JsonConvert.DeserializeObject<World>(File.ReadAllText(Path.Combine(Dir, "world.json")));
+				foreach (Account acc in world.accounts.Values)
+					foreach (revPck_LoadPetFood.PetFood food in acc.petFoods) food.nEndTime += Now;
 				pendingSID.Clear();
 			}
 		}
@@ -228,6 +238,7 @@ namespace GameServerStandIn
 			RegisterShopHandlers();
 			RegisterAlbumHandlers();
 			RegisterFriendHandlers();
+			RegisterPetHandlers();
 			// 세션: groups, then login with the server list, then the chosen game server's address.
 			On(P.SESSION, P.SESSION_SERVERGROUP, (c, p) =>
 			{
@@ -269,6 +280,7 @@ namespace GameServerStandIn
 				Send(c, P.MYINFO, P.MYINFO_STATE, acc.state);
 				Send(c, P.MYINFO, P.MYINFO_INVENTORY, Inventory(acc));
 				Send(c, P.ITEM, P.ITEM_EQUIP, Equips(acc));
+				SendPets(c, acc);
 				Send(c, P.FRIENDS, P.FRIENDS_APPFRIEND, new revPck_AppFriendList { listFriend = acc.friends });
 				Send(c, P.FRIENDS, P.FRIENDS_FRIENDLIST, new revPck_AppFriendList { listFriend = acc.friends });
 				SendRankScore(c, acc);
@@ -282,8 +294,8 @@ namespace GameServerStandIn
 				SendActingPower(c, acc);
 				SendFamilyPoint(c, acc);
 				Send(c, P.GAMESTART, 0, new revPck_GameStart { byResult = 0 });
-				// VIP 등급 알림과 방 손님: sent once the room is up, a second after the start.
-				timers.Add(new Timer(_ => { lock (this) try { Send(c, P.MYINFO, P.MYINFO_VIPLEVEL, new revPck_VIPLevel { byVIPLevel = acc.vipLevel }); SendInvites(c, acc); } catch (Exception) { } }, null, 1000, Timeout.Infinite));
+				// VIP 등급 알림, 방 손님과 밖의 펫: sent once the room is up, a second after the start.
+				timers.Add(new Timer(_ => { lock (this) try { Send(c, P.MYINFO, P.MYINFO_VIPLEVEL, new revPck_VIPLevel { byVIPLevel = acc.vipLevel }); SendInvites(c, acc); SendPetFood(c, acc); } catch (Exception) { } }, null, 1000, Timeout.Infinite));
 			});
 		}
 

@@ -388,13 +388,14 @@ public class UIDragDropItem : MonoBehaviour
 	protected virtual void OnDragDropStart() { }
 	protected virtual void OnDragDropMove(Vector3 delta) { mTrans.localPosition += delta; }
 	protected virtual void OnDragDropRelease(GameObject surface) { }
-	/// <summary>Host: a drag of the item by delta, dropped on surface.</summary>
+	/// <summary>Host: a drag of the item by delta, dropped on surface (none: on the item itself), which gets OnDrop as from the UI camera.</summary>
 	public void HostDrag(Vector3 delta, GameObject surface)
 	{
 		if (mTrans == null) mTrans = transform;
 		OnDragDropStart();
 		OnDragDropMove(delta);
 		OnDragDropRelease(surface);
+		UICamera.Notify(surface ?? gameObject, "OnDrop", gameObject);
 	}
 }
 
