@@ -87,10 +87,12 @@ namespace GameServerStandIn
 				EquipItem src = acc.pets.FirstOrDefault(x => x.sSlot == com.wSlot), partner = acc.pets.FirstOrDefault(x => x.sSlot == com.wSlot2);
 				GameTableStruct.PETCOMPOSE_TABLE row = src == null || partner == null || src == partner ? null
 					: Managers.table.m_tbl_PetCompose.Values.FirstOrDefault(r => r.dcomposepet1 == src.dwItemID && r.dcomposepet2 == partner.dwItemID);
+				bool unequip = false;
 				if (row != null && new[] { src, partner }.All(x => x.byLevel >= MaxPetLevel && Enchant(x) >= MaxPetEnchant))
 				{
 					acc.pets.Remove(partner);
-					if (acc.equipPetSlot == partner.sSlot || acc.equipPetSlot == src.sSlot) acc.equipPetSlot = 100;
+					unequip = acc.equipPetSlot == partner.sSlot || acc.equipPetSlot == src.sSlot;
+					if (unequip) acc.equipPetSlot = 100;
 					src.dwItemID = row.dwIndex;
 					src.byLevel = 1;
 					src.dwExp = 0;
@@ -98,6 +100,8 @@ namespace GameServerStandIn
 				}
 				else row = null;
 				Send(c, P.MYINFO, P.MYINFO_PETINVENTORY, Pets(acc));
+				// 합성된 펫이 데리고 있던 펫이면: the summon sync comes before the result.
+				if (unequip) Send(c, P.ITEM, P.ITEM_PET_SUMMON, new sendPck_ItemPetSummon { bySlot = 100 });
 				Send(c, P.ITEM, P.ITEM_PET_COMPOSE, new revPck_PetResult { bySuccess = (byte)(row != null ? 1 : 0), wSlot = com.wSlot });
 			});
 			// 먹이 받기: ready food goes to the egg and the pet goes on gathering; a full egg hatches into the egg's pet.

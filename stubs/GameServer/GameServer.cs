@@ -75,6 +75,8 @@ namespace GameServerStandIn
 	public partial class GameServer
 	{
 		static GameServer s_inst;
+		/// <summary>The running stand-in, its world as it is now.</summary>
+		public static GameServer Current { get { return s_inst; } }
 		public static string Dir { get { return Path.Combine(AppContext.BaseDirectory, "GameServer"); } }
 
 		public World world;

@@ -1,13 +1,144 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using P = IG.NETWORK.Packet;
 
 namespace Game.Tests
 {
-	/// <summary>Pet jobs: D5, asking friends for help.</summary>
+	/// <summary>Pet jobs D1-D5: the pet panel, the feeding bubbles, hatching and results, placing a pet, asking friends for help.</summary>
 	[Collection("game")]
 	public class PetTests
 	{
+		const string Panel = "UI Root/Camera/NGPetPanel", Rows = Panel + "/listPanelObject/grid";
+
+		static GameRun WithPetPanel(float seconds = 0.2f)
+		{
+			var game = GameRun.InRoom(seconds);
+			game.Run("call " + Panel + " NGPetPanel.InitPet", "wait 0.6");
+			return game;
+		}
+
+		static NGPet Row(short slot)
+		{
+			return UIManager.Inst.ngPetPanel.GetNGPet(slot);
+		}
+
+		[Fact]
+		public void PetPanelListsTheEggAndPetsAndEquipsSellsAndAddsSlots()
+		{
+			var game = WithPetPanel();
+			var server = GameServerStandIn.GameServer.Start();
+			NGPetPanel panel = UIManager.Inst.ngPetPanel;
+			Assert.Equal(new[] { "Pet9999", "Pet0", "Pet1", "Pet2", "Pet3", "Pet4" }, panel.listPanelObject.GetComponentsInChildren<NGPet>().Select(r => r.name));
+			Assert.Equal("Lv.5", Row(NGPetPanel.EGG_SLOT).uiLabelLevel.text);
+			Assert.Equal("Lv.5 +2", Row(2).uiLabelLevel.text);
+			Assert.Equal("5/6", panel.uiLabelPetCount.text);
+			// 데리고 있는 펫 (slot 0) is marked; the panel opens on it, which cannot be sold.
+			Assert.True(Row(0).uiToggle.value);
+			Assert.False(panel.uiButtonSell.isEnabled);
+
+			game.Run("click " + Rows + "/Pet4", "click " + Panel + "/btnTooltip");
+			Assert.True(panel.ngPetTooltip.gameObject.activeSelf);
+			Assert.Equal(new[] { Ability.GetAbilityString(2), Ability.GetAbilityString(7), "" }, panel.ngPetTooltip.labelOption.Select(l => l.text));
+
+			game.Run("click " + Rows + "/Pet4/uiToggle", "wait 0.3");
+			Assert.Equal(4, Managers.FamilyData.byEquipPetSlot);
+			Assert.True(Row(4).uiToggle.value && !Row(0).uiToggle.value);
+			game.Run("click " + Rows + "/Pet4/uiToggle", "wait 0.3");
+			Assert.Equal(100, Managers.FamilyData.byEquipPetSlot);
+			Assert.Equal(100, server.world.accounts["000tester01"].equipPetSlot);
+
+			// 팔기: a pet out gathering food is refused; another is asked with its price and goes.
+			game.Run("click " + Rows + "/Pet3", "click " + Panel + "/uiButtonSell");
+			Assert.Equal(StringDefine.Get(1426), NGMessageBox.Inst.labelText.text);
+			game.Run("click UI Root/Camera/NGMessageBox/listenerOK", "click " + Rows + "/Pet1", "click " + Panel + "/uiButtonSell");
+			Assert.Equal("하늘치를 300골드에 파시겠어요?", NGMessageBox.Inst.labelText.text);
+			int gold = Managers.FamilyData.gold;
+			game.Run("click UI Root/Camera/NGMessageBox/listenerOK", "wait 0.3");
+			Assert.Null(Row(1));
+			Assert.Equal(gold + 300, Managers.FamilyData.gold);
+
+			// 펫 칸 늘리기: too little ruby goes to the ruby shop.
+			Managers.FamilyData.ruby = 3;
+			game.Run("click " + Panel + "/btnPetCount", "click UI Root/Camera/NGMessageBox/listenerOK", "wait 0.1");
+			Assert.Equal(StringDefine.Get(3027), NGMessageBox.Inst.labelText.text);
+			game.Run("click UI Root/Camera/NGMessageBox/listenerOK", "wait 0.1");
+			Assert.True(UIManager.Inst.ngShop.gameObject.activeSelf);
+			Assert.Equal(NGShop.eShopTab.Ruby, UIManager.Inst.ngShop.curTab);
+		}
+
+		[Fact]
+		public void FeedingBubbleCountsDownToCompleteAndAClickCollectsTheFood()
+		{
+			var game = GameRun.InRoom();
+			var server = GameServerStandIn.GameServer.Current;
+			Assert.True(game.WaitUntil(() => EntityMgr.Instance.petContainer.GetPetSNG(2) != null, 3f));
+			NGPetSNG sng = EntityMgr.Instance.petContainer.GetPetSNG(2);
+			Assert.Equal(ePetState.Ing, sng.GetState());
+			Assert.True(sng.uiLabelRemain.gameObject.activeSelf);
+			Assert.True(game.WaitUntil(() => sng.GetState() == ePetState.Complete, 13f));
+			Assert.Equal("MUI_helpicon14", sng.uiSpriteIcon.spriteName);
+
+			game.Run("click Pet2/NGPetSNG(Clone)/uiSpriteIcon", "wait 0.5");
+			Assert.Equal(StringDefine.Get(1409), UIManager.Inst.ngReward.labelTitle.text);
+			// 다시 모으기: the pet gathers again.
+			Assert.Equal(ePetState.Ing, sng.GetState());
+
+			// 친구의 도움 (Rose helped slot 3): a click checks it, the effect ends back at the countdown.
+			NGPetSNG helped = EntityMgr.Instance.petContainer.GetPetSNG(3);
+			Assert.Equal(ePetState.FriendHelp, helped.GetState());
+			game.Run("click Pet3/NGPetSNG(Clone)/uiSpriteIcon", "wait 1.5");
+			Assert.Empty(server.world.accounts["000tester01"].petHelps);
+			Assert.Equal(ePetState.Ing, helped.GetState());
+		}
+
+		[Fact]
+		public void EnchantAndMergeShowTheResultAndAHatchedEggShowsTheHatching()
+		{
+			var game = WithPetPanel();
+			var server = GameServerStandIn.GameServer.Start();
+			NGPetPanel panel = UIManager.Inst.ngPetPanel;
+			game.Run("click " + Rows + "/Pet4", "click " + Panel + "/btnEnchant", "click " + Panel + "/ngEnchantPanel/btnEnchant", "wait 0.3");
+			Assert.True(panel.ngResultPanel.successObj.activeSelf);
+			Assert.Equal("+1", panel.ngResultPanel.uiLabelEnchant.text);
+			Assert.Equal("Lv.1 +1", Row(4).uiLabelLevel.text);
+			// 확인: below the most enchant, back to enchanting.
+			game.Run("click " + Panel + "/ngResultPanel/btnConfirm");
+			Assert.True(panel.ngEnchantPanel.gameObject.activeSelf);
+
+			// 합성: only a partner the compose table pairs can be picked.
+			game.Run("click " + Panel + "/btnClose", "click " + Rows + "/Pet1", "click " + Panel + "/btnMerge");
+			Assert.False(Row(2).uiButtonPet.isEnabled);
+			game.Run("click " + Rows + "/Pet0", "click " + Panel + "/ngEnchantPanel/btnCompose", "wait 0.3");
+			Assert.Equal(string.Format(StringDefine.Get(1211), "황금 하늘치"), panel.ngResultPanel.uiLabelResult.text);
+			Assert.Null(Row(0));
+			Assert.Equal(100, Managers.FamilyData.byEquipPetSlot);
+
+			// 부화: the server's egg comes with its pet; the panel shows the hatching and closes after it.
+			game.Run("click " + Panel + "/btnClose", "click " + Panel + "/btnClose");
+			server.Push("000tester01", P.ITEM, P.ITEM_EGG, new revPck_Egg { byLevel = 1, dwPetID = 7100004 });
+			game.Run("wait 0.3");
+			Assert.True(panel.ngPetHatching.gameObject.activeSelf);
+			Assert.Equal("pet_dragon", panel.ngPetHatching.uiSpriteEffectHatchTemp.spriteName);
+			Assert.Equal("MUI_petegg05", panel.ngPetHatching.uiSpriteEffectHatch.spriteName);
+			game.Run("wait 8.3");
+			Assert.False(panel.gameObject.activeSelf);
+		}
+
+		[Fact]
+		public void APetDroppedOutsideSendsItsPlaceAndGathersFood()
+		{
+			var game = WithPetPanel();
+			var server = GameServerStandIn.GameServer.Start();
+			game.Run("click " + Rows + "/Pet4", "click " + Panel + "/uiButtonPosition", "wait 0.2");
+			Assert.False(UIManager.Inst.ngPetPanel.gameObject.activeSelf);
+			Assert.True(UIManager.Inst.ngPetPosition.bEnable);
+			game.Run("drag UI Root/Camera/NGPetPosition/positionItem 1 0.5", "wait 1");
+			Assert.False(UIManager.Inst.ngPetPosition.gameObject.activeSelf);
+			revPck_LoadPetFood.PetFood food = server.world.accounts["000tester01"].petFoods.Single(f => f.bySlot == 4);
+			Assert.Equal((int)(UIManager.Inst.ngPetPosition.positionItem.petModel.transform.position.x * 100), food.nPosX);
+			Assert.Equal(ePetState.Ing, EntityMgr.Instance.petContainer.GetPetSNG(4).GetState());
+		}
 		[Fact]
 		public void HelpListShowsFriendsNotYetAskedAndAskingOneRemovesIt()
 		{
