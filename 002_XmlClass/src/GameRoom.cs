@@ -27,6 +27,13 @@ public class GameRoom : MonoBehaviour
 			Managers.FamilyData.child.roomInvite.ReCreateInviteFriends();
 	}
 
+	/// <summary>밖에 나간 펫들은 방이 다 읽힌 뒤에 다시 세운다 (the level load would take them away).</summary>
+	void OnLevelWasLoaded(int nLevel)
+	{
+		if (!Managers.FriendRoomData.bIsFrienRoom)
+			EntityMgr.Instance.petContainer.ReCreateMyPets();
+	}
+
 	void OnDestroy()
 	{
 		if (Inst == this) Inst = null;

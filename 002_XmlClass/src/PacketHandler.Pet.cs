@@ -92,7 +92,7 @@ public partial class PacketHandler : MonoBehaviour
 		UIManager.Inst.ngPetPanel.SetResultPet((byte)EquipType.Pet, pck.wSlot);
 	}
 
-	/// <summary>밖에 나간 펫: each stands at its place with its feeding bubble, counted from the server's time.</summary>
+	/// <summary>밖에 나간 펫 (mine are kept for coming home): each stands at its place with its feeding bubble.</summary>
 	public void ParserLoadPetFood(revPacket packet)
 	{
 		revPck_LoadPetFood pck = new revPck_LoadPetFood();
@@ -100,8 +100,8 @@ public partial class PacketHandler : MonoBehaviour
 		PetContainer pets = EntityMgr.Instance.petContainer;
 		foreach (revPck_LoadPetFood.PetFood food in pck.listFood)
 		{
-			NGPetSNG sng = pets.GetPetSNG(food.bySlot) ?? pets.AddPetSNG(food.bySlot, new Vector3(food.nPosX / 100f, food.nPosY / 100f, 33f));
-			sng.SetData(food.bySlot, food.nEndTime, food.nExp);
+			if (!Managers.FriendRoomData.bIsFrienRoom) pets.dicMyPetFood[food.bySlot] = food;
+			pets.SetPetFood(food);
 		}
 	}
 

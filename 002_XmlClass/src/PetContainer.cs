@@ -17,6 +17,21 @@ public class PetContainer
 		dicPetType[wSlot] = type;
 	}
 
+	/// <summary>내 밖에 나간 펫 (the last word of each), to stand them again when the player comes home.</summary>
+	public Dictionary<short, revPck_LoadPetFood.PetFood> dicMyPetFood = new Dictionary<short, revPck_LoadPetFood.PetFood>();
+
+	/// <summary>밖에 나간 펫: it stands at its place with its bubble, counted from the server's time.</summary>
+	public void SetPetFood(revPck_LoadPetFood.PetFood food)
+	{
+		NGPetSNG sng = GetPetSNG(food.bySlot) ?? AddPetSNG(food.bySlot, new Vector3(food.nPosX / 100f, food.nPosY / 100f, 33f));
+		sng.SetData(food.bySlot, food.nEndTime, food.nExp);
+	}
+
+	public void ReCreateMyPets()
+	{
+		foreach (revPck_LoadPetFood.PetFood food in dicMyPetFood.Values) SetPetFood(food);
+	}
+
 	/// <summary>밖에 나간 펫의 말풍선: the pet stands at its place (made if it is not out yet) with its bubble over it.</summary>
 	public NGPetSNG AddPetSNG(short wSlot, Vector3 vPos)
 	{
@@ -71,13 +86,14 @@ public class PetContainer
 		dicPetType.Remove(wSlot);
 	}
 
-	/// <summary>지금 바로 지운다 (the object is gone in this frame).</summary>
+	/// <summary>지금 바로 지운다 (the object is gone in this frame; the pet is no longer out).</summary>
 	public void ForceRemovePet(short wSlot)
 	{
 		GameObject go;
 		if (dicPetObj.TryGetValue(wSlot, out go) && go) Object.DestroyImmediate(go);
 		dicPetObj.Remove(wSlot);
 		dicPetType.Remove(wSlot);
+		dicMyPetFood.Remove(wSlot);
 	}
 
 	public void ClearAllPetObjs()

@@ -93,6 +93,24 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void InAFriendsRoomHerGatheringPetCanBeHelpedAndMyPetsStandAgainAtHome()
+		{
+			var game = GameRun.InRoom(1.5f);
+			var server = GameServerStandIn.GameServer.Current;
+			game.Run("call UI Root UIManager.LoadFriendInfo true", "wait 0.1", "click UI Root/Camera/NGRanking/panelRanking/grid/Item 2/listenerFriendRoom", "click UI Root/Camera/NGMessageBox/listenerOK");
+			Assert.True(game.WaitUntil(() => Managers.FriendRoomData.bIsFrienRoom && EntityMgr.Instance.petContainer.GetPetSNG(0) != null, 5f));
+			Assert.Null(EntityMgr.Instance.petContainer.GetPetSNG(2));
+			Assert.Equal("MUI_helpicon15", EntityMgr.Instance.petContainer.GetPetSNG(0).uiSpriteIcon.spriteName);
+
+			game.Run("click Pet0/NGPetSNG(Clone)/uiSpriteIcon", "wait 1.5");
+			Assert.Equal(StringDefine.Get(1408), UIManager.Inst.ngReward.labelTitle.text);
+			Assert.Contains(server.world.accounts["000tester02"].petHelps, h => h.szAccount == "000tester01" && h.bySlot == 0);
+
+			game.Run("click UI Root/Camera/NGReward/listenerOk", "click UI Root/Camera/NGFriendMenu/goButtonGoHome", "wait 1");
+			Assert.Equal(ePetState.Ing, EntityMgr.Instance.petContainer.GetPetSNG(3).GetState());
+		}
+
+		[Fact]
 		public void EnchantAndMergeShowTheResultAndAHatchedEggShowsTheHatching()
 		{
 			var game = WithPetPanel();
