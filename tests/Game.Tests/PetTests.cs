@@ -29,10 +29,11 @@ namespace Game.Tests
 			var game = WithPetPanel();
 			var server = GameServerStandIn.GameServer.Start();
 			NGPetPanel panel = UIManager.Inst.ngPetPanel;
-			Assert.Equal(new[] { "Pet9999", "Pet0", "Pet1", "Pet2", "Pet3", "Pet4" }, panel.listPanelObject.GetComponentsInChildren<NGPet>().Select(r => r.name));
+			Assert.Equal(new[] { "Pet9999", "Pet0", "Pet1", "Pet2", "Pet3", "Pet4", "Pet5" }, panel.listPanelObject.GetComponentsInChildren<NGPet>().Select(r => r.name));
 			Assert.Equal("Lv.5", Row(NGPetPanel.EGG_SLOT).uiLabelLevel.text);
 			Assert.Equal("Lv.5 +2", Row(2).uiLabelLevel.text);
-			Assert.Equal("5/6", panel.uiLabelPetCount.text);
+			Assert.Equal(2, Row(5).byGrade);
+			Assert.Equal("6/7", panel.uiLabelPetCount.text);
 			// 데리고 있는 펫 (slot 0) is marked; the panel opens on it, which cannot be sold.
 			Assert.True(Row(0).uiToggle.value);
 			Assert.False(panel.uiButtonSell.isEnabled);
@@ -58,7 +59,13 @@ namespace Game.Tests
 			Assert.Null(Row(1));
 			Assert.Equal(gold + 300, Managers.FamilyData.gold);
 
-			// 펫 칸 늘리기: too little ruby goes to the ruby shop.
+			// 펫 칸 늘리기: for the table's ruby; too little ruby goes to the ruby shop.
+			int ruby = Managers.FamilyData.ruby;
+			game.Run("click " + Panel + "/btnPetCount");
+			Assert.Equal(string.Format(StringDefine.Get(1220), 15), NGMessageBox.Inst.labelText.text);
+			game.Run("click UI Root/Camera/NGMessageBox/listenerOK", "wait 0.8");
+			Assert.Equal(ruby - 15, Managers.FamilyData.ruby);
+			Assert.Equal("5/8", panel.uiLabelPetCount.text);
 			Managers.FamilyData.ruby = 3;
 			game.Run("click " + Panel + "/btnPetCount", "click UI Root/Camera/NGMessageBox/listenerOK", "wait 0.1");
 			Assert.Equal(StringDefine.Get(3027), NGMessageBox.Inst.labelText.text);
