@@ -26,4 +26,12 @@ public class NGPetSNGMenu : MonoBehaviour
 	{
 		menuState = state;
 	}
+
+	/// <summary>닫기: the bubble goes back to the state under the menu.</summary>
+	public void funcClose()
+	{
+		gameObject.SetActive(false);
+		NGPetSNG sng = EntityMgr.Instance.petContainer.GetPetSNG(sPetSlot);
+		if (sng != null) sng.funcClose(gameObject);
+	}
 }

@@ -97,6 +97,12 @@ namespace Game.Tests
 			game.Run("click Pet3/NGPetSNG(Clone)/uiSpriteIcon", "wait 1.5");
 			Assert.Empty(server.world.accounts["000tester01"].petHelps);
 			Assert.Equal(ePetState.Ing, helped.GetState());
+			// 메뉴: a gathering pet opens its menu; closing it goes back to gathering.
+			game.Run("click Pet3/NGPetSNG(Clone)/uiSpriteIcon");
+			Assert.Equal(ePetState.Menu, helped.GetState());
+			Assert.True(UIManager.Inst.ngPetSNGMenu.gameObject.activeSelf);
+			game.Run("click UI Root/Camera/NGPetSNGMenu/btnClose");
+			Assert.Equal(ePetState.Ing, helped.GetState());
 		}
 
 		[Fact]
