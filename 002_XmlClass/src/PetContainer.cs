@@ -9,6 +9,8 @@ public class PetContainer
 	public Dictionary<short, GameObject> dicPetObj = new Dictionary<short, GameObject>();
 	public Dictionary<short, ePetType> dicPetType = new Dictionary<short, ePetType>();
 	public Dictionary<short, int> dicPetStatus = new Dictionary<short, int>();
+	/// <summary>내 밖에 나간 펫 (the last word of each), to stand them again when the player comes home.</summary>
+	public Dictionary<short, revPck_LoadPetFood.PetFood> dicMyPetFood = new Dictionary<short, revPck_LoadPetFood.PetFood>();
 
 	public void AddPetObj(short wSlot, GameObject go, ePetType type)
 	{
@@ -16,9 +18,6 @@ public class PetContainer
 		dicPetObj[wSlot] = go;
 		dicPetType[wSlot] = type;
 	}
-
-	/// <summary>내 밖에 나간 펫 (the last word of each), to stand them again when the player comes home.</summary>
-	public Dictionary<short, revPck_LoadPetFood.PetFood> dicMyPetFood = new Dictionary<short, revPck_LoadPetFood.PetFood>();
 
 	/// <summary>밖에 나간 펫: it stands at its place with its bubble, counted from the server's time.</summary>
 	public void SetPetFood(revPck_LoadPetFood.PetFood food)
