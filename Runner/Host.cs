@@ -51,6 +51,7 @@ namespace Runner
 			m_simulated += FrameTime;
 			double ahead = m_simulated - m_clock.Elapsed.TotalSeconds;
 			if (ahead > 0) Thread.Sleep(TimeSpan.FromSeconds(ahead));
+			else m_simulated -= ahead;		// a slow frame is not made up by faster ones after it
 		}
 
 		static GameObject Find(string path)
