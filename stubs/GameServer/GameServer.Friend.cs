@@ -1,10 +1,8 @@
 // Game-server stand-in: friends (weekly scores, tiara, best friend, pester and pet-help requests,
 // families nearby by GPS), room guests, help-out, last week's festival ranks and visits to a
 // friend's room with the friend's pets outside.
-using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Threading;
 using P = IG.NETWORK.Packet;
 
 namespace GameServerStandIn
@@ -119,7 +117,7 @@ namespace GameServerStandIn
 				}
 				Send(c, P.FRIENDS, P.FRIENDS_VISIT, new revPck_FriendVisit { szAccount = id, szFamilyName = owner.character.szFamilyName, szDaughterName = owner.character.szChildName, byFamilyRank = owner.character.byFamilyRank });
 				// 친구의 밖에 나간 펫: once the friend's room is up.
-				timers.Add(new Timer(_ => { lock (this) try { Send(c, P.FRIENDS2, P.FRIENDS2_LOADPETFOOD, new revPck_LoadPetFood { listFood = owner.petFoods }); } catch (Exception) { } }, null, 1000, Timeout.Infinite));
+				SendOnceRoomIsUp(() => Send(c, P.FRIENDS2, P.FRIENDS2_LOADPETFOOD, new revPck_LoadPetFood { listFood = owner.petFoods }));
 			});
 		}
 

@@ -297,8 +297,14 @@ namespace GameServerStandIn
 				SendFamilyPoint(c, acc);
 				Send(c, P.GAMESTART, 0, new revPck_GameStart { byResult = 0 });
 				// VIP 등급 알림, 방 손님과 밖의 펫: sent once the room is up, a second after the start.
-				timers.Add(new Timer(_ => { lock (this) try { Send(c, P.MYINFO, P.MYINFO_VIPLEVEL, new revPck_VIPLevel { byVIPLevel = acc.vipLevel }); SendInvites(c, acc); SendPetFood(c, acc); } catch (Exception) { } }, null, 1000, Timeout.Infinite));
+				SendOnceRoomIsUp(() => { Send(c, P.MYINFO, P.MYINFO_VIPLEVEL, new revPck_VIPLevel { byVIPLevel = acc.vipLevel }); SendInvites(c, acc); SendPetFood(c, acc); });
 			});
+		}
+
+		/// <summary>Sends a second later, once the room the client enters is up (a connection gone by then is let be).</summary>
+		void SendOnceRoomIsUp(Action send)
+		{
+			timers.Add(new Timer(_ => { lock (this) try { send(); } catch (Exception) { } }, null, 1000, Timeout.Infinite));
 		}
 
 		/// <summary>The web host, reached as an HTTP proxy: any URL is the file web/&lt;last path segment&gt;.</summary>
