@@ -19,6 +19,9 @@ public class NGStorage : MonoBehaviour
 	public void SetSelectItem_EquipItem(eSlotType slotType, EquipItem item)
 	{
 		selectSlotType = slotType;
+		// 백업 사본은 갱신된 인벤의 같은 아이템으로 (없으면 선택 없음)
+		if (item != null && !EntityMgr.Instance.playerInventory.InvenList.Contains(item))
+			item = EntityMgr.Instance.playerInventory.InvenList.Find(i => i.sSlot == item.sSlot && i.dwItemID == item.dwItemID);
 		selectItem.SetEquipItem(item);
 	}
 

@@ -99,15 +99,15 @@ public class ThreadDownManager
             {
                 fileStream.Write(bytes, 0, nReadSize);
                 fileStream.Flush();
-                nReadSize = stream.Read(bytes, 0, 1024);
                 lNowFileSize += nReadSize;
+                nReadSize = stream.Read(bytes, 0, 1024);
 
                 KakaoManager.fDownloadPercent = (float)(lDownFileSize + lNowFileSize) / (float)ResVer.lSize;
             }
             fileStream.Close();
             stream.Close();
             //다운로드한 파일의 사이즈가 맞지 않을경우 다시 다운로드 합니다.
-            CheckFileValidation( ResVer, lDownFileSize + lNowFileSize + 1024);
+            CheckFileValidation( ResVer, lDownFileSize + lNowFileSize);
         }
         catch (System.Exception ex1)
         {

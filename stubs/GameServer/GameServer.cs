@@ -299,6 +299,25 @@ namespace GameServerStandIn
 				// VIP 등급 알림, 방 손님과 밖의 펫: sent once the room is up, a second after the start.
 				SendOnceRoomIsUp(() => { Send(c, P.MYINFO, P.MYINFO_VIPLEVEL, new revPck_VIPLevel { byVIPLevel = acc.vipLevel }); SendInvites(c, acc); SendPetFood(c, acc); });
 			});
+
+			// 캐릭터: the daughter leaves; a re-create makes a new one (the new account's daughter, with the asked name and a fresh id); the load answers her.
+			On(P.CHARACTER, P.CHARACTER_LEAVE, (c, p) => Send(c, P.CHARACTER, P.CHARACTER_LEAVE, new revPck_CharacterLeave { byResult = 0 }));
+			On(P.CHARACTER, P.CHARACTER_RE_CREATE, (c, p) =>
+			{
+				Account acc = GetAccount(c.account);
+				revPck_MyInfoCharacter ch = acc.character, born = world.newAccount.character;
+				ch.ucid = world.nextSID++;
+				ch.szChildName = Read<sendPck_CharacterReCreate>(p).szName;
+				(ch.byAge, ch.wBirthYear, ch.byBirthMonth, ch.byBirthDay, ch.wYear, ch.byMonth, ch.byDay) = (born.byAge, born.wBirthYear, born.byBirthMonth, born.byBirthDay, born.wYear, born.byMonth, born.byDay);
+				acc.state = JsonConvert.DeserializeObject<revPck_MyInfoState>(JsonConvert.SerializeObject(world.newAccount.state));
+				Send(c, P.CHARACTER, P.CHARACTER_RE_CREATE, new revPck_CharacterReCreate { dwUcid = ch.ucid });
+			});
+			On(P.CHARACTER, P.CHARACTER_LOAD, (c, p) =>
+			{
+				Account acc = GetAccount(c.account);
+				Send(c, P.MYINFO, P.MYINFO_CHARACTER, acc.character);
+				Send(c, P.MYINFO, P.MYINFO_STATE, acc.state);
+			});
 		}
 
 		/// <summary>Sends a second later, once the room the client enters is up (a connection gone by then is let be).</summary>

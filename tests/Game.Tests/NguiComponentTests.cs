@@ -176,5 +176,15 @@ namespace Game.Tests
 			Assert.Empty(outside);
 			Assert.True(row.CheckValidItem(9));
 		}
+
+		[Fact]
+		public void LoadingScreenShowsOneOfItsTwoPictures()
+		{
+			var game = GameRun.Empty();
+			UIKFLoading.Inst.StartCoroutineTextureLoading();
+			game.Run("wait 0.1");
+			UIKFLoading.Inst.LoadingImg2(true);
+			Assert.NotNull(GameObject.Find("__Loading/UILoading1").GetComponent<UITexture>().mainTexture);
+		}
 	}
 }

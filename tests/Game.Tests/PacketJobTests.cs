@@ -22,8 +22,11 @@ namespace Game.Tests
 			var game = GameRun.InRoom();
 			Assert.Equal(3, EntityMgr.Instance.playerInventory.InvenCount);
 			Assert.Equal(6200200, Slot(1).dwItemID);
+			NGStorage storage = UIManager.Inst.ngStorage;
+			storage.SetSelectItem_EquipItem(eSlotType.invenType, Slot(1));
 			game.Run("call Managers PacketHandler.SendItemPckMove 0 1 6200200 0 7 6200200", "wait 0.3");
 			Assert.Null(Slot(1));
+			Assert.Null(storage.selectItem.GetEquipItem());
 			Assert.Equal(6200200, Slot(7).dwItemID);
 			game.Run("call Managers PacketHandler.SendItemPckMove 0 7 6200200 0 0 6200200", "wait 0.3");
 			Assert.Equal(6200200, Slot(7).dwItemID);
@@ -31,8 +34,10 @@ namespace Game.Tests
 			Managers.Packet.sendItemBreak(new sendPck_ItemBreak { sSlot = 2, nItemID = 5020004, sCount = 2 });
 			game.Run("wait 0.3");
 			Assert.Equal(3, Slot(2).sItemCount);
+			storage.SetSelectItem_EquipItem(eSlotType.invenType, Slot(0));
 			game.Run("call Managers PacketHandler.sendItemUse 0 5010016 0", "wait 0.3");
 			Assert.Equal(2, Slot(0).sItemCount);
+			Assert.Same(Slot(0), storage.selectItem.GetEquipItem());
 			Assert.Equal(135, Managers.FamilyData.child.ability.GetAbility(1));
 		}
 
@@ -45,14 +50,18 @@ namespace Game.Tests
 			server.Push("000tester01", P.MYINFO, P.MYINFO_BUFF, new revPck_MyInfoBuff { byType = 1, byCnt = 1, dwBuffID = 4 });
 			server.Push("000tester01", P.MYINFO, P.MYINFO_BUFF, new revPck_MyInfoBuff { byType = 2, byCnt = 5, dwBuffID = 9 });
 			server.Push("000tester01", P.CHARACTER, P.CHARACTER_STATUSUPDATE, new revPck_CharacterStatusUpdate { dwSID = EntityMgr.Instance.MySocketID, dwHeight = 150, sStress = 7, bySick = 1, byBad = 2, byLove = 3 });
-			server.Push("000tester01", P.CHARACTER, P.CHARACTER_RE_CREATE, new revPck_CharacterReCreate { dwUcid = 8123 });
 			game.Run("wait 0.3");
 			Assert.Equal(new[] { 4, 9 }, Managers.FamilyData.child.buffList.Select(b => b.buffID));
 			Assert.Equal(5, Managers.FamilyData.child.buffList[1].data);
 			Assert.Equal((1, 2, 3), (Managers.FamilyData.child.Disease, Managers.FamilyData.child.Misdeed, Managers.FamilyData.child.Love));
 			Assert.Equal(7, Managers.FamilyData.child.ability.GetAbility(5));
 			Assert.Equal("sick", EntityMgr.Instance.GetEntityMySelf().szCharacterState);
-			Assert.Equal(8123, Managers.FamilyData.child.ucid);
+			Managers.Packet.sendPckCharacterLeave();
+			Managers.Packet.sendPckCharacterReCreate(new sendPck_CharacterReCreate { byNameLen = 4, szName = "Zoey" });
+			game.Run("wait 0.3");
+			Assert.Contains("1/10", server.Log);
+			Assert.Equal(GameServerStandIn.GameServer.Current.world.accounts["000tester01"].character.ucid, Managers.FamilyData.child.ucid);
+			Assert.Equal(("Zoey", 10), (Managers.FamilyData.child.name, Managers.FamilyData.child.age));
 		}
 
 		[Fact]

@@ -16,7 +16,7 @@ namespace Game.Tests
 			var game = new GameRun();
 			var server = GameServerStandIn.GameServer.Start();
 			string web = Path.Combine(GameServerStandIn.GameServer.Dir, "web");
-			byte[] a = Enumerable.Range(0, 3000).Select(i => (byte)i).ToArray(), b = Enumerable.Range(0, 5000).Select(i => (byte)(i * 7)).ToArray();
+			byte[] a = Enumerable.Range(0, 683).Select(i => (byte)i).ToArray(), b = Enumerable.Range(0, 5000).Select(i => (byte)(i * 7)).ToArray();
 			File.WriteAllBytes(Path.Combine(web, "res_a.bin"), a);
 			File.WriteAllBytes(Path.Combine(web, "res_b.bin"), b);
 			try
