@@ -135,7 +135,7 @@ public partial class PacketHandler : MonoBehaviour
 		packet.makeClass(pck);
 		if (pck.byResult != 0)
 		{
-			NGMessageBox.Inst.Open(string.Empty, StringDefine.Get(10008), NGMessageBox.eMessageBoxType.okey);
+			NGMessageBox.Inst.Open(string.Empty, StringDefine.Get(3622), NGMessageBox.eMessageBoxType.okey);
 			return;
 		}
 		if (UIManager.Inst.ngIntro) UIManager.Inst.ngIntro.Show(false, NGIntro.eIntroState.eLoading);

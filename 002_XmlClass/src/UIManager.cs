@@ -142,24 +142,34 @@ public class UIManager : MonoBehaviour
 		if (inst == this) inst = null;
 	}
 
-	/// <summary>Escape closes the panel that was opened last; with none, the login's terms page or the coupon page.</summary>
+	/// <summary>Escape answers an open message box, else closes the coupon page, else calls the panel that was opened last
+	/// (the panels keep their own entries); with none, the friend info or the login's terms page.</summary>
 	void Update()
 	{
 		if (!Input.GetKeyDown(KeyCode.Escape))
 			return;
-		if (listEsc.Count > 0)
+		// 꺼진 패널이 남긴 항목은 버린다
+		listEsc.RemoveAll(e => e.callback != null && e.callback.Target is MonoBehaviour mb && !mb.gameObject.activeInHierarchy);
+		if (NGMessageBox.Inst && NGMessageBox.Inst.gameObject.activeSelf)
 		{
-			EscEntry entry = listEsc[listEsc.Count - 1];
-			listEsc.RemoveAt(listEsc.Count - 1);
-			if (entry.callback != null) entry.callback();
-		}
-		else if (ngLogin && ngLogin.gameObject.activeSelf && ngLogin.bOpenWeb)
-		{
-			ngLogin.KeyDownEscape();
+			NGMessageBox.Inst.Close();
 		}
 		else if (ngCoupon && ngCoupon.gameObject.activeSelf)
 		{
 			ngCoupon.KeyDownEscape();
+		}
+		else if (listEsc.Count > 0)
+		{
+			EscEntry entry = listEsc[listEsc.Count - 1];
+			if (entry.callback != null) entry.callback();
+		}
+		else if (ngFriendInfo && ngFriendInfo.gameObject.activeSelf)
+		{
+			LoadFriendInfo(false);
+		}
+		else if (ngLogin && ngLogin.gameObject.activeSelf && ngLogin.bOpenWeb)
+		{
+			ngLogin.KeyDownEscape();
 		}
 	}
 

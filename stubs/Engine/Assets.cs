@@ -305,7 +305,7 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>The note beside the data: "field length" for arrays the code leaves null, "component Type [child]" for what the prefab carries, "inactive child" for a child it keeps off, "onclick child [Type.]Method" for a button bound to the prefab's script (or to the named script above the child), "empty field" for a reference left unset, "ref field [child]" for a reference to the component on the root or a child, "onchange child Method" for a toggle bound to the prefab's script, "activate|deactivate toggle target" for a tab, "message child Function" for a row's UIButtonMessage.</summary>
+		/// <summary>The note beside the data: "field length" for arrays the code leaves null, "component Type [child]" for what the prefab carries, "inactive child" for a child it keeps off, "onclick child [Type.]Method" for a button bound to the prefab's script (or to the named script above the child), "empty field" for a reference left unset, "ref field [child]" for a reference to the component on the root or a child, "onchange child Method" for a toggle bound to the prefab's script, "activate|deactivate toggle target" for a tab, "close child" for a button that turns the prefab off, "message child Function" for a row's UIButtonMessage.</summary>
 		static void ApplyNote(string path, GameObject go, Component main, List<Component> created)
 		{
 			string note = Path.Combine(Resources.Root, path + ".prefab.txt");
@@ -349,6 +349,14 @@ namespace UnityEngine
 					AddRaw(on, typeof(UIToggle), created);
 					UIToggledObjects t = (UIToggledObjects)AddRaw(on, typeof(UIToggledObjects), created);
 					(p[0] == "activate" ? t.activate : t.deactivate).Add(target);
+				}
+				else if (p[0] == "close")
+				{
+					// "close child/path": the child's button turns the prefab off (NGUI's UIButtonActivate).
+					GameObject on = Engine.FindPath(go, p[1], false) ?? Child(go, p[1]);
+					UIButtonActivate b = (UIButtonActivate)AddRaw(on, typeof(UIButtonActivate), created);
+					b.target = go;
+					b.state = false;
 				}
 				else if (p[0] == "message" && p.Length > 2)
 				{

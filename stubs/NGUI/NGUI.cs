@@ -455,6 +455,18 @@ public class UISlider : UIProgressBar
 
 public class UIWidgetContainer : MonoBehaviour { }
 
+/// <summary>A button that turns its target on or off (state) when clicked, as a close button uses.</summary>
+public class UIButtonActivate : MonoBehaviour
+{
+	public GameObject target;
+	public bool state = true;
+
+	void OnClick()
+	{
+		if (target != null) target.SetActive(state);
+	}
+}
+
 /// <summary>Objects a toggle turns on with it (activate) or off with it (deactivate), as tab panels use.</summary>
 public class UIToggledObjects : MonoBehaviour
 {

@@ -174,6 +174,10 @@ namespace Game.Tests
 			Assert.Single(info.panelRecommendFriend.grid.GetComponentsInChildren<RecommendFriendItem>());
 			game.Run("click UI Root/Camera/NGRanking/panelRecommendFriend/grid/Item Willow/listenerFriendInvite", "click UI Root/Camera/NGMessageBox/listenerOK", "wait 0.3");
 			Assert.Contains(server.Log, l => l == (byte)IG.NETWORK.Packet.FRIENDS + "/" + (byte)IG.NETWORK.Packet.FRIENDS_INVITATION);
+			game.Run("click UI Root/Camera/NGRanking/btnClose");
+			Assert.False(info.gameObject.activeSelf);
+			game.Run("call UI Root UIManager.LoadFriendInfo true", "key Escape");
+			Assert.False(info.gameObject.activeSelf);
 		}
 	
 		[Fact]

@@ -79,6 +79,9 @@ namespace Game.Tests
 			game.Run("key Escape");
 			Assert.False(UIManager.Inst.ngCredit.gameObject.activeSelf);
 			Assert.True(UIManager.Inst.ngOption.gameObject.activeSelf);
+			game.Run("key Escape");
+			Assert.False(UIManager.Inst.ngOption.gameObject.activeSelf);
+			game.Run("send " + Status + " SystemButton");
 			var server = GameServerStandIn.GameServer.Start();
 			game.Run("click " + o + "goMsgRev", "wait 0.3");
 			Assert.Equal(0, server.GetAccount("000tester01").kakaoMsg);
@@ -118,14 +121,23 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void CouponPageOpensWithTheUserIdAndEscapeClosesIt()
+		public void EscapeAnswersTheBoxThenClosesTheCouponPageThenTheOptions()
 		{
 			var game = GameRun.InRoom(1.2f);
+			game.Run("send " + Status + " SystemButton");
 			UIManager.Inst.ngCoupon.Show(true);
 			game.Run("wait 0.1");
 			Assert.StartsWith(URLData.urlCoupon + "?uaid=000tester01&ostype=1", NativePlugin.Shown.Last());
 			game.Run("key Escape");
 			Assert.False(UIManager.Inst.ngCoupon.gameObject.activeSelf);
+			Assert.True(UIManager.Inst.ngOption.gameObject.activeSelf);
+			NGMessageBox.eMessageBoxType? got = null;
+			NGMessageBox.Inst.Open("T", "question", NGMessageBox.eMessageBoxType.okeycancel, t => got = t);
+			game.Run("wait 0.1", "key Escape", "wait 0.1");
+			Assert.Equal(NGMessageBox.eMessageBoxType.cancel, got);
+			Assert.True(UIManager.Inst.ngOption.gameObject.activeSelf);
+			game.Run("key Escape");
+			Assert.False(UIManager.Inst.ngOption.gameObject.activeSelf);
 		}
 
 		[Fact]
