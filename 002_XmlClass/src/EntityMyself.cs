@@ -42,10 +42,14 @@ public class EntityMyself : EntityPlayer
 	public bool InviteCharBuild(InviteDaughterFeature pck)
 	{
 		m_nInviteNum = pck.byInviteNum;
+		// 손님의 자리와 이름 (딸의 이름)은 손님 목록에서
+		InviteDaughterInfo info = Managers.FamilyData.child.roomInvite.GetInvitedDaughter(pck.byInviteNum);
 		m_strAccount = pck.strAccount;
-		m_strName = pck.strAccount;
+		m_strName = info.strDaughter;
 		entityGO = new GameObject("Invite" + pck.byInviteNum);
+		entityGO.AddComponent<CapsuleCollider>();
 		if (GameRoom.Inst) entityGO.transform.parent = GameRoom.Inst.transform;
+		entityGO.transform.localPosition = new Vector3(info.fPoint1, 0f, info.fPoint2);
 		EntityMgr.Instance.dicInviteChar[pck.byInviteNum] = this;
 		mLoadState = PlayerLoadState.LoadDone;
 		return true;

@@ -12,14 +12,18 @@ public class GameRoom : MonoBehaviour
 	void Awake()
 	{
 		Inst = this;
-		if (EntityMgr.Instance.GetEntityMySelf() == null)
+		// 방을 떠나며 없어진 딸은 돌아오면 다시 만든다.
+		if (EntityMgr.Instance.GetEntityMySelf() == null || EntityMgr.Instance.GetEntityMySelf().entityGO == null)
 		{
 			EntityMyself myself = new EntityMyself();
 			myself.m_dwSocketID = EntityMgr.Instance.MySocketID;
 			myself.m_strName = Managers.FamilyData.child.name;
 			myself.m_strAccount = Managers.FamilyData.Userid;
 			myself.entityGO = new GameObject("Myself");
+			myself.entityGO.AddComponent<CapsuleCollider>();
 			myself.entityGO.transform.parent = transform;
+			// 방 안 (손님이 서는 x 벽-34, z 31-33 의 한가운데)
+			myself.entityGO.transform.localPosition = new Vector3(30f, 0f, 32f);
 			EntityMgr.Instance.SetEntityMySelf(myself);
 		}
 		// 집에 돌아오면 손님들을 다시 세운다.

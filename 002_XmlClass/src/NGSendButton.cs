@@ -26,7 +26,12 @@ public class NGSendButton : MonoBehaviour
 		{
 			EntityMyself player = GameRoom.Inst.GetSelectPlayer();
 			if (player != null)
+			{
 				player.AniRepeat = UIToggle.current.value;
+				// 손님의 반복 연출은 서버의 손님 목록에 남긴다.
+				Vector3 pos = player.entityGO.transform.localPosition;
+				Managers.FamilyData.child.roomInvite.UpdateInvitedAniRepeat(player.m_nInviteNum, pos.x, pos.z, player.AniRepeat);
+			}
 		}
 		else if (Managers.Procedure.CurrentState.name == "GameHouse")
 		{

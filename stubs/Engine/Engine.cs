@@ -407,6 +407,9 @@ namespace UnityEngine
 			if (f.DeclaringType == typeof(Object) || f.DeclaringType == typeof(Component) || f.DeclaringType == typeof(Behaviour) || f.DeclaringType == typeof(MonoBehaviour)) return false;
 			if (stub) return true;
 			if (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() != typeof(List<>)) return false;
+			// 직렬화하지 않는 클래스 (또는 그 배열, 리스트): the clone keeps the fresh value its own constructor gave it.
+			Type et = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType.IsGenericType ? f.FieldType.GetGenericArguments()[0] : f.FieldType;
+			if (et.IsClass && et != typeof(string) && !typeof(Object).IsAssignableFrom(et) && !et.IsSerializable) return false;
 			return f.IsPublic || f.GetCustomAttribute<SerializeField>() != null;
 		}
 

@@ -24,6 +24,7 @@ namespace Game.Tests
 			NGAlbum album = UIManager.Inst.ngAlbum;
 			Assert.Equal(NGAlbum.CardType.Collection, album.state);
 			Assert.Equal(new[] { "Card101", "Card201", "Card301" }, album.ngAlbumCollection.listCard.Select(c => c.name));
+			Assert.Equal(new[] { 2, 2, 1 }, album.ngAlbumCollection.listCard.Select(c => c.count));
 			game.Run("send " + Album + " OnClose");
 			Assert.False(album.gameObject.activeSelf);
 			Assert.Equal(3, PlayerPrefs.GetInt("PMMAlbum_lastCount"));

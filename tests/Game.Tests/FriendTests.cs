@@ -93,10 +93,13 @@ namespace Game.Tests
 			Assert.True(guests.IsInvitedDaughter("000tester01", "Clara"));
 			Assert.Equal(new[] { 0, 10 }, EntityMgr.Instance.dicInviteChar.Keys.OrderBy(k => k));
 			Assert.Equal(1, guests.GetEmptyInviteNum(true));
+			Assert.Equal("Clara", EntityMgr.Instance.dicInviteChar[0].m_strName);
 
 			game.Run("call Managers/GameRoom GameRoom.SelectInvite 0");
 			Assert.True(UIManager.Inst.ngSendButton.gameObject.activeSelf);
 			Assert.True(UIManager.Inst.ngSendButton.toggle_Active.value);
+			game.Run("click UI Root/Camera/NGSendButton/toggle_Active", "wait 0.3", "call Managers/GameRoom GameRoom.SelectInvite 0");
+			Assert.Equal(0, server.world.accounts["000tester01"].invites.Single(i => i.strDaughter == "Clara").byPlayAni);
 			game.Run("click UI Root/Camera/NGSendButton/bt_Send", "click UI Root/Camera/NGMessageBox/listenerOK", "wait 0.3");
 			Assert.False(guests.IsInvitedDaughter("000tester01", "Clara"));
 			Assert.False(EntityMgr.Instance.dicInviteChar.ContainsKey(0));
@@ -108,6 +111,15 @@ namespace Game.Tests
 			Assert.True(game.WaitUntil(() => UIManager.Inst.ngFriendMenu.gameObject.activeSelf, 3f));
 			game.Run("click UI Root/Camera/NGFriendMenu/goButtonGoHome", "wait 0.3");
 			Assert.True(EntityMgr.Instance.dicInviteChar[10].entityGO != null);
+			Assert.True(EntityMgr.Instance.GetEntityMySelf().entityGO != null);
+
+			// 앨범에서 초대: she lands inside the room beside the player, so no place update follows.
+			string update = (byte)IG.NETWORK.Packet.FRIENDS2 + "/" + (byte)IG.NETWORK.Packet.FRIENDS2_INVITEUPDATE;
+			int updates = server.Log.Count(l => l == update);
+			game.Run("send UI Root/Camera/NGRoomMenu OnMenuAlbum", "wait 0.3", "click UI Root/Camera/NGAlbum/goToAlbum");
+			game.Run("click UI Root/Camera/NGAlbum/goBtnNext", "click UI Root/Camera/NGAlbum/goBtnNext", "click UI Root/Camera/NGAlbum/goBtnNext", "click UI Root/Camera/NGAlbum/goInvite", "wait 1");
+			Assert.Equal((30.4f, 32.4f), server.world.accounts["000tester01"].invites.Where(i => i.strDaughter == "Clara").Select(i => (i.fPoint1, i.fPoint2)).Single());
+			Assert.Equal(updates, server.Log.Count(l => l == update));
 		}
 	
 		[Fact]

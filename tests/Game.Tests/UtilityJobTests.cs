@@ -114,7 +114,7 @@ namespace Game.Tests
 			var game = new GameRun();
 			game.LoginToRoom();
 			EntityMyself me = EntityMgr.Instance.GetEntityMySelf();
-			me.entityGO.AddComponent<CapsuleCollider>().height = 1.5f;
+			me.entityGO.GetComponent<CapsuleCollider>().height = 1.5f;
 			var mesh = new GameObject("Body").AddComponent<MeshRenderer>();
 			mesh.transform.parent = me.entityGO.transform;
 			me.SetNameLabel("Maria");
