@@ -235,7 +235,7 @@ public class GameProcedure : MonoBehaviour
 		int sec = time % 3600;
 		
 		
-		if((hour - fGameAddictionTime > 1) || (hour - fGameAddictionTime < -1))
+		if((hour - fGameAddictionTime >= 1) || (hour - fGameAddictionTime <= -1))
 		{
 			fGameAddictionTime = hour;
 		}
@@ -284,7 +284,7 @@ public class GameProcedure : MonoBehaviour
 			if(UIManager.Inst.ngChatting != null)
 				UIManager.Inst.ngChatting.SysMessage(StringDefine.Get(299));
 			fAddAddictionTime = 0.5f;
-			StartCoroutine("AddictionMessage", 3600);
+			StartCoroutine("AddictionMessage", 1800);
 		}
 		else if(fGameAddictionTime < 5)
 		{

@@ -938,6 +938,7 @@ public class KakaoManager : MonoBehaviour {
     public
     void CallLogin()
     {
+        CallActivityFunction("CallTWLogin");
     }
 
     public void CallLogout()
@@ -1118,11 +1119,13 @@ public class KakaoManager : MonoBehaviour {
 
     public void CallAlterGuestLogin()
     {
+        CallActivityFunction("CallTWGuestLogin");
     }
 
     public
     void CallTokenCheck()
     {
+        CallActivityFunction("CallTokenCheck");
     }
 
     public void CallStoryPost()

@@ -120,6 +120,8 @@ public class Managers : MonoBehaviour
 	{
 		bIsReStart = true;
 		ThreadKill();
+		// 로그인 화면으로: the HUD and the state's menus go as at the login.
+		if (UIManager.Inst) UIManager.Inst.StartCoroutine(UIManager.Inst.SetState(typeof(SessionLogin)));
 		if (Procedure.CurrentState != null) Destroy(Procedure.CurrentState);
 		NewSession();
 		if (KakaoManager.Instance) Destroy(KakaoManager.Instance.gameObject);

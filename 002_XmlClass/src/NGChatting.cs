@@ -11,14 +11,17 @@ public class NGChatting : MonoBehaviour
 	public System.Type curState;
 	public bool bVisibleChat = true;
 
+	/// <summary>상태를 따라: the chat shows in every state past the login (unless hidden).</summary>
 	public void SetState(System.Type state)
 	{
 		curState = state;
+		gameObject.SetActive(bVisibleChat && state != typeof(SessionLogin));
 	}
 
 	public void SetVisibleChat(bool bVisible)
 	{
 		bVisibleChat = bVisible;
+		gameObject.SetActive(bVisible);
 	}
 
 	public void SysMessage(string szMessage)

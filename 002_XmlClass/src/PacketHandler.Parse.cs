@@ -108,13 +108,13 @@ public partial class PacketHandler : MonoBehaviour
 		}
 	}
 
-	/// <summary>게임서버 주소: the game server is connected and the game started.</summary>
+	/// <summary>게임서버 주소: the game server is connected; the game starts with the SDK's token (TokenCheck), on desktop without one.</summary>
 	public void ParserGameServer(revPacket packet)
 	{
 		revPck_GameServer pck = new revPck_GameServer();
 		packet.makeClass(pck);
 		nGameSID = pck.dwSID;
-		ServerConnect(pck.szIP, pck.nPort, 1, sendGameStart);
+		ServerConnect(pck.szIP, pck.nPort, 1, Application.platform == RuntimePlatform.Android ? (EventFunc)KakaoManager.Instance.CallTokenCheck : sendGameStart);
 	}
 
 	public void ParserGuestLogin(revPacket packet)

@@ -67,6 +67,7 @@ public partial class PacketHandler : MonoBehaviour
 			threadReceive.IsBackground = true;
 			threadReceive.Start(stream);
 			Managers.DebugLog("ServerConnect " + ip + ":" + port);
+			ShowWait(true, true);
 		}
 		catch (Exception e)
 		{
@@ -142,6 +143,7 @@ public partial class PacketHandler : MonoBehaviour
 		{
 			EventFunc func = funcConnected;
 			funcConnected = null;
+			ShowWait(true, false);
 			func();
 		}
 		while (true)
@@ -152,6 +154,7 @@ public partial class PacketHandler : MonoBehaviour
 				if (queueReceive.Count == 0) break;
 				data = queueReceive.Dequeue();
 			}
+			ShowWait(false, false);
 			Dispatch(new revPacket(data));
 		}
 		if (bLost)
@@ -170,6 +173,15 @@ public partial class PacketHandler : MonoBehaviour
 			parser(packet);
 		else
 			Managers.DebugLog("no parser for packet " + packet.byMain + "/" + packet.bySub);
+	}
+
+	/// <summary>기다림 표시: NGConnect's wait image while connecting (forced) or waiting for an answer.</summary>
+	void ShowWait(bool bForce, bool bShow)
+	{
+		if (!UIManager.Inst || !UIManager.Inst.ngConnect) return;
+		if (bShow) UIManager.Inst.ngConnect.gameObject.SetActive(true);
+		if (bForce) UIManager.Inst.ngConnect.ShowForceWaittingImg(bShow);
+		else UIManager.Inst.ngConnect.ShowWaittingImg(bShow);
 	}
 
 	void ShowLostConnection()
@@ -205,6 +217,7 @@ public partial class PacketHandler : MonoBehaviour
 		try
 		{
 			stream.Write(data, 0, data.Length);
+			ShowWait(false, true);
 		}
 		catch (Exception)
 		{

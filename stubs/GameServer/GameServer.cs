@@ -6,6 +6,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -55,7 +56,8 @@ namespace GameServerStandIn
 	public class World
 	{
 		public List<ServerGroupData> groups = new List<ServerGroupData>();
-		public List<revPck_ServerList.ServerInfo> servers = new List<revPck_ServerList.ServerInfo>();
+		/// <summary>The servers of each group; a server's game port is the one at its index in the settings.</summary>
+		public Dictionary<byte, List<revPck_ServerList.ServerInfo>> servers = new Dictionary<byte, List<revPck_ServerList.ServerInfo>>();
 		public Dictionary<string, Account> accounts = new Dictionary<string, Account>();
 		public Account newAccount = new Account();
 		public int nextGuest = 1;
@@ -80,7 +82,8 @@ namespace GameServerStandIn
 		public static string Dir { get { return Path.Combine(AppContext.BaseDirectory, "GameServer"); } }
 
 		public World world;
-		public int sessionPort, gamePort, webPort;
+		public int sessionPort, webPort;
+		int[] gamePorts;
 		public readonly List<string> Log = new List<string>();
 		readonly Dictionary<int, Action<Conn, revPacket>> handlers = new Dictionary<int, Action<Conn, revPacket>>();
 		readonly Dictionary<int, string> pendingSID = new Dictionary<int, string>();
@@ -122,11 +125,11 @@ namespace GameServerStandIn
 		void Listen()
 		{
 			sessionPort = int.Parse(Setting("ForcedSessionServPort", "15010"));
-			gamePort = int.Parse(Setting("GameServerPort", "15011"));
+			gamePorts = Setting("GameServerPort", "15011").Split(',').Select(int.Parse).ToArray();
 			webPort = int.Parse(Setting("WebProxyPort", "15012"));
 			RegisterHandlers();
 			Accept(sessionPort, c => Serve(c, false));
-			Accept(gamePort, c => Serve(c, true));
+			foreach (int port in gamePorts) Accept(port, c => Serve(c, true));
 			Accept(webPort, ServeWeb);
 		}
 
@@ -252,13 +255,15 @@ namespace GameServerStandIn
 				sendPck_SessionLogin login = Read<sendPck_SessionLogin>(p);
 				if (string.IsNullOrEmpty(login.szID) || string.IsNullOrEmpty(login.szPW)) return;
 				c.account = login.szID;
-				Send(c, P.SESSION, P.SESSION_SERVERLIST, new revPck_ServerList { listServer = world.servers });
+				List<revPck_ServerList.ServerInfo> list;
+				Send(c, P.SESSION, P.SESSION_SERVERLIST, new revPck_ServerList { listServer = world.servers.TryGetValue(login.bySerGroup, out list) ? list : new List<revPck_ServerList.ServerInfo>() });
 			});
 			On(P.SESSION, P.SESSION_GAMESERVER, (c, p) =>
 			{
-				int sid = world.nextSID++;
+				int sid = world.nextSID++, server = Read<sendPck_Int>(p).dwValue;
 				pendingSID[sid] = c.account;
-				Send(c, P.SESSION, P.SESSION_GAMESERVER, new revPck_GameServer { szIP = "127.0.0.1", nPort = gamePort, dwSID = sid });
+				if (server < 0 || server >= gamePorts.Length) return;
+				Send(c, P.SESSION, P.SESSION_GAMESERVER, new revPck_GameServer { szIP = "127.0.0.1", nPort = gamePorts[server], dwSID = sid });
 			});
 			On(P.SESSION, P.SESSION_GUESTLOGIN, (c, p) =>
 			{

@@ -1,7 +1,8 @@
 // Stand-in for the phone's native plugin (the Android activity behind AndroidJavaObject and the
 // sign-in, billing and system SDKs it wraps). Each call is printed; the SDK answers the game as the
-// real one would, through UnitySendMessage to the named object: sign-in logs in the test user of
-// the settings, billing is never paid, alerts and notices wait for the user's answer ("send").
+// real one would, through UnitySendMessage to the named object: sign-in starts with nobody signed in
+// and, when asked, logs in the test user of the settings (or a guest) and gives its token, billing is
+// never paid, alerts and notices wait for the user's answer ("send").
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -48,9 +49,21 @@ public static class NativePlugin
 		switch (method)
 		{
 			case "CallTWInit":
+				// 아직 아무도 로그인하지 않았다: the game shows its login menu.
+				Console.WriteLine("[Phone] sign-in: ready, nobody signed in");
+				UnitySendMessage("KakaoManager", "authentication", "ready");
+				return null;
 			case "CallTWLogin":
 				Console.WriteLine("[Phone] sign-in: " + method);
 				UnitySendMessage("KakaoManager", "response_login", "{\"code\":\"01\",\"userId\":\"" + Setting("SdkTestUser", "tester01") + "\"}", SignInSeconds);
+				return null;
+			case "CallTWGuestLogin":
+				Console.WriteLine("[Phone] sign-in: guest");
+				UnitySendMessage("KakaoManager", "funGuest", null, SignInSeconds);
+				return null;
+			case "CallTokenCheck":
+				Console.WriteLine("[Phone] sign-in: token");
+				UnitySendMessage("KakaoManager", "TokenCheck", "token-" + Setting("SdkTestUser", "tester01") + ",1,1.0");
 				return null;
 			case "CallTWLogout":
 				Console.WriteLine("[Phone] sign-out");

@@ -51,11 +51,16 @@ namespace Game.Tests
 			return condition();
 		}
 
-		/// <summary>Logs in as the phone's user does and picks the first server group: ends in the room.
-		/// Unless asked for, the event pop-ups count as seen this session.</summary>
+		/// <summary>Logs in as the phone's user does (the terms ticked, then the login button; a restart signs in by
+		/// itself) and picks the first server group: ends in the room. Unless asked for, the event pop-ups count as seen this session.</summary>
 		public void LoginToRoom(bool bEvents = false)
 		{
 			if (!bEvents) NGMarketingEvent.eventFirst = false;
+			if (!Managers.bIsReStart)
+			{
+				Assert.True(WaitUntil(() => Managers.Audio._curBgAudioSrc.clip != null && Managers.Audio._curBgAudioSrc.clip.name == "BG_OPENING"), "login screen");
+				Run("wait 0.2", "click UI Root/Camera/NGLogin/listenerAgreeCheck", "click UI Root/Camera/NGLogin/listenerKokaoLogin");
+			}
 			Assert.True(WaitUntil(() => GameObject.Find("UI Root/Camera/NGServerGroup/grid/ServerGroup1") != null), "server groups shown");
 			Run("click UI Root/Camera/NGServerGroup/grid/ServerGroup1", "send UI Root/Camera/NGServerGroup OnSelect");
 			Assert.True(WaitUntil(() => Managers.Procedure.CurrentStateType == typeof(GameRoom)), "in the room");

@@ -29,11 +29,14 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void ListInfoIsReadAndAPastNoticeLeadsStraightToTheSignIn()
+		public void ListInfoIsReadAndAPastNoticeLeadsToTheLoginWhoseButtonSignsIn()
 		{
 			var game = new GameRun();
-			Assert.True(game.WaitUntil(() => Managers.mProfile != null, 5f));
+			game.Run("wait 4");
 			Assert.Equal((1, 0, 3), (KakaoManager.Instance.iClientMinVersion, KakaoManager.Instance.iMarketReviewSrv, KakaoManager.Instance.iResourceVersion));
+			Assert.Null(Managers.mProfile);
+			game.Run("click UI Root/Camera/NGLogin/listenerAgreeCheck", "click UI Root/Camera/NGLogin/listenerKokaoLogin");
+			Assert.True(game.WaitUntil(() => Managers.mProfile != null, 5f));
 			Assert.Equal("000tester01", Managers.mProfile.szUserID);
 		}
 
@@ -109,7 +112,10 @@ namespace Game.Tests
 		public void SignInCallbacksFillTheProfileAndTheTokenStartsTheGame()
 		{
 			var game = new GameRun();
+			var server = GameServerStandIn.GameServer.Start();
+			int starts = server.Log.Count(l => l == (byte)IG.NETWORK.Packet.GAMESTART + "/0");
 			game.LoginToRoom();
+			game.Run("wait 0.5");
 			game.Run("send KakaoManager MyInfo u77,Olive,http://img.example/u77.png", "send KakaoManager SetChannelID 7",
 				"send KakaoManager SetRetinaDisplay 1,640,960", "send KakaoManager UserCenter true", "send KakaoManager BBS true",
 				"send KakaoManager ClearFriends appFriends", "send KakaoManager AddAppFriends f1,Ann,http://img.example/f1.png,1");
@@ -118,10 +124,8 @@ namespace Game.Tests
 			Assert.True(Managers.bRetinaDisplay && Managers.bUserCenter && Managers.bBBS);
 			Assert.Equal((640f, 960f), (Managers.deviceWidthPoint, Managers.deviceHeightPoint));
 			Assert.Equal("Ann", KakaoManager.Instance.dicAppFriends["f1"].szKakaoProfileName);
-			var server = GameServerStandIn.GameServer.Start();
-			int starts = server.Log.Count(l => l == (byte)IG.NETWORK.Packet.GAMESTART + "/0");
-			game.Run("send KakaoManager TokenCheck tok9,5,2", "wait 0.5");
-			Assert.Equal("tok9", KakaoManager.Instance.szToken);
+			// 한 번의 게임 시작: sent with the SDK's token once the game server is connected.
+			Assert.Equal("token-tester01", KakaoManager.Instance.szToken);
 			Assert.Equal(starts + 1, server.Log.Count(l => l == (byte)IG.NETWORK.Packet.GAMESTART + "/0"));
 		}
 
@@ -129,15 +133,12 @@ namespace Game.Tests
 		public void DesktopLoginRefusesListedCharactersNeedsAPasswordAndReachesTheRoom()
 		{
 			var game = new GameRun(RuntimePlatform.WindowsPlayer);
-			SessionLogin.ID = string.Empty;
-			game.Run("wait 0.5", "send KakaoManager funGuest");
-			Assert.True(game.WaitUntil(() => SessionLogin.ID.StartsWith("guest") && GUI.Drawn.Contains("[Window 20001] ")
-				&& GameObject.Find("UI Root/Camera/NGServerGroup/grid/ServerGroup1") != null));
-			string guest = SessionLogin.ID;
+			game.Run("wait 0.5", "send KakaoManager response_login {\"code\":\"01\",\"userId\":\"tester01\"}");
+			Assert.True(game.WaitUntil(() => GUI.Drawn.Contains("[Window 20001] ")));
 			game.Run("gui focus id", "gui type ab@c");
-			Assert.Equal(guest, SessionLogin.ID);
+			Assert.Equal("", SessionLogin.ID);
 			game.Run("gui type mira");
-			Assert.Equal(guest + "mira", SessionLogin.ID);
+			Assert.Equal("mira", SessionLogin.ID);
 
 			Managers.Audio.szLastEffect = null;
 			SessionLogin.Password = string.Empty;
@@ -157,15 +158,19 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void GuestLoginCreatesAnAccountAndKeepsIt()
+		public void GuestButtonCreatesAnAccountKeepsItAndReachesTheRoom()
 		{
-			var game = new GameRun(RuntimePlatform.WindowsPlayer);
-			game.Run("wait 0.5", "send KakaoManager funGuest");
+			var game = new GameRun();
+			game.Run("wait 3", "click UI Root/Camera/NGLogin/listenerAgreeCheck", "click UI Root/Camera/NGLogin/listenerGuestLogin");
 			Assert.True(game.WaitUntil(() => PlayerPrefs.GetString("GuestAccount") != ""));
 			string guest = PlayerPrefs.GetString("GuestAccount");
 			Assert.StartsWith("guest", guest);
 			Assert.Equal(guest, Managers.mProfile.szUserID);
 			Assert.True(KakaoManager.bGuest);
+			Assert.True(game.WaitUntil(() => GameObject.Find("UI Root/Camera/NGServerGroup/grid/ServerGroup1") != null));
+			game.Run("click UI Root/Camera/NGServerGroup/grid/ServerGroup1", "send UI Root/Camera/NGServerGroup OnSelect");
+			Assert.True(game.WaitUntil(() => Managers.Procedure.CurrentStateType == typeof(GameRoom)));
+			Assert.Equal("Anne", Managers.FamilyData.child.name);
 		}
 
 		[Fact]
@@ -176,11 +181,17 @@ namespace Game.Tests
 			GameServerStandIn.GameServer.Start().DropClients();
 			Assert.True(game.WaitUntil(() => UIManager.Inst.ngConnect.gameObject.activeSelf && UIManager.Inst.ngConnect.objConnectPanel[0].activeSelf, 3f));
 			KakaoManager before = KakaoManager.Instance;
-			game.Run("click UI Root/Camera/NGConnect/objBtnClick");
+			game.Run("click UI Root/Camera/NGConnect/objBtnClick", "wait 0.1");
+			Assert.False(UIManager.Inst.ngStatus.gameObject.activeSelf || UIManager.Inst.ngRoomMenu.gameObject.activeSelf);
 			Assert.True(Managers.bIsReStart);
 			Assert.False(UIManager.Inst.ngConnect.objConnectPanel[0].activeSelf);
 			Assert.True(game.WaitUntil(() => KakaoManager.Instance != before));
 			game.LoginToRoom();
+			// 기다림 표시: a request shows the wait image until its answer.
+			Managers.FamilyData.MainQuestReq();
+			Assert.True(UIManager.Inst.ngConnect.objConnectPanel[1].activeSelf);
+			game.Run("wait 0.3");
+			Assert.False(UIManager.Inst.ngConnect.objConnectPanel[1].activeSelf);
 		}
 
 		[Fact]
@@ -229,6 +240,10 @@ namespace Game.Tests
 			Assert.Equal(1, Managers.Procedure.byCurZoneFloorID);
 			Assert.NotNull(Managers.Procedure.getComponent("GameHouse"));
 
+			Assert.True(UIManager.Inst.ngChatting.gameObject.activeSelf);
+			Managers.Procedure.SetGameAddiction(3600 + 3599);
+			game.Run("wait 1.2");
+			Assert.Equal(StringDefine.Get(298), UIManager.Inst.ngChatting.listMessage.Last());
 			Managers.Procedure.SetGameAddiction(3600 * 2 + 3599);
 			game.Run("wait 1.2");
 			Assert.Equal(StringDefine.Get(299), UIManager.Inst.ngChatting.listMessage.Last());
