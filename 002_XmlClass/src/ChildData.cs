@@ -60,10 +60,10 @@ public class ChildData
 		return StringDefine.Get(600 + byHoroscope);
 	}
 
-	/// <summary>체형 이름 (string ids 620 + body type).</summary>
+	/// <summary>체형 이름: body type 1 thin, 2 normal, 3 obese (string ids 213-215, as NGStatus colours them).</summary>
 	public string BodyType()
 	{
-		return StringDefine.Get(620 + byBodyType);
+		return StringDefine.Get(212 + byBodyType);
 	}
 
 	/// <summary>식단 이름 (string ids 640 + diet).</summary>

@@ -13,7 +13,9 @@ public class FamilyData
 	public string FamilyName { get { return szName; } }
 	public byte Sex;
 	public byte Prefer;
-	public byte byOSType = 1;
+	public byte byOSType = (byte)(Application.platform == RuntimePlatform.IPhonePlayer ? 1 : Application.platform == RuntimePlatform.Android ? 2 : 0);	//0:None, 1:Ios, 2:Android
+	/// <summary>받은 VIP 등급 (-1: none yet this session).</summary>
+	public int nVIPLevel = -1;
 	public byte FamilyRank = 1;
 	public float familyPoint;
 	public float sociality;

@@ -73,6 +73,13 @@ public class Managers : MonoBehaviour
 		uiRubyManager = new UIRubyManager();
 	}
 
+	/// <summary>행동력 회복 시간: counts down while the power is below its maximum (the server sends the next power when it ends).</summary>
+	void Update()
+	{
+		if (NGStatus.ActingPower < NGStatus.MaxActingPower && NGStatus.RemainSec > 0)
+			NGStatus.RemainSec = Mathf.Max(0f, NGStatus.RemainSec - Time.deltaTime);
+	}
+
 	/// <summary>번들 로더 씬: the game procedure starts there.</summary>
 	void OnLevelWasLoaded(int level)
 	{

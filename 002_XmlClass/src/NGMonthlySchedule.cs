@@ -16,6 +16,8 @@ public class NGMonthlySchedule : MonoBehaviour
 	public void Init()
 	{
 		bInit = true;
+		// 다시 열면 전의 줄은 지운다 (NGMonthlyQuest clears its rows when it is hidden).
+		gameObject.SetActive(false);
 		gameObject.SetActive(true);
 		monthlyQuest.SetQuest();
 	}

@@ -32,8 +32,9 @@ public class NGPetSelectPanel : MonoBehaviour
 	public void SetInfo(NGPet ngPet)
 	{
 		ngPetSelect = ngPet;
-		labelName.text = ngPet.szName;
-		labelInfo.text = ngPet.szTooltip;
+		// 선택이 없으면 (패널을 닫을 때) 비운다.
+		labelName.text = ngPet != null ? ngPet.szName : string.Empty;
+		labelInfo.text = ngPet != null ? ngPet.szTooltip : string.Empty;
 	}
 
 	public void SetSelectPetData(NGPet ngPet, bool bEquiped)

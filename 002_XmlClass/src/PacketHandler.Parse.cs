@@ -243,6 +243,9 @@ public partial class PacketHandler : MonoBehaviour
 		family.sEndingSlotCount = pck.sEndingSlotCount;
 		family.byMaxArea = pck.byMaxArea;
 		family.lTutorialFlag = pck.lTutorialFlag;
+		family.child.byHoroscope = pck.byHoroscope;
+		family.child.byBodyType = pck.byBodyType;
+		family.child.dietType = (DietType)pck.byDiet;
 		Managers.FriendsData.myData.szUserID = family.Userid;
 		Managers.FriendsData.myData.familyName = family.szName;
 		Managers.FriendsData.myData.szGrade = Managers.FriendsData.GetStringGrade(pck.byFamilyRank);
@@ -260,7 +263,15 @@ public partial class PacketHandler : MonoBehaviour
 	{
 		revPck_VIPLevel pck = new revPck_VIPLevel();
 		packet.makeClass(pck);
-		if (UIManager.Inst.ngStatus) UIManager.Inst.ngStatus.SetVIP(pck.byVIPLevel);
+		// 등급이 오르면 (접속 때 받은 첫 등급이 아니라) 축하 메시지와 폭죽.
+		if (Managers.FamilyData.nVIPLevel >= 0 && pck.byVIPLevel > Managers.FamilyData.nVIPLevel)
+			UIManager.Inst.ngMessageBoxVIP.Open(NGMessageBoxVIP.eVIPMessageType.get, pck.byVIPLevel);
+		Managers.FamilyData.nVIPLevel = pck.byVIPLevel;
+		if (UIManager.Inst.ngStatus)
+		{
+			UIManager.Inst.ngStatus.nRubyPayment = pck.nRubyPayment;
+			UIManager.Inst.ngStatus.SetVIP(pck.byVIPLevel);
+		}
 	}
 	#endregion
 

@@ -695,6 +695,9 @@ public class revPck_MyInfoCharacter
 	public short sEndingSlotCount;
 	public byte byMaxArea;
 	public long lTutorialFlag;
+	public byte byHoroscope;
+	public byte byBodyType;
+	public byte byDiet;
 }
 
 public class revPck_PlayTime
@@ -705,6 +708,7 @@ public class revPck_PlayTime
 public class revPck_VIPLevel
 {
 	public byte byVIPLevel;
+	public int nRubyPayment;
 }
 #endregion
 

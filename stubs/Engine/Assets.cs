@@ -305,7 +305,7 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>The note beside the data: "field length" for arrays the code leaves null, "component Type [child]" for what the prefab carries, "inactive child" for a child it keeps off, "onclick child [Type.]Method" for a button bound to the prefab's script (or to the named script above the child), "empty field" for a reference left unset, "ref field [child]" for a reference to the component on the root or a child, "onchange child Method" for a toggle bound to the prefab's script, "activate|deactivate toggle target" for a tab, "close child" for a button that turns the prefab off, "message child Function" for a row's UIButtonMessage.</summary>
+		/// <summary>The note beside the data: "field length" for arrays the code leaves null, "component Type [child]" for what the prefab carries, "inactive child" for a child it keeps off, "onclick child [Type.]Method" for a button bound to the prefab's script (or to the named script above the child), "empty field" for a reference left unset, "ref field [child]" for a reference to the component on the root or a child, "onchange child Method" for a toggle bound to the prefab's script, "activate|deactivate toggle target" for a tab, "close child" for a button that turns the prefab off, "set child Type.member value" for a value of a component, "onfinished child Type.Method" for a tween's end, "message child Function" for a row's UIButtonMessage.</summary>
 		static void ApplyNote(string path, GameObject go, Component main, List<Component> created)
 		{
 			string note = Path.Combine(Resources.Root, path + ".prefab.txt");
@@ -357,6 +357,23 @@ namespace UnityEngine
 					UIButtonActivate b = (UIButtonActivate)AddRaw(on, typeof(UIButtonActivate), created);
 					b.target = go;
 					b.state = false;
+				}
+				else if (p[0] == "set" && p.Length > 3)
+				{
+					// "set child/path Type.member value": a number or flag the prefab gives the component on the child.
+					GameObject on = p[1] == "." ? go : Engine.FindPath(go, p[1], false);
+					Component c = on != null ? on.GetComponent(Engine.FindType(p[2].Split('.')[0])) : null;
+					FieldInfo f = c != null ? c.GetType().GetField(p[2].Split('.')[1]) : null;
+					PropertyInfo pi = c != null && f == null ? c.GetType().GetProperty(p[2].Split('.')[1]) : null;
+					Type vt = f != null ? f.FieldType : pi != null ? pi.PropertyType : null;
+					if (vt != null) (f != null ? (Action<object, object>)f.SetValue : pi.SetValue)(c, Convert.ChangeType(p[3], vt, System.Globalization.CultureInfo.InvariantCulture));
+				}
+				else if (p[0] == "onfinished" && p.Length > 2)
+				{
+					// "onfinished child/path Type.Method": the child's tween calls that script on the child when it ends.
+					GameObject on = Engine.FindPath(go, p[1], false);
+					string[] tm = p[2].Split('.');
+					if (on != null) on.GetComponent<UITweener>().onFinished.Add(new EventDelegate(on.GetComponent(Engine.FindType(tm[0])) as MonoBehaviour, tm[1]));
 				}
 				else if (p[0] == "message" && p.Length > 2)
 				{

@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using P = IG.NETWORK.Packet;
 
 namespace GameServerStandIn
@@ -11,9 +12,26 @@ namespace GameServerStandIn
 	{
 		readonly Random random = new Random();
 
-		static void SendActingPower(Conn c, Account acc)
+		/// <summary>행동력: below the maximum a point comes back each refill period; the refill time sent is kept until then, when the next power goes to the account's game connections.</summary>
+		void SendActingPower(Conn c, Account acc)
 		{
-			Send(c, P.SCHEDULE, P.ACTING_POWER, new revPck_ScheduleActPower { wActingPower = acc.character.sActingPower, wMaxActingPower = acc.maxActingPower, wRemainSec = 300 });
+			if (acc.character.sActingPower < acc.maxActingPower && acc.actingRefillAt == 0)
+			{
+				acc.actingRefillAt = Now + world.actingRefillSec;
+				string account = c.account;
+				timers.Add(new Timer(_ =>
+				{
+					lock (this)
+					{
+						acc.actingRefillAt = 0;
+						acc.character.sActingPower++;
+						lock (clients)
+							foreach (Conn x in conns.Where(x => x.game && x.account == account).ToList())
+								try { SendActingPower(x, acc); } catch (Exception) { }
+					}
+				}, null, world.actingRefillSec * 1000, Timeout.Infinite));
+			}
+			Send(c, P.SCHEDULE, P.ACTING_POWER, new revPck_ScheduleActPower { wActingPower = acc.character.sActingPower, wMaxActingPower = acc.maxActingPower, wRemainSec = (short)(acc.actingRefillAt == 0 ? 0 : acc.actingRefillAt - Now) });
 		}
 
 		static void SendFamilyPoint(Conn c, Account acc)
@@ -62,7 +80,8 @@ namespace GameServerStandIn
 				sendPck_Pray pray = Read<sendPck_Pray>(p);
 				Account acc = GetAccount(c.account);
 				if (pray.byType == 1 && !SpendRuby(c, acc, 17)) return;
-				var types = acc.state.listAbility.Select(a => a.byType).OrderBy(t => random.Next()).Take(3);
+				// 기도가 보여 주는 능력치 (1-10, 키와 몸무게는 아니다) 중 셋
+				var types = acc.state.listAbility.Select(a => a.byType).Where(t => t >= 1 && t <= 10).OrderBy(t => random.Next()).Take(3);
 				acc.pray = types.Select(t => new revPck_Pray.PrayStat { byStatType = t, nStatValue = random.Next(1, 11) * (random.Next(3) == 0 ? -1 : 1) }).ToList();
 				Send(c, P.EVENT, P.EVENT_PRAY, new revPck_Pray { listPrayStat = acc.pray });
 			});

@@ -22,6 +22,9 @@ namespace GameServerStandIn
 		public short maxActingPower = 30;
 		public int playTime;
 		public byte vipLevel;
+		public int rubyPayment;
+		/// <summary>When the next acting power comes back (unix seconds; 0 while at the maximum).</summary>
+		public int actingRefillAt;
 		public bool privateProfile;
 		public byte kakaoMsg = 1;
 		public List<revPck_Pray.PrayStat> pray;
@@ -63,6 +66,8 @@ namespace GameServerStandIn
 		public int nextGuest = 1;
 		public List<revPck_KFGameTotalRank.KFTotalRanking> kfLastWeek = new List<revPck_KFGameTotalRank.KFTotalRanking>();
 		public int nextSID = 1000;
+		/// <summary>Seconds for one point of acting power to come back.</summary>
+		public int actingRefillSec = 300;
 	}
 
 	/// <summary>One client connection: whose account it is and its socket id.</summary>
@@ -302,7 +307,7 @@ namespace GameServerStandIn
 				SendFamilyPoint(c, acc);
 				Send(c, P.GAMESTART, 0, new revPck_GameStart { byResult = 0 });
 				// VIP 등급 알림, 방 손님과 밖의 펫: sent once the room is up, a second after the start.
-				SendOnceRoomIsUp(() => { Send(c, P.MYINFO, P.MYINFO_VIPLEVEL, new revPck_VIPLevel { byVIPLevel = acc.vipLevel }); SendInvites(c, acc); SendPetFood(c, acc); });
+				SendOnceRoomIsUp(() => { Send(c, P.MYINFO, P.MYINFO_VIPLEVEL, new revPck_VIPLevel { byVIPLevel = acc.vipLevel, nRubyPayment = acc.rubyPayment }); SendInvites(c, acc); SendPetFood(c, acc); });
 			});
 
 			// 캐릭터: the daughter leaves; a re-create makes a new one (the new account's daughter, with the asked name and a fresh id); the load answers her.
@@ -314,6 +319,7 @@ namespace GameServerStandIn
 				ch.ucid = world.nextSID++;
 				ch.szChildName = Read<sendPck_CharacterReCreate>(p).szName;
 				(ch.byAge, ch.wBirthYear, ch.byBirthMonth, ch.byBirthDay, ch.wYear, ch.byMonth, ch.byDay) = (born.byAge, born.wBirthYear, born.byBirthMonth, born.byBirthDay, born.wYear, born.byMonth, born.byDay);
+				(ch.byHoroscope, ch.byBodyType, ch.byDiet) = (born.byHoroscope, born.byBodyType, born.byDiet);
 				acc.state = JsonConvert.DeserializeObject<revPck_MyInfoState>(JsonConvert.SerializeObject(world.newAccount.state));
 				Send(c, P.CHARACTER, P.CHARACTER_RE_CREATE, new revPck_CharacterReCreate { dwUcid = ch.ucid });
 			});

@@ -16,11 +16,13 @@ namespace Game.Tests
 			game.Run("wait 0.2");
 			Assert.True(UIManager.Inst.ngFieldMenu.gameObject.activeSelf);
 			Assert.False(UIManager.Inst.ngRoomMenu.gameObject.activeSelf);
-			game.Run("send UI Root/Camera/NGFieldMenu OnMenu1");
+			game.Run("click UI Root/Camera/NGFieldMenu/goMenus0");
 			Assert.Equal(StringDefine.Get(3002), NGMessageBox.Inst.labelText.text);
 			game.Run("click UI Root/Camera/NGMessageBox/listenerOK", "wait 0.1");
 			Assert.True(GameField.IsTentActive);
-			game.Run("send UI Root/Camera/NGFieldMenu OnMenu7");
+			UIManager.Inst.ngFieldMenu.TentToggle(true);
+			Assert.False(UIManager.Inst.ngFieldMenu.goMenus[1].GetComponent<UIButton>().isEnabled);
+			game.Run("click UI Root/Camera/NGFieldMenu/goMenus6");
 			Assert.Equal("필드에서는 텐트를 치고 쉴 수 있습니다.", UIManager.Inst.ngHelper.labelHelp.text);
 			game.Run("send UI Root/Camera/NGFieldMenu OnMenu2");
 			Assert.True(GameField.IsTentActive);
@@ -70,6 +72,8 @@ namespace Game.Tests
 			Assert.Contains("scheduleRestPrefab(Clone) [NGScheduleItem]", shown);
 			Assert.Contains("scheduleFieldPrefab(Clone) [NGFieldItem]", shown);
 			Assert.Equal(3, UIManager.Inst.ngMonthlySchedule.monthlyQuest.transform.childCount);
+			game.Run("click UI Root/Camera/NGMonthlySchedule/btnClose", "send UI Root/Camera/NGStatus CalendarButton", "wait 0.5");
+			Assert.Equal(3, UIManager.Inst.ngMonthlySchedule.monthlyQuest.GetComponentsInChildren<NGScheduleItem>().Length + UIManager.Inst.ngMonthlySchedule.monthlyQuest.GetComponentsInChildren<NGFieldItem>().Length);
 		}
 
 		[Fact]
@@ -89,6 +93,11 @@ namespace Game.Tests
 			Assert.True(UIManager.Inst.ngStorage.gameObject.activeSelf);
 			game.Run("click " + t + "objInventoryClose");
 			Assert.False(UIManager.Inst.ngStorage.gameObject.activeSelf);
+			UIManager.Inst.ngPetPanel.InitPet();
+			game.Run("click " + t + "objClosePetWnd");
+			Assert.False(UIManager.Inst.ngPetPanel.gameObject.activeSelf);
+			game.Run("click " + t + "objResult", "wait 0.3");
+			Assert.Contains((byte)IG.NETWORK.Packet.QUEST + "/" + (byte)IG.NETWORK.Packet.QUEST_COMPLETE_TUTORIAL_STEP, GameServerStandIn.GameServer.Current.Log);
 		}
 	}
 }

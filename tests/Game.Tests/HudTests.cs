@@ -18,9 +18,25 @@ namespace Game.Tests
 			foreach (string s in new[] { "12살", "3월", "Maria", "5,200", "150", "30/40", "145Cm 38Kg", "기사", "Mar" })
 				Assert.Contains("\"" + s + "\"", shown);
 			Assert.Contains("otherData0_label [UILabel text=\"기력\"]", shown);
+			Assert.Equal((StringDefine.Get(604), StringDefine.Get(215), StringDefine.Get(642)), (Managers.FamilyData.child.HoroscopeName(), Managers.FamilyData.child.BodyType(), Managers.FamilyData.child.GetDietType()));
 			Assert.Equal("MUI_vipIcon01", UIManager.Inst.ngStatus.goVIP.GetComponent<UIButton>().normalSprite);
 			UIManager.Inst.ngStatus.SetVIP(0);
 			Assert.Equal("MUI_vipIcon00", UIManager.Inst.ngStatus.goVIP.GetComponent<UIButton>().normalSprite);
+		}
+
+		[Fact]
+		public void ActingPowerBelowTheMaximumCountsDownAndThenAPointComesBack()
+		{
+			var game = new GameRun();
+			GameServerStandIn.GameServer.Current.world.actingRefillSec = 5;
+			game.LoginToRoom();
+			Assert.Equal((30, 40), (NGStatus.ActingPower, NGStatus.MaxActingPower));
+			float remain = NGStatus.RemainSec;
+			Assert.InRange(remain, 0.5f, 5f);
+			game.Run("wait 0.5");
+			Assert.InRange(NGStatus.RemainSec, 0f, remain - 0.3f);
+			Assert.True(game.WaitUntil(() => NGStatus.ActingPower == 31, 6f));
+			Assert.InRange(NGStatus.RemainSec, 4f, 5f);
 		}
 
 		[Fact]
@@ -32,8 +48,11 @@ namespace Game.Tests
 			game.Run("send " + Status + " RubyButton");
 			Assert.True(UIManager.Inst.ngShop.gameObject.activeSelf);
 			Assert.Equal(NGShop.eShopTab.Ruby, UIManager.Inst.ngShop.curTab);
-			game.Run("send " + Status + " MailButton");
+			game.Run("click " + Status + "/goMail");
 			Assert.True(UIManager.Inst.ngMail.gameObject.activeSelf);
+			UIManager.Inst.ngChatting.SetVisibleChat(false);
+			game.Run("send " + Status + " ChatButton");
+			Assert.True(UIManager.Inst.ngChatting.gameObject.activeSelf);
 			game.Run("send " + Status + " CalendarButton");
 			Assert.True(UIManager.Inst.ngMonthlySchedule.gameObject.activeSelf);
 			game.Run("send " + Status + " OnVIPInfo");
@@ -52,7 +71,8 @@ namespace Game.Tests
 			var game = GameRun.InRoom(1.2f);
 			game.Run("send " + Status + " SystemButton");
 			Assert.Equal("버전: v2.1.4", UIManager.Inst.ngOption.labelVersion.text);
-			game.Run("click UI Root/Camera/NGOption/toggle2");
+			game.Run("click UI Root/Camera/NGOption/toggle2", "click UI Root/Camera/NGOption/toggle1");
+			Assert.False(UIManager.Inst.ngOption.toggle[0].value);
 			UIManager.Inst.ngOption.slider[0].value = 0.25f;
 			game.Run("send UI Root/Camera/NGOption funcMusicVolume", "key Escape");
 			Assert.False(UIManager.Inst.ngOption.gameObject.activeSelf);
@@ -112,7 +132,13 @@ namespace Game.Tests
 		public void VipLevelUpShowsTheMessageWithFireworks()
 		{
 			var game = GameRun.InRoom(1.2f);
-			UIManager.Inst.ngMessageBoxVIP.Open(NGMessageBoxVIP.eVIPMessageType.get, 3);
+			Assert.False(UIManager.Inst.ngMessageBoxVIP.gameObject.activeSelf);
+			game.Run("click " + Status + "/goVIP");
+			Assert.False(UIManager.Inst.ngMessageBoxVIP.gameObject.activeSelf);
+			game.Run("send " + Status + " OnVIPInfo");
+			Assert.Equal(string.Format(StringDefine.Get(2007008), 1200), UIManager.Inst.ngMessageBoxVIP.labelRuby.text);
+			game.Run("click UI Root/Camera/NGMessageBoxVIP/listenerOK");
+			GameServerStandIn.GameServer.Current.Push("000tester01", IG.NETWORK.Packet.MYINFO, IG.NETWORK.Packet.MYINFO_VIPLEVEL, new revPck_VIPLevel { byVIPLevel = 3, nRubyPayment = 5000 });
 			game.Run("wait 1");
 			Assert.Equal(StringDefine.Get(2007013), UIManager.Inst.ngMessageBoxVIP.labelText2.text);
 			Assert.True(UIManager.Inst.ngMessageBoxVIP.goVIPMsgBox.activeSelf);
@@ -127,7 +153,7 @@ namespace Game.Tests
 			game.Run("send " + Status + " SystemButton");
 			UIManager.Inst.ngCoupon.Show(true);
 			game.Run("wait 0.1");
-			Assert.StartsWith(URLData.urlCoupon + "?uaid=000tester01&ostype=1", NativePlugin.Shown.Last());
+			Assert.StartsWith(URLData.urlCoupon + "?uaid=000tester01&ostype=2", NativePlugin.Shown.Last());
 			game.Run("key Escape");
 			Assert.False(UIManager.Inst.ngCoupon.gameObject.activeSelf);
 			Assert.True(UIManager.Inst.ngOption.gameObject.activeSelf);
@@ -146,10 +172,18 @@ namespace Game.Tests
 			var game = GameRun.InRoom(1.2f);
 			Assert.False(NGContentOpen.IsOpenByType(NGContentOpen.OpenType.ChangeDressUp));
 			Assert.NotNull(GameObject.Find(Status + "/CalendarObj/Lock (2_200)"));
+			game.Run("click " + Status + "/CalendarObj");
+			Assert.False(UIManager.Inst.ngMonthlySchedule.gameObject.activeSelf);
 			GameServerStandIn.GameServer.Start().SetFamilyPoint("000tester01", 250f);
 			Assert.True(game.WaitUntil(() => UIManager.Inst.ngContentOpen.gameObject.activeSelf, 6f));
 			Assert.Equal("Dress up", UIManager.Inst.ngContentOpen.labelMessage.text);
 			Assert.True(NGContentOpen.IsOpenByType(NGContentOpen.OpenType.ChangeDressUp));
+			// 다시 보일 때 잠금이 사라지고 달력이 열린다.
+			UIManager.Inst.ngStatus.gameObject.SetActive(false);
+			UIManager.Inst.ngStatus.gameObject.SetActive(true);
+			Assert.True(game.WaitUntil(() => GameObject.Find(Status + "/CalendarObj/Lock (2_200)") == null, 3f));
+			game.Run("click " + Status + "/CalendarObj");
+			Assert.True(UIManager.Inst.ngMonthlySchedule.gameObject.activeSelf);
 		}
 
 		[Fact]
@@ -160,6 +194,7 @@ namespace Game.Tests
 			pray.wEndingIndex = 3;
 			pray.OnClickTryAgain();
 			Assert.True(game.WaitUntil(() => pray.gameObject.activeSelf && pray.grid.transform.childCount == 3, 3f));
+			Assert.All(pray.grid.GetComponentsInChildren<RewardAbility>(), r => Assert.InRange(int.Parse(r.name.Substring(11)), 1, 10));
 			game.Run("wait 1.2");
 			Assert.True(pray.goResult.activeSelf);
 			pray.OnClickTryAgain();

@@ -62,9 +62,9 @@ namespace Game.Tests
 			// 펫 칸 늘리기: for the table's ruby; too little ruby goes to the ruby shop.
 			int ruby = Managers.FamilyData.ruby;
 			game.Run("click " + Panel + "/btnPetCount");
-			Assert.Equal(string.Format(StringDefine.Get(1220), 15), NGMessageBox.Inst.labelText.text);
+			Assert.Equal(string.Format(StringDefine.Get(1220), 5), NGMessageBox.Inst.labelText.text);
 			game.Run("click UI Root/Camera/NGMessageBox/listenerOK", "wait 0.8");
-			Assert.Equal(ruby - 15, Managers.FamilyData.ruby);
+			Assert.Equal(ruby - 5, Managers.FamilyData.ruby);
 			Assert.Equal("5/8", panel.uiLabelPetCount.text);
 			Managers.FamilyData.ruby = 3;
 			game.Run("click " + Panel + "/btnPetCount", "click UI Root/Camera/NGMessageBox/listenerOK", "wait 0.1");
