@@ -59,10 +59,19 @@ public class NGMarketingEvent : MonoBehaviour
 		return false;
 	}
 
+	MonoBehaviour[] Popups { get { return new MonoBehaviour[] { attendance, pathImage, review, help, ending, facebook, friendInvite, salesPromotion }; } }
+
+	/// <summary>보이던 팝업이 (그 닫기 버튼으로) 닫히면 다음 차례.</summary>
+	void Update()
+	{
+		if (nCurEvent >= 0 && nCurEvent < 8 && !Popups[nCurEvent].gameObject.activeSelf)
+			Next();
+	}
+
 	/// <summary>다음 팝업: the one shown is closed, the next with something to show opens; after the last the panel closes.</summary>
 	public void Next()
 	{
-		foreach (MonoBehaviour popup in new MonoBehaviour[] { attendance, pathImage, review, help, ending, facebook, friendInvite, salesPromotion })
+		foreach (MonoBehaviour popup in Popups)
 			popup.gameObject.SetActive(false);
 		for (nCurEvent++; nCurEvent < 8; nCurEvent++)
 			if (ShowPopup(nCurEvent))

@@ -25,6 +25,7 @@ public partial class PacketHandler : MonoBehaviour
 		Register(P.ITEM, P.ITEM_ROULETTE, ParserRoulette);
 		Register(P.ITEM, P.ITEM_ROULETTE_COIN, ParserRulletCoin);
 		Register(P.ITEM, P.ITEM_RUBY, ParserRuby);
+		Register(P.ITEM, P.ITEM_BUY_ADD_INVEN_MAXSLOT, ParserAddInvenSlot);
 		Register(P.MYINFO, P.MYINFO_INVENTORY, parserMyInfoInventory);
 		Register(P.ITEM, P.ITEM_EQUIP, ParserItemEquip);
 		Register(P.ENDINGBROWSE, P.ENDING_READBROWSE, ParserEndingBrowse);
@@ -361,6 +362,14 @@ public partial class PacketHandler : MonoBehaviour
 		revPck_RulletCoin pck = new revPck_RulletCoin();
 		packet.makeClass(pck);
 		Managers.FamilyData.rulletCoin = pck.sRulletCoin;
+		UIManager.Inst.ngShop.ShopBuyEnd();
+	}
+
+	/// <summary>가방 칸: the bag's slots now.</summary>
+	public void ParserAddInvenSlot(revPacket packet)
+	{
+		EntityMgr.Instance.playerInventory.nMaxSlot = packet.ReadDWORD();
+		UIManager.Inst.ngShop.ShopBuyEnd();
 	}
 
 	/// <summary>루비와 골드 (after the server spent them).</summary>

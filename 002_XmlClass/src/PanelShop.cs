@@ -12,6 +12,8 @@ public class PanelShop : MonoBehaviour
 	public void AddToggleInfo(ShopToggleInfo info)
 	{
 		listToggleInfo.Add(info);
+		// 탭을 고르면 그 탭의 목록.
+		if (info.toggle) EventDelegate.Add(info.toggle.onChange, () => { if (UIToggle.current.value && curTab != info.tabType) UIManager.Inst.ngShop.Show(info.tabType); });
 	}
 
 	public void SetTab(NGShop.eShopTab tab)

@@ -42,8 +42,9 @@ public static class UICore
 		return sb.ToString();
 	}
 
+	/// <summary>The curve's value is a fraction of the range (a roulette turn of -0.15 of 5 turns is -270 degrees).</summary>
 	public static float ClampRate(float fValue, int nMin, int nMax)
 	{
-		return Mathf.Clamp(fValue, nMin, nMax);
+		return nMin + fValue * (nMax - nMin);
 	}
 }

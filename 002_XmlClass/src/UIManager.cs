@@ -257,6 +257,8 @@ public class UIManager : MonoBehaviour
 	public void LoadShopPopup(bool bShow)
 	{
 		Load(ref ngShop, bShow);
+		// 팝업 상점도 탭의 목록으로 연다.
+		if (bShow) ngShop.Show(ngShop.curTab);
 	}
 
 	/// <summary>Resources "UI/PreLoad/&lt;name&gt;" made under the UI camera, keeping the "(Clone)" name.</summary>

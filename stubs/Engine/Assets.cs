@@ -221,6 +221,14 @@ namespace UnityEngine
 			return c;
 		}
 
+		/// <summary>The object at the path below go, made part by part where missing.</summary>
+		static GameObject FindOrMake(GameObject go, string path)
+		{
+			foreach (string part in path.Split('/'))
+				go = Engine.FindPath(go, part, false) ?? Child(go, part);
+			return go;
+		}
+
 		static GameObject Child(GameObject parent, string name)
 		{
 			var go = new GameObject(name, true);
@@ -277,7 +285,8 @@ namespace UnityEngine
 				object v = f.GetValue(target);
 				if (typeof(Object).IsAssignableFrom(t))
 				{
-					if ((v as Object) == null) f.SetValue(target, Make(t, owner, prefix + f.Name, depth, chain, created));
+					// A reference hidden from the inspector is one the prefab cannot set: the code fills it.
+					if ((v as Object) == null && f.GetCustomAttribute<HideInInspector>() == null) f.SetValue(target, Make(t, owner, prefix + f.Name, depth, chain, created));
 				}
 				else if (t == typeof(AnimationCurve))
 				{
@@ -305,7 +314,7 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>The note beside the data: "field length" for arrays the code leaves null, "component Type [child]" for what the prefab carries, "inactive child" for a child it keeps off, "onclick child [Type.]Method" for a button bound to the prefab's script (or to the named script above the child), "empty field" for a reference left unset, "ref field [child]" for a reference to the component on the root or a child, "onchange child Method" for a toggle bound to the prefab's script, "activate|deactivate toggle target" for a tab, "close child" for a button that turns the prefab off, "set child Type.member value" for a value of a component, "onfinished child Type.Method" for a tween's end, "message child Function" for a row's UIButtonMessage.</summary>
+		/// <summary>The note beside the data: "field length" for arrays the code leaves null, "component Type [child]" for what the prefab carries, "inactive child" for a child it keeps off, "onclick child [Type.]Method" for a button bound to the prefab's script (or to the named script above the child), "empty field" for a reference left unset, "ref field [child]" for a reference to the component on the root or a child ("ref child Type.field target" for one of a child's component), "onchange child Method" for a toggle bound to the prefab's script, "activate|deactivate toggle target" for a tab, "close child [target]" for a button that turns the prefab (or the target) off, "set child Type.member value" for a value of a component, "onfinished child Type.Method" for a tween's end, "message child Function" for a row's UIButtonMessage.</summary>
 		static void ApplyNote(string path, GameObject go, Component main, List<Component> created)
 		{
 			string note = Path.Combine(Resources.Root, path + ".prefab.txt");
@@ -324,16 +333,21 @@ namespace UnityEngine
 				{
 					// "component Type [child path]": on the root, or on the named child.
 					Type t = Engine.FindType(p[1]);
-					GameObject on = go;
-					if (p.Length > 2)
-						foreach (string part in p[2].Split('/'))
-							on = Engine.FindPath(on, part, false) ?? Child(on, part);
+					GameObject on = p.Length > 2 ? FindOrMake(go, p[2]) : go;
 					if (t != null && on != null) { Component c = AddRaw(on, t, created); Fill(c, 1, new HashSet<Type> { t }, created); }
 				}
 				else if (p[0] == "empty" && main != null)
 				{
 					// "empty field": a reference the prefab leaves unset.
 					Fields(main.GetType()).FirstOrDefault(x => x.Name == p[1])?.SetValue(main, null);
+				}
+				else if (p[0] == "ref" && p.Length > 3)
+				{
+					// "ref child/path Type.field target/path": the child's component refers to the component on the target.
+					GameObject on = Engine.FindPath(go, p[1], false), to = Engine.FindPath(go, p[3], false);
+					Component c = on != null ? on.GetComponent(Engine.FindType(p[2].Split('.')[0])) : null;
+					FieldInfo f = c != null ? c.GetType().GetField(p[2].Split('.')[1]) : null;
+					if (f != null && to != null) f.SetValue(c, to.GetComponent(f.FieldType) ?? AddRaw(to, f.FieldType, created));
 				}
 				else if (p[0] == "ref" && main != null)
 				{
@@ -345,17 +359,17 @@ namespace UnityEngine
 				else if ((p[0] == "activate" || p[0] == "deactivate") && p.Length > 2)
 				{
 					// "activate|deactivate toggle/path target/path": a tab toggle turns the target on (or off) with it.
-					GameObject on = Engine.FindPath(go, p[1], false) ?? Child(go, p[1]), target = Engine.FindPath(go, p[2], false);
+					GameObject on = FindOrMake(go, p[1]), target = Engine.FindPath(go, p[2], false);
 					AddRaw(on, typeof(UIToggle), created);
 					UIToggledObjects t = (UIToggledObjects)AddRaw(on, typeof(UIToggledObjects), created);
 					(p[0] == "activate" ? t.activate : t.deactivate).Add(target);
 				}
 				else if (p[0] == "close")
 				{
-					// "close child/path": the child's button turns the prefab off (NGUI's UIButtonActivate).
-					GameObject on = Engine.FindPath(go, p[1], false) ?? Child(go, p[1]);
+					// "close child/path [target/path]": the child's button turns the prefab (or the target) off (NGUI's UIButtonActivate).
+					GameObject on = FindOrMake(go, p[1]);
 					UIButtonActivate b = (UIButtonActivate)AddRaw(on, typeof(UIButtonActivate), created);
-					b.target = go;
+					b.target = p.Length > 2 ? Engine.FindPath(go, p[2], false) : go;
 					b.state = false;
 				}
 				else if (p[0] == "set" && p.Length > 3)
@@ -366,7 +380,7 @@ namespace UnityEngine
 					FieldInfo f = c != null ? c.GetType().GetField(p[2].Split('.')[1]) : null;
 					PropertyInfo pi = c != null && f == null ? c.GetType().GetProperty(p[2].Split('.')[1]) : null;
 					Type vt = f != null ? f.FieldType : pi != null ? pi.PropertyType : null;
-					if (vt != null) (f != null ? (Action<object, object>)f.SetValue : pi.SetValue)(c, Convert.ChangeType(p[3], vt, System.Globalization.CultureInfo.InvariantCulture));
+					if (vt != null) (f != null ? (Action<object, object>)f.SetValue : pi.SetValue)(c, vt.IsEnum ? Enum.Parse(vt, p[3]) : Convert.ChangeType(p[3], vt, System.Globalization.CultureInfo.InvariantCulture));
 				}
 				else if (p[0] == "onfinished" && p.Length > 2)
 				{

@@ -13,6 +13,15 @@ namespace GameServerStandIn
 			Send(c, P.ITEM, P.ITEM_ROULETTE_COIN, new revPck_RulletCoin { sRulletCoin = acc.character.sRulletCoin });
 		}
 
+		/// <summary>Pays the item table's price of one item (cost type 1 ruby, 2 gold); false when there is not enough.</summary>
+		static bool PayItem(Account acc, GameTableStruct.ITEM_TABLE item, int nCount)
+		{
+			int price = item.dwBuyPrice * nCount;
+			if (item.bCostType == 1 && acc.character.nRuby >= price) { acc.character.nRuby -= price; return true; }
+			if (item.bCostType == 2 && acc.character.nGold >= price) { acc.character.nGold -= price; return true; }
+			return false;
+		}
+
 		static void AddItem(Account acc, int dwItemID, int nCount)
 		{
 			EquipItem item = acc.items.FirstOrDefault(i => i.dwItemID == dwItemID);
@@ -38,7 +47,9 @@ namespace GameServerStandIn
 				{
 					case eRullet.GOLD: acc.character.nGold += row.dDlRewardCount; break;
 					case eRullet.ITEM: AddItem(acc, row.dDlReward, row.dDlRewardCount); break;
-					case eRullet.ROULETTECOIN: acc.character.sRulletCoin += (short)row.dDlRewardCount; break;
+					// 룰렛 코인 칸은 루비 주머니, 티켓은 코인 (as the client shows them)
+					case eRullet.ROULETTECOIN: acc.character.nRuby += row.dDlRewardCount; break;
+					case eRullet.ROULETTETICKET: acc.character.sRulletCoin += (short)row.dDlRewardCount; break;
 					case eRullet.SOCIALITY: acc.character.fSociality += row.dDlRewardCount; break;
 					case eRullet.ACTION: acc.character.sActingPower += (short)row.dDlRewardCount; break;
 				}
@@ -53,6 +64,13 @@ namespace GameServerStandIn
 				acc.character.sRulletCoin += count;
 				SendCoins(c, acc);
 			});
+			// 가방 칸: five more slots for the ruby of price row 41.
+			On(P.ITEM, P.ITEM_BUY_ADD_INVEN_MAXSLOT, (c, p) =>
+			{
+				Account acc = GetAccount(c.account);
+				if (SpendRuby(c, acc, 41)) acc.maxInvenSlot += 5;
+				Send(c, P.ITEM, P.ITEM_BUY_ADD_INVEN_MAXSLOT, new sendPck_Int { dwValue = acc.maxInvenSlot });
+			});
 			// 상점 구매: cost type 1 is ruby, 2 gold, at the item table's price; 1 bought, 0 refused.
 			On(P.TRAN_STORE, P.TRAN_STORE_TYPE_BUY, (c, p) =>
 			{
@@ -62,17 +80,56 @@ namespace GameServerStandIn
 				byte result = 0;
 				if (Managers.table.m_tbl_Item.TryGetValue(buy.dwItemID, out item))
 				{
-					int price = item.dwBuyPrice * Math.Max(1, (int)buy.wCount);
-					if (item.bCostType == 1 && acc.character.nRuby >= price) { acc.character.nRuby -= price; result = 1; }
-					else if (item.bCostType == 2 && acc.character.nGold >= price) { acc.character.nGold -= price; result = 1; }
-					if (result == 1)
+					if (PayItem(acc, item, Math.Max(1, (int)buy.wCount)))
 					{
+						result = 1;
 						AddItem(acc, item.dwID, Math.Max(1, (int)buy.wCount));
 						SendMoney(c, acc);
 						Send(c, P.MYINFO, P.MYINFO_INVENTORY, Inventory(acc));
 					}
 				}
 				Send(c, P.TRAN_STORE, P.TRAN_STORE_TYPE_BUY, new revdPck_StoreBuyResult { byResult = result });
+			});
+			// 매장 정보: the world's limited sale rows.
+			On(P.STORE, P.STORE_OPEN, (c, p) => Send(c, P.STORE, P.STORE_OPEN, new revPck_StoreTranOpen { listEventItem = world.storeEvents }));
+			// 선물: the item is paid for and goes to the friend's bag; 1 sent, 0 not.
+			On(P.STORE, P.STORE_PRESENT, (c, p) =>
+			{
+				p.ReadBYTE();
+				string friend = p.ReadString();
+				p.ReadBYTE();
+				int dwItemID = p.ReadDWORD();
+				Account acc = GetAccount(c.account);
+				GameTableStruct.ITEM_TABLE item;
+				byte result = (byte)(world.accounts.ContainsKey(friend) && Managers.table.m_tbl_Item.TryGetValue(dwItemID, out item) && PayItem(acc, item, 1) ? 1 : 0);
+				if (result == 1) { AddItem(world.accounts[friend], dwItemID, 1); SendMoney(c, acc); }
+				// The client reads the result, then the result class (one byte more).
+				var answer = new sendPacket((byte)P.STORE, (byte)P.STORE_PRESENT);
+				answer.InsertBYTE(result);
+				answer.InsertBYTE(result);
+				Send(c, answer);
+			});
+			// 랜덤 박스: paid at the box's price, it gives one of the item table's other items.
+			On(P.STORE, P.STORE_BUYRANDOMBOX, (c, p) =>
+			{
+				int dwItemID = p.ReadDWORD();
+				Account acc = GetAccount(c.account);
+				GameTableStruct.ITEM_TABLE box;
+				int got = 0;
+				if (Managers.table.m_tbl_Item.TryGetValue(dwItemID, out box) && PayItem(acc, box, 1))
+				{
+					List<int> ids = Managers.table.m_tbl_Item.Keys.Where(id => id != dwItemID).ToList();
+					got = ids[random.Next(ids.Count)];
+					AddItem(acc, got, 1);
+					SendMoney(c, acc);
+					Send(c, P.MYINFO, P.MYINFO_INVENTORY, Inventory(acc));
+				}
+				var answer = new sendPacket((byte)P.STORE, (byte)P.STORE_BUYRANDOMBOX);
+				answer.InsertDWORD(dwItemID);
+				answer.InsertBYTE((byte)(got != 0 ? 1 : 0));
+				answer.InsertDWORD(1);
+				answer.InsertDWORD(got);
+				Send(c, answer);
 			});
 			// 모습 바꾸기: the design goes on its worn slot (a wall pattern on the wall) for the ruby of price row 100 + slot.
 			On(P.ITEM, P.ITEM_DESIGNCHANGE, (c, p) =>

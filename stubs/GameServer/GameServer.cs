@@ -43,6 +43,7 @@ namespace GameServerStandIn
 		public int eggPet;
 		public byte equipPetSlot = 100;
 		public byte maxPetSlot = 4;
+		public int maxInvenSlot = 30;
 		/// <summary>The pets placed outside; in world.json nEndTime is the seconds left from the load.</summary>
 		public List<revPck_LoadPetFood.PetFood> petFoods = new List<revPck_LoadPetFood.PetFood>();
 		public List<revPck_HelpList.HelpInfo> petHelps = new List<revPck_HelpList.HelpInfo>();
@@ -66,6 +67,8 @@ namespace GameServerStandIn
 		public int nextGuest = 1;
 		public List<revPck_KFGameTotalRank.KFTotalRanking> kfLastWeek = new List<revPck_KFGameTotalRank.KFTotalRanking>();
 		public int nextSID = 1000;
+		/// <summary>The store rows on sale for a limited count, and how many are left.</summary>
+		public List<revPck_StoreTranOpen.EventItem> storeEvents = new List<revPck_StoreTranOpen.EventItem>();
 		/// <summary>Seconds for one point of acting power to come back.</summary>
 		public int actingRefillSec = 300;
 	}
@@ -225,6 +228,12 @@ namespace GameServerStandIn
 		{
 			var packet = new sendPacket((byte)main, (byte)sub);
 			if (data != null) packet.InsertClass(data);
+			Send(conn, packet);
+		}
+
+		/// <summary>A packet written field by field, as some parsers read it.</summary>
+		public static void Send(Conn conn, sendPacket packet)
+		{
 			byte[] bytes = packet.Data;
 			conn.stream.Write(bytes, 0, bytes.Length);
 		}

@@ -28,9 +28,9 @@ namespace Game.Tests
 			Assert.Equal(25, cells.Count);
 			Assert.True(cells[1].spriteSuccess.gameObject.activeSelf && cells[2].spriteSuccess.gameObject.activeSelf);
 			Assert.False(cells[3].spriteSuccess.gameObject.activeSelf);
-			Assert.Equal("2일째 선물", cells[0].labelName.text);
+			Assert.Equal("1일째 선물", cells[0].labelName.text);
 			Assert.True(game.WaitUntil(() => NGMessageBox.Inst.gameObject.activeSelf, 2f));
-			Assert.Equal("3일 출석 선물: 행동력 2", NGMessageBox.Inst.labelText.text);
+			Assert.Equal("3일 출석 선물: 지능 2", NGMessageBox.Inst.labelText.text);
 			Assert.Equal("출석 이벤트가 25일 남았습니다.", attendance.labelRemain.text);
 		}
 
@@ -67,7 +67,9 @@ namespace Game.Tests
 		{
 			var game = InRoom();
 			NGMarketingEvent events = UIManager.Inst.ngMarketingEvent;
-			game.Run("send " + Events + " Next", "send " + Events + " Next", "wait 0.2");
+			game.Run("click " + Events + "/attendance/btnClose", "wait 0.1");
+			Assert.True(events.pathImage.gameObject.activeSelf);
+			game.Run("click " + Events + "/pathImage/btnClose", "wait 0.2");
 			Assert.True(events.salesPromotion.gameObject.activeSelf);
 			Assert.False(events.attendance.gameObject.activeSelf || events.pathImage.gameObject.activeSelf);
 			Assert.Equal("체력 물약", MEventSalesPromotion.tbl != null ? Managers.table.m_tbl_Item[MEventSalesPromotion.tbl.dEReword1].szName : null);

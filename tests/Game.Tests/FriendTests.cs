@@ -13,7 +13,7 @@ namespace Game.Tests
 		static GameRun InFriendRoom()
 		{
 			var game = GameRun.InRoom();
-			game.Run("call UI Root UIManager.LoadFriendInfo true", "wait 0.1", "click " + Rows + "/Item 2/listenerFriendRoom", "click UI Root/Camera/NGMessageBox/listenerOK");
+			game.Run("call UI Root UIManager.LoadFriendInfo true", "wait 0.1", "click " + Rows + "/Item 2/btnFriendRoom", "click UI Root/Camera/NGMessageBox/listenerOK");
 			Assert.True(game.WaitUntil(() => UIManager.Inst.ngFriendMenu.gameObject.activeSelf, 3f));
 			return game;
 		}
@@ -31,20 +31,23 @@ namespace Game.Tests
 			// 내 줄: no best friend, visit or message.
 			Assert.False(rows[2].btnFriendRoom.isEnabled);
 
-			game.Run("click " + Rows + "/Item 2/listenerTiara");
+			game.Run("click " + Rows + "/Item 2/btnTiara");
 			Assert.Equal(string.Format(StringDefine.Get(15014), "Rose"), NGMessageBox.Inst.labelText.text);
 			game.Run("click UI Root/Camera/NGMessageBox/listenerOK", "wait 0.3");
 			Assert.False(rows[1].btnTiara.isEnabled);
+			// 꺼진 버튼은 누를 수 없다 (the tiara sent, my own row's visit).
+			game.Run("click " + Rows + "/Item 2/btnTiara", "click " + Rows + "/Item 3/btnFriendRoom");
+			Assert.False(NGMessageBox.Inst.gameObject.activeSelf);
 			Assert.True(server.world.accounts["000tester01"].friends.Single(f => f.szUserID == "000tester02").bSendTiara);
 			game.Run("wait 5");
 			Assert.True(rows[1].btnTiara.isEnabled);
 
 			// 베스트 프렌드 해제: asked, sent, and the list comes back with the mark gone.
-			game.Run("click " + Rows + "/Item 2/listenerBestFriend");
+			game.Run("click " + Rows + "/Item 2/btnBestFriend");
 			Assert.Equal(string.Format(StringDefine.Get(15015), "Rose"), NGMessageBox.Inst.labelText.text);
 			game.Run("click UI Root/Camera/NGMessageBox/listenerOK", "wait 0.3");
 			Assert.False(Managers.FriendsData.dicFriendData["000tester02"].sendBF);
-			game.Run("click " + Rows + "/Item 2/listenerBestFriend");
+			game.Run("click " + Rows + "/Item 2/btnBestFriend");
 			Assert.Equal(string.Format(StringDefine.Get(15002), "Rose"), NGMessageBox.Inst.labelText.text);
 		}
 

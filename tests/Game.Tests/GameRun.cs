@@ -32,6 +32,7 @@ namespace Game.Tests
 			MEventSalesPromotion.eventFirst = true; MEventSalesPromotion.eventActive = false;
 			MEventHelp.eventActive = false;
 			SessionLogin.ID = SessionLogin.Password = string.Empty;
+			NGRanking.szVisitButtonID = string.Empty;
 			// 로그인 SDK의 화면: half a second here, not the user's three.
 			NativePlugin.SignInSeconds = 0.5f;
 		}

@@ -35,7 +35,7 @@ namespace Game.Tests
 			game.Run("wait 0.3");
 			Assert.Equal(3, Slot(2).sItemCount);
 			storage.SetSelectItem_EquipItem(eSlotType.invenType, Slot(0));
-			game.Run("call Managers PacketHandler.sendItemUse 0 5010016 0", "wait 0.3");
+			game.Run("call Managers PacketHandler.sendItemUse 0 5010017 0", "wait 0.3");
 			Assert.Equal(2, Slot(0).sItemCount);
 			Assert.Same(Slot(0), storage.selectItem.GetEquipItem());
 			Assert.Equal(135, Managers.FamilyData.child.ability.GetAbility(1));

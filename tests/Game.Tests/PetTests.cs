@@ -110,7 +110,7 @@ namespace Game.Tests
 		{
 			var game = GameRun.InRoom(1.5f);
 			var server = GameServerStandIn.GameServer.Current;
-			game.Run("call UI Root UIManager.LoadFriendInfo true", "wait 0.1", "click UI Root/Camera/NGRanking/panelRanking/grid/Item 2/listenerFriendRoom", "click UI Root/Camera/NGMessageBox/listenerOK");
+			game.Run("call UI Root UIManager.LoadFriendInfo true", "wait 0.1", "click UI Root/Camera/NGRanking/panelRanking/grid/Item 2/btnFriendRoom", "click UI Root/Camera/NGMessageBox/listenerOK");
 			Assert.True(game.WaitUntil(() => Managers.FriendRoomData.bIsFrienRoom && EntityMgr.Instance.petContainer.GetPetSNG(0) != null, 5f));
 			Assert.Null(EntityMgr.Instance.petContainer.GetPetSNG(2));
 			Assert.Equal("MUI_helpicon15", EntityMgr.Instance.petContainer.GetPetSNG(0).uiSpriteIcon.spriteName);

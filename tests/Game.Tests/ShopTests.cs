@@ -23,6 +23,10 @@ namespace Game.Tests
 			Assert.True(game.WaitUntil(() => UIManager.Inst.ngReward.gameObject.activeSelf, 4f));
 			Assert.Equal(StringDefine.Get(115), UIManager.Inst.ngReward.labelTitle.text);
 			Assert.Single(roulette.gridItem.GetComponentsInChildren<RewardItem>());
+			Assert.NotEqual(0f, roulette.goBoard.transform.localEulerAngles.z);
+			// 룰렛 보상: the stand-in credits what the client shows.
+			var character = GameServerStandIn.GameServer.Current.world.accounts["000tester01"].character;
+			Assert.Equal((character.nGold, character.nRuby, character.sRulletCoin), (Managers.FamilyData.gold, Managers.FamilyData.ruby, Managers.FamilyData.rulletCoin));
 			game.Run("click UI Root/Camera/NGReward/listenerOk");
 			Assert.True(roulette.uiButtonStart.isEnabled);
 		}
@@ -40,6 +44,9 @@ namespace Game.Tests
 			game.Run("call UI Root/Camera/NGRoulette NGRoulette.OnRouletteCoinOk", "wait 0.3");
 			Assert.Equal(ruby - TableHelper.GetUseRuby(PriceTable.Row.RouletteRefill), Managers.FamilyData.ruby);
 			Assert.Equal(coins + 1, Managers.FamilyData.rulletCoin);
+			roulette.goCharge.SetActive(true);
+			game.Run("call UI Root/Camera/NGRoulette NGRoulette.OnRouletteCoinOk", "wait 0.3");
+			Assert.Equal(coins + 2, Managers.FamilyData.rulletCoin);
 
 			Managers.FamilyData.ruby = 0;
 			roulette.goCharge.SetActive(true);
@@ -56,13 +63,21 @@ namespace Game.Tests
 			var game = GameRun.InRoom();
 			game.Run("send UI Root/Camera/NGStatus TiarraButton", "wait 0.1");
 			var items = UIManager.Inst.ngShop.panelShopItem.listItem;
-			Assert.Equal(new[] { 5010016, 6200200 }, items.Select(i => i.tblItem.dwID));
+			Assert.Equal(new[] { 5010017, 6200200 }, items.Select(i => i.tblItem.dwID));
 			Assert.Equal("300", items[0].labelPrice.text);
 			Assert.Equal("MUI_shopicon02", items[0].sprPrice.spriteName);
 			Assert.True(items[1].sprLock.gameObject.activeSelf);
 			Assert.False(items[0].sprLock.gameObject.activeSelf);
-			game.Run("click UI Root/Camera/NGShop/panelShopItem/grid/ShopItem5010016/listenerOnClickItem");
+			game.Run("click UI Root/Camera/NGShop/panelShopItem/grid/ShopItem5010017/listenerOnClickItem");
 			Assert.Equal("체력 물약", UIManager.Inst.ngShop.panelItemInfo.labelName.text);
+			game.Run("click UI Root/Camera/NGShop/panelShop/tabDress");
+			Assert.Equal(NGShop.eShopTab.Dress, UIManager.Inst.ngShop.curTab);
+			Assert.False(UIManager.Inst.ngShop.panelShop.listToggleInfo.Single(t => t.tabType == NGShop.eShopTab.Consumption).toggle.value);
+			Assert.DoesNotContain(UIManager.Inst.ngShop.panelShopItem.listItem, i => i.tblItem.dwID == 5010017);
+			game.Run("click UI Root/Camera/NGShop/panelShop/tabConsumption");
+			UIManager.Inst.ngShop.Show(false);
+			UIManager.Inst.LoadShopPopup(true);
+			Assert.Equal(new[] { 5010017, 6200200 }, UIManager.Inst.ngShop.panelShopItem.listItem.Select(i => i.tblItem.dwID));
 		}
 
 		[Fact]
@@ -70,10 +85,10 @@ namespace Game.Tests
 		{
 			var game = GameRun.InRoom();
 			int gold = Managers.FamilyData.gold;
-			Managers.Packet.SendStoreBuy(1, 5010016, 2);
+			Managers.Packet.SendStoreBuy(1, 5010017, 2);
 			game.Run("wait 0.3");
 			Assert.Equal(gold - 600, Managers.FamilyData.gold);
-			Assert.Equal(5, EntityMgr.Instance.playerInventory.InvenList.First(i => i.dwItemID == 5010016).sItemCount);
+			Assert.Equal(5, EntityMgr.Instance.playerInventory.InvenList.First(i => i.dwItemID == 5010017).sItemCount);
 			Assert.Equal(StringDefine.Get(3620), NGMessageBox.Inst.labelText.text);
 			Assert.False(UIManager.Inst.ngShop.CheckShopBuying());
 			Managers.Packet.SendStoreBuy(4, 6300100, 10);
@@ -128,6 +143,21 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void AWallPatternCanBeChosenAndBoughtTwice()
+		{
+			var game = GameRun.InRoom();
+			for (int i = 0; i < 2; i++)
+			{
+				game.Run("call UI Root/Camera/ChangingAppearance ChangingAppearance.ShowChangeWnd 11,0,1 0 0", "wait 0.1");
+				game.Run("click " + ChangeWnd + "/objGrid/patt02");
+				Assert.True(GameObject.Find(ChangeWnd + "/objGrid/patt02").GetComponent<CAItemIcon>().goSelect.activeSelf);
+				Assert.False(GameObject.Find(ChangeWnd + "/objGrid/patt01").GetComponent<CAItemIcon>().goSelect.activeSelf);
+				game.Run("click " + ChangeWnd + "/objPurchaseWall", "click UI Root/Camera/NGMessageBox/listenerOK", "wait 0.3");
+			}
+			Assert.Equal(150 - 2 * PriceTable.Get(100 + (int)UIIconType.WallSlot), Managers.FamilyData.ruby);
+		}
+
+		[Fact]
 		public void RealMoneyPurchaseIsNeverPaidHereAndSaysSo()
 		{
 			var game = GameRun.InRoom();
@@ -135,6 +165,29 @@ namespace Game.Tests
 			game.Run("wait 0.2");
 			Assert.Equal(StringDefine.Get(316), NGMessageBox.Inst.labelText.text);
 			Assert.Equal(150, Managers.FamilyData.ruby);
+			// 결제된 답 (the tests' own): the product of the pay table goes to the game server.
+			var server = GameServerStandIn.GameServer.Current;
+			game.Run("send KakaoManager response_purchase {\"code\":\"01\",\"orderId\":\"o2\",\"goodId\":\"ruby_55\"}", "wait 0.2");
+			Assert.Contains((byte)IG.NETWORK.Packet.STORE + "/" + (byte)IG.NETWORK.Packet.STORE_PURCHASE, server.Log);
+		}
+
+		[Fact]
+		public void StoreOpenPresentAndRandomBoxAreAnswered()
+		{
+			var game = GameRun.InRoom();
+			var server = GameServerStandIn.GameServer.Current;
+			server.world.storeEvents.Add(new revPck_StoreTranOpen.EventItem { dwIndex = 1, dwEventRemains = 7 });
+			Managers.Packet.sendStoreTranOpen();
+			Managers.Packet.sendStoreTranPresent("000tester02", 1, 5010017);
+			game.Run("wait 0.3");
+			Assert.Equal(7, Managers.table.m_tbl_Store[1].dwEventRemains);
+			Assert.Equal(StringDefine.Get(1081), NGMessageBox.Inst.labelText.text);
+			Assert.Contains(server.world.accounts["000tester02"].items, i => i.dwItemID == 5010017);
+			game.Run("click UI Root/Camera/NGMessageBox/listenerOK");
+			Managers.Packet.sendStoreTranBuyRandomBox(5020004, 1, 0);
+			game.Run("wait 0.3");
+			Assert.False(UIManager.Inst.ngShop.CheckShopBuying());
+			Assert.True(UIManager.Inst.ngReward.gameObject.activeSelf);
 		}
 	}
 }
