@@ -61,6 +61,19 @@ public class EntityMgr : MonoBehaviour
 		entityPet = pet;
 	}
 
+	/// <summary>장착한 펫: the pet of the slot stands beside the daughter (the one before goes); no pet in the slot, none.</summary>
+	public void SummonPet(short wSlot)
+	{
+		if (entityPet != null) entityPet.Dispose();
+		entityPet = null;
+		EquipItem item;
+		if (!playerInventory.PetItemList.TryGetValue(wSlot, out item) || entityMyself == null || !entityMyself.entityGO) return;
+		entityPet = new EntityPet { wSlot = wSlot, m_strName = "Pet" + item.dwItemID };
+		entityPet.entityGO = new GameObject("MyPet");
+		entityPet.entityGO.transform.parent = entityMyself.entityGO.transform.parent;
+		entityPet.entityGO.transform.localPosition = entityMyself.entityGO.transform.localPosition + new Vector3(0.5f, 0f, 0f);
+	}
+
 	public Entity FindSocketID(int dwSID)
 	{
 		Entity e;

@@ -26,9 +26,12 @@ public class GameRoom : MonoBehaviour
 			myself.entityGO.transform.localPosition = new Vector3(30f, 0f, 32f);
 			EntityMgr.Instance.SetEntityMySelf(myself);
 		}
-		// 집에 돌아오면 손님들을 다시 세운다.
+		// 집에 돌아오면 손님들과 장착한 펫을 다시 세운다.
 		if (!Managers.FriendRoomData.bIsFrienRoom)
+		{
 			Managers.FamilyData.child.roomInvite.ReCreateInviteFriends();
+			EntityMgr.Instance.SummonPet(Managers.FamilyData.byEquipPetSlot);
+		}
 	}
 
 	/// <summary>밖에 나간 펫들은 방이 다 읽힌 뒤에 다시 세운다 (the level load would take them away).</summary>

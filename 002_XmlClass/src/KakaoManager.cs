@@ -1026,6 +1026,7 @@ public class KakaoManager : MonoBehaviour {
 
     public void CallSendMessage(string id, string msg, int nType)
     {
+        CallActivityFunction("CallSendMessage", id, msg, nType);
     }
 
     public void CallCheckGps()

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
 /// 펫 목록 한 칸: a pet's data and its row (icon, level, toggle, button).
@@ -36,15 +37,31 @@ public class NGPet : MonoBehaviour
 		{
 			szName = item.szName;
 			byGrade = item.bItemRate;
-			szTooltip = item.szExplanation;
 			petType = item.byItemType == (byte)ePetType.FlyPet ? ePetType.FlyPet : ePetType.LandPet;
 		}
 		else
 		{
 			petType = ePetType.Egg;
 		}
+		szTooltip = Tooltip();
 		UpdateInfo();
 		SetState(byStorageType, petType);
+	}
+
+	/// <summary>능력치: the options at its level and the upgrade's at its enchant, the lines the panel's tooltip shows.</summary>
+	string Tooltip()
+	{
+		List<string> lines = new List<string>();
+		foreach (GameTableStruct.PET_TABLE pet in Managers.table.m_tbl_Pet.Values)
+			if (pet.dwPetID == dwIndex && pet.bPetLv == byLevel)
+			{
+				lines.Add(Ability.GetAbilityString(pet.wBasicOptionType1));
+				lines.Add(Ability.GetAbilityString(pet.wBasicOptionType2));
+			}
+		foreach (GameTableStruct.PETUPGRADE_TABLE up in Managers.table.m_tbl_PetUpgrade.Values)
+			if (up.dwPetID == dwIndex && up.bUpgradeValue == nEnchant)
+				lines.Add(Ability.GetAbilityString(up.wUpOptionType));
+		return string.Join("\n", lines);
 	}
 
 	public void UpdateInfo()

@@ -39,7 +39,11 @@ public class NGPetEnchantPanel : MonoBehaviour
 	public void funcEnchant()
 	{
 		UIManager.Inst.ngPetPanel.SetResultSrcPet(ngPetSrc);
-		Managers.Packet.sendItemPetUpgrade(ngPetSrc.byStorageType, ngPetSrc.wSlot, 0);
+		// 옵션 변경 상태: the option change goes out instead of an upgrade.
+		if (enchantState == ePetMenu.OptionChange)
+			Managers.Packet.sendItemChangeOption(ngPetSrc.wSlot, ngPetSrc.dwIndex, ngPetSrc.byStorageType, ngPetSrc.wSlot, ngPetSrc.dwIndex, ngPetSrc.byStorageType);
+		else
+			Managers.Packet.sendItemPetUpgrade(ngPetSrc.byStorageType, ngPetSrc.wSlot, 0);
 	}
 
 	public void funcCompose()

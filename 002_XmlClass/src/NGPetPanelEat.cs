@@ -31,6 +31,9 @@ public class NGPetPanelEat : MonoBehaviour
 	{
 		state = petState;
 		ngPetSNG = sng;
+		// 밖에 나간 펫: its state instead of the start button.
+		goStart.SetActive(false);
+		labelState.gameObject.SetActive(true);
 		labelState.text = StringDefine.Get(14100 + (int)petState);
 	}
 

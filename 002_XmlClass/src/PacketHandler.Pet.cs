@@ -17,6 +17,7 @@ public partial class PacketHandler : MonoBehaviour
 		Register(P.ITEM, P.ITEM_ADD_PET_SLOT, ParserAddPetSlot);
 		Register(P.ITEM, P.ITEM_PET_UPGRADE, ParserPetUpgrade);
 		Register(P.ITEM, P.ITEM_PET_COMPOSE, ParserPetCompose);
+		Register(P.ITEM, P.ITEM_CHANGEOPTION, ParserPetChangeOption);
 		Register(P.FRIENDS2, P.FRIENDS2_LOADPETFOOD, ParserLoadPetFood);
 		Register(P.FRIENDS2, P.FRIENDS2_LOADPETHELP, ParserLoadPetHelp);
 		Register(P.FRIENDS2, P.FRIENDS2_PETHELP, ParserPetHelp);
@@ -66,6 +67,7 @@ public partial class PacketHandler : MonoBehaviour
 		sendPck_ItemPetSummon pck = new sendPck_ItemPetSummon();
 		packet.makeClass(pck);
 		Managers.FamilyData.byEquipPetSlot = pck.bySlot;
+		EntityMgr.Instance.SummonPet(pck.bySlot);
 		if (UIManager.Inst.ngPetPanel.gameObject.activeSelf) UIManager.Inst.ngPetPanel.UpdateSummonPetInfo();
 	}
 
@@ -92,6 +94,16 @@ public partial class PacketHandler : MonoBehaviour
 		UIManager.Inst.ngPetPanel.SetResultPet((byte)EquipType.Pet, pck.wSlot);
 	}
 
+	/// <summary>옵션 변경 결과: the result panel as an option change.</summary>
+	public void ParserPetChangeOption(revPacket packet)
+	{
+		revPck_PetResult pck = new revPck_PetResult();
+		packet.makeClass(pck);
+		UIManager.Inst.ngPetPanel.ChangeState(ePetMenu.Result);
+		UIManager.Inst.ngPetPanel.ngResultPanel.SetResult(pck.bySuccess, ePetResult.OptionChange);
+		UIManager.Inst.ngPetPanel.SetResultPet((byte)EquipType.Pet, pck.wSlot);
+	}
+
 	/// <summary>밖에 나간 펫 (mine are kept for coming home): each stands at its place with its feeding bubble.</summary>
 	public void ParserLoadPetFood(revPacket packet)
 	{
@@ -110,11 +122,9 @@ public partial class PacketHandler : MonoBehaviour
 	{
 		revPck_LoadPetHelp pck = new revPck_LoadPetHelp();
 		packet.makeClass(pck);
-		foreach (revPck_HelpList.HelpInfo help in pck.listHelp)
-		{
-			NGPetSNG sng = EntityMgr.Instance.petContainer.GetPetSNG(help.bySlot);
-			if (sng != null) sng.SetFriendIcon(help.szAccount, true);
-		}
+		PetContainer pets = EntityMgr.Instance.petContainer;
+		if (!Managers.FriendRoomData.bIsFrienRoom) pets.listMyPetHelp = new List<revPck_HelpList.HelpInfo>(pck.listHelp);
+		foreach (revPck_HelpList.HelpInfo help in pck.listHelp) pets.SetPetHelp(help);
 	}
 
 	/// <summary>친구 펫 도와주기 결과.</summary>
@@ -131,7 +141,10 @@ public partial class PacketHandler : MonoBehaviour
 	{
 		revPck_PetResult pck = new revPck_PetResult();
 		packet.makeClass(pck);
-		NGPetSNG sng = EntityMgr.Instance.petContainer.GetPetSNG(pck.wSlot);
+		PetContainer pets = EntityMgr.Instance.petContainer;
+		int nChecked = pets.listMyPetHelp.FindIndex(h => h.bySlot == pck.wSlot);
+		if (pck.bySuccess == 1 && nChecked >= 0) pets.listMyPetHelp.RemoveAt(nChecked);
+		NGPetSNG sng = pets.GetPetSNG(pck.wSlot);
 		if (sng != null) sng.FriendCheckEffect(pck.bySuccess);
 	}
 

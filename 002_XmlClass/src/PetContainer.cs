@@ -11,6 +11,8 @@ public class PetContainer
 	public Dictionary<short, int> dicPetStatus = new Dictionary<short, int>();
 	/// <summary>내 밖에 나간 펫 (the last word of each), to stand them again when the player comes home.</summary>
 	public Dictionary<short, revPck_LoadPetFood.PetFood> dicMyPetFood = new Dictionary<short, revPck_LoadPetFood.PetFood>();
+	/// <summary>내 펫을 도와준 친구들 (kept with the food for coming home; a checked help leaves).</summary>
+	public List<revPck_HelpList.HelpInfo> listMyPetHelp = new List<revPck_HelpList.HelpInfo>();
 
 	public void AddPetObj(short wSlot, GameObject go, ePetType type)
 	{
@@ -29,6 +31,14 @@ public class PetContainer
 	public void ReCreateMyPets()
 	{
 		foreach (revPck_LoadPetFood.PetFood food in dicMyPetFood.Values) SetPetFood(food);
+		foreach (revPck_HelpList.HelpInfo help in listMyPetHelp) SetPetHelp(help);
+	}
+
+	/// <summary>펫을 도와준 친구: queued on that pet's bubble.</summary>
+	public void SetPetHelp(revPck_HelpList.HelpInfo help)
+	{
+		NGPetSNG sng = GetPetSNG(help.bySlot);
+		if (sng != null) sng.SetFriendIcon(help.szAccount, true);
 	}
 
 	/// <summary>밖에 나간 펫의 말풍선: the pet stands at its place (made if it is not out yet) with its bubble over it.</summary>

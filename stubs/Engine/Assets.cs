@@ -314,7 +314,7 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>The note beside the data: "field length" for arrays the code leaves null, "component Type [child]" for what the prefab carries, "inactive child" for a child it keeps off, "onclick child [Type.]Method" for a button bound to the prefab's script (or to the named script above the child), "empty field" for a reference left unset, "ref field [child]" for a reference to the component on the root or a child ("ref child Type.field target" for one of a child's component), "onchange child Method" for a toggle bound to the prefab's script, "activate|deactivate toggle target" for a tab, "close child [target]" for a button that turns the prefab (or the target) off, "set child Type.member value" for a value of a component, "onfinished child Type.Method" for a tween's end, "message child Function" for a row's UIButtonMessage.</summary>
+		/// <summary>The note beside the data: "field length" for arrays the code leaves null, "component Type [child]" for what the prefab carries, "inactive child" for a child it keeps off, "onclick child [Type.]Method" for a button bound to the prefab's script (or to the named script above the child), "empty field" (or "empty child Type.field") for a reference left unset, "ref field [child]" for a reference to the component on the root or a child ("ref child Type.field target" for one of a child's component), "onchange child Method" for a toggle bound to the prefab's script, "activate|deactivate toggle target" for a tab, "close child [target]" for a button that turns the prefab (or the target) off, "set child Type.member value" for a value of a component, "onfinished child Type.Method" for a tween's end, "message child Function" for a row's UIButtonMessage.</summary>
 		static void ApplyNote(string path, GameObject go, Component main, List<Component> created)
 		{
 			string note = Path.Combine(Resources.Root, path + ".prefab.txt");
@@ -335,6 +335,13 @@ namespace UnityEngine
 					Type t = Engine.FindType(p[1]);
 					GameObject on = p.Length > 2 ? FindOrMake(go, p[2]) : go;
 					if (t != null && on != null) { Component c = AddRaw(on, t, created); Fill(c, 1, new HashSet<Type> { t }, created); }
+				}
+				else if (p[0] == "empty" && p.Length > 2)
+				{
+					// "empty child/path Type.field": a reference of the child's component that the prefab leaves unset.
+					GameObject on = Engine.FindPath(go, p[1], false);
+					Component c = on != null ? on.GetComponent(Engine.FindType(p[2].Split('.')[0])) : null;
+					c?.GetType().GetField(p[2].Split('.')[1])?.SetValue(c, null);
 				}
 				else if (p[0] == "empty" && main != null)
 				{

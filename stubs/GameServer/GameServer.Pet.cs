@@ -104,6 +104,13 @@ namespace GameServerStandIn
 				if (unequip) Send(c, P.ITEM, P.ITEM_PET_SUMMON, new sendPck_ItemPetSummon { bySlot = 100 });
 				Send(c, P.ITEM, P.ITEM_PET_COMPOSE, new revPck_PetResult { bySuccess = (byte)(row != null ? 1 : 0), wSlot = com.wSlot });
 			});
+			// 옵션 변경: an enchanted pet's option is changed (its options come from the tables).
+			On(P.ITEM, P.ITEM_CHANGEOPTION, (c, p) =>
+			{
+				sendPck_ItemChangeOption change = Read<sendPck_ItemChangeOption>(p);
+				EquipItem pet = GetAccount(c.account).pets.FirstOrDefault(x => x.sSlot == change.toSlot);
+				Send(c, P.ITEM, P.ITEM_CHANGEOPTION, new revPck_PetResult { bySuccess = (byte)(pet != null && Enchant(pet) > 0 ? 1 : 0), wSlot = change.toSlot });
+			});
 			// 먹이 받기: ready food goes to the egg and the pet goes on gathering; a full egg hatches into the egg's pet.
 			On(P.FRIENDS2, P.FRIENDS2_PETFOODGET, (c, p) =>
 			{

@@ -131,7 +131,8 @@ namespace Game.Tests
 		[Fact]
 		public void VipLevelUpShowsTheMessageWithFireworks()
 		{
-			var game = GameRun.InRoom(1.2f);
+			var game = GameRun.InRoom();
+			Assert.True(game.WaitUntil(() => Managers.FamilyData.nVIPLevel == 1, 3f));
 			Assert.False(UIManager.Inst.ngMessageBoxVIP.gameObject.activeSelf);
 			game.Run("click " + Status + "/goVIP");
 			Assert.False(UIManager.Inst.ngMessageBoxVIP.gameObject.activeSelf);

@@ -45,13 +45,18 @@ namespace Game.Tests
 			game.Run("click " + Rows + "/Pet4/uiToggle", "wait 0.3");
 			Assert.Equal(4, Managers.FamilyData.byEquipPetSlot);
 			Assert.True(Row(4).uiToggle.value && !Row(0).uiToggle.value);
+			Assert.Equal(4, EntityMgr.Instance.GetEntityPet().wSlot);
 			game.Run("click " + Rows + "/Pet4/uiToggle", "wait 0.3");
 			Assert.Equal(100, Managers.FamilyData.byEquipPetSlot);
+			Assert.Null(EntityMgr.Instance.GetEntityPet());
 			Assert.Equal(100, server.world.accounts["000tester01"].equipPetSlot);
 
 			// 팔기: a pet out gathering food is refused; another is asked with its price and goes.
 			game.Run("click " + Rows + "/Pet3", "click " + Panel + "/uiButtonSell");
 			Assert.Equal(StringDefine.Get(1426), NGMessageBox.Inst.labelText.text);
+			// 밖에 나간 펫: its state instead of the start button.
+			Assert.False(panel.petPanelEat.goStart.activeSelf);
+			Assert.True(panel.petPanelEat.labelState.gameObject.activeSelf);
 			game.Run("click UI Root/Camera/NGMessageBox/listenerOK", "click " + Rows + "/Pet1", "click " + Panel + "/uiButtonSell");
 			Assert.Equal("하늘치를 300골드에 파시겠어요?", NGMessageBox.Inst.labelText.text);
 			int gold = Managers.FamilyData.gold;
@@ -119,8 +124,10 @@ namespace Game.Tests
 			Assert.Equal(StringDefine.Get(1408), UIManager.Inst.ngReward.labelTitle.text);
 			Assert.Contains(server.world.accounts["000tester02"].petHelps, h => h.szAccount == "000tester01" && h.bySlot == 0);
 
+			Assert.NotEmpty(UIManager.Inst.ngReward.listReward);
 			game.Run("click UI Root/Camera/NGReward/listenerOk", "click UI Root/Camera/NGFriendMenu/goButtonGoHome", "wait 1");
-			Assert.Equal(ePetState.Ing, EntityMgr.Instance.petContainer.GetPetSNG(3).GetState());
+			// 집: my pets stand again, Rose's help still waiting on slot 3.
+			Assert.Equal(ePetState.FriendHelp, EntityMgr.Instance.petContainer.GetPetSNG(3).GetState());
 		}
 
 		[Fact]
@@ -133,9 +140,17 @@ namespace Game.Tests
 			Assert.True(panel.ngResultPanel.successObj.activeSelf);
 			Assert.Equal("+1", panel.ngResultPanel.uiLabelEnchant.text);
 			Assert.Equal("Lv.1 +1", Row(4).uiLabelLevel.text);
+			Assert.NotEqual(panel.ngResultPanel.uiLabelSrcStat.text, panel.ngResultPanel.uiLabelAfterStat.text);
 			// 확인: below the most enchant, back to enchanting.
 			game.Run("click " + Panel + "/ngResultPanel/btnConfirm");
 			Assert.True(panel.ngEnchantPanel.gameObject.activeSelf);
+
+			// 옵션 변경: the enchanted pet's option change is sent and shown as its result; the enchant stays.
+			game.Run("click " + Panel + "/btnClose", "click " + Rows + "/Pet2", "click " + Panel + "/uiButtonOptionChange", "click " + Panel + "/ngEnchantPanel/btnEnchant", "wait 0.3");
+			Assert.Contains((byte)P.ITEM + "/" + (byte)P.ITEM_CHANGEOPTION, server.Log);
+			Assert.True(panel.ngResultPanel.gameObject.activeSelf);
+			Assert.Equal("Lv.5 +2", Row(2).uiLabelLevel.text);
+			game.Run("click " + Panel + "/ngResultPanel/btnConfirm");
 
 			// 합성: only a partner the compose table pairs can be picked.
 			game.Run("click " + Panel + "/btnClose", "click " + Rows + "/Pet1", "click " + Panel + "/btnMerge");
