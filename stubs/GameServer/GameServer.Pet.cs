@@ -57,7 +57,9 @@ namespace GameServerStandIn
 				Account acc = GetAccount(c.account);
 				acc.petFoods.RemoveAll(f => f.bySlot == pos.bySlot);
 				if (pos.nPosX == 0 && pos.nPosY == 0) return;
-				var food = new revPck_LoadPetFood.PetFood { bySlot = pos.bySlot, nPosX = pos.nPosX, nPosY = pos.nPosY, nEndTime = Now + PetFoodSeconds, nExp = EggLevelExp };
+				// 먹이의 경험치는 가방의 그 펫의 경험치 (which the client reads again when the food is ready).
+				EquipItem pet = acc.pets.FirstOrDefault(x => x.sSlot == pos.bySlot);
+				var food = new revPck_LoadPetFood.PetFood { bySlot = pos.bySlot, nPosX = pos.nPosX, nPosY = pos.nPosY, nEndTime = Now + PetFoodSeconds, nExp = pet != null ? pet.dwExp : EggLevelExp };
 				acc.petFoods.Add(food);
 				Send(c, P.FRIENDS2, P.FRIENDS2_LOADPETFOOD, new revPck_LoadPetFood { listFood = new List<revPck_LoadPetFood.PetFood> { food } });
 			});

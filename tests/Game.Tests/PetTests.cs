@@ -91,8 +91,12 @@ namespace Game.Tests
 			Assert.True(game.WaitUntil(() => sng.GetState() == ePetState.Complete, 13f));
 			Assert.Equal("MUI_helpicon14", sng.uiSpriteIcon.spriteName);
 
+			int egg = server.world.accounts["000tester01"].egg.dwExp;
 			game.Run("click Pet2/NGPetSNG(Clone)/uiSpriteIcon", "wait 0.5");
 			Assert.Equal(StringDefine.Get(1409), UIManager.Inst.ngReward.labelTitle.text);
+			// 먹이의 경험치: the bag's, shown and added to the egg alike.
+			Assert.Equal(StringDefine.Get(11006) + " x300", UIManager.Inst.ngReward.labelReward.text);
+			Assert.Equal(egg + 300, server.world.accounts["000tester01"].egg.dwExp);
 			// 다시 모으기: the pet gathers again.
 			Assert.Equal(ePetState.Ing, sng.GetState());
 
