@@ -103,6 +103,7 @@ namespace IG.NETWORK
 		FRIENDS_LOADLETTER = FriendSubID.LoadLetter,
 		FRIENDS_VISIT = FriendSubID.FriendVisit,
 		FRIENDS_INVITATION = FriendSubID.FriendInvitation,
+		FRIENDS_INVITATIONCOUNT = FriendSubID.InvitationCount,
 		FRIENDS_GPSUPDATE = FriendSubID.GpsUpdate,
 		FRIENDS_GPSLOAD = FriendSubID.GpsLoad,
 		FRIENDS_GIFTREQUEST = FriendSubID.GiftRequest,

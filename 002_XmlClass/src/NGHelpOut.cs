@@ -11,6 +11,8 @@ public class NGHelpOut : MonoBehaviour
 	public HelpOutItem helpOutItem;
 
 	List<revPck_HelpList.HelpInfo> listHelp = new List<revPck_HelpList.HelpInfo>();
+	/// <summary>친구 방에서 이미 도움 받은 칸 (no marker there).</summary>
+	List<revPck_HelpList.HelpInfo> listFriendHelped = new List<revPck_HelpList.HelpInfo>();
 	Dictionary<int, HelpOutItem> dicItem = new Dictionary<int, HelpOutItem>();
 
 	void Awake()
@@ -31,7 +33,8 @@ public class NGHelpOut : MonoBehaviour
 		if (bFriend)
 		{
 			foreach (GameTableStruct.FURNITUREINFOPOS_TABLE pos in Managers.table.m_tbl_FurnitureInfoPos.Values)
-				NewItem(pos.dwID).SetData(pos);
+				if (!listFriendHelped.Exists(help => help.bySlot == pos.dwID))
+					NewItem(pos.dwID).SetData(pos);
 		}
 		else
 		{
@@ -53,6 +56,14 @@ public class NGHelpOut : MonoBehaviour
 		listHelp = list;
 		if (gameObject.activeInHierarchy && !bFriendRoom)
 			SetFriendRoom(false);
+	}
+
+	/// <summary>친구 방의 도움 목록: its helped slots take no marker.</summary>
+	public void SetFriendHelped(List<revPck_HelpList.HelpInfo> list)
+	{
+		listFriendHelped = list;
+		if (gameObject.activeInHierarchy && bFriendRoom)
+			SetFriendRoom(true);
 	}
 
 	/// <summary>결과: the marker fills its bar and shows the rewards; a received help leaves the list.</summary>

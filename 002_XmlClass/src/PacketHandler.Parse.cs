@@ -43,6 +43,7 @@ public partial class PacketHandler : MonoBehaviour
 		Register(P.FRIENDS, P.FRIENDS_SCHEDULEHELPLIST, ParserScheduleHelpList);
 		Register(P.FRIENDS, P.FRIENDS_KFLASTRANK, ParserKFLastRank);
 		Register(P.FRIENDS, P.FRIENDS_GPSLOAD, ParserGpsLoad);
+		Register(P.FRIENDS, P.FRIENDS_INVITATIONCOUNT, ParserInvitationCount);
 		Register(P.FRIENDS, P.FRIENDS_REVHELPLIST, ParserHelpList);
 		Register(P.FRIENDS, P.FRIENDS_PETHELPREQUESTLIST, ParserPetHelpRequestList);
 		Register(P.FRIENDS2, P.FRIENDS2_PETHELPREQUEST, ParserPetHelpRequest);
@@ -180,7 +181,11 @@ public partial class PacketHandler : MonoBehaviour
 	{
 		revPck_HelpList pck = new revPck_HelpList();
 		packet.makeClass(pck);
-		UIManager.Inst.ngHelpOut.SetHelpList(pck.listHelp);
+		// 친구 방에서는 그 친구가 받은 도움 (its helped slots), 내 방에서는 나를 도와준 친구들.
+		if (Managers.FriendRoomData.bIsFrienRoom)
+			UIManager.Inst.ngHelpOut.SetFriendHelped(pck.listHelp);
+		else
+			UIManager.Inst.ngHelpOut.SetHelpList(pck.listHelp);
 	}
 
 	/// <summary>도와주기, 도움 받기 결과: the slot's marker shows the rewards.</summary>
@@ -212,6 +217,12 @@ public partial class PacketHandler : MonoBehaviour
 		revPck_InviteDaughterList pck = new revPck_InviteDaughterList();
 		packet.makeClass(pck);
 		Managers.FamilyData.child.roomInvite.RecvInviteRoomList(pck);
+	}
+
+	/// <summary>받은 친구 초대 수: any lights the friend menu's new mark.</summary>
+	public void ParserInvitationCount(revPacket packet)
+	{
+		Managers.FriendsData.IsNewInviteByMe = packet.ReadDWORD() > 0;
 	}
 
 	public void ParserInviteRoomListFeature(revPacket packet)

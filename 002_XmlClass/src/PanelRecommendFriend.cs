@@ -10,6 +10,17 @@ public class PanelRecommendFriend : MonoBehaviour
 	public UIGrid grid;
 	public RecommendFriendItem recommendItem;
 
+	void Awake()
+	{
+		EventDelegate.Add(toggleGPS.onChange, OnToggleGPS);
+	}
+
+	/// <summary>GPS 켜기: turning the toggle on checks the phone's GPS, which starts the location and the nearby list.</summary>
+	void OnToggleGPS()
+	{
+		if (UIToggle.current.value) KakaoManager.Instance.CallCheckGps();
+	}
+
 	public void SetList(List<FriendData> list)
 	{
 		for (int i = grid.transform.childCount - 1; i >= 0; --i)

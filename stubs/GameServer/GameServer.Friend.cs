@@ -67,6 +67,8 @@ namespace GameServerStandIn
 				acc.kfLastRank.nRewardCount--;
 				acc.character.nRuby += 10 * int.Parse(Read<sendPck_AccountName>(p).szAccount);
 				SendMoney(c, acc);
+				// 남은 보상: my last rank again, with the count lowered.
+				Send(c, P.FRIENDS, P.FRIENDS_KFLASTRANK, acc.kfLastRank);
 			});
 			// 가까운 가족: others whose GPS district is mine, not yet friends.
 			On(P.FRIENDS, P.FRIENDS_GPSLOAD, (c, p) =>
@@ -106,6 +108,16 @@ namespace GameServerStandIn
 				Send(c, P.FRIENDS2, P.FRIENDS2_PETHELPREQUEST, req);
 			});
 			// 친구 방 방문: the owner's family and daughter; an unknown account is refused.
+			// 친구 초대: the family is told of the invitation (its count), now if it plays, else at its start.
+			On(P.FRIENDS, P.FRIENDS_INVITATION, (c, p) =>
+			{
+				string id = Read<sendPck_AccountName>(p).szAccount;
+				Account invited;
+				if (!world.accounts.TryGetValue(id, out invited) || invited.invitedBy.Contains(c.account)) return;
+				invited.invitedBy.Add(c.account);
+				lock (clients)
+					foreach (Conn x in conns.Where(x => x.game && x.account == id)) Send(x, P.FRIENDS, P.FRIENDS_INVITATIONCOUNT, new sendPck_Int { dwValue = invited.invitedBy.Count });
+			});
 			On(P.FRIENDS, P.FRIENDS_VISIT, (c, p) =>
 			{
 				string id = Read<sendPck_Account>(p).szAccount;
@@ -116,8 +128,8 @@ namespace GameServerStandIn
 					return;
 				}
 				Send(c, P.FRIENDS, P.FRIENDS_VISIT, new revPck_FriendVisit { szAccount = id, szFamilyName = owner.character.szFamilyName, szDaughterName = owner.character.szChildName, byFamilyRank = owner.character.byFamilyRank });
-				// 친구의 밖에 나간 펫: once the friend's room is up.
-				SendOnceRoomIsUp(() => Send(c, P.FRIENDS2, P.FRIENDS2_LOADPETFOOD, new revPck_LoadPetFood { listFood = owner.petFoods }));
+				// 친구의 밖에 나간 펫과 도움 받은 칸: once the friend's room is up.
+				SendOnceRoomIsUp(() => { Send(c, P.FRIENDS2, P.FRIENDS2_LOADPETFOOD, new revPck_LoadPetFood { listFood = owner.petFoods }); Send(c, P.FRIENDS, P.FRIENDS_REVHELPLIST, new revPck_HelpList { listHelp = owner.helps }); });
 			});
 		}
 

@@ -55,6 +55,8 @@ namespace GameServerStandIn
 		public byte tiaraFlag;
 		public int dayIndex;
 		public List<revPck_EventStart> events = new List<revPck_EventStart>();
+		/// <summary>Who invited this family to be friends.</summary>
+		public List<string> invitedBy = new List<string>();
 	}
 
 	public class World
@@ -314,6 +316,7 @@ namespace GameServerStandIn
 				foreach (revPck_EventStart e in acc.events) Send(c, P.EVENT, P.EVENT_START, e);
 				SendActingPower(c, acc);
 				SendFamilyPoint(c, acc);
+				Send(c, P.FRIENDS, P.FRIENDS_INVITATIONCOUNT, new sendPck_Int { dwValue = acc.invitedBy.Count });
 				Send(c, P.GAMESTART, 0, new revPck_GameStart { byResult = 0 });
 				// VIP 등급 알림, 방 손님과 밖의 펫: sent once the room is up, a second after the start.
 				SendOnceRoomIsUp(() => { Send(c, P.MYINFO, P.MYINFO_VIPLEVEL, new revPck_VIPLevel { byVIPLevel = acc.vipLevel, nRubyPayment = acc.rubyPayment }); SendInvites(c, acc); SendPetFood(c, acc); });
@@ -367,6 +370,15 @@ namespace GameServerStandIn
 				string file = Path.Combine(Dir, "web", name);
 				lock (this) Log.Add("GET " + url + (from > 0 ? " from " + from : ""));
 				byte[] body = File.Exists(file) ? File.ReadAllBytes(file) : new byte[0];
+				// 주소 찾기: the address of the district nearest the asked position (web/districts.txt: latitude, longitude, address).
+				int at = url.IndexOf("latlng=");
+				if (name == "xml" && at >= 0)
+				{
+					double[] pos = url.Substring(at + 7).Split('&')[0].Split(',').Select(v => double.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+					string[] near = File.ReadAllLines(Path.Combine(Dir, "web", "districts.txt")).Select(l => l.Split('\t'))
+						.OrderBy(d => Math.Pow(double.Parse(d[0], System.Globalization.CultureInfo.InvariantCulture) - pos[0], 2) + Math.Pow(double.Parse(d[1], System.Globalization.CultureInfo.InvariantCulture) - pos[1], 2)).First();
+					body = System.Text.Encoding.UTF8.GetBytes(System.Text.RegularExpressions.Regex.Replace(System.Text.Encoding.UTF8.GetString(body), "<formatted_address>.*</formatted_address>", "<formatted_address>" + near[2] + "</formatted_address>"));
+				}
 				string status = File.Exists(file) ? "200 OK" : "404 Not Found";
 				string range = string.Empty;
 				if (from > 0 && from < body.Length)

@@ -160,6 +160,7 @@ namespace Game.Tests
 			Assert.Equal(string.Format(StringDefine.Get(182), "Maria"), lastWeek.txt_RewardMessage.text);
 			Assert.True(game.WaitUntil(() => Managers.FamilyData.ruby == ruby + 20, 3f));
 			Assert.Equal(0, server.world.accounts["000tester01"].kfLastRank.nRewardCount);
+			Assert.True(game.WaitUntil(() => Managers.kingdomFestival.nLastRewardCount == 0, 2f));
 
 			game.Run("click UI Root/Camera/KFRanking/tabGame1");
 			Assert.True(lastWeek.kfRankPangPang.gameObject.activeSelf);
@@ -174,21 +175,28 @@ namespace Game.Tests
 		{
 			var game = GameRun.InRoom();
 			var server = GameServerStandIn.GameServer.Start();
-			game.Run("call UI Root UIManager.LoadFriendInfo true", "click UI Root/Camera/NGRanking/tabPester", "wait 0.1");
+			game.Run("call UI Root UIManager.LoadFriendInfo true", "wait 0.1");
 			NGRanking info = UIManager.Inst.ngFriendInfo;
+			Assert.True(info.panelRanking.gameObject.activeSelf && !info.panelPester.gameObject.activeSelf && !info.panelRecommendFriend.gameObject.activeSelf);
+			game.Run("click UI Root/Camera/NGRanking/tabPester", "click UI Root/Camera/NGRanking/tabPester", "wait 0.1");
+			Assert.True(info.panelPester.gameObject.activeSelf);
 			Assert.False(info.panelRanking.gameObject.activeSelf);
 			PesterItem lily = info.panelPester.grid.GetComponentsInChildren<PesterItem>().Single(r => r.labelFamilyName.text == "Lily");
 			Assert.True(lily.btnPesterTiara.isEnabled);
 			Assert.False(lily.btnPesterRuby.isEnabled);
 
 			// 가까운 가족: GPS on, the family in the same district (not a friend) can be invited.
-			game.Run("click UI Root/Camera/NGRanking/tabRecommend", "call KakaoManager KakaoManager.CallCheckGps");
+			game.Run("click UI Root/Camera/NGRanking/tabRecommend", "click UI Root/Camera/NGRanking/panelRecommendFriend/toggleGPS");
 			Assert.True(game.WaitUntil(() => info.panelRecommendFriend.grid.transform.childCount > 0, 5f));
 			RecommendFriendItem willow = info.panelRecommendFriend.grid.GetComponentInChildren<RecommendFriendItem>();
 			Assert.Equal("Willow", willow.labelFamilyName.text);
 			Assert.Single(info.panelRecommendFriend.grid.GetComponentsInChildren<RecommendFriendItem>());
 			game.Run("click UI Root/Camera/NGRanking/panelRecommendFriend/grid/Item Willow/listenerFriendInvite", "click UI Root/Camera/NGMessageBox/listenerOK", "wait 0.3");
-			Assert.Contains(server.Log, l => l == (byte)IG.NETWORK.Packet.FRIENDS + "/" + (byte)IG.NETWORK.Packet.FRIENDS_INVITATION);
+			Assert.Contains("000tester01", server.world.accounts["000tester05"].invitedBy);
+			// 받은 초대: the friend menu's new mark lights.
+			server.Push("000tester01", IG.NETWORK.Packet.FRIENDS, IG.NETWORK.Packet.FRIENDS_INVITATIONCOUNT, new sendPck_Int { dwValue = 1 });
+			game.Run("wait 0.2");
+			Assert.True(Managers.FriendsData.IsNewInviteByMe);
 			game.Run("click UI Root/Camera/NGRanking/btnClose");
 			Assert.False(info.gameObject.activeSelf);
 			game.Run("call UI Root UIManager.LoadFriendInfo true", "key Escape");
@@ -211,15 +219,14 @@ namespace Game.Tests
 			Assert.Equal(point + 1, Managers.FamilyData.familyPoint);
 			Assert.Empty(server.world.accounts["000tester01"].helps);
 
-			// 친구 방: every slot can be helped; a slot already helped gives nothing.
+			// 친구 방: every slot not helped yet can be helped; a helped slot has no marker on the next visit.
 			game.Run("call Managers PacketHandler.sendFriendVisit 000tester02", "wait 1");
 			Assert.Equal(new[] { "Bed", "Fireplace", "Sofa" }, GameObject.Find(Markers).GetComponentsInChildren<HelpOutItem>().Select(m => m.name));
 			game.Run("click " + Markers + "/Fireplace/spriteWork", "wait 2.5");
 			Assert.Equal("+1", GameObject.Find(Markers + "/Fireplace").GetComponent<HelpOutItem>().labelTiara.text);
 			Assert.Contains(server.world.accounts["000tester02"].helps, h => h.szAccount == "000tester01" && h.bySlot == 17);
-			game.Run("click UI Root/Camera/NGFriendMenu/goButtonGoHome", "wait 0.5", "call Managers PacketHandler.sendFriendVisit 000tester02", "wait 1");
-			game.Run("click " + Markers + "/Fireplace/spriteWork", "wait 2.5");
-			Assert.Equal(string.Empty, GameObject.Find(Markers + "/Fireplace").GetComponent<HelpOutItem>().labelTiara.text);
+			game.Run("click UI Root/Camera/NGFriendMenu/goButtonGoHome", "wait 0.5", "call Managers PacketHandler.sendFriendVisit 000tester02", "wait 1.5");
+			Assert.Equal(new[] { "Bed", "Sofa" }, GameObject.Find(Markers).GetComponentsInChildren<HelpOutItem>().Select(m => m.name));
 		}
 	}
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -36,6 +37,17 @@ namespace Game.Tests
 			Assert.Equal(37.5665f, gps.fx, 3);
 			Assert.Equal("대한민국 서울특별시 중구 세종대로 110", GPSManager.Instance.address);
 			Assert.Contains(server.Log, l => l.Contains("geocode/xml?latlng=37.5665"));
+			// 다른 곳: another district, other families nearby.
+			Environment.SetEnvironmentVariable("GAME_LOCATION", "37.4979,127.0276");
+			try
+			{
+				game.Run("call UI Root UIManager.LoadFriendInfo true", "call KakaoManager KakaoManager.CallCheckGps");
+				Assert.True(game.WaitUntil(() => server.world.accounts["000tester01"].gps.szAddr == "강남구", 5f));
+				PanelRecommendFriend nearby = UIManager.Inst.ngFriendInfo.panelRecommendFriend;
+				Assert.True(game.WaitUntil(() => nearby.grid.GetComponentsInChildren<RecommendFriendItem>().Any(r => r.labelFamilyName.text == "Hazel"), 3f));
+				Assert.DoesNotContain(nearby.grid.GetComponentsInChildren<RecommendFriendItem>(), r => r.labelFamilyName.text == "Willow");
+			}
+			finally { Environment.SetEnvironmentVariable("GAME_LOCATION", null); }
 
 			// GPS off: the phone's answer asks to open the settings.
 			game.Run("send KakaoManager GpsCheckService check");
