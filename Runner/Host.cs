@@ -82,10 +82,12 @@ namespace Runner
 				}
 				case "drag":
 				{
-					// "drag PATH DX DY": an NGUI drag of the item by (DX, DY), dropped where it ends.
+					// "drag PATH DX DY": an NGUI drag of the item by (DX, DY), dropped where it ends; a scroll view's content moves and is let go.
 					GameObject go = FindPrefix(rest, out string after);
 					float[] d = Split(after, 2).Select(x => float.Parse(x, CultureInfo.InvariantCulture)).ToArray();
-					go.GetComponent<UIDragDropItem>().HostDrag(new Vector3(d[0], d[1], 0f), null);
+					UIScrollView scroll = go.GetComponent<UIScrollView>();
+					if (scroll != null) { scroll.MoveRelative(new Vector3(d[0], d[1], 0f)); scroll.Press(false); }
+					else go.GetComponent<UIDragDropItem>().HostDrag(new Vector3(d[0], d[1], 0f), null);
 					Frame();
 					return null;
 				}

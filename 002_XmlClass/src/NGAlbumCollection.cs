@@ -59,14 +59,15 @@ public class NGAlbumCollection : MonoBehaviour
 		gridCollection.Reposition();
 	}
 
-	/// <summary>앨범 표시: cards whose ending is in the album.</summary>
+	/// <summary>앨범 표시: cards whose job has a daughter in the album.</summary>
 	public void UpdateAlbumIcon()
 	{
 		foreach (AlbumCardItem card in listCard)
 		{
 			bool bInAlbum = false;
+			GameTableStruct.PMO_ENDING_TABLE data;
 			foreach (revPck_EndingReadAlbum.AlbumInfo info in NGAlbum.pckEndingReadAlbum.albumList)
-				if (info.endingId == card.endingId) bInAlbum = true;
+				if (Managers.table.m_tbl_Ending.TryGetValue(info.endingId, out data) && data.bJobType == card.bJobType) bInAlbum = true;
 			if (card.objAlbumIcon) card.objAlbumIcon.SetActive(bInAlbum);
 		}
 	}
@@ -106,9 +107,12 @@ public class NGAlbumCollection : MonoBehaviour
 		{
 			jobRanks[i].cardType = NGAlbum.CardType.JobRank;
 			jobRanks[i].SetTable(0);
+			// 그 등급이 없는 직업이면 칸은 비운다.
+			jobRanks[i].gameObject.SetActive(false);
 			foreach (KeyValuePair<int, GameTableStruct.PMO_ENDING_TABLE> kv in Managers.table.m_tbl_Ending)
 			{
 				if (kv.Value.bJobType != ending.bJobType || kv.Value.bJobRank != i + 1) continue;
+				jobRanks[i].gameObject.SetActive(true);
 				jobRanks[i].SetTable(kv.Key);
 				foreach (revPck_ReadCollection.Collection c in NGAlbum.pckReadCollection.listCollection)
 					if (c.dwEndingIndex == kv.Key) jobRanks[i].SetLearnInfo(c.szName, c.dwEndingIndex, false);

@@ -13,4 +13,11 @@ public class NGCreateHopeGuide : MonoBehaviour
 		nHopeIndex = nIndex;
 		gameObject.SetActive(true);
 	}
+
+	/// <summary>확인: the guide closes and the career's dialog starts (its end sends the choice).</summary>
+	public void funcOk()
+	{
+		gameObject.SetActive(false);
+		UIManager.Inst.ngHope.PetAcquireEvent();
+	}
 }

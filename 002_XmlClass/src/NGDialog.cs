@@ -12,4 +12,10 @@ public class NGDialog : MonoBehaviour
 	{
 		if (texImage) texImage.mainTexture = tex;
 	}
+
+	/// <summary>대화를 누르면 다음 줄.</summary>
+	void OnClick()
+	{
+		Managers.uiDialog.NextData();
+	}
 }

@@ -99,12 +99,15 @@ public class UICamera : MonoBehaviour
 		go.SendMessage(funcName, obj, SendMessageOptions.DontRequireReceiver);
 	}
 
-	/// <summary>Host: a click on the object, as a touch would give it (nothing when its collider is off).</summary>
+	/// <summary>Host: a click on the object, as a touch would give it (nothing when its collider or its button is off).</summary>
 	public static bool HostClick(GameObject go)
 	{
 		if (!go.activeInHierarchy) return false;
 		Collider c = go.GetComponent<Collider>();
 		if (c != null && !c.enabled) return false;
+		// 꺼진 버튼 (or the cover the prefab lays over it) takes no touch.
+		UIButton button = go.GetComponent<UIButton>();
+		if (button != null && !button.isEnabled) return false;
 		currentTouch = new MouseOrTouch { current = go, pressed = go, clickCount = 1 };
 		currentTouchID = -1;
 		hoveredObject = selectedObject = go;

@@ -13,7 +13,7 @@ namespace Game.Tests
 		static GameRun OpenAlbum()
 		{
 			var game = GameRun.InRoom();
-			game.Run("send UI Root/Camera/NGRoomMenu OnMenuAlbum", "wait 0.3");
+			game.Run("click UI Root/Camera/NGRoomMenu/menuAlbum_go", "wait 0.3");
 			return game;
 		}
 
@@ -61,6 +61,11 @@ namespace Game.Tests
 			game.Run("click " + Album + "/goToCollection", "click " + Album + "/ngAlbumCollection/gridCollection/Card201");
 			Assert.Equal(NGAlbum.CardType.JobRank, album.state);
 			Assert.Equal("Clara", album.ngAlbumCollection.jobRanks[1].daughterName);
+			Assert.True(album.ngAlbumCollection.listCard[1].objAlbumIcon.activeSelf);
+			// 간호사 has one rank: the other slots are empty.
+			album.ngAlbumCollection.NextCard();
+			Assert.False(album.ngAlbumCollection.jobRanks[1].gameObject.activeSelf);
+			album.ngAlbumCollection.PreviousCard();
 			game.Run("click " + Album + "/ngAlbumCollection/jobRanks2");
 			Assert.Equal(NGAlbum.CardType.Album, album.state);
 			Assert.Equal("Maria", album.labelDaughterName.text);
@@ -141,6 +146,7 @@ namespace Game.Tests
 			HopeItem police = hope.grid[0].transform.Find("0_01").GetComponent<HopeItem>();
 			Assert.Equal("경찰", police.labelName.text);
 			Assert.True(police.goComplete.activeSelf);
+			Assert.False(police.Select.activeSelf);
 
 			game.Run("click UI Root/Camera/NGHope/grid0/0_01");
 			Assert.Equal("형사", hope.grid[1].transform.Find("1_00").GetComponent<HopeItem>().labelName.text);
@@ -151,6 +157,12 @@ namespace Game.Tests
 			Assert.Equal(string.Format(StringDefine.Get(501), 1), hope.label[0].text);
 			game.Run("click UI Root/Camera/NGHope/btnSelect");
 			Assert.Equal(2, UIManager.Inst.ngCreateHopeGuide.nHopeIndex);
+			// 확인, 대화 끝: the choice reaches the server.
+			game.Run("click UI Root/Camera/NGCreateHopeGuide/btnOk");
+			Assert.True(Managers.uiDialog.active);
+			game.Run("click UI Root/Camera/NGDialog", "wait 0.3");
+			Assert.False(Managers.uiDialog.active);
+			Assert.Contains((byte)IG.NETWORK.Packet.QUEST + "/" + (byte)IG.NETWORK.Packet.QUEST_PURPOSETYPE, GameServerStandIn.GameServer.Current.Log);
 		}
 
 		[Fact]

@@ -137,8 +137,8 @@ namespace Game.Tests
 			Assert.Matches("^00:00:(0[1-9]|1[0-2])$", rows[2].uiLabelRemainTime.text);
 
 			game.Run("click UI Root/Camera/FriendSelect/Friend1");
-			game.Run("click UI Root/Camera/FriendSelect/Friend0");
-			Assert.Equal(new[] { true, false }, rows.Take(2).Select(r => r.bChecked));
+			game.Run("click UI Root/Camera/FriendSelect/Friend0", "click UI Root/Camera/FriendSelect/Friend2");
+			Assert.Equal(new[] { true, false, false }, rows.Select(r => r.bChecked));
 			Assert.True(Managers.FriendsData.dicAppFriendData["000tester04"].bAssistor);
 			Assert.False(Managers.FriendsData.dicAppFriendData["000tester02"].bAssistor);
 
@@ -161,6 +161,9 @@ namespace Game.Tests
 			Assert.True(game.WaitUntil(() => Managers.FamilyData.ruby == ruby + 20, 3f));
 			Assert.Equal(0, server.world.accounts["000tester01"].kfLastRank.nRewardCount);
 			Assert.True(game.WaitUntil(() => Managers.kingdomFestival.nLastRewardCount == 0, 2f));
+			// 끌어 올리면 아래 순위 (11-15)를 더 받는다.
+			game.Run("drag UI Root/Camera/KFRanking/totalList 0 300", "wait 0.3");
+			Assert.Equal(15, lastWeek.totalRanking.listItem.Count);
 
 			game.Run("click UI Root/Camera/KFRanking/tabGame1");
 			Assert.True(lastWeek.kfRankPangPang.gameObject.activeSelf);
