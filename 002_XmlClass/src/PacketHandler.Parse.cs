@@ -35,6 +35,7 @@ public partial class PacketHandler : MonoBehaviour
 		Register(P.ENDINGBROWSE, P.ENDING_CLOSESLOT, ParserCloseEndingSlot);
 		Register(P.ENDINGBROWSE, P.ENDING_UPDATEREADFLAG, ParserUpdateReadFlag);
 		Register(P.ITEM, P.ITEM_BUY_ADD_ENDING_MAXSLOT, ParserAddEndingSlot);
+		Register(P.ENDINGBROWSE, P.ENDING_SWAPGROWING, ParserSwapGrowing);
 		Register(P.RANK, P.RANK_ENDING, ParserEndingRank);
 		Register(P.FRIENDS, P.FRIENDS_APPFRIEND, ParserAppFriendList);
 		Register(P.FRIENDS, P.FRIENDS_FRIENDLIST, ParserFriendList);
@@ -217,6 +218,17 @@ public partial class PacketHandler : MonoBehaviour
 		revPck_InviteDaughterList pck = new revPck_InviteDaughterList();
 		packet.makeClass(pck);
 		Managers.FamilyData.child.roomInvite.RecvInviteRoomList(pck);
+	}
+
+	/// <summary>딸 바꾸기: the chosen daughter (her ending, 0 while growing) comes into the room anew.</summary>
+	public void ParserSwapGrowing(revPacket packet)
+	{
+		sendPck_Int pck = new sendPck_Int();
+		packet.makeClass(pck);
+		Managers.FamilyData.dwEndingIndex = pck.dwValue;
+		if (!Managers.FamilyData.bSwapChar) return;
+		Managers.FamilyData.bSwapChar = false;
+		Managers.Procedure.ZoneChange(2, 0);
 	}
 
 	/// <summary>받은 친구 초대 수: any lights the friend menu's new mark.</summary>

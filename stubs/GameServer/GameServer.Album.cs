@@ -67,8 +67,13 @@ namespace GameServerStandIn
 				Account acc = GetAccount(c.account);
 				revPck_EndingReadAlbum.AlbumInfo card = acc.album.FirstOrDefault(a => a.daughterName == daughter);
 				if (card == null) return;
+				int ending = card.endingId;
 				card.daughterName = acc.character.szChildName;
 				acc.character.szChildName = daughter;
+				// 그 딸로 방에: her character, and her ending (she has ended).
+				Send(c, P.MYINFO, P.MYINFO_CHARACTER, acc.character);
+				Send(c, P.MYINFO, P.MYINFO_STATE, acc.state);
+				Send(c, P.ENDINGBROWSE, P.ENDING_SWAPGROWING, new sendPck_Int { dwValue = ending });
 			});
 			// 앨범 칸 구매: one more slot for the price row's ruby; the count comes back either way.
 			On(P.ITEM, P.ITEM_BUY_ADD_ENDING_MAXSLOT, (c, p) =>

@@ -123,7 +123,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void SelectingAnotherDaughterSwapsAndTearsTheRoomDown()
+		public void SelectingAnotherDaughterSwapsHerIntoTheRoom()
 		{
 			var game = OpenAlbum();
 			game.Run("click " + Album + "/goToAlbum", "click " + Album + "/goBtnNext", "click " + Album + "/albumCardItem");
@@ -131,9 +131,11 @@ namespace Game.Tests
 			game.Run("click UI Root/Camera/NGMessageBox/listenerOK", "wait 0.1", "click " + Album + "/goBtnPrevious", "click " + Album + "/albumCardItem");
 			Assert.Equal(UICore.Postposition(string.Format(StringDefine.Get(143), "Anna")), NGMessageBox.Inst.labelText.text);
 			game.Run("click UI Root/Camera/NGMessageBox/listenerOK", "wait 0.1");
-			Assert.True(Managers.FamilyData.bSwapChar);
 			Assert.False(UIManager.Inst.ngAlbum.gameObject.activeSelf);
-			Assert.Empty(EntityMgr.Instance.playerInventory.InvenList);
+			// 방에 새 딸: Anna (ended at 101) in the room anew.
+			Assert.True(game.WaitUntil(() => !Managers.FamilyData.bSwapChar && Managers.Procedure.CurrentStateType == typeof(GameRoom) && EntityMgr.Instance.GetEntityMySelf() != null, 3f));
+			Assert.Equal(("Anna", 101), (Managers.FamilyData.child.name, Managers.FamilyData.dwEndingIndex));
+			Assert.Equal("Anna", EntityMgr.Instance.GetEntityMySelf().m_strName);
 		}
 
 		[Fact]
