@@ -107,7 +107,6 @@ namespace GameServerStandIn
 				acc.petHelpRequests.Add(req);
 				Send(c, P.FRIENDS2, P.FRIENDS2_PETHELPREQUEST, req);
 			});
-			// 친구 방 방문: the owner's family and daughter; an unknown account is refused.
 			// 친구 초대: the family is told of the invitation (its count), now if it plays, else at its start.
 			On(P.FRIENDS, P.FRIENDS_INVITATION, (c, p) =>
 			{
@@ -118,19 +117,23 @@ namespace GameServerStandIn
 				lock (clients)
 					foreach (Conn x in conns.Where(x => x.game && x.account == id)) Send(x, P.FRIENDS, P.FRIENDS_INVITATIONCOUNT, new sendPck_Int { dwValue = invited.invitedBy.Count });
 			});
-			On(P.FRIENDS, P.FRIENDS_VISIT, (c, p) =>
+			// 친구 방 방문: the owner's family and daughter; an unknown account is refused.
+			On(P.FRIENDS, P.FRIENDS_VISIT, (c, p) => Visit(c, Read<sendPck_Account>(p).szAccount, null));
+			// 친구 앨범의 딸: her room is visited as a friend's, with that daughter.
+			On(P.FRIENDS2, P.FRIENDS2_DBINFO_ALL, (c, p) => { sendPck_AccountName who = Read<sendPck_AccountName>(p); Visit(c, who.szAccount, who.szName); });
+		}
+
+		void Visit(Conn c, string id, string szDaughter)
+		{
+			Account owner;
+			if (!world.accounts.TryGetValue(id, out owner))
 			{
-				string id = Read<sendPck_Account>(p).szAccount;
-				Account owner;
-				if (!world.accounts.TryGetValue(id, out owner))
-				{
-					Send(c, P.FRIENDS, P.FRIENDS_VISIT, new revPck_FriendVisit { byResult = 1, szAccount = id, szFamilyName = string.Empty, szDaughterName = string.Empty });
-					return;
-				}
-				Send(c, P.FRIENDS, P.FRIENDS_VISIT, new revPck_FriendVisit { szAccount = id, szFamilyName = owner.character.szFamilyName, szDaughterName = owner.character.szChildName, byFamilyRank = owner.character.byFamilyRank });
-				// 친구의 밖에 나간 펫과 도움 받은 칸: once the friend's room is up.
-				SendOnceRoomIsUp(() => { Send(c, P.FRIENDS2, P.FRIENDS2_LOADPETFOOD, new revPck_LoadPetFood { listFood = owner.petFoods }); Send(c, P.FRIENDS, P.FRIENDS_REVHELPLIST, new revPck_HelpList { listHelp = owner.helps }); });
-			});
+				Send(c, P.FRIENDS, P.FRIENDS_VISIT, new revPck_FriendVisit { byResult = 1, szAccount = id, szFamilyName = string.Empty, szDaughterName = string.Empty });
+				return;
+			}
+			Send(c, P.FRIENDS, P.FRIENDS_VISIT, new revPck_FriendVisit { szAccount = id, szFamilyName = owner.character.szFamilyName, szDaughterName = szDaughter ?? owner.character.szChildName, byFamilyRank = owner.character.byFamilyRank });
+			// 친구의 밖에 나간 펫과 도움 받은 칸: once the friend's room is up.
+			SendOnceRoomIsUp(() => { Send(c, P.FRIENDS2, P.FRIENDS2_LOADPETFOOD, new revPck_LoadPetFood { listFood = owner.petFoods }); Send(c, P.FRIENDS, P.FRIENDS_REVHELPLIST, new revPck_HelpList { listHelp = owner.helps }); });
 		}
 
 		/// <summary>주간 점수: each friend's and mine.</summary>

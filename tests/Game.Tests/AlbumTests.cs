@@ -42,6 +42,11 @@ namespace Game.Tests
 			Assert.Equal("Emma", album.labelDaughterName.text);
 			Assert.False(album.goSell.activeSelf);
 			Assert.False(album.goAddSlot.GetComponent<BoxCollider>().enabled);
+			// 그 딸의 방: visited as a friend's room is.
+			game.Run("click " + Album + "/albumCardItem");
+			Assert.Equal(string.Format(StringDefine.Get(15000), "Emma"), NGMessageBox.Inst.labelText.text);
+			game.Run("click UI Root/Camera/NGMessageBox/listenerOK");
+			Assert.True(game.WaitUntil(() => Managers.FriendRoomData.szDaughterName == "Emma" && UIManager.Inst.ngFriendMenu.gameObject.activeSelf, 3f));
 		}
 
 		[Fact]
