@@ -59,7 +59,8 @@ public class NGMarketingEvent : MonoBehaviour
 		return false;
 	}
 
-	MonoBehaviour[] Popups { get { return new MonoBehaviour[] { attendance, pathImage, review, help, ending, facebook, friendInvite, salesPromotion }; } }
+	MonoBehaviour[] popups;
+	MonoBehaviour[] Popups { get { return popups ?? (popups = new MonoBehaviour[] { attendance, pathImage, review, help, ending, facebook, friendInvite, salesPromotion }); } }
 
 	/// <summary>보이던 팝업이 (그 닫기 버튼으로) 닫히면 다음 차례.</summary>
 	void Update()

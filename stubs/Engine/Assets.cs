@@ -221,6 +221,14 @@ namespace UnityEngine
 			return c;
 		}
 
+		/// <summary>"child/path" and "Type.member": the component of that type on the child (null when either is missing), and the member's name.</summary>
+		static Component ChildComponent(GameObject go, string path, string typeMember, out string member)
+		{
+			GameObject on = path == "." ? go : Engine.FindPath(go, path, false);
+			member = typeMember.Split('.')[1];
+			return on != null ? on.GetComponent(Engine.FindType(typeMember.Split('.')[0])) : null;
+		}
+
 		/// <summary>The object at the path below go, made part by part where missing.</summary>
 		static GameObject FindOrMake(GameObject go, string path)
 		{
@@ -339,9 +347,8 @@ namespace UnityEngine
 				else if (p[0] == "empty" && p.Length > 2)
 				{
 					// "empty child/path Type.field": a reference of the child's component that the prefab leaves unset.
-					GameObject on = Engine.FindPath(go, p[1], false);
-					Component c = on != null ? on.GetComponent(Engine.FindType(p[2].Split('.')[0])) : null;
-					c?.GetType().GetField(p[2].Split('.')[1])?.SetValue(c, null);
+					Component c = ChildComponent(go, p[1], p[2], out string field);
+					c?.GetType().GetField(field)?.SetValue(c, null);
 				}
 				else if (p[0] == "empty" && main != null)
 				{
@@ -351,9 +358,9 @@ namespace UnityEngine
 				else if (p[0] == "ref" && p.Length > 3)
 				{
 					// "ref child/path Type.field target/path": the child's component refers to the component on the target.
-					GameObject on = Engine.FindPath(go, p[1], false), to = Engine.FindPath(go, p[3], false);
-					Component c = on != null ? on.GetComponent(Engine.FindType(p[2].Split('.')[0])) : null;
-					FieldInfo f = c != null ? c.GetType().GetField(p[2].Split('.')[1]) : null;
+					GameObject to = Engine.FindPath(go, p[3], false);
+					Component c = ChildComponent(go, p[1], p[2], out string field);
+					FieldInfo f = c != null ? c.GetType().GetField(field) : null;
 					if (f != null && to != null) f.SetValue(c, to.GetComponent(f.FieldType) ?? AddRaw(to, f.FieldType, created));
 				}
 				else if (p[0] == "ref" && main != null)
@@ -382,10 +389,9 @@ namespace UnityEngine
 				else if (p[0] == "set" && p.Length > 3)
 				{
 					// "set child/path Type.member value": a number or flag the prefab gives the component on the child.
-					GameObject on = p[1] == "." ? go : Engine.FindPath(go, p[1], false);
-					Component c = on != null ? on.GetComponent(Engine.FindType(p[2].Split('.')[0])) : null;
-					FieldInfo f = c != null ? c.GetType().GetField(p[2].Split('.')[1]) : null;
-					PropertyInfo pi = c != null && f == null ? c.GetType().GetProperty(p[2].Split('.')[1]) : null;
+					Component c = ChildComponent(go, p[1], p[2], out string member);
+					FieldInfo f = c != null ? c.GetType().GetField(member) : null;
+					PropertyInfo pi = c != null && f == null ? c.GetType().GetProperty(member) : null;
 					Type vt = f != null ? f.FieldType : pi != null ? pi.PropertyType : null;
 					if (vt != null) (f != null ? (Action<object, object>)f.SetValue : pi.SetValue)(c, vt.IsEnum ? Enum.Parse(vt, p[3]) : Convert.ChangeType(p[3], vt, System.Globalization.CultureInfo.InvariantCulture));
 				}

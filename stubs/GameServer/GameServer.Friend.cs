@@ -114,8 +114,7 @@ namespace GameServerStandIn
 				Account invited;
 				if (!world.accounts.TryGetValue(id, out invited) || invited.invitedBy.Contains(c.account)) return;
 				invited.invitedBy.Add(c.account);
-				lock (clients)
-					foreach (Conn x in conns.Where(x => x.game && x.account == id)) Send(x, P.FRIENDS, P.FRIENDS_INVITATIONCOUNT, new sendPck_Int { dwValue = invited.invitedBy.Count });
+				Push(id, P.FRIENDS, P.FRIENDS_INVITATIONCOUNT, new sendPck_Int { dwValue = invited.invitedBy.Count });
 			});
 			// 친구 방 방문: the owner's family and daughter; an unknown account is refused.
 			On(P.FRIENDS, P.FRIENDS_VISIT, (c, p) => Visit(c, Read<sendPck_Account>(p).szAccount, null));
