@@ -66,10 +66,12 @@ public class GameRoom : MonoBehaviour
 		SetSelectPlayer(player);
 	}
 
-	/// <summary>엔딩 시작.</summary>
+	/// <summary>엔딩 시작: 엔딩 연출이 열리고 엔딩 결과를 청한다.</summary>
 	public void EndingStart()
 	{
 		bEndingStart = true;
 		Managers.FamilyData.bEndingMode = true;
+		UIManager.Inst.ngEndDirect.gameObject.SetActive(true);
+		Managers.Packet.sendEndingStart();
 	}
 }

@@ -80,11 +80,19 @@ public class Managers : MonoBehaviour
 			NGStatus.RemainSec = Mathf.Max(0f, NGStatus.RemainSec - Time.deltaTime);
 	}
 
-	/// <summary>번들 로더 씬: the game procedure starts there.</summary>
+	/// <summary>번들 로더 씬: the game procedure starts there; 시작 장면: the room again.</summary>
 	void OnLevelWasLoaded(int level)
 	{
 		if (Application.loadedLevelName == "BundleLoader")
 			Procedure.StartPMO();
+		// 시작 장면 (엔딩이 끝나고): 엔딩 화면들은 닫히고, 다시 읽은 딸과 방에서 시작한다.
+		else if (Application.loadedLevelName == "PMO_Start")
+		{
+			UIManager.Inst.bEndingSequences = false;
+			if (UIManager.Inst.ngEndingSeq) UIManager.Inst.ngEndingSeq.gameObject.SetActive(false);
+			UIManager.Inst.ngEndingResult.gameObject.SetActive(false);
+			Procedure.ZoneChange(2, 0);
+		}
 	}
 
 	public static void DontDestory(Object obj)

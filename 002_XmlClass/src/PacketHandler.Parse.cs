@@ -438,6 +438,11 @@ public partial class PacketHandler : MonoBehaviour
 		packet.makeClass(pck);
 		if (!Managers.FriendRoomData.bIsFrienRoom)
 			Managers.FamilyData.nAlbumItemCount = pck.albumCount;
+		if (UIManager.Inst.ngEndingResult.bAlbumCheck)
+		{
+			UIManager.Inst.ngEndingResult.AlbumCheck(pck);
+			return;
+		}
 		NGAlbum.SetAlbumData(pck);
 		UIManager.Inst.ngAlbum.ReceiveReadAlbum();
 	}

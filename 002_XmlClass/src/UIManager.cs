@@ -115,7 +115,7 @@ public class UIManager : MonoBehaviour
 	List<EscEntry> listEsc = new List<EscEntry>();
 	HashSet<NGType> setShowUI = new HashSet<NGType>();
 
-	static readonly string[] szLoadedPanels = { "ngLogin", "ngIntro", "ngVersionCheck" };
+	static readonly string[] szLoadedPanels = { "ngLogin", "ngIntro", "ngVersionCheck", "ngEndingSeq" };
 
 	void Awake()
 	{

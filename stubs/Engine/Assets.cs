@@ -416,8 +416,8 @@ namespace UnityEngine
 				}
 				else if (p[0] == "onclick" && p.Length > 2 && main is MonoBehaviour mb)
 				{
-					// "onclick child/path Method": the child's button calls the prefab's script.
-					GameObject on = Engine.FindPath(go, p[1], false);
+					// "onclick child/path Method" (. for the root): the child's button calls the prefab's script.
+					GameObject on = p[1] == "." ? go : Engine.FindPath(go, p[1], false);
 					// "Type.Method" calls the script of that type on the child or above it.
 					MonoBehaviour target = mb;
 					string method = p[2];

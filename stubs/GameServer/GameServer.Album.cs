@@ -33,8 +33,61 @@ namespace GameServerStandIn
 			return bits;
 		}
 
+		/// <summary>엔딩 평가: the abilities (1-18) are the detail scores and their sum the score; the chosen career's
+		/// ending at the rank that sum reaches (500 a rank), else the first ending.</summary>
+		static revPck_Ending Ending(Account acc)
+		{
+			revPck_Ending e = new revPck_Ending();
+			foreach (revPck_MyInfoState.AbilityValue a in acc.state.listAbility.Where(a => a.byType >= 1 && a.byType <= 18))
+			{
+				e.DetailScore[a.byType - 1] = a.nValue;
+				e.nBasicScore += a.nValue;
+			}
+			e.nTotalScore = e.nBasicScore;
+			int rank = 1 + Math.Min(2, e.nTotalScore / 500);
+			GameTableStruct.PMO_ENDING_TABLE job = Managers.table.m_tbl_Ending.Values.Where(t => t.EGroup == acc.jobType && t.bJobRank <= rank).OrderBy(t => t.bJobRank).LastOrDefault();
+			e.wEndingId = (short)(job ?? Managers.table.m_tbl_Ending.Values.First()).dwIndex;
+			return e;
+		}
+
+		/// <summary>끝난 딸을 앨범에: while she waits and a slot is free.</summary>
+		static void SaveEnded(Account acc)
+		{
+			if (acc.ended != null && !acc.album.Contains(acc.ended) && acc.album.Count < acc.character.sEndingSlotCount)
+				acc.album.Add(acc.ended);
+		}
+
 		void RegisterAlbumHandlers()
 		{
+			// 희망 직업: the ending follows it.
+			On(P.QUEST, P.QUEST_PURPOSETYPE, (c, p) => GetAccount(c.account).jobType = Read<sendPck_Byte>(p).byValue);
+			// 나이: a year more at each birthday, up to the ending's 18.
+			On(P.SCHEDULE, P.UPDATE_AGE, (c, p) =>
+			{
+				Account acc = GetAccount(c.account);
+				acc.character.byAge = (byte)Math.Min(18, acc.character.byAge + 1);
+				Send(c, P.MYINFO, P.MYINFO_CHARACTER, acc.character);
+			});
+			// 엔딩: the evaluation, then the ending itself (the daughter into the collection, and into the album
+			// when a slot is free, else she waits for one), then its scene.
+			On(P.ENDING, P.ENDING_TEMP_START, (c, p) => Send(c, P.ENDING, P.ENDING_TEMP_START, GetAccount(c.account).ending = Ending(GetAccount(c.account))));
+			On(P.ENDING, P.ENDING_START, (c, p) =>
+			{
+				Account acc = GetAccount(c.account);
+				if (acc.ending == null) return;
+				acc.ended = new revPck_EndingReadAlbum.AlbumInfo { endingId = acc.ending.wEndingId, daughterName = acc.character.szChildName };
+				if (!acc.collection.Any(x => x.dwEndingIndex == acc.ended.endingId))
+					acc.collection.Add(new revPck_ReadCollection.Collection { dwEndingIndex = acc.ended.endingId, szName = acc.ended.daughterName });
+				SaveEnded(acc);
+				Send(c, P.ENDING, P.ENDING_START, new sendPck_Byte());
+			});
+			On(P.ENDING, P.ENDING_SCENE, (c, p) =>
+			{
+				Account acc = GetAccount(c.account);
+				acc.ending = null;
+				acc.ended = null;
+				Send(c, P.ENDING, P.ENDING_SCENE, new sendPck_Byte());
+			});
 			// 앨범과 컬렉션: of the account asked for (a friend's in a friend's room).
 			On(P.ENDINGBROWSE, P.ENDING_READALBUM, (c, p) => Send(c, P.ENDINGBROWSE, P.ENDING_READALBUM, Album(GetAccount(Read<sendPck_Account>(p).szAccount))));
 			On(P.ENDINGBROWSE, P.ENDING_READCOLLECTION, (c, p) =>
@@ -52,12 +105,17 @@ namespace GameServerStandIn
 				SendMoney(c, acc);
 				Send(c, P.ENDINGBROWSE, P.ENDING_CLOSESLOT, new sendPck_Byte { byValue = 1 });
 			});
-			// 엔딩 후 칸 비우기: the daughter's card is given up for the child just ended.
+			// 엔딩 후 칸 비우기: the daughter's card is sold (its ruby paid) for the child just ended, who takes the slot.
 			On(P.ENDINGBROWSE, P.ENDING_UPDATEREADFLAG, (c, p) =>
 			{
 				sendPck_AccountName flag = Read<sendPck_AccountName>(p);
 				Account acc = GetAccount(c.account);
-				acc.album.RemoveAll(a => a.daughterName == flag.szAccount);
+				revPck_EndingReadAlbum.AlbumInfo card = acc.album.FirstOrDefault(a => a.daughterName == flag.szAccount);
+				if (card == null) return;
+				acc.album.Remove(card);
+				acc.character.nRuby += SellPrice(card.endingId);
+				SendMoney(c, acc);
+				SaveEnded(acc);
 				Send(c, P.ENDINGBROWSE, P.ENDING_UPDATEREADFLAG, new sendPck_Byte { byValue = 1 });
 			});
 			// 다시 키우기: the album's daughter becomes the child, and the child goes into her card.
@@ -75,11 +133,12 @@ namespace GameServerStandIn
 				Send(c, P.MYINFO, P.MYINFO_STATE, acc.state);
 				Send(c, P.ENDINGBROWSE, P.ENDING_SWAPGROWING, new sendPck_Int { dwValue = ending });
 			});
-			// 앨범 칸 구매: one more slot for the price row's ruby; the count comes back either way.
+			// 앨범 칸 구매: one more slot for the price row's ruby (1: the child just ended takes it); the count comes back either way.
 			On(P.ITEM, P.ITEM_BUY_ADD_ENDING_MAXSLOT, (c, p) =>
 			{
 				Account acc = GetAccount(c.account);
 				if (SpendRuby(c, acc, (int)UIWidgetBuyCount.CellRow.ALBUM_MAX)) acc.character.sEndingSlotCount++;
+				if (Read<sendPck_ItemBuyAddMaxEndingSlot>(p).byAddAlbum == 1) SaveEnded(acc);
 				Send(c, P.ITEM, P.ITEM_BUY_ADD_ENDING_MAXSLOT, new revPck_AddEndingSlot { sEndingSlotCount = acc.character.sEndingSlotCount });
 			});
 			// 엔딩 순위: the group's scores, two a packet, byLast on the last.

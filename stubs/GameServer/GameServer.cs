@@ -57,6 +57,10 @@ namespace GameServerStandIn
 		public List<revPck_EventStart> events = new List<revPck_EventStart>();
 		/// <summary>Who invited this family to be friends.</summary>
 		public List<string> invitedBy = new List<string>();
+		/// <summary>The career chosen (the ending's group), the ending evaluated and the daughter ended (her card).</summary>
+		public byte jobType = 1;
+		public revPck_Ending ending;
+		public revPck_EndingReadAlbum.AlbumInfo ended;
 	}
 
 	public class World

@@ -110,21 +110,67 @@ namespace Game.Tests
 			Assert.Equal(4, Managers.FamilyData.sEndingSlotCount);
 		}
 
-		[Fact]
-		public void EndingFlowOpensTheJobCollectionAndFindsTheChildSaved()
+		/// <summary>In the room with a daughter at the ending's age (18, Nina: not in the album), the album's slots as given.</summary>
+		static GameRun AtTheEnding(short sSlots)
 		{
-			var game = GameRun.InRoom();
-			Managers.FamilyData.bIsEndDirect = true;
-			Managers.FamilyData.child.endingid = 203;
+			var game = new GameRun();
+			revPck_MyInfoCharacter nina = GameServerStandIn.GameServer.Current.world.accounts["000tester01"].character;
+			(nina.szChildName, nina.byAge, nina.sEndingSlotCount) = ("Nina", 18, sSlots);
+			game.LoginToRoom();
+			game.Run("add UI Root/Camera/Tutorial TutorialStep09", "click UI Root/Camera/Tutorial/objEnding", "wait 0.5");
+			return game;
+		}
+
+		[Fact]
+		public void AnEndingRunsFromItsRequestThroughTheResultAndTheAlbumToTheStart()
+		{
+			// 능력 합 580: 희망 직업 (파티시에) 의 2등급, 102.
+			var game = AtTheEnding(3);
+			Assert.Equal((102, 580), (Managers.FamilyData.child.endingid, Managers.FamilyData.child.nTotalScore));
+			Assert.True(UIManager.Inst.ngEndingResult.gameObject.activeSelf && Managers.FamilyData.bIsEndDirect);
+
+			// 앨범이 가득 (3/3): 결과를 닫으면 칸 구매, 사면 딸이 저장된다.
+			game.Run("click UI Root/Camera/NGEndingResult", "wait 0.2");
+			Assert.Equal(string.Format(StringDefine.Get(3506), 20), NGMessageBox.Inst.labelText.text);
+			game.Run("click UI Root/Camera/NGMessageBox/listenerOK", "wait 0.5");
+			Assert.Equal(StringDefine.Get(3513), NGMessageBox.Inst.labelText.text);
+			Assert.Equal(("Nina", "4/4", 130), (UIManager.Inst.ngAlbum.labelDaughterName.text, UIManager.Inst.ngAlbum.labelSlotCount.text, Managers.FamilyData.ruby));
+
+			// 앨범을 닫으면 엔딩 장면: 시작 장면에서 방으로.
+			game.Run("click UI Root/Camera/NGMessageBox/listenerOK", "send " + Album + " OnClose");
+			Assert.True(game.WaitUntil(() => AssetBundleManager.Instance.curScene == "MyRoom" && GameRoom.Inst != null && !GameRoom.Inst.bEndingStart, 3f));
+			Assert.False(Managers.FamilyData.bEndingMode || QuestManager.Instans.IsEnding || UIManager.Inst.ngEndingResult.gameObject.activeSelf);
+			Assert.True(UIManager.Inst.ngRoomMenu.gameObject.activeSelf);
+		}
+
+		[Fact]
+		public void AnEndingWithAFreeSlotShowsTheJobCollectionAndFindsTheDaughterSaved()
+		{
+			var game = AtTheEnding(4);
 			NGAlbum album = UIManager.Inst.ngAlbum;
-			game.Run("call " + Album + " NGAlbum.EndingJobCollectionShow", "wait 0.3");
+			game.Run("click UI Root/Camera/NGEndingResult", "wait 0.5");
 			Assert.Equal(NGAlbum.CardType.JobRank, album.state);
-			Assert.Equal("Maria", album.ngAlbumCollection.jobRanks[2].daughterName);
+			Assert.Equal(102, album.ngAlbumCollection.jobRanks[1].endingId);
 
 			game.Run("send " + Album + " OnClose");
 			Assert.Equal(StringDefine.Get(3513), NGMessageBox.Inst.labelText.text);
-			Assert.Equal("Maria", PlayerPrefs.GetString("NEWALBUM000tester01"));
+			Assert.Equal("Nina", PlayerPrefs.GetString("NEWALBUM000tester01"));
 			Assert.True(album.bSaveAlbum);
+		}
+
+		[Fact]
+		public void AFullAlbumSavesTheEndedDaughterInTheSlotOfASoldCard()
+		{
+			var game = AtTheEnding(3);
+			game.Run("click UI Root/Camera/NGEndingResult", "wait 0.2", "click UI Root/Camera/NGMessageBox/listenerCancel", "wait 0.3");
+			Assert.Equal(StringDefine.Get(3507), NGMessageBox.Inst.labelText.text);
+			// 칸을 비우기: Anna (C, 루비 2) 를 팔면 그 칸에 Nina.
+			game.Run("click UI Root/Camera/NGMessageBox/listenerOK", "click " + Album + "/goBtnNext", "click " + Album + "/albumCardItem");
+			Assert.Equal(string.Format(StringDefine.Get(3508), "Anna", 2), NGMessageBox.Inst.labelText.text);
+			game.Run("click UI Root/Camera/NGMessageBox/listenerOK", "wait 0.5");
+			Assert.Equal(StringDefine.Get(3513), NGMessageBox.Inst.labelText.text);
+			Assert.Equal(new[] { "Maria", "Clara", "Nina" }, NGAlbum.pckEndingReadAlbum.albumList.Select(a => a.daughterName));
+			Assert.Equal(152, Managers.FamilyData.ruby);
 		}
 
 		[Fact]

@@ -33,6 +33,7 @@ namespace Game.Tests
 			MEventHelp.eventActive = false;
 			SessionLogin.ID = SessionLogin.Password = string.Empty;
 			NGRanking.szVisitButtonID = string.Empty;
+			QuestManager.Instans.IsEnding = false;
 			// 로그인 SDK의 화면: half a second here, not the user's three.
 			NativePlugin.SignInSeconds = 0.5f;
 		}

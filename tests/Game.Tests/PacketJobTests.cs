@@ -118,7 +118,10 @@ namespace Game.Tests
 			server.Push("000tester01", P.ENDING, P.ENDING_SCENE, new sendPck_Byte());
 			game.Run("wait 0.3");
 			Assert.False(Managers.FamilyData.bEndingMode);
-			Assert.Equal("PMO_Start", AssetBundleManager.Instance.curScene);
+			// 시작 장면에서 방으로; 엔딩 시퀀스는 UIManager 의 하나뿐.
+			Assert.True(game.WaitUntil(() => AssetBundleManager.Instance.curScene == "MyRoom" && Managers.Procedure.CurrentStateType == typeof(GameRoom), 2f));
+			Assert.Equal("NGEndingSeq(Clone)", UIManager.Inst.ngEndingSeq.name);
+			Assert.Null(GameObject.Find("UI Root/Camera/NGEndingSeq"));
 		}
 	}
 }
