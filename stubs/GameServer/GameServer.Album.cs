@@ -61,12 +61,14 @@ namespace GameServerStandIn
 		{
 			// 희망 직업: the ending follows it.
 			On(P.QUEST, P.QUEST_PURPOSETYPE, (c, p) => GetAccount(c.account).jobType = Read<sendPck_Byte>(p).byValue);
-			// 나이: a year more at each birthday, up to the ending's 18.
+			// 나이: a year more at each birthday, up to the ending's 18, where the ending's schedule starts.
 			On(P.SCHEDULE, P.UPDATE_AGE, (c, p) =>
 			{
 				Account acc = GetAccount(c.account);
+				bool bEnding = acc.character.byAge == 17;
 				acc.character.byAge = (byte)Math.Min(18, acc.character.byAge + 1);
 				Send(c, P.MYINFO, P.MYINFO_CHARACTER, acc.character);
+				if (bEnding) Send(c, P.ENDING, P.ENDING_SCHEDULE, new sendPck_Byte());
 			});
 			// 엔딩: the evaluation, then the ending itself (the daughter into the collection, and into the album
 			// when a slot is free, else she waits for one), then its scene.

@@ -104,10 +104,14 @@ namespace Game.Tests
 		{
 			var game = GameRun.InRoom();
 			var server = GameServerStandIn.GameServer.Start();
+			// 17살의 생일 다음 달 1일: 18살, 엔딩 스케줄.
+			server.world.accounts["000tester01"].character.byAge = 17;
+			Managers.FamilyData.child.curDate = new DateTime(1210, 6, 1);
+			Managers.Packet.AgeCheck();
 			server.Push("000tester01", P.ENDING, P.ENDING_TEMP_START, new revPck_Ending { wEndingId = 203, nTotalScore = 700 });
-			server.Push("000tester01", P.ENDING, P.ENDING_SCHEDULE, new sendPck_Byte());
 			server.Push("000tester01", P.ENDING, P.ENDING_START, new sendPck_Byte());
 			game.Run("wait 0.3");
+			Assert.Equal(18, Managers.FamilyData.child.age);
 			Assert.Equal(203, Managers.FamilyData.child.endingid);
 			Assert.Equal(700, Managers.FamilyData.child.nTotalScore);
 			Assert.True(GameRoom.Inst.bEndingStart);
