@@ -533,6 +533,8 @@ public partial class PacketHandler : MonoBehaviour
 		fd.sendBF = info.sendBF;
 		fd.bPesterTiara = info.bPesterTiara;
 		fd.bPesterRuby = info.bPesterRuby;
+		fd.dwKF_Score = info.dwKF_Score;
+		fd.strKF_BestGirlName = info.strKF_BestGirlName;
 		return fd;
 	}
 

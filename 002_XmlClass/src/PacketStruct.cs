@@ -132,6 +132,8 @@ public class revPck_AppFriendList
 		public bool sendBF;
 		public bool bPesterTiara = true;
 		public bool bPesterRuby = true;
+		public int[] dwKF_Score = { 0, 0, 0 };
+		public string[] strKF_BestGirlName = { null, null, null };
 	}
 	public List<FriendInfo> listFriend = new List<FriendInfo>();
 }

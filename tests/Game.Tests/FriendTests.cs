@@ -165,9 +165,13 @@ namespace Game.Tests
 			game.Run("drag UI Root/Camera/KFRanking/totalList 0 300", "wait 0.3");
 			Assert.Equal(15, lastWeek.totalRanking.listItem.Count);
 
+			// 게임별: the friends by that game's score (all: both games), with their best daughter.
 			game.Run("click UI Root/Camera/KFRanking/tabGame1");
 			Assert.True(lastWeek.kfRankPangPang.gameObject.activeSelf);
 			Assert.False(lastWeek.totalRanking.transform.parent.gameObject.activeSelf);
+			Assert.Equal(new[] { "1. Ivy Jade", "2. Rose Sophie", "3. Lily Hana" }, lastWeek.kfRankPangPang.grid.GetComponentsInChildren<KFScoreItem>().Select(i => i.labelRank.text));
+			game.Run("click UI Root/Camera/KFRanking/tabGameAll");
+			Assert.Equal(new[] { "1. Lily Mina", "2. Ivy Jade", "3. Rose Sophie" }, lastWeek.kfRankSum.grid.GetComponentsInChildren<KFScoreItem>().Select(i => i.labelRank.text));
 			game.Run("click UI Root/Camera/KFRanking/buttonOk");
 			Assert.False(lastWeek.GetPanel().gameObject.activeSelf);
 			Assert.True(lastWeek.GetComponent<UIKFRanking>().gameObject.activeSelf);
