@@ -535,6 +535,7 @@ public partial class PacketHandler : MonoBehaviour
 		fd.bPesterRuby = info.bPesterRuby;
 		fd.dwKF_Score = info.dwKF_Score;
 		fd.strKF_BestGirlName = info.strKF_BestGirlName;
+		fd.szImgUrl = info.szImgUrl;
 		return fd;
 	}
 

@@ -134,6 +134,7 @@ public class revPck_AppFriendList
 		public bool bPesterRuby = true;
 		public int[] dwKF_Score = { 0, 0, 0 };
 		public string[] strKF_BestGirlName = { null, null, null };
+		public string szImgUrl;
 	}
 	public List<FriendInfo> listFriend = new List<FriendInfo>();
 }

@@ -199,6 +199,10 @@ namespace Game.Tests
 			NGPetHelpList helpList = UIManager.Inst.ngPetHelpList;
 			// Lily was asked today already.
 			Assert.Equal(new[] { "Rose", "Ivy" }, helpList.uiGrid.GetComponentsInChildren<NGPetHelpItem>().Select(r => r.name));
+			// 사진: each her own file, fetched once a friend.
+			Assert.True(game.WaitUntil(() => helpList.uiGrid.GetComponentsInChildren<NGPetHelpItem>().All(r => r.uiTextureImage.mainTexture != KakaoManager.Instance.tempImg), 3f));
+			Assert.Single(server.Log, l => l.Contains("000tester02.png"));
+			Assert.Single(server.Log, l => l.Contains("000tester04.png"));
 
 			game.Run("click " + List + "/uiGrid/Rose/listenerFriend");
 			Assert.Equal(string.Format(StringDefine.Get(1420), "Rose"), NGMessageBox.Inst.labelText.text);
