@@ -20,7 +20,8 @@ public class NGEndingResult : MonoBehaviour
 	public void funcClose(GameObject go)
 	{
 		gameObject.SetActive(false);
-		if (bAlbumCheck = Managers.FamilyData.bIsEndDirect)
+		bAlbumCheck = Managers.FamilyData.bIsEndDirect;
+		if (bAlbumCheck)
 			Managers.Packet.sendEndingReadAlbum(Managers.FamilyData.Userid);
 	}
 

@@ -72,7 +72,12 @@ namespace GameServerStandIn
 			});
 			// 엔딩: the evaluation, then the ending itself (the daughter into the collection, and into the album
 			// when a slot is free, else she waits for one), then its scene.
-			On(P.ENDING, P.ENDING_TEMP_START, (c, p) => Send(c, P.ENDING, P.ENDING_TEMP_START, GetAccount(c.account).ending = Ending(GetAccount(c.account))));
+			On(P.ENDING, P.ENDING_TEMP_START, (c, p) =>
+			{
+				Account acc = GetAccount(c.account);
+				acc.ending = Ending(acc);
+				Send(c, P.ENDING, P.ENDING_TEMP_START, acc.ending);
+			});
 			On(P.ENDING, P.ENDING_START, (c, p) =>
 			{
 				Account acc = GetAccount(c.account);
