@@ -152,14 +152,16 @@ namespace GameServerStandIn
 			Send(c, P.FRIENDS2, P.FRIENDS2_INVITEFEATURE, new revPck_InviteDaughterFeature { InviteList = acc.inviteFeatures });
 		}
 
-		/// <summary>A guest takes the slot (one she held before is given up) and the room gets the list again.</summary>
+		/// <summary>A guest takes the slot (one she held before is given up); a new guest in the slot, and the room gets the
+		/// list again (a guest's own update, of place or animation, is already in the room).</summary>
 		void SetInvite(Conn c, Account acc, InviteDaughterInfo info)
 		{
+			bool bNew = !acc.invites.Any(i => i.byInviteNum == info.byInviteNum && i.strAccount == info.strAccount && i.strDaughter == info.strDaughter);
 			acc.invites.RemoveAll(i => i.byInviteNum == info.byInviteNum || (i.strAccount == info.strAccount && i.strDaughter == info.strDaughter));
 			acc.inviteFeatures.RemoveAll(f => acc.invites.All(i => i.byInviteNum != f.byInviteNum));
 			acc.invites.Add(info);
 			acc.inviteFeatures.Add(new InviteDaughterFeature { byInviteNum = info.byInviteNum, strAccount = info.strAccount });
-			SendInvites(c, acc);
+			if (bNew) SendInvites(c, acc);
 		}
 
 		void HelpReward(Conn c, byte bySlot, bool bReward)

@@ -101,7 +101,7 @@ namespace Game.Tests
 			game.Run("call Managers/GameRoom GameRoom.SelectInvite 0");
 			Assert.True(UIManager.Inst.ngSendButton.gameObject.activeSelf);
 			Assert.True(UIManager.Inst.ngSendButton.toggle_Active.value);
-			game.Run("click UI Root/Camera/NGSendButton/toggle_Active", "wait 0.3", "call Managers/GameRoom GameRoom.SelectInvite 0");
+			game.Run("wait 0.5", "click UI Root/Camera/NGSendButton/toggle_Active", "wait 0.3", "call Managers/GameRoom GameRoom.SelectInvite 0");
 			Assert.Equal(0, server.world.accounts["000tester01"].invites.Single(i => i.strDaughter == "Clara").byPlayAni);
 			game.Run("click UI Root/Camera/NGSendButton/bt_Send", "click UI Root/Camera/NGMessageBox/listenerOK", "wait 0.3");
 			Assert.False(guests.IsInvitedDaughter("000tester01", "Clara"));
