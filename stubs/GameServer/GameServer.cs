@@ -378,9 +378,10 @@ namespace GameServerStandIn
 				int at = url.IndexOf("latlng=");
 				if (name == "xml" && at >= 0)
 				{
-					double[] pos = url.Substring(at + 7).Split('&')[0].Split(',').Select(v => double.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+					Func<string, double> num = v => double.Parse(v, System.Globalization.CultureInfo.InvariantCulture);
+					double[] pos = url.Substring(at + 7).Split('&')[0].Split(',').Select(num).ToArray();
 					string[] near = File.ReadAllLines(Path.Combine(Dir, "web", "districts.txt")).Select(l => l.Split('\t'))
-						.OrderBy(d => Math.Pow(double.Parse(d[0], System.Globalization.CultureInfo.InvariantCulture) - pos[0], 2) + Math.Pow(double.Parse(d[1], System.Globalization.CultureInfo.InvariantCulture) - pos[1], 2)).First();
+						.OrderBy(d => Math.Pow(num(d[0]) - pos[0], 2) + Math.Pow(num(d[1]) - pos[1], 2)).First();
 					body = System.Text.Encoding.UTF8.GetBytes(System.Text.RegularExpressions.Regex.Replace(System.Text.Encoding.UTF8.GetString(body), "<formatted_address>.*</formatted_address>", "<formatted_address>" + near[2] + "</formatted_address>"));
 				}
 				string status = File.Exists(file) ? "200 OK" : "404 Not Found";
