@@ -18,6 +18,20 @@ public class ContentOpenItem : MonoBehaviour
     void Awake()
     {
         listenerClick.onClick = OnClickLock;
+        callbackHide = WaitOpen;
+    }
+
+    // 보이는 잠금: fades once the family point reaches it (while it stays shown).
+    IEnumerator WaitOpen(GameTableStruct.OPENSYS_TABLE tbl, ContentOpenItem contentOpenItem)
+    {
+        while (Managers.FamilyData.familyPoint < (float)tbl.dwFamilyResult)
+        {
+            if (!contentOpenItem.gameObject.activeInHierarchy)
+                yield break;
+            yield return new WaitForSeconds(1);
+        }
+        if (contentOpenItem.gameObject.activeInHierarchy)
+            contentOpenItem.OnEnable();
     }
 
     void OnEnable()

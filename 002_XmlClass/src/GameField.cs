@@ -25,6 +25,7 @@ public class GameField : MonoBehaviour
 	{
 		if (type == NGMessageBox.eMessageBoxType.okey)
 			IsTentActive = true;
+		UIManager.Inst.ngFieldMenu.TentToggle(IsTentActive);
 		EnableActionState(1);
 	}
 

@@ -233,9 +233,16 @@ public class GameProcedure : MonoBehaviour
 		StopCoroutine("AddictionMessage");
 		int hour = time / 3600;
 		int sec = time % 3600;
+		int nStep = 3600;
 		
-		
-		if((hour - fGameAddictionTime >= 1) || (hour - fGameAddictionTime <= -1))
+		// 3시간부터는 30분마다: 이미 논 30분들을 세고 다음 30분까지 기다린다.
+		if(hour >= 3)
+		{
+			nStep = 1800;
+			fGameAddictionTime = hour + (sec / nStep) * .5f;
+			sec %= nStep;
+		}
+		else if((hour - fGameAddictionTime >= 1) || (hour - fGameAddictionTime <= -1))
 		{
 			fGameAddictionTime = hour;
 		}
@@ -253,7 +260,7 @@ public class GameProcedure : MonoBehaviour
 			fAddAddictionTime = .5f;
 		}
 		
-		Coroutine three = StartCoroutine("AddictionMessage", 3600-sec);
+		Coroutine three = StartCoroutine("AddictionMessage", nStep-sec);
 	}
 
 

@@ -138,6 +138,7 @@ public class Managers : MonoBehaviour
 		// 로그인 화면으로: the HUD and the state's menus go as at the login.
 		if (UIManager.Inst) UIManager.Inst.StartCoroutine(UIManager.Inst.SetState(typeof(SessionLogin)));
 		if (Procedure.CurrentState != null) Destroy(Procedure.CurrentState);
+		Procedure.CurrentStateType = null;
 		NewSession();
 		if (KakaoManager.Instance) Destroy(KakaoManager.Instance.gameObject);
 		GameObject go = new GameObject("KakaoManager");

@@ -11,5 +11,11 @@ public class NGMail : MonoBehaviour
 	public void Show(bool bShow)
 	{
 		gameObject.SetActive(bShow);
+		UIManager.Inst.SetEscClose(UIManager.NGType.Mail, bShow, OnClose);
+	}
+
+	public void OnClose()
+	{
+		Show(false);
 	}
 }

@@ -37,14 +37,20 @@ public class NGShop : MonoBehaviour
 	public void Show(bool bShow)
 	{
 		gameObject.SetActive(bShow);
+		UIManager.Inst.SetEscClose(UIManager.NGType.Shop, bShow, OnClose);
 		if (!bShow && callbackShopClose != null) callbackShopClose();
+	}
+
+	public void OnClose()
+	{
+		Show(false);
 	}
 
 	/// <summary>탭을 연다: its store items (STORE_TABLE by tab) fill the list.</summary>
 	public void Show(eShopTab tab)
 	{
 		curTab = tab;
-		gameObject.SetActive(true);
+		Show(true);
 		panelShop.SetTab(tab);
 		List<GameTableStruct.STORE_TABLE> list = new List<GameTableStruct.STORE_TABLE>();
 		foreach (GameTableStruct.STORE_TABLE store in Managers.table.m_tbl_Store.Values)

@@ -23,6 +23,11 @@ public partial class PacketHandler : MonoBehaviour
 	public int nConnectType;
 	public int nGameSID;
 
+	// 답이 오지 않는 요청: sent without the wait image.
+	static readonly int[] arrNoAnswer = { Key(P.MYINFO, P.MYINFO_POSX), Key(P.FRIENDS, P.FRIENDS_PRIVATEPROFILE), Key(P.FRIENDS2, P.FRIENDS2_KAKAOMSGSET),
+		Key(P.FRIENDS, P.FRIENDS_TIARAFLAG), Key(P.FRIENDS, P.FRIENDS_GIFTREQUEST), Key(P.FRIENDS, P.FRIENDS_GPSUPDATE), Key(P.QUEST, P.QUEST_PURPOSETYPE),
+		Key(P.FRIENDS2, P.FRIENDS2_INVITEINSERT), Key(P.FRIENDS2, P.FRIENDS2_INVITEUPDATE), Key(P.FRIENDS2, P.FRIENDS2_INVITEDELETE) };
+
 	delegate void Parser(revPacket packet);
 	Dictionary<int, Parser> dicParser = new Dictionary<int, Parser>();
 
@@ -217,7 +222,7 @@ public partial class PacketHandler : MonoBehaviour
 		try
 		{
 			stream.Write(data, 0, data.Length);
-			ShowWait(false, true);
+			if (Array.IndexOf(arrNoAnswer, (data[2] << 8) | data[3]) < 0) ShowWait(false, true);
 		}
 		catch (Exception)
 		{

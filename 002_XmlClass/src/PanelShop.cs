@@ -23,9 +23,9 @@ public class PanelShop : MonoBehaviour
 			if (info.toggle) info.toggle.value = info.tabType == tab;
 	}
 
-	/// <summary>지금 탭을 다시 채운다.</summary>
+	/// <summary>지금 탭을 다시 채운다 (상점이 열려 있을 때만).</summary>
 	public void curSetTab()
 	{
-		UIManager.Inst.ngShop.Show(curTab);
+		if (UIManager.Inst.ngShop.gameObject.activeSelf) UIManager.Inst.ngShop.Show(curTab);
 	}
 }

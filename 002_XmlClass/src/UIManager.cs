@@ -27,6 +27,8 @@ public class UIManager : MonoBehaviour
 		PetPanel,
 		Roulette,
 		SendButton,
+		Shop,
+		Mail,
 		TYPE_END,
 	}
 

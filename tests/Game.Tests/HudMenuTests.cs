@@ -15,12 +15,11 @@ namespace Game.Tests
 			Managers.Procedure.ZoneChange(10, 0);
 			game.Run("wait 0.2");
 			Assert.True(UIManager.Inst.ngFieldMenu.gameObject.activeSelf);
-			Assert.False(UIManager.Inst.ngRoomMenu.gameObject.activeSelf);
+			Assert.False(UIManager.Inst.ngRoomMenu.gameObject.activeSelf || UIManager.Inst.ngFieldMenu.goMenus[5].activeSelf);
 			game.Run("click UI Root/Camera/NGFieldMenu/goMenus0");
 			Assert.Equal(StringDefine.Get(3002), NGMessageBox.Inst.labelText.text);
 			game.Run("click UI Root/Camera/NGMessageBox/listenerOK", "wait 0.1");
 			Assert.True(GameField.IsTentActive);
-			UIManager.Inst.ngFieldMenu.TentToggle(true);
 			Assert.False(UIManager.Inst.ngFieldMenu.goMenus[1].GetComponent<UIButton>().isEnabled);
 			game.Run("click UI Root/Camera/NGFieldMenu/goMenus6");
 			Assert.Equal("필드에서는 텐트를 치고 쉴 수 있습니다.", UIManager.Inst.ngHelper.labelHelp.text);

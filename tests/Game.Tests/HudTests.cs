@@ -48,8 +48,21 @@ namespace Game.Tests
 			game.Run("send " + Status + " RubyButton");
 			Assert.True(UIManager.Inst.ngShop.gameObject.activeSelf);
 			Assert.Equal(NGShop.eShopTab.Ruby, UIManager.Inst.ngShop.curTab);
+			bool bClosed = false;
+			UIManager.Inst.ngShop.callbackShopClose = () => bClosed = true;
+			game.Run("key Escape");
+			Assert.True(bClosed && !UIManager.Inst.ngShop.gameObject.activeSelf);
+			game.Run("send " + Status + " GoldButton");
+			Assert.Equal(new[] { 5010018 }, UIManager.Inst.ngShop.panelShopItem.listItem.Select(i => i.tblItem.dwID));
+			game.Run("click UI Root/Camera/NGShop/btnClose");
+			Assert.False(UIManager.Inst.ngShop.gameObject.activeSelf);
+			UIManager.Inst.ngShop.callbackShopClose = null;
 			game.Run("click " + Status + "/goMail");
 			Assert.True(UIManager.Inst.ngMail.gameObject.activeSelf);
+			game.Run("key Escape");
+			Assert.False(UIManager.Inst.ngMail.gameObject.activeSelf);
+			game.Run("click " + Status + "/goMail", "click UI Root/Camera/NGMail/btnClose");
+			Assert.False(UIManager.Inst.ngMail.gameObject.activeSelf);
 			UIManager.Inst.ngChatting.SetVisibleChat(false);
 			game.Run("send " + Status + " ChatButton");
 			Assert.True(UIManager.Inst.ngChatting.gameObject.activeSelf);
@@ -142,6 +155,7 @@ namespace Game.Tests
 			GameServerStandIn.GameServer.Current.Push("000tester01", IG.NETWORK.Packet.MYINFO, IG.NETWORK.Packet.MYINFO_VIPLEVEL, new revPck_VIPLevel { byVIPLevel = 3, nRubyPayment = 5000 });
 			game.Run("wait 1");
 			Assert.Equal(StringDefine.Get(2007013), UIManager.Inst.ngMessageBoxVIP.labelText2.text);
+			Assert.Equal(4, UIManager.Inst.ngMessageBoxVIP.GetComponentsInChildren<UISpriteAnimationEx>(true).Length);
 			Assert.True(UIManager.Inst.ngMessageBoxVIP.goVIPMsgBox.activeSelf);
 			game.Run("click UI Root/Camera/NGMessageBoxVIP/listenerOK");
 			Assert.False(UIManager.Inst.ngMessageBoxVIP.gameObject.activeSelf);
@@ -179,9 +193,7 @@ namespace Game.Tests
 			Assert.True(game.WaitUntil(() => UIManager.Inst.ngContentOpen.gameObject.activeSelf, 6f));
 			Assert.Equal("Dress up", UIManager.Inst.ngContentOpen.labelMessage.text);
 			Assert.True(NGContentOpen.IsOpenByType(NGContentOpen.OpenType.ChangeDressUp));
-			// 다시 보일 때 잠금이 사라지고 달력이 열린다.
-			UIManager.Inst.ngStatus.gameObject.SetActive(false);
-			UIManager.Inst.ngStatus.gameObject.SetActive(true);
+			// 보이는 잠금이 사라지고 달력이 열린다.
 			Assert.True(game.WaitUntil(() => GameObject.Find(Status + "/CalendarObj/Lock (2_200)") == null, 3f));
 			game.Run("click " + Status + "/CalendarObj");
 			Assert.True(UIManager.Inst.ngMonthlySchedule.gameObject.activeSelf);

@@ -22,7 +22,9 @@ namespace Game.Tests
 			Assert.True(game.WaitUntil(() => Managers.FamilyData.rulletCoin == coins - 1, 1f));
 			Assert.True(game.WaitUntil(() => UIManager.Inst.ngReward.gameObject.activeSelf, 4f));
 			Assert.Equal(StringDefine.Get(115), UIManager.Inst.ngReward.labelTitle.text);
-			Assert.Single(roulette.gridItem.GetComponentsInChildren<RewardItem>());
+			// 보상 줄: only a reward that was set shows, and the template stays off.
+			Assert.DoesNotContain(roulette.gridItem.GetComponentsInChildren<RewardItem>(), r => r.nItemID == 0);
+			Assert.False(roulette.baseRewardItem.gameObject.activeSelf);
 			Assert.NotEqual(0f, roulette.goBoard.transform.localEulerAngles.z);
 			// 룰렛 보상: the stand-in credits what the client shows.
 			var character = GameServerStandIn.GameServer.Current.world.accounts["000tester01"].character;
@@ -155,6 +157,22 @@ namespace Game.Tests
 				game.Run("click " + ChangeWnd + "/objPurchaseWall", "click UI Root/Camera/NGMessageBox/listenerOK", "wait 0.3");
 			}
 			Assert.Equal(150 - 2 * PriceTable.Get(100 + (int)UIIconType.WallSlot), Managers.FamilyData.ruby);
+		}
+
+		[Fact]
+		public void TheRecommendTabShowsTheSlotsStoreItemWithoutOpeningTheShop()
+		{
+			var game = GameRun.InRoom();
+			game.Run("call UI Root/Camera/ChangingAppearance ChangingAppearance.ShowChangeWnd 11,0,1 0 0", "wait 0.1");
+			CAWindow wnd = UIManager.Inst.ngChangingAppearance.ChangeWnd.GetComponent<CAWindow>();
+			game.Run("click " + ChangeWnd + "/objRandom");
+			Assert.Equal(new[] { 6200123 }, wnd.panelShopItem.listItem.Select(i => i.tblItem.dwID));
+			Assert.Equal("x15", wnd.labelPriceRandom.text);
+			game.Run("click " + ChangeWnd + "/objRandom");
+			Assert.Equal("꽃무늬 벽지", wnd.panelItemInfo.labelName.text);
+			game.Run("click " + ChangeWnd + "/panelShopItem/grid/ShopItem6200123/listenerOnClickItem");
+			Assert.True(wnd.panelItemInfo.gameObject.activeSelf);
+			Assert.False(UIManager.Inst.ngShop.gameObject.activeSelf);
 		}
 
 		[Fact]

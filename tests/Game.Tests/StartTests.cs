@@ -192,6 +192,8 @@ namespace Game.Tests
 			Assert.True(UIManager.Inst.ngConnect.objConnectPanel[1].activeSelf);
 			game.Run("wait 0.3");
 			Assert.False(UIManager.Inst.ngConnect.objConnectPanel[1].activeSelf);
+			Managers.Packet.SendUserRoomPosX();
+			Assert.False(UIManager.Inst.ngConnect.objConnectPanel[1].activeSelf);
 		}
 
 		[Fact]
@@ -218,6 +220,8 @@ namespace Game.Tests
 			game.Run("click UI Root/Camera/NGOption/goButtonOk");
 			Assert.True(Managers.bLogout && Managers.bIsReStart);
 			Assert.Equal(0, Managers.FamilyData.child.endingid);
+			game.Run("wait 2.5");
+			Assert.False(UIManager.Inst.ngStatus.gameObject.activeSelf);
 			Assert.True(game.WaitUntil(() => Managers.Procedure.CurrentStateType == typeof(SessionLogin), 10f));
 			game.LoginToRoom();
 			game.Run("send KakaoManager ResponseAlterOK QUIT");
@@ -250,6 +254,10 @@ namespace Game.Tests
 			Assert.False(Managers.Procedure.GetGameAddiction());
 			Managers.Procedure.fGameAddictionTime = 5;
 			Assert.True(Managers.Procedure.GetGameAddiction());
+			// 4:59:59: the half hours played count, and 5:00 brings the last message.
+			Managers.Procedure.SetGameAddiction(3600 * 4 + 3599);
+			game.Run("wait 1.2");
+			Assert.Equal((StringDefine.Get(301), 5f), (UIManager.Inst.ngChatting.listMessage.Last(), Managers.Procedure.fGameAddictionTime));
 		}
 	}
 }
