@@ -72,6 +72,7 @@ public class EntityMgr : MonoBehaviour
 		entityPet.entityGO = new GameObject("MyPet");
 		entityPet.entityGO.transform.parent = entityMyself.entityGO.transform.parent;
 		entityPet.entityGO.transform.localPosition = entityMyself.entityGO.transform.localPosition + new Vector3(0.5f, 0f, 0f);
+		entityPet.m_vPos = entityPet.entityGO.transform.position;
 	}
 
 	public Entity FindSocketID(int dwSID)

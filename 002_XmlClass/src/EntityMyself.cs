@@ -50,6 +50,7 @@ public class EntityMyself : EntityPlayer
 		entityGO.AddComponent<CapsuleCollider>();
 		if (GameRoom.Inst) entityGO.transform.parent = GameRoom.Inst.transform;
 		entityGO.transform.localPosition = new Vector3(info.fPoint1, 0f, info.fPoint2);
+		m_vPos = entityGO.transform.position;
 		EntityMgr.Instance.dicInviteChar[pck.byInviteNum] = this;
 		mLoadState = PlayerLoadState.LoadDone;
 		return true;

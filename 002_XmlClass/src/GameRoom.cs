@@ -24,6 +24,7 @@ public class GameRoom : MonoBehaviour
 			myself.entityGO.transform.parent = transform;
 			// 방 안 (손님이 서는 x 벽-34, z 31-33 의 한가운데)
 			myself.entityGO.transform.localPosition = new Vector3(30f, 0f, 32f);
+			myself.m_vPos = myself.entityGO.transform.position;
 			EntityMgr.Instance.SetEntityMySelf(myself);
 		}
 		// 집에 돌아오면 손님들과 장착한 펫을 다시 세운다.

@@ -602,8 +602,11 @@ public class NGPetPanel : MonoBehaviour
 		}
 		else if(state == ePetMenu.Hatching)
 		{
-			// Closing during hatching skips the rest of the countdown and finishes at once.
+			// Closing during hatching skips the rest of the countdown and finishes at once; the
+			// finished hatch leaves the hatching mode, as its effect's end does.
 			funcHatching();
+			bHatchingMode = false;
+			ChangeState(ePetMenu.Select);
 		}
 		else
 		{

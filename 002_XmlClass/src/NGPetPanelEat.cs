@@ -13,11 +13,11 @@ public class NGPetPanelEat : MonoBehaviour
 	public UITexture uiTextureFriend;
 	public UILabel labelState;
 
-	/// <summary>true shows the start button, false the state.</summary>
+	/// <summary>true shows the start button (where the pet can be placed, as for the position button), false the state.</summary>
 	public void Init(bool bStart)
 	{
 		gameObject.SetActive(true);
-		goStart.SetActive(bStart);
+		goStart.SetActive(bStart && UIManager.Inst.ngPetPanel.uiButtonPosition.isEnabled);
 		labelState.gameObject.SetActive(!bStart);
 	}
 
@@ -29,6 +29,9 @@ public class NGPetPanelEat : MonoBehaviour
 
 	public void SetState(ePetState petState, NGPetSNG sng)
 	{
+		// 고른 펫의 상태만: another pet's food coming due leaves the panel as it is.
+		NGPet select = UIManager.Inst.ngPetPanel.ngPetSelect;
+		if (select == null || select.wSlot != sng.sPetSlot) return;
 		state = petState;
 		ngPetSNG = sng;
 		// 밖에 나간 펫: its state instead of the start button.

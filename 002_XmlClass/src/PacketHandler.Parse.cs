@@ -572,6 +572,7 @@ public partial class PacketHandler : MonoBehaviour
 		room.szDaughterName = pck.szDaughterName;
 		room.bIsFrienRoom = true;
 		if (UIManager.Inst.ngFriendInfo) UIManager.Inst.ngFriendInfo.Show(false);
+		if (UIManager.Inst.ngAlbum && UIManager.Inst.ngAlbum.gameObject.activeSelf) UIManager.Inst.ngAlbum.Show(false);
 		Managers.Procedure.ZoneChange(2, 0);
 	}
 	#endregion

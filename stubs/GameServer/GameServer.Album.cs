@@ -125,7 +125,8 @@ namespace GameServerStandIn
 				SaveEnded(acc);
 				Send(c, P.ENDINGBROWSE, P.ENDING_UPDATEREADFLAG, new sendPck_Byte { byValue = 1 });
 			});
-			// 다시 키우기: the album's daughter becomes the child, and the child goes into her card.
+			// 다시 키우기: the album's daughter becomes the child, and the child goes into her card unless she has her own;
+			// each keeps her own abilities (one never raised here starts with the new account's).
 			On(P.ENDINGBROWSE, P.ENDING_SWAPGROWING, (c, p) =>
 			{
 				string daughter = Read<sendPck_Account>(p).szAccount;
@@ -133,7 +134,9 @@ namespace GameServerStandIn
 				revPck_EndingReadAlbum.AlbumInfo card = acc.album.FirstOrDefault(a => a.daughterName == daughter);
 				if (card == null) return;
 				int ending = card.endingId;
-				card.daughterName = acc.character.szChildName;
+				if (acc.album.All(a => a.daughterName != acc.character.szChildName)) card.daughterName = acc.character.szChildName;
+				acc.states[acc.character.szChildName] = acc.state;
+				if (!acc.states.Remove(daughter, out acc.state)) acc.state = NewState();
 				acc.character.szChildName = daughter;
 				// 그 딸로 방에: her character, and her ending (she has ended).
 				Send(c, P.MYINFO, P.MYINFO_CHARACTER, acc.character);

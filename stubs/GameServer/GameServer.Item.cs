@@ -80,6 +80,9 @@ namespace GameServerStandIn
 			{
 				Account acc = GetAccount(c.account);
 				acc.dayIndex = Read<sendPck_DayIndex>(p).dwDayIndex + 1;
+				// 그날의 날짜: the character sent later (the birthday's age update) carries it.
+				GameTableStruct.CALENDAR_TABLE day;
+				if (Managers.table.m_tbl_Calendar.TryGetValue(acc.dayIndex, out day)) (acc.character.wYear, acc.character.byMonth, acc.character.byDay) = (day.wYear, day.byMonth, day.byDay);
 				Send(c, P.SCHEDULE, P.DAY_IDX, new revPck_DayIndex { dwDayIndex = acc.dayIndex });
 			});
 

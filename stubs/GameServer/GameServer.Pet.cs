@@ -135,13 +135,21 @@ namespace GameServerStandIn
 				Send(c, P.ITEM, P.ITEM_EGG, acc.egg);
 				Send(c, P.FRIENDS2, P.FRIENDS2_LOADPETFOOD, new revPck_LoadPetFood { listFood = new List<revPck_LoadPetFood.PetFood> { food } });
 			});
-			// 친구 펫 도와주기: once a visitor, while the friend's pet is gathering.
+			// 친구 펫 도와주기: once a visitor, while the friend's pet is gathering; the helper gets what its food
+			// (1000 exp the first kind, else the second) holds, as the client shows it.
 			On(P.FRIENDS2, P.FRIENDS2_PETHELP, (c, p) =>
 			{
 				sendPck_PetHelp help = Read<sendPck_PetHelp>(p);
-				Account owner = GetAccount(help.szAccount);
-				bool ok = owner.petFoods.Any(f => f.bySlot == help.bySlot && f.nEndTime > Now) && !owner.petHelps.Any(h => h.bySlot == help.bySlot && h.szAccount == c.account);
-				if (ok) owner.petHelps.Add(new revPck_HelpList.HelpInfo { szAccount = c.account, bySlot = help.bySlot });
+				Account owner = GetAccount(help.szAccount), helper = GetAccount(c.account);
+				revPck_LoadPetFood.PetFood food = owner.petFoods.FirstOrDefault(f => f.bySlot == help.bySlot && f.nEndTime > Now);
+				bool ok = food != null && !owner.petHelps.Any(h => h.bySlot == help.bySlot && h.szAccount == c.account);
+				if (ok)
+				{
+					owner.petHelps.Add(new revPck_HelpList.HelpInfo { szAccount = c.account, bySlot = help.bySlot });
+					GameTableStruct.ITEM_TABLE reward = Managers.table.m_tbl_Item[food.nExp == 1000 ? 2005004 : 2005005];
+					AddItem(helper, reward.IBasicOptionValue02, reward.bBasicOptionType02);
+					Send(c, P.MYINFO, P.MYINFO_INVENTORY, Inventory(helper));
+				}
 				Send(c, P.FRIENDS2, P.FRIENDS2_PETHELP, new revPck_PetResult { bySuccess = (byte)(ok ? 1 : 0), wSlot = help.bySlot });
 			});
 			// 도움 확인: the friend's help is taken (once).

@@ -61,6 +61,8 @@ namespace GameServerStandIn
 		public byte jobType = 1;
 		public revPck_Ending ending;
 		public revPck_EndingReadAlbum.AlbumInfo ended;
+		/// <summary>The abilities of the daughters not being raised, by name.</summary>
+		public Dictionary<string, revPck_MyInfoState> states = new Dictionary<string, revPck_MyInfoState>();
 	}
 
 	public class World
@@ -256,6 +258,12 @@ namespace GameServerStandIn
 			return acc;
 		}
 
+		/// <summary>The new account's abilities, a copy.</summary>
+		revPck_MyInfoState NewState()
+		{
+			return JsonConvert.DeserializeObject<revPck_MyInfoState>(JsonConvert.SerializeObject(world.newAccount.state));
+		}
+
 		void RegisterHandlers()
 		{
 			RegisterHudHandlers();
@@ -336,7 +344,7 @@ namespace GameServerStandIn
 				ch.szChildName = Read<sendPck_CharacterReCreate>(p).szName;
 				(ch.byAge, ch.wBirthYear, ch.byBirthMonth, ch.byBirthDay, ch.wYear, ch.byMonth, ch.byDay) = (born.byAge, born.wBirthYear, born.byBirthMonth, born.byBirthDay, born.wYear, born.byMonth, born.byDay);
 				(ch.byHoroscope, ch.byBodyType, ch.byDiet) = (born.byHoroscope, born.byBodyType, born.byDiet);
-				acc.state = JsonConvert.DeserializeObject<revPck_MyInfoState>(JsonConvert.SerializeObject(world.newAccount.state));
+				acc.state = NewState();
 				Send(c, P.CHARACTER, P.CHARACTER_RE_CREATE, new revPck_CharacterReCreate { dwUcid = ch.ucid });
 			});
 			On(P.CHARACTER, P.CHARACTER_LOAD, (c, p) =>

@@ -1,12 +1,14 @@
 // Stand-in for the phone's native plugin (the Android activity behind AndroidJavaObject and the
 // sign-in, billing and system SDKs it wraps). Each call is printed; the SDK answers the game as the
 // real one would, through UnitySendMessage to the named object: sign-in starts with nobody signed in
-// and, when asked, logs in the test user of the settings (or a guest) and gives its token, billing is
+// and, when asked, logs in the test user of the settings (or a guest), hands on that user's friends of the
+// game-server stand-in's world and gives its token, billing is
 // never paid, alerts and notices wait for the user's answer ("send").
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text.Json;
 using UnityEngine;
 
 public static class NativePlugin
@@ -42,6 +44,22 @@ public static class NativePlugin
 		Console.WriteLine("[Phone] " + kind + ": " + text + (answer != null ? "   (answer: " + answer + ")" : ""));
 	}
 
+	/// <summary>친구 목록: after the sign-in, the user's friends in the game-server stand-in's world (under the
+	/// game's ids, channel 0's), each with her picture.</summary>
+	static void SendFriends(string account)
+	{
+		string file = Path.Combine(AppContext.BaseDirectory, "GameServer", "world.json");
+		if (!File.Exists(file)) return;
+		UnitySendMessage("KakaoManager", "ClearFriends", "appFriends", SignInSeconds);
+		using (JsonDocument world = JsonDocument.Parse(File.ReadAllText(file)))
+		{
+			JsonElement acc, friends;
+			if (!world.RootElement.GetProperty("accounts").TryGetProperty(account, out acc) || !acc.TryGetProperty("friends", out friends)) return;
+			foreach (JsonElement f in friends.EnumerateArray())
+				UnitySendMessage("KakaoManager", "AddAppFriends", string.Join(",", f.GetProperty("szUserID").GetString(), f.GetProperty("szFamilyName").GetString(), f.GetProperty("szImgUrl").GetString(), "0"), SignInSeconds);
+		}
+	}
+
 	public static object Call(string cls, string method, object[] args)
 	{
 		string a0 = args.Length > 0 ? Convert.ToString(args[0]) : "";
@@ -56,6 +74,7 @@ public static class NativePlugin
 			case "CallTWLogin":
 				Console.WriteLine("[Phone] sign-in: " + method);
 				UnitySendMessage("KakaoManager", "response_login", "{\"code\":\"01\",\"userId\":\"" + Setting("SdkTestUser", "tester01") + "\"}", SignInSeconds);
+				SendFriends("000" + Setting("SdkTestUser", "tester01"));
 				return null;
 			case "CallTWGuestLogin":
 				Console.WriteLine("[Phone] sign-in: guest");

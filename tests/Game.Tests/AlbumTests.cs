@@ -47,6 +47,7 @@ namespace Game.Tests
 			Assert.Equal(string.Format(StringDefine.Get(15000), "Emma"), NGMessageBox.Inst.labelText.text);
 			game.Run("click UI Root/Camera/NGMessageBox/listenerOK");
 			Assert.True(game.WaitUntil(() => Managers.FriendRoomData.szDaughterName == "Emma" && UIManager.Inst.ngFriendMenu.gameObject.activeSelf, 3f));
+			Assert.False(album.gameObject.activeSelf);
 		}
 
 		[Fact]
@@ -138,6 +139,7 @@ namespace Game.Tests
 
 			// 앨범을 닫으면 엔딩 장면: 시작 장면에서 방으로.
 			game.Run("click UI Root/Camera/NGMessageBox/listenerOK", "send " + Album + " OnClose");
+			Assert.False(UIManager.Inst.ngAlbum.gameObject.activeSelf);
 			Assert.True(game.WaitUntil(() => AssetBundleManager.Instance.curScene == "MyRoom" && GameRoom.Inst != null && !GameRoom.Inst.bEndingStart, 3f));
 			Assert.False(Managers.FamilyData.bEndingMode || QuestManager.Instans.IsEnding || UIManager.Inst.ngEndingResult.gameObject.activeSelf);
 			Assert.True(UIManager.Inst.ngRoomMenu.gameObject.activeSelf);
@@ -187,6 +189,10 @@ namespace Game.Tests
 			Assert.True(game.WaitUntil(() => !Managers.FamilyData.bSwapChar && Managers.Procedure.CurrentStateType == typeof(GameRoom) && EntityMgr.Instance.GetEntityMySelf() != null, 3f));
 			Assert.Equal(("Anna", 101), (Managers.FamilyData.child.name, Managers.FamilyData.dwEndingIndex));
 			Assert.Equal("Anna", EntityMgr.Instance.GetEntityMySelf().m_strName);
+			// 각자의 카드와 능력: Maria keeps her card and her abilities for when she comes back.
+			var acc = GameServerStandIn.GameServer.Current.world.accounts["000tester01"];
+			Assert.Equal(new[] { "Anna", "Maria", "Clara" }, acc.album.Select(a => a.daughterName));
+			Assert.NotSame(acc.states["Maria"], acc.state);
 		}
 
 		[Fact]

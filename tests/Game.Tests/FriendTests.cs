@@ -97,6 +97,12 @@ namespace Game.Tests
 			Assert.Equal(new[] { 0, 10 }, EntityMgr.Instance.dicInviteChar.Keys.OrderBy(k => k));
 			Assert.Equal(1, guests.GetEmptyInviteNum(true));
 			Assert.Equal("Clara", EntityMgr.Instance.dicInviteChar[0].m_strName);
+			// 쳐다보기: a guest turns toward a point as seen from where she stands.
+			Entity guest = EntityMgr.Instance.dicInviteChar[0];
+			guest.RotateTo(guest.entityGO.transform.position + Vector3.right, true);
+			float right = guest.m_fYaw2D;
+			guest.RotateTo(guest.entityGO.transform.position + Vector3.left, true);
+			Assert.Equal(Constant.PI, Mathf.Abs(right - guest.m_fYaw2D), 3);
 
 			game.Run("call Managers/GameRoom GameRoom.SelectInvite 0");
 			Assert.True(UIManager.Inst.ngSendButton.gameObject.activeSelf);

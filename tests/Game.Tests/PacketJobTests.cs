@@ -72,6 +72,10 @@ namespace Game.Tests
 			game.Run("wait 1.5");
 			Assert.Equal(new DateTime(1210, 3, 15), Managers.FamilyData.child.curDate);
 			Assert.Equal("15", UIManager.Inst.ngStatus.uiLabel[2].text);
+			// 생일: the age update's character carries the day's date.
+			Managers.Packet.sendScheduleUpdateAge();
+			game.Run("wait 0.3");
+			Assert.Equal(new DateTime(1210, 3, 15), Managers.FamilyData.child.curDate);
 			Managers.Packet.sendDayIndex(new sendPck_DayIndex { dwDayIndex = 0 });
 			game.Run("wait 0.3");
 			Assert.Equal(new DateTime(1210, 1, 2), Managers.FamilyData.child.curDate);

@@ -124,11 +124,14 @@ namespace Game.Tests
 			Assert.Null(EntityMgr.Instance.petContainer.GetPetSNG(2));
 			Assert.Equal("MUI_helpicon15", EntityMgr.Instance.petContainer.GetPetSNG(0).uiSpriteIcon.spriteName);
 
+			int tiaras = server.world.accounts["000tester01"].items.Where(i => i.dwItemID == 5020004).Sum(i => i.sItemCount);
 			game.Run("click Pet0/NGPetSNG(Clone)/uiSpriteIcon", "wait 1.5");
 			Assert.Equal(StringDefine.Get(1408), UIManager.Inst.ngReward.labelTitle.text);
 			Assert.Contains(server.world.accounts["000tester02"].petHelps, h => h.szAccount == "000tester01" && h.bySlot == 0);
+			// 보상: the tiara the reward shows (Rose's food is of the second kind) lands in the bag.
+			Assert.Equal(new[] { "티아라" }, UIManager.Inst.ngReward.listReward);
+			Assert.Equal(tiaras + 1, EntityMgr.Instance.playerInventory.InvenList.Where(i => i.dwItemID == 5020004).Sum(i => i.sItemCount));
 
-			Assert.NotEmpty(UIManager.Inst.ngReward.listReward);
 			game.Run("click UI Root/Camera/NGReward/listenerOk", "click UI Root/Camera/NGFriendMenu/goButtonGoHome", "wait 1");
 			// 집: my pets stand again, Rose's help still waiting on slot 3.
 			Assert.Equal(ePetState.FriendHelp, EntityMgr.Instance.petContainer.GetPetSNG(3).GetState());
@@ -173,6 +176,14 @@ namespace Game.Tests
 			Assert.Equal("MUI_petegg05", panel.ngPetHatching.uiSpriteEffectHatch.spriteName);
 			game.Run("wait 8.3");
 			Assert.False(panel.gameObject.activeSelf);
+			// 닫으면 바로 부화가 끝나고, 다시 연 패널은 그대로 열려 있다.
+			server.Push("000tester01", P.ITEM, P.ITEM_EGG, new revPck_Egg { byLevel = 1, dwPetID = 7100004 });
+			game.Run("wait 0.3");
+			Assert.True(panel.ngPetHatching.gameObject.activeSelf && panel.bHatchingMode);
+			game.Run("click " + Panel + "/btnClose");
+			Assert.False(panel.gameObject.activeSelf || panel.bHatchingMode);
+			game.Run("call " + Panel + " NGPetPanel.InitPet", "wait 8.3");
+			Assert.True(panel.gameObject.activeSelf);
 		}
 
 		[Fact]
@@ -180,7 +191,19 @@ namespace Game.Tests
 		{
 			var game = WithPetPanel();
 			var server = GameServerStandIn.GameServer.Start();
-			game.Run("click " + Rows + "/Pet4", "click " + Panel + "/uiButtonPosition", "wait 0.2");
+			NGPetPanelEat eat = UIManager.Inst.ngPetPanel.petPanelEat;
+			// 출발: not for the egg nor the equipped pet, as with the position button.
+			game.Run("click " + Rows + "/Pet9999");
+			Assert.False(eat.goStart.activeSelf);
+			game.Run("click " + Rows + "/Pet" + Managers.FamilyData.byEquipPetSlot);
+			Assert.False(eat.goStart.activeSelf);
+			// 고른 펫만: another pet's food coming due leaves the chosen one's start button.
+			game.Run("click " + Rows + "/Pet4");
+			Assert.True(eat.goStart.activeSelf);
+			Assert.True(game.WaitUntil(() => EntityMgr.Instance.petContainer.GetPetSNG(2) != null, 3f));
+			eat.SetState(ePetState.Complete, EntityMgr.Instance.petContainer.GetPetSNG(2));
+			Assert.True(eat.goStart.activeSelf);
+			game.Run("click " + Panel + "/uiButtonPosition", "wait 0.2");
 			Assert.False(UIManager.Inst.ngPetPanel.gameObject.activeSelf);
 			Assert.True(UIManager.Inst.ngPetPosition.bEnable);
 			game.Run("drag UI Root/Camera/NGPetPosition/positionItem 1 0.5", "wait 1");
