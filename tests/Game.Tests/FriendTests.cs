@@ -28,6 +28,8 @@ namespace Game.Tests
 			Assert.Equal(new[] { "Ivy", "Rose", "Olive", "Lily" }, rows.Select(r => r.labelFamilyName.text));
 			Assert.Equal(new[] { "3,100", "2,300", "1,500", "900" }, rows.Select(r => r.labelScore.text));
 			Assert.Equal(StringDefine.Get(50002), rows[1].labelGrade.text);
+			// 친구 사진: the phone handed on the friends at the sign-in, so each friend's row shows her own.
+			Assert.True(game.WaitUntil(() => new[] { 0, 1, 3 }.All(i => rows[i].texImage.mainTexture != KakaoManager.Instance.tempImg), 3f));
 			// 내 줄: no best friend, visit or message.
 			Assert.False(rows[2].btnFriendRoom.isEnabled);
 

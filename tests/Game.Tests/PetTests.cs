@@ -215,6 +215,7 @@ namespace Game.Tests
 		[Fact]
 		public void HelpListShowsFriendsNotYetAskedAndAskingOneRemovesIt()
 		{
+			GameServerStandIn.GameServer.Start().Log.Clear();
 			var game = GameRun.InRoom();
 			var server = GameServerStandIn.GameServer.Start();
 			const string List = "UI Root/Camera/NGPetHelpList";
@@ -222,7 +223,7 @@ namespace Game.Tests
 			NGPetHelpList helpList = UIManager.Inst.ngPetHelpList;
 			// Lily was asked today already.
 			Assert.Equal(new[] { "Rose", "Ivy" }, helpList.uiGrid.GetComponentsInChildren<NGPetHelpItem>().Select(r => r.name));
-			// 사진: each her own file, fetched once a friend.
+			// 사진: each her own file, fetched once a friend (when the phone hands on the friends at the sign-in).
 			Assert.True(game.WaitUntil(() => helpList.uiGrid.GetComponentsInChildren<NGPetHelpItem>().All(r => r.uiTextureImage.mainTexture != KakaoManager.Instance.tempImg), 3f));
 			Assert.Single(server.Log, l => l.Contains("000tester02.png"));
 			Assert.Single(server.Log, l => l.Contains("000tester04.png"));

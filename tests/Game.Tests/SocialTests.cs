@@ -15,13 +15,13 @@ namespace Game.Tests
 			var game = GameRun.InRoom();
 			var server = GameServerStandIn.GameServer.Start();
 			string loaded = null;
-			KakaoManager.Instance.GetProfileImg("000tester02", "http://pictures.test/u/profile1.png", id => loaded = id);
+			KakaoManager.Instance.GetProfileImg("000tester05", "http://pictures.test/u/profile1.png", id => loaded = id);
 			Assert.True(game.WaitUntil(() => loaded != null, 5f));
-			Assert.Equal("000tester02", loaded);
-			KakaoManager.Instance.DelProfileImg("000tester02");
+			Assert.Equal("000tester05", loaded);
+			KakaoManager.Instance.DelProfileImg("000tester05");
 			loaded = null;
-			KakaoManager.Instance.GetProfileImg("000tester02", "http://pictures.test/u/profile1.png", id => loaded = id);
-			Assert.Equal("000tester02", loaded);
+			KakaoManager.Instance.GetProfileImg("000tester05", "http://pictures.test/u/profile1.png", id => loaded = id);
+			Assert.Equal("000tester05", loaded);
 			Assert.Single(server.Log, l => l.Contains("profile1.png"));
 		}
 
