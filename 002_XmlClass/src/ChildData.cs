@@ -127,11 +127,10 @@ public class BuffIconComparer : IComparer<buffData>
 }
 
 /// <summary>
-/// 이번 달 기록: the month's schedule results.
+/// 이번 달 기록: the month's gold.
 /// </summary>
 public class MonthData
 {
-	public List<int> listSchedule = new List<int>();
 	public int nGold;
 
 	public static void Clear(ref MonthData data)

@@ -56,11 +56,6 @@ public class EntityMgr : MonoBehaviour
 		return entityPet;
 	}
 
-	public void SetEntityPet(EntityPet pet)
-	{
-		entityPet = pet;
-	}
-
 	/// <summary>장착한 펫: the pet of the slot stands beside the daughter (the one before goes); no pet in the slot, none.</summary>
 	public void SummonPet(short wSlot)
 	{

@@ -1,9 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// 초대 손님 모델: the guest's shape once loaded.
+/// 초대 손님 모델.
 /// </summary>
 public class InvitePlayer
 {
-	public GameObject goModel;
 }

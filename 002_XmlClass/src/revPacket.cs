@@ -23,7 +23,6 @@ public class revPacket
 	}
 
 	public byte ReadBYTE() { return br.ReadByte(); }
-	public ushort ReadWORD() { return br.ReadUInt16(); }
 	public int ReadDWORD() { return br.ReadInt32(); }
 	public string ReadString() { return (string)ReadValue(typeof(string)); }
 

@@ -28,7 +28,6 @@ public class sendPacket
 	}
 
 	public void InsertBYTE(byte by) { bw.Write(by); }
-	public void InsertWORD(ushort w) { bw.Write(w); }
 	public void InsertDWORD(int dw) { bw.Write(dw); }
 	public void InsertString(string str) { WriteValue(str, typeof(string)); }
 	public void InsertClass(object data) { WriteValue(data, data.GetType()); }

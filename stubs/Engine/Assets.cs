@@ -29,7 +29,6 @@ namespace UnityEngine
 	{
 		public virtual int width { get; set; }
 		public virtual int height { get; set; }
-		public FilterMode filterMode;
 		public TextureWrapMode wrapMode;
 	}
 
@@ -45,7 +44,6 @@ namespace UnityEngine
 		public void SetPixels(Color[] c) { m_pixels = (Color[])c.Clone(); m_encoded = null; }
 		public void SetPixels(Color[] c, int mip) { SetPixels(c); }
 		public Color GetPixel(int x, int y) { return width == 0 || height == 0 ? Color.clear : m_pixels[Mathf.Clamp(y, 0, height - 1) * width + Mathf.Clamp(x, 0, width - 1)]; }
-		public void SetPixel(int x, int y, Color c) { m_pixels[y * width + x] = c; m_encoded = null; }
 		public Color GetPixelBilinear(float u, float v) { return GetPixel((int)(u * (width - 1) + 0.5f), (int)(v * (height - 1) + 0.5f)); }
 		public void Apply() { }
 		public void Apply(bool mip) { }
@@ -108,7 +106,6 @@ namespace UnityEngine
 	{
 		public virtual bool isDone { get { return true; } }
 		public float progress { get { return isDone ? 1f : 0f; } }
-		public bool allowSceneActivation = true;
 		public override bool keepWaiting { get { return !isDone; } }
 	}
 
@@ -515,8 +512,6 @@ namespace UnityEngine
 		}
 		public AssetBundle assetBundle { get { return new AssetBundle { mainAsset = new TextAsset(bytes ?? new byte[0]) }; } }
 		public void Dispose() { }
-		public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
-		public static string UnEscapeURL(string s) { return Uri.UnescapeDataString(s); }
 	}
 
 	public class WWWForm

@@ -12,26 +12,19 @@ namespace UnityEngine
 	{
 		public static Camera main { get { return FindObjectsOfType<Camera>().FirstOrDefault(c => c.tag == "MainCamera") ?? FindObjectOfType<Camera>(); } }
 		public static Camera current { get { return main; } }
-		public static Camera[] allCameras { get { return FindObjectsOfType<Camera>(); } }
 		public bool orthographic;
 		public float orthographicSize = 1f;
-		public float fieldOfView = 60f;
-		public float nearClipPlane = 0.3f, farClipPlane = 1000f;
+		public float farClipPlane = 1000f;
 		public float depth;
-		public int cullingMask = -1;
 		public Color backgroundColor;
 		public Rect rect = new Rect(0, 0, 1, 1);
-		public float aspect { get { return (float)Screen.width / Screen.height; } }
 		public Vector3 WorldToScreenPoint(Vector3 p) { return new Vector3(p.x + Screen.width / 2f, p.y + Screen.height / 2f, p.z); }
 		public Vector3 ScreenToWorldPoint(Vector3 p) { return new Vector3(p.x - Screen.width / 2f, p.y - Screen.height / 2f, p.z); }
-		public Vector3 WorldToViewportPoint(Vector3 p) { Vector3 s = WorldToScreenPoint(p); return new Vector3(s.x / Screen.width, s.y / Screen.height, s.z); }
-		public Vector3 ViewportToWorldPoint(Vector3 p) { return ScreenToWorldPoint(new Vector3(p.x * Screen.width, p.y * Screen.height, p.z)); }
 	}
 
 	public class Collider : Component
 	{
 		public bool enabled = true;
-		public bool isTrigger;
 		public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
 	}
 	public class BoxCollider : Collider { public Vector3 center; public Vector3 size = Vector3.one; }
@@ -41,9 +34,7 @@ namespace UnityEngine
 
 	public class Rigidbody : Component
 	{
-		public bool isKinematic, useGravity = true;
-		public Vector3 velocity;
-		public float mass = 1f;
+		public bool isKinematic;
 	}
 
 	public class Shader : Object
@@ -66,7 +57,6 @@ namespace UnityEngine
 		public float GetFloat(string n) { return m_props.TryGetValue(n, out object v) ? (float)v : 0f; }
 		public void SetTexture(string n, Texture t) { m_props[n] = t; }
 		public Texture GetTexture(string n) { return m_props.TryGetValue(n, out object v) ? (Texture)v : null; }
-		public bool HasProperty(string n) { return true; }
 	}
 
 	public class Renderer : Component
@@ -75,9 +65,7 @@ namespace UnityEngine
 		public bool enabled = true;
 		public int sortingOrder;
 		public Material material { get { return m_materials.Length > 0 ? m_materials[0] : null; } set { m_materials = new[] { value }; } }
-		public Material sharedMaterial { get { return material; } set { material = value; } }
 		public Material[] materials { get { return m_materials; } set { m_materials = value; } }
-		public Material[] sharedMaterials { get { return m_materials; } set { m_materials = value; } }
 		public Bounds bounds { get { return new Bounds(transform.position, Vector3.one); } }
 		public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
 	}
@@ -102,7 +90,6 @@ namespace UnityEngine
 		public Color color = Color.white;
 		public Font font;
 		public int fontSize;
-		public float characterSize = 1f;
 		public TextAnchor anchor;
 		public TextAlignment alignment;
 	}
@@ -112,16 +99,13 @@ namespace UnityEngine
 		bool m_playing;
 		public bool loop = true;
 		public float duration = 1f;
-		public float startDelay;
 		public bool playOnAwake = true;
 		public bool isPlaying { get { return m_playing; } }
-		public bool isStopped { get { return !m_playing; } }
 		public void Play() { m_playing = true; }
 		public void Play(bool children) { Play(); }
 		public void Stop() { m_playing = false; }
 		public void Stop(bool children) { Stop(); }
 		public void Clear() { }
-		public void Simulate(float t) { }
 	}
 
 	public enum WrapMode { Once = 1, Loop = 2, PingPong = 4, Default = 0, ClampForever = 8, Clamp = 1 }
@@ -151,16 +135,13 @@ namespace UnityEngine
 		float m_started;
 		public AnimationClip clip;
 		public WrapMode wrapMode;
-		public bool playAutomatically = true;
 		public AnimationState this[string name] { get { return m_states.TryGetValue(name, out AnimationState s) ? s : null; } }
 		public IEnumerator GetEnumerator() { return m_states.Values.ToList().GetEnumerator(); }
-		public int GetClipCount() { return m_states.Count; }
 		public void AddClip(AnimationClip c, string name)
 		{
 			m_states[name] = new AnimationState { clip = c, name = name, wrapMode = c != null ? c.wrapMode : WrapMode.Default };
 			if (clip == null) clip = c;
 		}
-		public void RemoveClip(string name) { m_states.Remove(name); }
 		public AnimationClip GetClip(string name) { return m_states.TryGetValue(name, out AnimationState s) ? s.clip : null; }
 		public bool Play() { return clip != null && Play(clip.name ?? ""); }
 		public bool Play(PlayMode mode) { return Play(); }
@@ -173,11 +154,9 @@ namespace UnityEngine
 		}
 		public void CrossFade(string name) { Play(name); }
 		public void CrossFade(string name, float t) { Play(name); }
-		public AnimationState PlayQueued(string name) { Play(name); return this[name]; }
 		public void Stop() { m_playing = null; }
 		public void Stop(string name) { if (m_playing == name) m_playing = null; }
 		public void Sample() { }
-		public bool IsPlaying(string name) { return isPlaying && m_playing == name; }
 		public bool isPlaying
 		{
 			get

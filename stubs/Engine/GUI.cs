@@ -39,7 +39,7 @@ namespace UnityEngine
 		public Font font;
 		public int fontSize;
 		public FontStyle fontStyle;
-		public bool wordWrap, richText, stretchWidth, stretchHeight;
+		public bool wordWrap, richText, stretchWidth;
 		public TextAnchor alignment;
 		public float fixedWidth, fixedHeight;
 		public RectOffset padding = new RectOffset(), margin = new RectOffset(), border = new RectOffset(), overflow = new RectOffset();
@@ -91,10 +91,7 @@ namespace UnityEngine
 		public KeyCode keyCode;
 		public char character;
 		public Vector2 mousePosition;
-		public EventModifiers modifiers;
 		public static Event current { get; internal set; } = new Event();
-		public bool isKey { get { return type == EventType.KeyDown || type == EventType.KeyUp; } }
-		public bool isMouse { get { return type <= EventType.MouseDrag; } }
 		public void Use() { type = EventType.Used; }
 		/// <summary>A key-down event from a key name ("return", "escape", "a").</summary>
 		public static Event KeyboardEvent(string key)
@@ -152,7 +149,6 @@ namespace UnityEngine
 		public static void SetNextControlName(string name) { s_nextName = name; }
 		public static string GetNameOfFocusedControl() { return s_focused; }
 		public static void FocusControl(string name) { s_focused = name; }
-		public static void FocusWindow(int id) { }
 
 		public static void Label(Rect r, string text) { TakeName(); s_current.Add("[Label] " + text); }
 		public static void Label(Rect r, string text, GUIStyle style) { Label(r, text); }
@@ -160,7 +156,6 @@ namespace UnityEngine
 		public static void Label(Rect r, GUIContent c) { Label(r, c.text); }
 		public static void Label(Rect r, GUIContent c, GUIStyle style) { Label(r, c.text); }
 		public static void Box(Rect r, string text) { TakeName(); s_current.Add("[Box] " + text); }
-		public static void DrawTexture(Rect r, Texture t) { }
 
 		static bool Clicked(string text)
 		{
@@ -213,7 +208,5 @@ namespace UnityEngine
 		public static Vector2 BeginScrollView(Rect pos, Vector2 scroll, Rect view) { return scroll; }
 		public static Vector2 BeginScrollView(Rect pos, Vector2 scroll, Rect view, bool h, bool v) { return scroll; }
 		public static void EndScrollView() { }
-		public static void BeginGroup(Rect r) { }
-		public static void EndGroup() { }
 	}
 }

@@ -24,7 +24,6 @@ namespace UnityEngine
 		internal readonly int m_id = s_nextId++;
 		internal bool m_destroyed;
 		string m_name = "";
-		public HideFlags hideFlags;
 
 		public virtual string name { get { return m_name; } set { m_name = value; } }
 		public int GetInstanceID() { return m_id; }
@@ -46,7 +45,6 @@ namespace UnityEngine
 		public static void Destroy(Object o, float t) { if (!IsDead(o)) Engine.QueueDestroy(o, t); }
 		public static void DestroyImmediate(Object o) { if (!IsDead(o)) Engine.DestroyNow(o); }
 		public static void DestroyImmediate(Object o, bool allowAssets) { DestroyImmediate(o); }
-		public static void DestroyObject(Object o) { Destroy(o); }
 		public static void DontDestroyOnLoad(Object o)
 		{
 			GameObject go = o as GameObject ?? (o as Component)?.gameObject;
@@ -114,7 +112,6 @@ namespace UnityEngine
 				return true;
 			}
 		}
-		public bool isStatic;
 
 		public void SetActive(bool value)
 		{
@@ -192,9 +189,6 @@ namespace UnityEngine
 			return null;
 		}
 		public static GameObject FindWithTag(string tag) { return Engine.AllObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy); }
-		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
-		public static GameObject[] FindGameObjectsWithTag(string tag) { return Engine.AllObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray(); }
-		public static GameObject CreatePrimitive(PrimitiveType t) { return new GameObject(t.ToString()); }
 	}
 
 	public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
@@ -292,7 +286,6 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		internal bool m_awoken, m_started;
-		public bool useGUILayout = true;
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine, null); }
 		public Coroutine StartCoroutine(string method) { return StartCoroutine(method, null); }
@@ -303,11 +296,9 @@ namespace UnityEngine
 			if (!found) Debug.LogError("Coroutine '" + method + "' couldn't be started!");
 			return null;
 		}
-		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
 		public void StopCoroutine(string method) { Engine.StopCoroutines(this, method); }
 		public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutine(this, routine); }
 		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.m_stopped = true; }
-		public void StopAllCoroutines() { Engine.StopCoroutines(this, null); }
 
 		public void Invoke(string method, float time) { Engine.AddInvoke(this, method, time, -1f); }
 		public void InvokeRepeating(string method, float time, float rate) { Engine.AddInvoke(this, method, time, rate); }
@@ -316,6 +307,5 @@ namespace UnityEngine
 		public bool IsInvoking(string method) { return Engine.IsInvoking(this, method); }
 		public bool IsInvoking() { return Engine.IsInvoking(this, null); }
 
-		public static void print(object message) { Debug.Log(message); }
 	}
 }

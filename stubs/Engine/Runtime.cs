@@ -14,10 +14,8 @@ namespace UnityEngine
 		public static float unscaledDeltaTime { get; private set; }
 		public static float unscaledTime { get; private set; }
 		public static float timeScale = 1f;
-		public static float fixedDeltaTime = 0.02f;
 		public static int frameCount { get; private set; }
 		public static float realtimeSinceStartup { get { return unscaledTime; } }
-		public static float timeSinceLevelLoad { get { return time; } }
 		internal static void Reset() { time = deltaTime = unscaledDeltaTime = unscaledTime = 0f; timeScale = 1f; frameCount = 0; }
 		internal static void Advance(float dt)
 		{
@@ -36,9 +34,7 @@ namespace UnityEngine
 		public static int sleepTimeout = SleepTimeout.SystemSetting;
 		public static bool showCursor = true;
 		public static bool fullScreen;
-		public static float dpi = 160f;
 		public static ScreenOrientation orientation = ScreenOrientation.Landscape;
-		public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
 	}
 	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation, Landscape = 3 }
 
@@ -46,7 +42,6 @@ namespace UnityEngine
 
 	public static class Debug
 	{
-		public static bool isDebugBuild = true;
 		public static event Action<string, LogType> OnLog;
 		static void Write(LogType t, object m)
 		{
@@ -61,8 +56,6 @@ namespace UnityEngine
 		public static void LogError(object m) { Write(LogType.Error, m); }
 		public static void LogError(object m, Object ctx) { Write(LogType.Error, m); }
 		public static void LogException(Exception e) { Write(LogType.Exception, e); }
-		public static void LogFormat(string f, params object[] a) { Write(LogType.Log, string.Format(f, a)); }
-		public static void LogErrorFormat(string f, params object[] a) { Write(LogType.Error, string.Format(f, a)); }
 		public static void DrawLine(Vector3 a, Vector3 b) { }
 		public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
 		public static void Break() { }
@@ -80,16 +73,10 @@ namespace UnityEngine
 	{
 		public static RuntimePlatform platform = RuntimePlatform.Android;
 		public static bool runInBackground;
-		public static bool isEditor { get { return platform == RuntimePlatform.WindowsEditor || platform == RuntimePlatform.OSXEditor; } }
 		public static bool isPlaying = true;
-		public static int targetFrameRate = -1;
 		public static string loadedLevelName = "";
 		public static int loadedLevel;
-		public static bool isLoadingLevel;
 		public static string version = "1.0.0";
-		public static string unityVersion = "4.6.0";
-		public static SystemLanguage systemLanguage = SystemLanguage.Korean;
-		public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		public static readonly List<string> OpenedUrls = new List<string>();
 		public static string persistentDataPath
 		{
@@ -101,12 +88,9 @@ namespace UnityEngine
 				return p.Replace('\\', '/');
 			}
 		}
-		public static string temporaryCachePath { get { string p = persistentDataPath + "/cache"; Directory.CreateDirectory(p); return p; } }
 		public static string dataPath { get { return AppContext.BaseDirectory.TrimEnd('/', '\\'); } }
-		public static string streamingAssetsPath { get { return dataPath + "/StreamingAssets"; } }
 		public static void LoadLevel(string name) { Engine.LoadLevel(name); }
 		public static void LoadLevel(int index) { Engine.LoadLevel("Level" + index); }
-		public static AsyncOperation LoadLevelAsync(string name) { Engine.LoadLevel(name); return new AsyncOperation(); }
 		public static void Quit() { Debug.Log("[Engine] Application.Quit"); Engine.RequestQuit("quit"); }
 		public static void OpenURL(string url) { OpenedUrls.Add(url); Debug.Log("[Engine] OpenURL " + url); }
 		public static void CaptureScreenshot(string file)
@@ -124,10 +108,6 @@ namespace UnityEngine
 	public static class SystemInfo
 	{
 		public static string graphicsDeviceName = "Stand-in GPU";
-		public static string deviceUniqueIdentifier = "standin-device-0001";
-		public static string deviceModel = "Stand-in Phone";
-		public static string operatingSystem = "Android OS 4.4";
-		public static int systemMemorySize = 2048;
 	}
 
 	public enum KeyCode
@@ -145,7 +125,7 @@ namespace UnityEngine
 
 	public struct LocationInfo
 	{
-		public float latitude, longitude, altitude, horizontalAccuracy, verticalAccuracy;
+		public float latitude, longitude, altitude, horizontalAccuracy;
 		public double timestamp;
 	}
 
@@ -175,26 +155,17 @@ namespace UnityEngine
 		public static Vector3 mousePosition;
 		public static IMECompositionMode imeCompositionMode;
 		public static LocationService location = new LocationService();
-		public static bool multiTouchEnabled;
 		public static string inputString = "";
-		public static int touchCount { get { return 0; } }
-		public static bool anyKeyDown { get { return s_down.Count > 0; } }
-		public static bool anyKey { get { return s_held.Count > 0; } }
 
 		internal static void Reset() { s_down.Clear(); s_held.Clear(); s_up.Clear(); s_mouseDown.Clear(); location = new LocationService(); }
 		/// <summary>Host: the key is pressed and released within the next frame.</summary>
 		public static void PressKey(KeyCode k) { s_down.Add(k); s_held.Add(k); s_up.Add(k); }
-		public static void ClickMouse(int button, Vector3 pos) { mousePosition = pos; s_mouseDown.Add(button); }
 		internal static void EndFrame() { s_down.Clear(); s_held.Clear(); s_up.Clear(); s_mouseDown.Clear(); inputString = ""; }
 
 		public static bool GetKeyDown(KeyCode k) { return s_down.Contains(k); }
 		public static bool GetKey(KeyCode k) { return s_held.Contains(k); }
 		public static bool GetKeyUp(KeyCode k) { return s_up.Contains(k); }
 		public static bool GetKeyDown(string k) { return s_down.Any(x => x.ToString().Equals(k, StringComparison.OrdinalIgnoreCase)); }
-		public static bool GetMouseButtonDown(int b) { return s_mouseDown.Contains(b); }
-		public static bool GetMouseButtonUp(int b) { return s_mouseDown.Contains(b); }
-		public static bool GetMouseButton(int b) { return s_mouseDown.Contains(b); }
-		public static float GetAxis(string name) { return 0f; }
 	}
 
 	/// <summary>Preferences kept in a file under Application.persistentDataPath.</summary>
@@ -234,7 +205,6 @@ namespace UnityEngine
 		public static float GetFloat(string k, float def) { return Data.TryGetValue(k, out string v) && v[0] == 'f' ? float.Parse(v.Substring(1), System.Globalization.CultureInfo.InvariantCulture) : def; }
 		public static bool HasKey(string k) { return Data.ContainsKey(k); }
 		public static void DeleteKey(string k) { Data.Remove(k); }
-		public static void DeleteAll() { Data.Clear(); }
 		public static void Save()
 		{
 			File.WriteAllLines(FilePath, Data.Select(kv => Escape(kv.Key) + "\t" + Escape(kv.Value)));

@@ -46,7 +46,6 @@ public class EventDelegate
 	public EventDelegate() { }
 	public EventDelegate(Callback call) { m_callback = call; }
 	public EventDelegate(MonoBehaviour target, string methodName) { this.target = target; this.methodName = methodName; }
-	public bool isValid { get { return m_callback != null || (target != null && !string.IsNullOrEmpty(methodName)); } }
 
 	public bool Execute()
 	{
@@ -82,12 +81,9 @@ public class UICamera : MonoBehaviour
 {
 	public class MouseOrTouch { public GameObject current, pressed; public Vector2 pos, delta; public int clickCount; }
 	public static UICamera current;
-	public static Camera currentCamera;
 	public static GameObject hoveredObject, selectedObject;
 	public static MouseOrTouch currentTouch;
 	public static int currentTouchID = -1;
-	public static Vector2 lastTouchPosition;
-	public static UICamera mainCamera { get { return FindObjectOfType<UICamera>(); } }
 
 	public Camera cachedCamera { get { Camera c = GetComponent<Camera>(); if (c == null) c = gameObject.AddComponent<Camera>(); return c; } }
 	public static bool IsHighlighted(GameObject go) { return hoveredObject != null && hoveredObject == go; }
@@ -145,24 +141,16 @@ public static class NGUITools
 	public static void SetActive(GameObject go, bool state, bool compatibilityMode) { SetActive(go, state); }
 	public static bool GetActive(GameObject go) { return go && go.activeInHierarchy; }
 	public static bool GetActive(Behaviour b) { return b && b.enabled && b.gameObject.activeInHierarchy; }
-	public static void SetActiveChildren(GameObject go, bool state) { foreach (Transform t in go.transform) t.gameObject.SetActive(state); }
 	public static T FindInParents<T>(GameObject go) where T : Component { return go == null ? null : go.GetComponentInParent<T>(); }
 	public static T FindInParents<T>(Transform t) where T : Component { return t == null ? null : t.GetComponentInParent<T>(); }
 	public static void SetLayer(GameObject go, int layer) { go.layer = layer; foreach (Transform t in go.transform) SetLayer(t.gameObject, layer); }
 	public static void Destroy(UnityEngine.Object o) { if (o) UnityEngine.Object.Destroy(o); }
 	public static void DestroyImmediate(UnityEngine.Object o) { if (o) UnityEngine.Object.DestroyImmediate(o); }
-	public static void MarkParentAsChanged(GameObject go) { }
 	public static AudioSource PlaySound(AudioClip clip) { return null; }
 	public static AudioSource PlaySound(AudioClip clip, float volume) { return null; }
-	public static float soundVolume = 1f;
-	public static void AddWidgetCollider(GameObject go) { if (go.GetComponent<Collider>() == null) go.AddComponent<BoxCollider>(); }
-	public static int CalculateNextDepth(GameObject go) { int d = -1; foreach (UIWidget w in go.GetComponentsInChildren<UIWidget>()) d = Math.Max(d, w.depth); return d + 1; }
-	public static void BringForward(GameObject go) { }
-	public static void PushBack(GameObject go) { }
 }
 
 // ---- widgets ----
-public enum UIWidgetPivot { TopLeft, Top, TopRight, Left, Center, Right, BottomLeft, Bottom, BottomRight }
 
 public class UIRect : MonoBehaviour
 {
@@ -176,21 +164,15 @@ public class UIWidget : UIRect
 	public enum Pivot { TopLeft, Top, TopRight, Left, Center, Right, BottomLeft, Bottom, BottomRight }
 	[SerializeField] protected Color mColor = Color.white;
 	[SerializeField] protected int mWidth = 100, mHeight = 100, mDepth;
-	public Pivot pivot = Pivot.Center;
 	public Color color { get { return mColor; } set { mColor = value; } }
 	public override float alpha { get { return mColor.a; } set { mColor.a = value; } }
 	public int width { get { return mWidth; } set { mWidth = value; } }
 	public int height { get { return mHeight; } set { mHeight = value; } }
 	public int depth { get { return mDepth; } set { mDepth = value; } }
-	public Vector2 localSize { get { return new Vector2(mWidth, mHeight); } }
 	public bool isVisible { get { return enabled && gameObject.activeInHierarchy && mColor.a > 0.001f; } }
 	public virtual Vector3[] localCorners { get { float w = mWidth / 2f, h = mHeight / 2f; return new[] { new Vector3(-w, -h), new Vector3(-w, h), new Vector3(w, h), new Vector3(w, -h) }; } }
 	public Vector3[] worldCorners { get { return localCorners.Select(c => transform.TransformPoint(c)).ToArray(); } }
 	public UIPanel panel { get { return GetComponentInParent<UIPanel>(); } }
-	public void SetDimensions(int w, int h) { mWidth = w; mHeight = h; }
-	public virtual void MakePixelPerfect() { }
-	public void MarkAsChanged() { }
-	public void ResizeCollider() { }
 }
 
 public class UILabel : UIWidget
@@ -200,15 +182,8 @@ public class UILabel : UIWidget
 	[SerializeField] string mText = "";
 	public int fontSize = 16;
 	public Color effectColor = Color.black;
-	public Effect effectStyle;
-	public Overflow overflowMethod;
-	public int spacingX, spacingY;
-	public int maxLineCount;
-	public bool supportEncoding = true;
-	public Font trueTypeFont;
+	public int spacingX;
 	public string text { get { return mText; } set { mText = value ?? ""; } }
-	public Vector2 printedSize { get { string[] l = mText.Split('\n'); return new Vector2(l.Max(x => x.Length) * fontSize * 0.5f, l.Length * fontSize); } }
-	public void ProcessText() { }
 }
 
 [Serializable]
@@ -224,7 +199,6 @@ public class UIAtlas : MonoBehaviour
 	public Material spriteMaterial;
 	public Texture texture { get { return spriteMaterial != null ? spriteMaterial.mainTexture : null; } }
 	public UISpriteData GetSprite(string name) { return spriteList.FirstOrDefault(s => s.name == name) ?? new UISpriteData { name = name }; }
-	public BetterList<string> GetListOfSprites() { var l = new BetterList<string>(); foreach (UISpriteData s in spriteList) l.Add(s.name); return l; }
 }
 
 public class UISprite : UIWidget
@@ -234,11 +208,8 @@ public class UISprite : UIWidget
 	[SerializeField] string mSpriteName = "";
 	public UIAtlas atlas;
 	public Type type;
-	public FillDirection fillDirection;
 	public float fillAmount = 1f;
-	public bool invert;
 	public string spriteName { get { return mSpriteName; } set { mSpriteName = value; } }
-	public UISpriteData GetAtlasSprite() { return atlas != null ? atlas.GetSprite(mSpriteName) : null; }
 }
 
 public class UITexture : UIWidget
@@ -289,7 +260,6 @@ public class UIEventListener : MonoBehaviour
 public class UIButtonColor : MonoBehaviour
 {
 	public enum State { Normal, Hover, Pressed, Disabled }
-	public GameObject tweenTarget;
 	public Color hover = Color.white, pressed = Color.gray, disabledColor = Color.gray;
 	public float duration = 0.2f;
 	protected State mState;
@@ -303,7 +273,6 @@ public class UIButton : UIButtonColor
 	public static UIButton current;
 	public List<EventDelegate> onClick = new List<EventDelegate>();
 	public string normalSprite, hoverSprite, pressedSprite, disabledSprite;
-	public bool dragHighlight;
 
 	/// <summary>NGUI's rule: a button is enabled when it and its collider are.</summary>
 	public virtual bool isEnabled
@@ -336,7 +305,6 @@ public class UIImageButton : MonoBehaviour
 {
 	public UISprite target;
 	public string normalSprite, hoverSprite, pressedSprite, disabledSprite;
-	public bool pixelSnap;
 	public bool isEnabled
 	{
 		get { Collider c = GetComponent<Collider>(); return enabled && (c == null || c.enabled); }
@@ -376,7 +344,6 @@ public class UIToggle : MonoBehaviour
 	public UIWidget activeSprite;
 	public bool startsActive;
 	public bool optionCanBeNone;
-	public bool instantTween;
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 	[SerializeField] bool mIsActive = true;
 	bool mStarted;
@@ -389,13 +356,6 @@ public class UIToggle : MonoBehaviour
 			if (!mStarted) startsActive = value;
 			else if (group == 0 || value || optionCanBeNone || !mStarted) Set(value);
 		}
-	}
-	public bool isChecked { get { return value; } set { this.value = value; } }
-
-	public static UIToggle GetActiveToggle(int group)
-	{
-		for (int i = 0; i < list.size; i++) if (list[i] != null && list[i].group == group && list[i].mIsActive) return list[i];
-		return null;
 	}
 
 	void OnEnable() { list.Add(this); }
@@ -430,7 +390,7 @@ public class UIToggle : MonoBehaviour
 public class UIProgressBar : UIWidgetContainer
 {
 	public static UIProgressBar current;
-	public UIWidget foregroundWidget, backgroundWidget;
+	public UIWidget foregroundWidget;
 	public UIWidget thumb;
 	public int numberOfSteps;
 	public List<EventDelegate> onChange = new List<EventDelegate>();
@@ -448,12 +408,10 @@ public class UIProgressBar : UIWidgetContainer
 		}
 	}
 	public float alpha { get { return foregroundWidget != null ? foregroundWidget.alpha : 1f; } set { if (foregroundWidget != null) foregroundWidget.alpha = value; } }
-	public void ForceUpdate() { }
 }
 
 public class UISlider : UIProgressBar
 {
-	public float sliderValue { get { return value; } set { this.value = value; } }
 }
 
 public class UIWidgetContainer : MonoBehaviour { }

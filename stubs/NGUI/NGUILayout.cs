@@ -16,7 +16,6 @@ public abstract class UITweener : MonoBehaviour
 	public bool ignoreTimeScale = true;
 	public float delay;
 	public float duration = 1f;
-	public int tweenGroup;
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
 	public GameObject eventReceiver;
 	public string callWhenFinished;
@@ -24,7 +23,6 @@ public abstract class UITweener : MonoBehaviour
 	bool mStarted;
 
 	public float amountPerDelta { get { if (duration == 0f) return 1000f; return Mathf.Abs(mAmountPerDelta) == 1000f || Mathf.Abs(mAmountPerDelta) != 1f / duration ? Math.Sign(mAmountPerDelta) * (1f / duration) : mAmountPerDelta; } }
-	public float tweenFactor { get { return mFactor; } set { mFactor = Mathf.Clamp01(value); } }
 	public int direction { get { return amountPerDelta < 0f ? -1 : 1; } }
 
 	void Reset() { mStarted = false; }
@@ -60,9 +58,6 @@ public abstract class UITweener : MonoBehaviour
 		else Sample(mFactor, false);
 	}
 
-	public void SetOnFinished(EventDelegate.Callback del) { EventDelegate.Set(onFinished, del); }
-	public void AddOnFinished(EventDelegate.Callback del) { EventDelegate.Add(onFinished, del); }
-
 	public void Sample(float factor, bool isFinished)
 	{
 		float val = Mathf.Clamp01(factor);
@@ -74,7 +69,6 @@ public abstract class UITweener : MonoBehaviour
 
 	public void Play() { Play(true); }
 	public void PlayForward() { Play(true); }
-	public void PlayReverse() { Play(false); }
 	public void Play(bool forward)
 	{
 		mAmountPerDelta = Mathf.Abs(amountPerDelta);
@@ -202,7 +196,6 @@ public class UIPanel : UIRect
 	public Clipping clipping;
 	public Vector4 baseClipRegion = new Vector4(0, 0, 300, 200);
 	[SerializeField] Vector2 mClipOffset;
-	public Vector2 clipSoftness;
 	/// <summary>One draw call for the panel, at its starting render queue.</summary>
 	public BetterList<UIDrawCall> drawCalls = new BetterList<UIDrawCall>();
 	public Vector2 clipOffset { get { return mClipOffset; } set { mClipOffset = value; } }
@@ -223,8 +216,6 @@ public class UIPanel : UIRect
 			drawCalls.Add(new UIDrawCall { renderQueue = startingRenderQueue });
 	}
 	public void Refresh() { }
-	public void SetDirty() { }
-	public static void RefreshAll() { }
 	/// <summary>How far the bounds min..max must move to lie inside the clip region.</summary>
 	public Vector3 CalculateConstrainOffset(Vector2 min, Vector2 max)
 	{
@@ -291,10 +282,10 @@ public class UIScrollView : MonoBehaviour
 	public enum Movement { Horizontal, Vertical, Unrestricted, Custom }
 	public delegate void OnDragFinished();
 	public Movement movement = Movement.Horizontal;
-	public bool restrictWithinPanel = true, disableDragIfFits;
+	public bool disableDragIfFits;
 	public Vector3 currentMomentum;
 	public OnDragFinished onDragFinished;
-	public UIProgressBar horizontalScrollBar, verticalScrollBar;
+	public UIProgressBar horizontalScrollBar;
 	public UIPanel panel { get { return GetComponent<UIPanel>(); } }
 	public bool canMoveHorizontally { get { return movement == Movement.Horizontal || movement == Movement.Unrestricted; } }
 	public bool canMoveVertically { get { return movement == Movement.Vertical || movement == Movement.Unrestricted; } }
@@ -323,14 +314,9 @@ public class UIScrollView : MonoBehaviour
 		UIPanel p = panel;
 		if (p != null) p.clipOffset = new Vector2(p.clipOffset.x - relative.x, p.clipOffset.y - relative.y);
 	}
-	public void MoveAbsolute(Vector3 absolute) { MoveRelative(transform.InverseTransformPoint(absolute) - transform.InverseTransformPoint(Vector3.zero)); }
 	public void SetDragAmount(float x, float y, bool updateScrollbars) { }
-	public void UpdatePosition() { }
 	public void UpdateScrollbars() { }
 	public void UpdateScrollbars(bool recalc) { }
-	public bool RestrictWithinBounds(bool instant) { return false; }
-	public void DisableSpring() { SpringPanel sp = GetComponent<SpringPanel>(); if (sp != null) sp.enabled = false; }
-	public void Scroll(float delta) { }
 	public void Drag() { }
 	public void Press(bool pressed) { if (!pressed) onDragFinished?.Invoke(); }
 }
@@ -381,8 +367,6 @@ public class UIDragScrollView : MonoBehaviour
 public class UIDragDropItem : MonoBehaviour
 {
 	public enum Restriction { None, Horizontal, Vertical, PressAndHold }
-	public Restriction restriction;
-	public bool cloneOnDrag;
 	protected Transform mTrans;
 	protected virtual void Start() { mTrans = transform; }
 	protected virtual void OnDragDropStart() { }

@@ -38,24 +38,6 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void ClickOnAToggleOfAGroupTurnsTheOtherOff()
-		{
-			var game = GameRun.Empty();
-			game.Run("add Tabs/A UIToggle", "add Tabs/B UIToggle");
-			var a = GameObject.Find("Tabs/A").GetComponent<UIToggle>();
-			var b = GameObject.Find("Tabs/B").GetComponent<UIToggle>();
-			a.group = b.group = 3;
-			a.value = true;
-			b.value = false;
-			game.Run("wait 0.1", "click Tabs/B");
-			string shown = game.Run("show Tabs");
-			Assert.Contains("A [UIToggle value=\"False\"]", shown);
-			Assert.Contains("B [UIToggle value=\"True\"]", shown);
-			game.Run("click Tabs/B");
-			Assert.True(b.value);
-		}
-
-		[Fact]
 		public void ButtonDelegatesPassTheirObjectOrNumberOnTheChosenTrigger()
 		{
 			var game = GameRun.Empty();

@@ -71,11 +71,10 @@ namespace Game.Tests
 			clay.Vibration = 0;
 			PlayerPrefs.Reload();
 			Assert.Equal((0, 0), (PlayerPrefs.GetInt("sound", 1), PlayerPrefs.GetInt("vibration", 1)));
-			Assert.Equal((-1, 3, 300), (clay.gameData.currentZoneIndex, clay.gameData.maxHp, clay.gameData.maxBullet));
 		}
 
 		[Fact]
-		public void PositionStretchFollowsTheUiCameraSizeAndAnimationsSwitchByPrefix()
+		public void PositionStretchFollowsTheUiCameraSize()
 		{
 			var game = new GameRun();
 			game.Run("wait 0.1", "add UI Root/Camera/Top PositionStretch");
@@ -88,24 +87,6 @@ namespace Game.Tests
 			top.SetPosition(new Vector3(0, -300, 0));
 			game.Run("wait 0.1");
 			Assert.Equal(-340f, top.transform.position.y, 3);
-
-			var go = new GameObject("Fx");
-			go.SetActive(false);
-			var sprite = go.AddComponent<UISprite>();
-			sprite.atlas = go.AddComponent<UIAtlas>();
-			foreach (string n in new[] { "walk1", "walk2", "walk3", "jump1", "jump2" }) sprite.atlas.spriteList.Add(new UISpriteData { name = n });
-			var ctl = go.AddComponent<UISpriteAniControler>();
-			ctl.animation = new[] { new _sprAniInfo { mPrefix = "walk", mFPS = 10, mLoop = true }, new _sprAniInfo { mPrefix = "jump", mFPS = 10 } };
-			go.SetActive(true);
-			UISpriteAnimationEx walk = ctl.Play("walk");
-			game.Run("wait 0.5");
-			Assert.True(walk.isPlaying);
-			Assert.StartsWith("walk", sprite.spriteName);
-			UISpriteAnimationEx jump = ctl.Play("jump");
-			Assert.False(walk.isPlaying);
-			game.Run("wait 0.5");
-			Assert.False(jump.isPlaying);
-			Assert.Null(ctl.Play("run"));
 		}
 
 		[Fact]

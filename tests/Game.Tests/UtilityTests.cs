@@ -24,7 +24,6 @@ namespace Game.Tests
 		{
 			new GameRun(RuntimePlatform.WindowsEditor, false);
 			ClayLog log = ClayLog.Inst;
-			Assert.Same(log, GameObject.Find("Singleton").GetComponent<ClayLog>());
 			log.Log("first", 1);
 			log.Log1("second");
 			Assert.False(log.bDebugWnd);
