@@ -222,7 +222,7 @@ public partial class PacketHandler : MonoBehaviour
 		try
 		{
 			stream.Write(data, 0, data.Length);
-			if (Array.IndexOf(arrNoAnswer, (data[2] << 8) | data[3]) < 0) ShowWait(false, true);
+			if (Array.IndexOf(arrNoAnswer, Key((P)data[2], (P)data[3])) < 0) ShowWait(false, true);
 		}
 		catch (Exception)
 		{

@@ -72,10 +72,13 @@ public static class NativePlugin
 				UnitySendMessage("KakaoManager", "authentication", "ready");
 				return null;
 			case "CallTWLogin":
+			{
 				Console.WriteLine("[Phone] sign-in: " + method);
-				UnitySendMessage("KakaoManager", "response_login", "{\"code\":\"01\",\"userId\":\"" + Setting("SdkTestUser", "tester01") + "\"}", SignInSeconds);
-				SendFriends("000" + Setting("SdkTestUser", "tester01"));
+				string user = Setting("SdkTestUser", "tester01");
+				UnitySendMessage("KakaoManager", "response_login", "{\"code\":\"01\",\"userId\":\"" + user + "\"}", SignInSeconds);
+				SendFriends("000" + user);
 				return null;
+			}
 			case "CallTWGuestLogin":
 				Console.WriteLine("[Phone] sign-in: guest");
 				UnitySendMessage("KakaoManager", "funGuest", null, SignInSeconds);
