@@ -159,6 +159,7 @@ namespace IG.NETWORK
 		ITEM_PET_POSITION = ItemSubID.PetPosition,
 		ITEM_ADD_PET_SLOT = ItemSubID.AddMaxPetSlot,
 		ITEM_PET_SUMMON = ItemSubID.PetSummon,
+		ITEM_PURCHASEDATA = ItemSubID.PurchaseData,
 		ITEM_USEALL = 55,
 		ITEM_DESIGNCHANGE = 56,
 
@@ -175,7 +176,6 @@ namespace IG.NETWORK
 		TRAN_STORE_TYPE_SELL = StoreTranSubID.Sell,
 		STORE_PRESENT = StoreTranSubID.Present,
 		STORE_BUYRANDOMBOX = StoreTranSubID.BuyRandomBox,
-		STORE_PURCHASE = 7,
 
 		// QUEST
 		QUEST_COMPLETE_TUTORIAL_STEP = QuestSubID.CompleteTutorialStep,

@@ -25,6 +25,7 @@ public partial class PacketHandler : MonoBehaviour
 		Register(P.ITEM, P.ITEM_ROULETTE, ParserRoulette);
 		Register(P.ITEM, P.ITEM_ROULETTE_COIN, ParserRulletCoin);
 		Register(P.ITEM, P.ITEM_RUBY, ParserRuby);
+		Register(P.ITEM, P.ITEM_PURCHASEDATA, ParserPurchaseData);
 		Register(P.ITEM, P.ITEM_BUY_ADD_INVEN_MAXSLOT, ParserAddInvenSlot);
 		Register(P.MYINFO, P.MYINFO_INVENTORY, parserMyInfoInventory);
 		Register(P.ITEM, P.ITEM_EQUIP, ParserItemEquip);
@@ -402,6 +403,12 @@ public partial class PacketHandler : MonoBehaviour
 		packet.makeClass(pck);
 		Managers.FamilyData.ruby = pck.nRuby;
 		Managers.FamilyData.gold = pck.nGold;
+	}
+
+	/// <summary>결제 확인: the server has the order, so the saved one is not sent again.</summary>
+	public void ParserPurchaseData(revPacket packet)
+	{
+		KakaoManager.Instance.delete_SaveFile();
 	}
 
 	/// <summary>착용 아이템: what each worn slot holds; dwExp is the design it shows when changed.</summary>

@@ -377,7 +377,7 @@ public partial class PacketHandler : MonoBehaviour
 
 	public void SendPurchaseData(sendPck_PurchaseData data)
 	{
-		Send("SendPurchaseData", P.STORE, P.STORE_PURCHASE, data);
+		Send("SendPurchaseData", P.ITEM, P.ITEM_PURCHASEDATA, data);
 	}
 	#endregion
 

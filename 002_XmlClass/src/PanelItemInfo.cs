@@ -50,6 +50,13 @@ public class PanelItemInfo : MonoBehaviour
 	{
 		if (tblItem == null || UIManager.Inst.ngShop.CheckShopBuying())
 			return;
+		// 현금 구매 (cost type 3): the billing of the Pay product that the item names, on the gift tab for the friend.
+		if (tblItem.bCostType == 3)
+		{
+			Managers.FamilyData.bPresentPay = UIManager.Inst.ngShop.curTab == NGShop.eShopTab.GiftRuby;
+			KakaoManager.Instance.CallTWPurchseItem(tblItem.szItemModelName);
+			return;
+		}
 		UIManager.Inst.ngShop.ShopBuyStart();
 		Managers.Packet.SendStoreBuy((byte)UIManager.Inst.ngShop.curTab, tblItem.dwID, 1);
 	}

@@ -72,6 +72,9 @@ namespace GameServerStandIn
 			On(P.FRIENDS, P.FRIENDS_GPSUPDATE, (c, p) => GetAccount(c.account).gps = Read<sendPck_GpsUpdate>(p));
 			On(P.FRIENDS2, P.FRIENDS2_KAKAOMSGSET, (c, p) => GetAccount(c.account).kakaoMsg = Read<sendPck_Byte>(p).byValue);
 
+			// 워프: answered, the client only notes it.
+			On((P)User.Packet.USER_WARP, 0, (c, p) => Send(c, (P)User.Packet.USER_WARP, 0));
+
 			On(P.QUEST, P.QUEST_MAINREQ, (c, p) => Send(c, P.QUEST, P.QUEST_MAINREQ, new revPck_MainQuest { listTarget = GetAccount(c.account).quests }));
 
 			// 기도: the first roll is free, a roll again costs ruby (price 17); three abilities move.

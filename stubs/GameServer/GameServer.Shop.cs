@@ -83,12 +83,25 @@ namespace GameServerStandIn
 					if (PayItem(acc, item, Math.Max(1, (int)buy.wCount)))
 					{
 						result = 1;
-						AddItem(acc, item.dwID, Math.Max(1, (int)buy.wCount));
+						// 골드 탭: a gold pouch's gold goes to the family's gold, not into the bag.
+						if (buy.byStoreType == (byte)NGShop.eShopTab.Gold) acc.character.nGold += item.dwSupplyCount * Math.Max(1, (int)buy.wCount);
+						else AddItem(acc, item.dwID, Math.Max(1, (int)buy.wCount));
 						SendMoney(c, acc);
 						Send(c, P.MYINFO, P.MYINFO_INVENTORY, Inventory(acc));
 					}
 				}
 				Send(c, P.TRAN_STORE, P.TRAN_STORE_TYPE_BUY, new revdPck_StoreBuyResult { byResult = result });
+			});
+			// 결제 확인: an order not paid yet gives the Pay row's ruby to the buyer or to the friend it names; each order is answered.
+			On(P.ITEM, P.ITEM_PURCHASEDATA, (c, p) =>
+			{
+				sendPck_PurchaseData data = Read<sendPck_PurchaseData>(p);
+				Account acc = GetAccount(c.account);
+				GameTableStruct.PAY_AOS_TABLE pay = Managers.table.m_tbl_Pay.Values.FirstOrDefault(r => r.sProductID == data.szProductID);
+				Account to = data.szAccount.Length > 0 && world.accounts.ContainsKey(data.szAccount) ? world.accounts[data.szAccount] : acc;
+				if (pay != null && world.paidOrders.Add(data.szOrderID)) to.character.nRuby += pay.dPayCount;
+				SendMoney(c, acc);
+				Send(c, P.ITEM, P.ITEM_PURCHASEDATA);
 			});
 			// 매장 정보: the world's limited sale rows.
 			On(P.STORE, P.STORE_OPEN, (c, p) => Send(c, P.STORE, P.STORE_OPEN, new revPck_StoreTranOpen { listEventItem = world.storeEvents }));

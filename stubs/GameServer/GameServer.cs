@@ -77,6 +77,8 @@ namespace GameServerStandIn
 		public int nextSID = 1000;
 		/// <summary>The store rows on sale for a limited count, and how many are left.</summary>
 		public List<revPck_StoreTranOpen.EventItem> storeEvents = new List<revPck_StoreTranOpen.EventItem>();
+		/// <summary>The billing orders already paid.</summary>
+		public HashSet<string> paidOrders = new HashSet<string>();
 		/// <summary>Seconds for one point of acting power to come back.</summary>
 		public int actingRefillSec = 300;
 	}

@@ -102,6 +102,11 @@ namespace Game.Tests
 			game.Run("wait 0.3");
 			Assert.Equal(gold - 600 + 400, Managers.FamilyData.gold);
 			Assert.DoesNotContain(EntityMgr.Instance.playerInventory.InvenList, i => i.dwItemID == 6200200);
+			// 골드 탭: the gold pouch's gold goes to the family's gold.
+			Managers.Packet.SendStoreBuy(3, 5010018, 1);
+			game.Run("wait 0.3");
+			Assert.Equal((gold - 200 + 1000, 140), (Managers.FamilyData.gold, Managers.FamilyData.ruby));
+			Assert.DoesNotContain(EntityMgr.Instance.playerInventory.InvenList, i => i.dwItemID == 5010018);
 		}
 
 		const string ChangeWnd = "UI Root/Camera/ChangingAppearance/ChangeWnd";
@@ -176,17 +181,23 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void RealMoneyPurchaseIsNeverPaidHereAndSaysSo()
+		public void RubyIsBoughtWithMoneyForOneselfOrAsAGiftAndEachOrderPaysOnce()
 		{
+			const string Grid = "click UI Root/Camera/NGShop/panelShopItem/grid/", Paid = "send KakaoManager response_purchase {\"code\":\"01\",\"orderId\":\"{0}\",\"goodId\":\"ruby_55\"}";
 			var game = GameRun.InRoom();
-			KakaoManager.Instance.CallTWPurchseItem("order-1");
-			game.Run("wait 0.2");
+			game.Run("send UI Root/Camera/NGStatus RubyButton", Grid + "ShopItem5000055/listenerOnClickItem", "click UI Root/Camera/NGShop/panelItemInfo/listenerBuy", "wait 0.2");
 			Assert.Equal(StringDefine.Get(316), NGMessageBox.Inst.labelText.text);
 			Assert.Equal(150, Managers.FamilyData.ruby);
-			// 결제된 답 (the tests' own): the product of the pay table goes to the game server.
-			var server = GameServerStandIn.GameServer.Current;
-			game.Run("send KakaoManager response_purchase {\"code\":\"01\",\"orderId\":\"o2\",\"goodId\":\"ruby_55\"}", "wait 0.2");
-			Assert.Contains((byte)IG.NETWORK.Packet.STORE + "/" + (byte)IG.NETWORK.Packet.STORE_PURCHASE, server.Log);
+			// 결제된 답 (the tests' own): the pay table's ruby, once an order, and the saved order is gone.
+			game.Run("click UI Root/Camera/NGMessageBox/listenerOK", "wait 0.1", Paid.Replace("{0}", "o2"), "wait 0.3", Paid.Replace("{0}", "o2"), "wait 0.3");
+			Assert.Equal(205, Managers.FamilyData.ruby);
+			Assert.False(PlayerPrefs.HasKey("Save_data"));
+
+			game.Run("call Managers PacketHandler.sendFriendVisit 000tester02", "wait 1", "send UI Root/Camera/NGFriendMenu OnButtonGift");
+			game.Run(Grid + "ShopItem5000055/listenerOnClickItem", "click UI Root/Camera/NGShop/panelItemInfo/listenerBuy", "wait 0.2", "click UI Root/Camera/NGMessageBox/listenerOK", "wait 0.1", Paid.Replace("{0}", "o3"), "wait 0.3");
+			Assert.Equal(string.Format(StringDefine.Get(15003), "Rose", 550), NGMessageBox.Inst.labelText.text);
+			Assert.Equal(205, Managers.FamilyData.ruby);
+			Assert.Equal(150 + 55, GameServerStandIn.GameServer.Current.world.accounts["000tester02"].character.nRuby);
 		}
 
 		[Fact]

@@ -194,6 +194,10 @@ namespace Game.Tests
 			Assert.False(UIManager.Inst.ngConnect.objConnectPanel[1].activeSelf);
 			Managers.Packet.SendUserRoomPosX();
 			Assert.False(UIManager.Inst.ngConnect.objConnectPanel[1].activeSelf);
+			Managers.Packet.sendUserWarp();
+			Managers.Packet.sendEndingReadSingleEnding("000tester01", "Anna");
+			game.Run("wait 0.3");
+			Assert.False(UIManager.Inst.ngConnect.objConnectPanel[1].activeSelf);
 		}
 
 		[Fact]
