@@ -12,8 +12,9 @@ public class GameRoom : MonoBehaviour
 	void Awake()
 	{
 		Inst = this;
-		// 방을 떠나며 없어진 딸은 돌아오면 다시 만든다.
-		if (EntityMgr.Instance.GetEntityMySelf() == null || EntityMgr.Instance.GetEntityMySelf().entityGO == null)
+		// 딸이 이 방에 없으면 만든다 (the previous room's goes with that room).
+		EntityMyself old = EntityMgr.Instance.GetEntityMySelf();
+		if (old == null || old.entityGO == null || old.entityGO.transform.parent != transform)
 		{
 			EntityMyself myself = new EntityMyself();
 			myself.m_dwSocketID = EntityMgr.Instance.MySocketID;

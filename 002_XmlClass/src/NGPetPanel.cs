@@ -603,9 +603,10 @@ public class NGPetPanel : MonoBehaviour
 		else if(state == ePetMenu.Hatching)
 		{
 			// Closing during hatching skips the rest of the countdown and finishes at once; the
-			// finished hatch leaves the hatching mode, as its effect's end does.
+			// finished hatch leaves the hatching mode, as its effect's end does, and its effect's pending calls end.
 			funcHatching();
 			bHatchingMode = false;
+			if (ngPetHatching) ngPetHatching.CancelInvoke();
 			ChangeState(ePetMenu.Select);
 		}
 		else

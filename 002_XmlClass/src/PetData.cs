@@ -29,9 +29,10 @@ public class PetData
 			if (pet.dwPetID == dwIndex) szIconName = pet.szPetIconNumber;
 	}
 
-	/// <summary>알 (the egg): its level and exp.</summary>
+	/// <summary>알 (the egg): its level and exp, in the egg's slot.</summary>
 	public PetData(byte byLevel, int dwExp)
 	{
+		wSlot = NGPetPanel.EGG_SLOT;
 		this.byLevel = byLevel;
 		this.dwExp = dwExp;
 		szIconName = GetEggIcon(byLevel);

@@ -316,6 +316,8 @@ public class UIManager : MonoBehaviour
 		// 친구 방에서는 방 메뉴 대신 친구 방 메뉴.
 		bool bFriendRoom = Managers.FriendRoomData.bIsFrienRoom;
 		if (ngRoomMenu) ngRoomMenu.gameObject.SetActive(newStateType == typeof(GameRoom) && !bFriendRoom);
+		// 친구 방에서 친구 방으로: the menu already shown (no OnEnable) is set to the new friend.
+		if (ngFriendMenu && ngFriendMenu.gameObject.activeSelf && newStateType == typeof(GameRoom) && bFriendRoom) ngFriendMenu.SetFriendInfo();
 		if (ngFriendMenu) ngFriendMenu.gameObject.SetActive(newStateType == typeof(GameRoom) && bFriendRoom);
 		if (ngFieldMenu) ngFieldMenu.gameObject.SetActive(newStateType == typeof(GameField));
 		if (ngHouseMenu) ngHouseMenu.gameObject.SetActive(newStateType == typeof(GameHouse));

@@ -125,7 +125,7 @@ namespace GameServerStandIn
 				SaveEnded(acc);
 				Send(c, P.ENDINGBROWSE, P.ENDING_UPDATEREADFLAG, new sendPck_Byte { byValue = 1 });
 			});
-			// 다시 키우기: the album's daughter becomes the child, and the child goes into her card unless she has her own;
+			// 다시 키우기: the album's daughter becomes the child, and the child (with her own ending) goes into her card unless she has her own;
 			// each keeps her own abilities (one never raised here starts with the new account's).
 			On(P.ENDINGBROWSE, P.ENDING_SWAPGROWING, (c, p) =>
 			{
@@ -134,14 +134,24 @@ namespace GameServerStandIn
 				revPck_EndingReadAlbum.AlbumInfo card = acc.album.FirstOrDefault(a => a.daughterName == daughter);
 				if (card == null) return;
 				int ending = card.endingId;
-				if (acc.album.All(a => a.daughterName != acc.character.szChildName)) card.daughterName = acc.character.szChildName;
+				if (acc.album.All(a => a.daughterName != acc.character.szChildName))
+				{
+					card.daughterName = acc.character.szChildName;
+					card.endingId = acc.childEnding;
+				}
+				acc.childEnding = ending;
 				acc.states[acc.character.szChildName] = acc.state;
 				if (!acc.states.Remove(daughter, out acc.state)) acc.state = NewState();
 				acc.character.szChildName = daughter;
-				// 그 딸로 방에: her character, and her ending (she has ended).
+				// 그 딸로 방에: her character, the guests without her, her ending (she has ended), then what the guests wear
+				// (the new room builds them).
+				acc.invites.RemoveAll(i => i.strAccount == c.account && i.strDaughter == daughter);
+				acc.inviteFeatures.RemoveAll(f => acc.invites.All(i => i.byInviteNum != f.byInviteNum));
 				Send(c, P.MYINFO, P.MYINFO_CHARACTER, acc.character);
 				Send(c, P.MYINFO, P.MYINFO_STATE, acc.state);
+				Send(c, P.FRIENDS2, P.FRIENDS2_INVITELIST, new revPck_InviteDaughterList { InviteList = acc.invites });
 				Send(c, P.ENDINGBROWSE, P.ENDING_SWAPGROWING, new sendPck_Int { dwValue = ending });
+				Send(c, P.FRIENDS2, P.FRIENDS2_INVITEFEATURE, new revPck_InviteDaughterFeature { InviteList = acc.inviteFeatures });
 			});
 			// 앨범 칸 구매: one more slot for the price row's ruby (1: the child just ended takes it); the count comes back either way.
 			On(P.ITEM, P.ITEM_BUY_ADD_ENDING_MAXSLOT, (c, p) =>

@@ -61,6 +61,8 @@ namespace GameServerStandIn
 		public byte jobType = 1;
 		public revPck_Ending ending;
 		public revPck_EndingReadAlbum.AlbumInfo ended;
+		/// <summary>The ending of the daughter being raised (0 while she has not ended).</summary>
+		public int childEnding;
 		/// <summary>The abilities of the daughters not being raised, by name.</summary>
 		public Dictionary<string, revPck_MyInfoState> states = new Dictionary<string, revPck_MyInfoState>();
 	}

@@ -44,7 +44,7 @@ public static class NativePlugin
 		Console.WriteLine("[Phone] " + kind + ": " + text + (answer != null ? "   (answer: " + answer + ")" : ""));
 	}
 
-	/// <summary>친구 목록: after the sign-in, the user's friends in the game-server stand-in's world (under the
+	/// <summary>친구 목록: after the sign-in, the user's phone friends in the game-server stand-in's world (under the
 	/// game's ids, channel 0's), each with her picture.</summary>
 	static void SendFriends(string account)
 	{
@@ -55,8 +55,9 @@ public static class NativePlugin
 		{
 			JsonElement acc, friends;
 			if (!world.RootElement.GetProperty("accounts").TryGetProperty(account, out acc) || !acc.TryGetProperty("friends", out friends)) return;
+			// 폰 친구만 (friendType 1); a game-only friend is not in the phone's list.
 			foreach (JsonElement f in friends.EnumerateArray())
-				UnitySendMessage("KakaoManager", "AddAppFriends", string.Join(",", f.GetProperty("szUserID").GetString(), f.GetProperty("szFamilyName").GetString(), f.GetProperty("szImgUrl").GetString(), "0"), SignInSeconds);
+				if (f.GetProperty("friendType").GetInt32() == 1) UnitySendMessage("KakaoManager", "AddAppFriends", string.Join(",", f.GetProperty("szUserID").GetString(), f.GetProperty("szFamilyName").GetString(), f.GetProperty("szImgUrl").GetString(), "0"), SignInSeconds);
 		}
 	}
 

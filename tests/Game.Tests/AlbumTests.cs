@@ -193,6 +193,14 @@ namespace Game.Tests
 			var acc = GameServerStandIn.GameServer.Current.world.accounts["000tester01"];
 			Assert.Equal(new[] { "Anna", "Maria", "Clara" }, acc.album.Select(a => a.daughterName));
 			Assert.NotSame(acc.states["Maria"], acc.state);
+			// 카드 없는 딸 (Anna's sold) goes into Clara's card with her own ending; Clara, my guest, is a guest no more.
+			acc.album.RemoveAll(a => a.daughterName == "Anna");
+			Managers.Packet.SendSwapAlbumCharacter("Clara");
+			UIManager.Inst.ngAlbum.GameAlbum();
+			Assert.True(game.WaitUntil(() => Managers.FamilyData.child.name == "Clara" && EntityMgr.Instance.dicInviteChar.ContainsKey(10), 3f));
+			Assert.Equal(new[] { ("Maria", 203), ("Anna", 101) }, acc.album.Select(a => (a.daughterName, a.endingId)));
+			Assert.Equal(202, Managers.FamilyData.dwEndingIndex);
+			Assert.False(EntityMgr.Instance.dicInviteChar.ContainsKey(0) || Managers.FamilyData.child.roomInvite.IsInvitedDaughter("000tester01", "Clara"));
 		}
 
 		[Fact]

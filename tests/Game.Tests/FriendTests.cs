@@ -28,8 +28,9 @@ namespace Game.Tests
 			Assert.Equal(new[] { "Ivy", "Rose", "Olive", "Lily" }, rows.Select(r => r.labelFamilyName.text));
 			Assert.Equal(new[] { "3,100", "2,300", "1,500", "900" }, rows.Select(r => r.labelScore.text));
 			Assert.Equal(StringDefine.Get(50002), rows[1].labelGrade.text);
-			// 친구 사진: the phone handed on the friends at the sign-in, so each friend's row shows her own.
-			Assert.True(game.WaitUntil(() => new[] { 0, 1, 3 }.All(i => rows[i].texImage.mainTexture != KakaoManager.Instance.tempImg), 3f));
+			// 친구 사진: the phone handed on its friends at the sign-in, so each phone friend's row shows her own (Ivy plays the game only).
+			Assert.True(game.WaitUntil(() => new[] { 1, 3 }.All(i => rows[i].texImage.mainTexture != KakaoManager.Instance.tempImg), 3f));
+			Assert.Same(KakaoManager.Instance.tempImg, rows[0].texImage.mainTexture);
 			// 내 줄: no best friend, visit or message.
 			Assert.False(rows[2].btnFriendRoom.isEnabled);
 
@@ -63,6 +64,10 @@ namespace Game.Tests
 			// 앱 친구의 방: pester and gift, no invite.
 			Assert.True(UIManager.Inst.ngFriendMenu.goButtonPester.activeSelf);
 			Assert.False(UIManager.Inst.ngFriendMenu.goButtonInvite.activeSelf);
+			// 친구 방에서 친구 방으로: the menu acts for Lily, and my daughter stands in her room too.
+			game.Run("call Managers PacketHandler.sendFriendVisit 000tester03", "wait 1", "send UI Root/Camera/NGFriendMenu OnButtonGift", "click UI Root/Camera/NGShop/btnClose");
+			Assert.Equal("000tester03", Managers.FamilyData.szPresentAccount);
+			Assert.Same(GameRoom.Inst.transform, EntityMgr.Instance.GetEntityMySelf().entityGO.transform.parent);
 
 			game.Run("click UI Root/Camera/NGFriendMenu/goButtonGoHome", "wait 0.3");
 			Assert.False(Managers.FriendRoomData.bIsFrienRoom);
@@ -160,18 +165,20 @@ namespace Game.Tests
 			var game = GameRun.InRoom();
 			var server = GameServerStandIn.GameServer.Start();
 			int ruby = Managers.FamilyData.ruby;
+			// 전체 8위로 보면 3-13위를 받는다.
+			Managers.FriendsData.myData.dwKF_LastTotalRank = 8;
 			game.Run("add UI Root/Camera/KFRanking UIKFLastWeek", "wait 0.1", "call UI Root/Camera/KFRanking UIKFLastWeek.Show true");
 			UIKFLastWeek lastWeek = GameObject.Find("UI Root/Camera/KFRanking").GetComponent<UIKFLastWeek>();
-			// 3위: ranks 1-10 asked for, my row found, the reward of "up to 3" (wID 2) claimed.
-			Assert.True(game.WaitUntil(() => lastWeek.totalRanking.listItem.Count == 10, 3f));
+			// 3위: my row found, the reward of "up to 3" (wID 2) claimed.
+			Assert.True(game.WaitUntil(() => lastWeek.totalRanking.listItem.Count == 11, 3f));
 			Assert.Equal("3. Olive", lastWeek.totalSorter.myItem.labelRank.text);
 			Assert.Equal(string.Format(StringDefine.Get(182), "Maria"), lastWeek.txt_RewardMessage.text);
 			Assert.True(game.WaitUntil(() => Managers.FamilyData.ruby == ruby + 20, 3f));
 			Assert.Equal(0, server.world.accounts["000tester01"].kfLastRank.nRewardCount);
 			Assert.True(game.WaitUntil(() => Managers.kingdomFestival.nLastRewardCount == 0, 2f));
-			// 끌어 올리면 아래 순위 (11-15)를 더 받는다.
-			game.Run("drag UI Root/Camera/KFRanking/totalList 0 300", "wait 0.3");
-			Assert.Equal(15, lastWeek.totalRanking.listItem.Count);
+			// 끌어 올리면 아래 순위 (14-15), 끌어 내리면 위 순위 (1-2)를 더 받아 순위 차례로 선다.
+			game.Run("drag UI Root/Camera/KFRanking/totalList 0 300", "wait 0.3", "drag UI Root/Camera/KFRanking/totalList 0 -600", "wait 0.3");
+			Assert.Equal(Enumerable.Range(1, 15).Select(r => r.ToString("0000")), lastWeek.totalRanking.listItem.OrderBy(i => i.transform.localPosition.x).Select(i => i.name));
 
 			// 게임별: the friends by that game's score (all: both games), with their best daughter.
 			game.Run("click UI Root/Camera/KFRanking/tabGame1");

@@ -176,14 +176,14 @@ namespace Game.Tests
 			Assert.Equal("MUI_petegg05", panel.ngPetHatching.uiSpriteEffectHatch.spriteName);
 			game.Run("wait 8.3");
 			Assert.False(panel.gameObject.activeSelf);
-			// 닫으면 바로 부화가 끝나고, 다시 연 패널은 그대로 열려 있다.
+			// 닫으면 바로 부화가 끝나고, 다시 연 패널은 강화 중에도 그대로다.
 			server.Push("000tester01", P.ITEM, P.ITEM_EGG, new revPck_Egg { byLevel = 1, dwPetID = 7100004 });
 			game.Run("wait 0.3");
 			Assert.True(panel.ngPetHatching.gameObject.activeSelf && panel.bHatchingMode);
 			game.Run("click " + Panel + "/btnClose");
 			Assert.False(panel.gameObject.activeSelf || panel.bHatchingMode);
-			game.Run("call " + Panel + " NGPetPanel.InitPet", "wait 8.3");
-			Assert.True(panel.gameObject.activeSelf);
+			game.Run("call " + Panel + " NGPetPanel.InitPet", "click " + Rows + "/Pet4", "click " + Panel + "/btnEnchant", "wait 8.3");
+			Assert.True(panel.gameObject.activeSelf && panel.ngEnchantPanel.gameObject.activeSelf);
 		}
 
 		[Fact]
@@ -223,7 +223,7 @@ namespace Game.Tests
 			NGPetHelpList helpList = UIManager.Inst.ngPetHelpList;
 			// Lily was asked today already.
 			Assert.Equal(new[] { "Rose", "Ivy" }, helpList.uiGrid.GetComponentsInChildren<NGPetHelpItem>().Select(r => r.name));
-			// 사진: each her own file, fetched once a friend (when the phone hands on the friends at the sign-in).
+			// 사진: each her own file, fetched once a friend (Rose's when the phone hands on its friends at the sign-in).
 			Assert.True(game.WaitUntil(() => helpList.uiGrid.GetComponentsInChildren<NGPetHelpItem>().All(r => r.uiTextureImage.mainTexture != KakaoManager.Instance.tempImg), 3f));
 			Assert.Single(server.Log, l => l.Contains("000tester02.png"));
 			Assert.Single(server.Log, l => l.Contains("000tester04.png"));
