@@ -78,14 +78,15 @@ namespace GameServerStandIn
 				Account acc = GetAccount(c.account);
 				GameTableStruct.ITEM_TABLE item;
 				byte result = 0;
+				int nCount = Math.Max(1, (int)buy.wCount);
 				if (Managers.table.m_tbl_Item.TryGetValue(buy.dwItemID, out item))
 				{
-					if (PayItem(acc, item, Math.Max(1, (int)buy.wCount)))
+					if (PayItem(acc, item, nCount))
 					{
 						result = 1;
 						// 골드 탭: a gold pouch's gold goes to the family's gold, not into the bag.
-						if (buy.byStoreType == (byte)NGShop.eShopTab.Gold) acc.character.nGold += item.dwSupplyCount * Math.Max(1, (int)buy.wCount);
-						else AddItem(acc, item.dwID, Math.Max(1, (int)buy.wCount));
+						if (buy.byStoreType == (byte)NGShop.eShopTab.Gold) acc.character.nGold += item.dwSupplyCount * nCount;
+						else AddItem(acc, item.dwID, nCount);
 						SendMoney(c, acc);
 						Send(c, P.MYINFO, P.MYINFO_INVENTORY, Inventory(acc));
 					}
@@ -98,7 +99,8 @@ namespace GameServerStandIn
 				sendPck_PurchaseData data = Read<sendPck_PurchaseData>(p);
 				Account acc = GetAccount(c.account);
 				GameTableStruct.PAY_AOS_TABLE pay = Managers.table.m_tbl_Pay.Values.FirstOrDefault(r => r.sProductID == data.szProductID);
-				Account to = data.szAccount.Length > 0 && world.accounts.ContainsKey(data.szAccount) ? world.accounts[data.szAccount] : acc;
+				Account to;
+				if (!world.accounts.TryGetValue(data.szAccount, out to)) to = acc;
 				if (pay != null && world.paidOrders.Add(data.szOrderID)) to.character.nRuby += pay.dPayCount;
 				SendMoney(c, acc);
 				Send(c, P.ITEM, P.ITEM_PURCHASEDATA);
