@@ -179,6 +179,8 @@ namespace Game.Tests
 		public void SelectingAnotherDaughterSwapsHerIntoTheRoom()
 		{
 			var game = OpenAlbum();
+			// the guests come a second after the start: here before the swaps, not between them
+			Assert.True(game.WaitUntil(() => EntityMgr.Instance.dicInviteChar.ContainsKey(0), 3f));
 			game.Run("click " + Album + "/goToAlbum", "click " + Album + "/goBtnNext", "click " + Album + "/albumCardItem");
 			Assert.Equal(StringDefine.Get(144), NGMessageBox.Inst.labelText.text);
 			game.Run("click UI Root/Camera/NGMessageBox/listenerOK", "wait 0.1", "click " + Album + "/goBtnPrevious", "click " + Album + "/albumCardItem");

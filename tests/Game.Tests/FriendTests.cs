@@ -242,7 +242,8 @@ namespace Game.Tests
 			Assert.Empty(server.world.accounts["000tester01"].helps);
 
 			// 친구 방: every slot not helped yet can be helped; a helped slot has no marker on the next visit.
-			game.Run("call Managers PacketHandler.sendFriendVisit 000tester02", "wait 1");
+			// (its help list comes a second after the visit, and the markers are set again by it)
+			game.Run("call Managers PacketHandler.sendFriendVisit 000tester02", "wait 1.5");
 			Assert.Equal(new[] { "Bed", "Fireplace", "Sofa" }, GameObject.Find(Markers).GetComponentsInChildren<HelpOutItem>().Select(m => m.name));
 			game.Run("click " + Markers + "/Fireplace/spriteWork", "wait 2.5");
 			Assert.Equal("+1", GameObject.Find(Markers + "/Fireplace").GetComponent<HelpOutItem>().labelTiara.text);
