@@ -65,9 +65,19 @@ public class AlbumCardItem : MonoBehaviour {
 	public void SetTable(int endingId)
 	{
 		this.endingId = endingId;
-		// endingId 0 marks an empty slot; only the ID is stored.
-		if (endingId == 0)
-			return;
+		// endingId 0 (a daughter without an ending) finds no Table row: the card keeps only this reset.
+		bJobType = bEndingGradeType = 0;
+
+		for(int i = 0; i < spriteStar.Length; ++i)
+			spriteStar[i].gameObject.SetActive (false);
+
+		//처음에는 카드 일러스트가 Disable Sprite상태
+		SetActive( false );		
+		SetCardState(eCardState.NoCard);
+
+		if (spriteBG)
+			spriteBG.spriteName = "Card_Frame_Default";	//해당 Ending에 대한 일러스트가 없는 상태의 배경 Sprite
+
 		GameTableStruct.PMO_ENDING_TABLE data = null;
 		
 		//아이디에 해당하는 Table 정보가 있다면
@@ -82,9 +92,6 @@ public class AlbumCardItem : MonoBehaviour {
 			if (spriteGrade)
 				spriteGrade.spriteName = string.Format ("MUI_grademark{0:D2}", data.bEndingGradeType);	//Grade별 Card 테두리에 그려지는 별 모양 Sprite번호
 
-			for(int i = 0; i < spriteStar.Length; ++i)
-				spriteStar[i].gameObject.SetActive (false);
-
 			//jobRank (개별) 일 경우 전직 등급에 따라 star를 보여줌
 			if(cardType == NGAlbum.CardType.JobRank)
 			{
@@ -92,22 +99,12 @@ public class AlbumCardItem : MonoBehaviour {
 				var rank = Mathf.Clamp(data.bJobRank - 1 , 0, spriteStar.Length - 1);
 				SetJobRank(rank);
 			}
-
-			//처음에는 카드 일러스트가 Disable Sprite상태
-			SetActive( false );		
-			SetCardState(eCardState.NoCard);
-
-			if (spriteBG)
-				spriteBG.spriteName = "Card_Frame_Default";	//해당 Ending에 대한 일러스트가 없는 상태의 배경 Sprite
 		}
 	}
 
 	//딸 도감에서 타 획득 Ending Info를 추가 연산할 때 사용
 	public void SetLearnInfo( string daughterName,  int endingId, bool bCardCount )
 	{
-		if (endingId == 0)
-			return;
-
 		// Cancels a pending fail check from an earlier load so it cannot act on this one.
 		CancelInvoke("InvokeCheckFail");
 

@@ -195,14 +195,23 @@ namespace Game.Tests
 			var acc = GameServerStandIn.GameServer.Current.world.accounts["000tester01"];
 			Assert.Equal(new[] { "Anna", "Maria", "Clara" }, acc.album.Select(a => a.daughterName));
 			Assert.NotSame(acc.states["Maria"], acc.state);
-			// 카드 없는 딸 (Anna's sold) goes into Clara's card with her own ending; Clara, my guest, is a guest no more.
+			// 카드 없는 딸 (Anna's sold, as if she had not ended) goes into Clara's card with her own ending; Clara, my guest, is a guest no more.
 			acc.album.RemoveAll(a => a.daughterName == "Anna");
+			acc.childEnding = 0;
 			Managers.Packet.SendSwapAlbumCharacter("Clara");
 			UIManager.Inst.ngAlbum.GameAlbum();
 			Assert.True(game.WaitUntil(() => Managers.FamilyData.child.name == "Clara" && EntityMgr.Instance.dicInviteChar.ContainsKey(10), 3f));
-			Assert.Equal(new[] { ("Maria", 203), ("Anna", 101) }, acc.album.Select(a => (a.daughterName, a.endingId)));
+			Assert.Equal(new[] { ("Maria", 203), ("Anna", 0) }, acc.album.Select(a => (a.daughterName, a.endingId)));
 			Assert.Equal(202, Managers.FamilyData.dwEndingIndex);
 			Assert.False(EntityMgr.Instance.dicInviteChar.ContainsKey(0) || Managers.FamilyData.child.roomInvite.IsInvitedDaughter("000tester01", "Clara"));
+			// 그녀의 카드: after Maria's, it is Anna's and shows no ending, and it swaps her back in.
+			game.Run("click UI Root/Camera/NGRoomMenu/menuAlbum_go", "wait 0.3", "click " + Album + "/goToAlbum", "click " + Album + "/goBtnNext");
+			Assert.Equal(("Anna", false), (UIManager.Inst.ngAlbum.labelDaughterName.text, UIManager.Inst.ngAlbum.albumCardItem.goGroup.activeSelf));
+			game.Run("click " + Album + "/albumCardItem");
+			Assert.Equal(UICore.Postposition(string.Format(StringDefine.Get(143), "Anna")), NGMessageBox.Inst.labelText.text);
+			game.Run("click UI Root/Camera/NGMessageBox/listenerOK");
+			Assert.True(game.WaitUntil(() => Managers.FamilyData.child.name == "Anna" && Managers.Procedure.CurrentStateType == typeof(GameRoom), 3f));
+			Assert.Equal(new[] { ("Maria", 203), ("Clara", 202) }, acc.album.Select(a => (a.daughterName, a.endingId)));
 		}
 
 		[Fact]

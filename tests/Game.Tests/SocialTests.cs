@@ -63,8 +63,11 @@ namespace Game.Tests
 			Assert.False(UIManager.Inst.gameObject.activeSelf);
 			game.Run("wait 1.2");
 			Assert.True(UIManager.Inst.gameObject.activeSelf);
+			// the capture is read back on a worker after the game's second: on a busy machine it takes longer
+			string path = Application.persistentDataPath + "/wechat_thumbnail.png";
+			Assert.True(game.WaitUntil(() => System.IO.File.Exists(path), 5f));
 			var thumb = new Texture2D(1, 1);
-			thumb.LoadImage(System.IO.File.ReadAllBytes(Application.persistentDataPath + "/wechat_thumbnail.png"));
+			thumb.LoadImage(System.IO.File.ReadAllBytes(path));
 			Assert.Equal((240, 160), (thumb.width, thumb.height));
 		}
 	}
