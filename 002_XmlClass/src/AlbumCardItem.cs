@@ -172,9 +172,9 @@ public class AlbumCardItem : MonoBehaviour {
 	{
 		if (texture.mainTexture == null) // 실패
 		{
+			SetCardState(eCardState.NoCard);
 			if (objLoadFail && !objLoadFail.activeSelf)
 				objLoadFail.SetActive(true);
-			SetCardState(eCardState.NoCard);
 		}
 		else	// 로딩 성공
 		{

@@ -104,17 +104,18 @@ public class Entity : IDisposable
 
     /// <summary>
     /// Runs Tick first, then rewrites _RimIntesity on every material from the halo option each
-    /// frame, so a value set elsewhere lasts only until the next Update.
+    /// frame, so a value set elsewhere lasts only until the next Update; a focused entity keeps
+    /// its focus rim.
     /// </summary>
     public void Update()
     {
         Tick();
 
-        if (Managers.FamilyData.option.haloEffect)
+        if (!mIsFocus && Managers.FamilyData.option.haloEffect)
         {
             EnableRim();
         }
-        else
+        else if (!mIsFocus)
         {
             DisableRim();
         }
@@ -316,11 +317,11 @@ public class Entity : IDisposable
         // wordWrap setting.
         chatStyle.wordWrap = false;
 
-        float fWidthMax = fChatWidthMax - (style.padding.vertical);
+        float fWidthMax = fChatWidthMax - (style.padding.horizontal);
 
         Vector2 vSize = chatStyle.CalcSize(new GUIContent(strChat));
         // A line narrower than the limit keeps its own size. A longer one is pinned to the limit,
-        // and its height comes from the caller's style at that width. Example: with vertical
+        // and its height comes from the caller's style at that width. Example: with horizontal
         // padding 10 the limit is 240, so a 300-wide line gets width 240.
         if (vSize.x < fWidthMax)
         {

@@ -88,6 +88,7 @@ public class GPSManager : MonoBehaviour
 			debugMessage = "GPS Init TimeOut " + Input.location.status;
 
 			Managers.Packet.sendGpsLoad(2);
+			yield break;
 		}
 		
 		if (Input.location.status == LocationServiceStatus.Failed)
@@ -121,6 +122,14 @@ public class GPSManager : MonoBehaviour
 		WWW w = new WWW(request);
 		yield return w;
 		
+		// 주소를 받지 못하면 읽을 것이 없으니 실패로 알린다.
+		if (w.error != null)
+		{
+			debugMessage = w.error;
+			Managers.Packet.sendGpsLoad(2);
+			yield break;
+		}
+		
 		string status = string.Empty;
         
         	XmlReader reader = XmlReader.Create(new StringReader(w.text)); // xml parser를 통하여 원하는 node에 저장
@@ -145,7 +154,7 @@ public class GPSManager : MonoBehaviour
 				
 				//여기 저장해 주세요. 
 				address = reader.ReadElementString();
-				// The third space-separated word (index 2) is sent as the district.
+				// The third space-separated word (index 2) is sent as the district; a shorter address sends its last word.
 				string[] strAddress = address.Split(' ');
 				#region 프로토콜 센드
 				sendPck_GpsUpdate sgpup = new sendPck_GpsUpdate();
@@ -155,8 +164,8 @@ public class GPSManager : MonoBehaviour
 				sgpup.szName = Managers.FamilyData.szName;
 				sgpup.byUrlLen = (byte)Managers.StrLength(Managers.FamilyData.Url);
 				sgpup.szUrl = Managers.FamilyData.Url;
-				sgpup.byAddrLen = (byte)Managers.StrLength(strAddress[2]);
-				sgpup.szAddr = strAddress[2];
+				sgpup.byAddrLen = (byte)Managers.StrLength(strAddress[Mathf.Min(2, strAddress.Length - 1)]);
+				sgpup.szAddr = strAddress[Mathf.Min(2, strAddress.Length - 1)];
 				
 				sgpup.fx = locationInfo.latitude;
 				sgpup.fy = locationInfo.longitude;

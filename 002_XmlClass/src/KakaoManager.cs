@@ -212,7 +212,7 @@ public class KakaoManager : MonoBehaviour {
             CLIENT_VERSION_M = CLIENT_VERSION_EDITOR_M;
             CLIENT_VERSION_R = CLIENT_VERSION_EDITOR_R;
 
-            webAddr = szDownloadDataRoot + "PMOWeb";
+            webAddr = szDownloadDataRoot + "PMOWeb/";
         }
         else if (Application.platform == RuntimePlatform.Android)
         {
@@ -761,6 +761,8 @@ public class KakaoManager : MonoBehaviour {
 
                 nWWWCount++;
             }
+            else
+                www.Dispose();
         }
     }
 
@@ -780,6 +782,8 @@ public class KakaoManager : MonoBehaviour {
                 if (callback != null)
                     callback(id);
             }
+            else
+                www.Dispose();
         }
     }
 
@@ -992,7 +996,7 @@ public class KakaoManager : MonoBehaviour {
         StringBuilder sb = new StringBuilder();
         using (XmlTextWriter tw = new XmlTextWriter(new StringWriter(sb)))
         {
-            xs.Serialize(tw, this);
+            xs.Serialize(tw, dicKakaoMsg);
             PlayerPrefs.SetString("KakaoMsg", sb.ToString());
             PlayerPrefs.Save();
         }
@@ -1693,6 +1697,9 @@ public class KakaoManager : MonoBehaviour {
             {
                 new XmlClass.Popup()
             };
+            // 공지를 읽지 못하면 공지 없이 시작한다.
+            w.Dispose();
+            CallTWInit(_ixrerexAppID, _ixrerexAppKey);
             yield break;
         }
         if( w!=null)

@@ -41,13 +41,15 @@ public class EventBanner
 				WWW www = new WWW( popup.Image );
 				yield return www;
 
-				if ( www.texture != null )
+				// Each read of www.texture makes a new texture, so it is read once.
+				Texture2D texDown = www.texture;
+				if ( texDown != null )
 				{
 					// Saves the download as PNG under the URL, so later loads hit the cache
 					// branch.
-					TempFile.Write( popup.Image, www.texture.EncodeToPNG() );
+					TempFile.Write( popup.Image, texDown.EncodeToPNG() );
 
-					Image = www.texture;
+					Image = texDown;
 
 					Image.name = Path.GetFileName( popup.Image );
 				}
@@ -110,6 +112,7 @@ public class MEventPathImage : MonoBehaviour
 		}
 		catch ( Exception )
 		{
+			www.Dispose();
 			yield break;
 		}
 

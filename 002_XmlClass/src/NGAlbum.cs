@@ -283,14 +283,15 @@ public class NGAlbum : MonoBehaviour
 		{
 		}
 		
+		// A card with no row goes after one with a row; two of a kind go by ending id.
 		if (item1 == null || item2 == null)
 		{
-			return 1;
+			return (item1 == null).CompareTo(item2 == null);
 		}
 		
 		if (item2.EGroup == this.clickAlbumEGroup && item2.bJobRank == this.clickAlbumJobRank)
 		{
-			return 1;
+			return (item1.EGroup == this.clickAlbumEGroup && item1.bJobRank == this.clickAlbumJobRank) ? a.endingId.CompareTo(b.endingId) : 1;
 		}
 		if (item1.EGroup == this.clickAlbumEGroup && item1.bJobRank == this.clickAlbumJobRank)
 		{
@@ -299,7 +300,7 @@ public class NGAlbum : MonoBehaviour
 		
 		if (item2.EGroup == this.clickAlbumEGroup)
 		{
-			return 1;
+			return (item1.EGroup == this.clickAlbumEGroup) ? a.endingId.CompareTo(b.endingId) : 1;
 		}
 		if (item1.EGroup == this.clickAlbumEGroup)
 		{
@@ -1310,7 +1311,7 @@ public class NGAlbum : MonoBehaviour
 			
 			GameTableStruct.PMO_ENDING_TABLE item2 = null;
 			if ( Managers.table.m_tbl_Ending.TryGetValue( NGAlbum.pckEndingReadAlbum.albumList[i].endingId, out item2 ) )
-			if( item.EGroup == item2.EGroup )
+			if( item != null && item.EGroup == item2.EGroup )
 			if( item.bJobRank == item2.bJobRank )
 				return true;
 		}

@@ -99,7 +99,7 @@ public class NGFriendMenu : MonoBehaviour
 		}
 		// Re-arms the 1 s guard each refresh. OnButtonFriend ignores presses while SafeTime.Safe
 		// is false.
-		SafeTime.SetEnabled(this.safeTime, 1f);
+		SafeTime.SetEnabled(base.gameObject.GetComponent<SafeTime>(), 1f);
 	}
 
 	private void OnDisable()
@@ -129,8 +129,9 @@ public class NGFriendMenu : MonoBehaviour
 	{
 		if(Managers.Audio != null)
 			Managers.Audio.PushButtonSnd();
-		Managers.FamilyData.szPresentAccount = this.friendData.szUserID;
-		Managers.FamilyData.szPresentUserName = this.friendData.familyName;
+		// 선물은 방 주인에게 (an app friend of the same family name need not be in the friend list).
+		Managers.FamilyData.szPresentAccount = Managers.FriendRoomData.data.strAccount;
+		Managers.FamilyData.szPresentUserName = Managers.FriendRoomData.data.strName;
 		// Clears callbacks from earlier shop openings so they don't fire on this gift purchase.
 		UIManager.Inst.ngShop.callbackShopClose = null;
 		UIManager.Inst.ngShop.callbackStoreItemBuyUse = null;

@@ -73,7 +73,8 @@ public class NGHope : MonoBehaviour
             GameTableStruct.QUESTCONDITION_TABLE t_data;
             if (Managers.table.m_tbl_QuestCondition.TryGetValue(index, out t_data))
             {
-                bEnable = EndingList.Contains(t_data.wReEndIndex01) && EndingList.Contains(t_data.wReEndIndex01) && EndingList.Contains(t_data.wReEndIndex01) && EndingList.Contains(t_data.wReEndIndex01);
+                // Every prerequisite must be completed; an index of 0 names none.
+                bEnable = EndingList.Contains(t_data.wReEndIndex01) && (t_data.wReEndIndex02 == 0 || EndingList.Contains(t_data.wReEndIndex02)) && (t_data.wReEndIndex03 == 0 || EndingList.Contains(t_data.wReEndIndex03)) && (t_data.wReEndIndex04 == 0 || EndingList.Contains(t_data.wReEndIndex04)) && (t_data.wReEndIndex05 == 0 || EndingList.Contains(t_data.wReEndIndex05));
                 nGrade = t_data.byJobClassType - 1;
                 byJobType = t_data.byJobType;
             }
@@ -272,7 +273,8 @@ public class NGHope : MonoBehaviour
 
         foreach (GameTableStruct.QUESTCONDITION_TABLE index in Managers.table.m_tbl_QuestCondition.Values)
         {
-            if (index.byJobClassType >= (int)(GameDefine.eJOB_GRADE.B_MAGICIAN))
+            // Only rows LoadData named (active, and not the tutorial's own) have a name and a slot.
+            if (index.byJobClassType >= (int)(GameDefine.eJOB_GRADE.B_MAGICIAN) && dicIndexToName.ContainsKey(index.wEndIndex))
             {
                 CNonSelectItem item = new CNonSelectItem(index.wEndIndex);
                 // Only careers already unlocked or already completed are placed in the higher

@@ -70,7 +70,7 @@ public class NGLogin : MonoBehaviour
 	void SetInlineWebPos()
 	{
 		// 바는 720 기준
-		iBarHeight = (int)(sprWebTitleBar.height * Screen.height / 720 + 0.99f);
+		iBarHeight = (int)(sprWebTitleBar.height * Screen.height / 720f + 0.99f);
 
 	}
 	
@@ -124,6 +124,7 @@ public class NGLogin : MonoBehaviour
 	public void DrawOnlyBG()
 	{
 		gameObject.SetActive( true );
+		bCurActive = true;
 		// Resetting the step keeps a later Show call from being skipped by the no-change check.
 		eCurState = eLoginState.eLoginStateMax;
 		for( int i = 0 ; i < (int)eLoginState.eLoginStateMax ; i++ )
@@ -202,11 +203,12 @@ public class NGLogin : MonoBehaviour
 
 	
 	/// <summary>
-	/// Escape only hides the terms panel and clears bOpenWeb.
+	/// Escape closes the terms page as the close button does.
 	/// </summary>
 	public void KeyDownEscape()
 	{
 		bOpenWeb = false;	
+		UIManager.Inst.InlineWebViewClose();
 		goAgreeWeb.SetActive( false );
 	}
 

@@ -205,6 +205,8 @@ public class NGMessageBox : MonoBehaviour
 			labelCancel.spacingX = 0;
 		}
 
+		// 새 상자가 앞의 상자를 대신한다: the earlier box's wait ends without its callback.
+		StopAllCoroutines();
 		StartCoroutine(OpenMessageBox(callback));
 	}
 

@@ -191,6 +191,7 @@ public class NGMessageBoxVIP : MonoBehaviour
 			labelText1.text = string.Format(StringDefine.Get(2007010), str);
 			labelText2.text = StringDefine.Get(2007010 + vipLevel);
 			
+			StopCoroutine("OnBomb");
 			StartCoroutine("OnBomb");
 		}
 	}

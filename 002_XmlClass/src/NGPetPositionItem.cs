@@ -38,6 +38,9 @@ public class NGPetPositionItem : UIDragDropItem {
     /// </summary>
     public void SetPetData(NGPet data)
     {
+        // The earlier pet's model: a placed one is the pet container's, one never placed goes.
+        if (!EntityMgr.Instance.petContainer.dicPetObj.ContainsValue(petModel)) DestroyCharacter();
+        petModel = null;
         bConfirm = false;
         this.ngPet = data;
 

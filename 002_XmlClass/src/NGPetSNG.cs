@@ -354,10 +354,12 @@ public class NGPetSNG : MonoBehaviour
 			listHelpFriend.Add( szAccount );
 		
 		// Requests queue in arrival order, and only the first one's picture, gender and
-		// best-friend mark are shown. The lookup runs only when exactly one request is queued, and
-		// account IDs match ignoring case.
-		if( listHelpFriend.Count == 1 )
+		// best-friend mark are shown. The lookup runs when the first request is queued or the next
+		// one is brought up (bAdd false), and account IDs match ignoring case.
+		if( listHelpFriend.Count == 1 || bAdd == false )
 		{
+			if( uiTextureFriend )
+				uiTextureFriend.gameObject.SetActive(true);
 			foreach( var friendData in Managers.FriendsData.dicAppFriendData.Values )
 			{
 				if( friendData.szUserID.ToLower() == szAccount.ToLower() )

@@ -51,7 +51,7 @@ public class NGRankingAllItem : MonoBehaviour
 		
 		// btnEnable is false for the player's own row.
 		btnEnable = !IsMyData(friendData.szUserID);
-		
+		UIManager.SetBtnEnable(btnMessage, btnEnable);
 	}
 	
 	public static bool IsMyData(string sid)

@@ -45,12 +45,13 @@ public class NGRankingItem : MonoBehaviour
     void Update()
     {
         // The tiara button stays off for 5 seconds after a send: clicked at 12.0s, it comes back
-        // on the first frame after 17.0s.
-        if (!btnTiara.isEnabled)
+        // on the first frame after 17.0s. One that SetData turned off stays off.
+        if (!btnTiara.isEnabled && btnTiaraClickTime > 0f)
         {
             if (Time.time > btnTiaraClickTime + 5f)
             {
                 UIManager.SetBtnEnable(btnTiara, true);
+                btnTiaraClickTime = 0f;
             }
         }
     }
@@ -77,8 +78,16 @@ public class NGRankingItem : MonoBehaviour
                         if (param == NGMessageBox.eMessageBoxType.okey)
                         {
                             Managers.Packet.sendTiaraFlag(0);
+                            tiaraOnObj.SetActive(true);
+                            tiaraOffObj.SetActive(false);
+                        }
+                        else
+                        {
+                            friendData.byTiaraFlag = 1;
                         }
                     });
+                    // 끄기는 고른 뒤에 보낸다.
+                    return;
                 }
             }
             // Stamp the time before disabling, since Update measures the 5-second cooldown from
@@ -229,6 +238,8 @@ public class NGRankingItem : MonoBehaviour
             tiaraOnObj.SetActive(true);
             tiaraOffObj.SetActive(false);
         }
+        UIManager.SetBtnEnable(btnTiara, btnEnable);
+        btnEnable = true;
 
         //베프
         btnEnable = !IsMyData(friendData.szUserID);

@@ -603,7 +603,8 @@ public class NGRoulette : MonoBehaviour
 				NGMessageBox.eMessageBoxType.okeycancel, 
 				(NGMessageBox.eMessageBoxType msgBoxType) => 
 				{
-				UIManager.Inst.LoadShopPopup(true);
+				if (msgBoxType == NGMessageBox.eMessageBoxType.okey)
+					UIManager.Inst.LoadShopPopup(true);
 				}
 			);
 

@@ -11,7 +11,7 @@ public class RandQueue
 	public int min = 0;
 	public int max = 100;
 	public int capacity = 10000;
-	Queue<int> randQueue;
+	Queue<int> randQueue = new Queue<int>();
 	
 	public void CreateRand( int _min, int _max, int _capacity )
 	{

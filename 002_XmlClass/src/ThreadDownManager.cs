@@ -51,8 +51,8 @@ public class ThreadDownManager
         }
 
 
-        //다운로드한 파일의 사이즈가 맞지 않을경우 다시 다운로드 합니다.
-        if (false == bResValidate)
+        //다운로드한 파일의 사이즈가 맞지 않을경우 다시 다운로드 합니다 (종료 알림 뒤로는 받지 않습니다).
+        if (false == bResValidate && iReDownload <= 3)
         {
             bResValidate = true;
             DownStart();
@@ -70,6 +70,7 @@ public class ThreadDownManager
             return;
         }
         FileStream fileStream;
+        Stream stream = null;
 
         if (File.Exists(szFullPathFile))
         {
@@ -91,7 +92,7 @@ public class ThreadDownManager
             {
                 req.AddRange((int)lDownFileSize);
             }
-            Stream stream = req.GetResponse().GetResponseStream();
+            stream = req.GetResponse().GetResponseStream();
             byte[] bytes = new byte[1204];
             int nReadSize = 0;
             nReadSize = stream.Read(bytes, 0, 1024);
@@ -112,6 +113,15 @@ public class ThreadDownManager
         catch (System.Exception ex1)
         {
             fileStream.Close();
+            if (stream != null)
+                stream.Close();
+            //받지 못한 파일도 다시 받습니다 (받은 만큼은 남겨 두고 이어 받습니다).
+            iReDownload = iReDownload + 1;
+            bResValidate = false;
+            if(3 < iReDownload )
+            {
+                KakaoManager.Instance.CallQuitAlter(StringDefine.PreString(3));
+            }
         }
 
     }
@@ -150,7 +160,7 @@ public class ThreadDownManager
         {
             if (File.Exists(szFullPathFile))
             {
-                File.Copy(szFullPathFile, KakaoManager.szRootPath + ResVer.szPathFile);
+                File.Copy(szFullPathFile, KakaoManager.szRootPath + ResVer.szPathFile, true);
                 File.Delete(szFullPathFile);
             }
             KakaoManager.ResVersionMgr.AppendVerListData(ResVer.iVersion, ResVer.szFileName );

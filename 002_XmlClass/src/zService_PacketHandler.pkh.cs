@@ -443,8 +443,9 @@ public partial class PacketHandler : MonoBehaviour
             entityPlayer.nHeight = pck.dwHeight;
             entityPlayer.nWeight = pck.dwWeight;
 
-            // Stress는 어느 시점이든 상관없으니 바로 갱신한다. 나머지는 우리가 생성한 캐릭일 때만 한다
-            Managers.FamilyData.child.ability.SetAbility((uint)eABILITYTYPE.STRESS, pck.sStress);
+            // Stress는 어느 시점이든 상관없으니 바로 갱신한다 (내 딸의 것만). 나머지는 우리가 생성한 캐릭일 때만 한다
+            if (EntityMgr.Instance.MySocketID == pck.dwSID)
+                Managers.FamilyData.child.ability.SetAbility((uint)eABILITYTYPE.STRESS, pck.sStress);
         }
 
         if (EntityMgr.Instance.MySocketID == pck.dwSID)
@@ -951,24 +952,25 @@ public partial class PacketHandler : MonoBehaviour
         DateTime date = curTime.AddMonths(1);
         // Each flag is false once the year has moved past the stored date or the current month has
         // reached the month after it. Example: stored 1212-03-10 gives date 1212-04-10. On
-        // 1212-03-20 the flag is true (4 > 3). On 1212-04-01 it is false (4 <= 4).
+        // 1212-03-20 the flag is true (4 > 3). On 1212-04-01 it is false (4 <= 4). Stored in
+        // December, the month after is in the next year, so the flag stays all that December.
         Managers.FamilyData.child.bCommunication = ((curTime.Year < Managers.FamilyData.child.curDate.Year)
-            || (date.Month <= Managers.FamilyData.child.curDate.Month)) ? false : true;
+            || (date.Year == Managers.FamilyData.child.curDate.Year && date.Month <= Managers.FamilyData.child.curDate.Month)) ? false : true;
 
         curTime = Managers.FamilyData.child.moneyDate;
         date = curTime.AddMonths(1);
         Managers.FamilyData.child.bPocketMoney = ((curTime.Year < Managers.FamilyData.child.curDate.Year)
-            || (date.Month <= Managers.FamilyData.child.curDate.Month)) ? false : true;
+            || (date.Year == Managers.FamilyData.child.curDate.Year && date.Month <= Managers.FamilyData.child.curDate.Month)) ? false : true;
 
         curTime = Managers.FamilyData.child.preachingDate;
         date = curTime.AddMonths(1);
         Managers.FamilyData.child.bPreaching = ((curTime.Year < Managers.FamilyData.child.curDate.Year)
-            || (date.Month <= Managers.FamilyData.child.curDate.Month)) ? false : true;
+            || (date.Year == Managers.FamilyData.child.curDate.Year && date.Month <= Managers.FamilyData.child.curDate.Month)) ? false : true;
 
         curTime = Managers.FamilyData.child.manConnectionDate;
         date = curTime.AddMonths(1);
         Managers.FamilyData.child.bManConnection = ((curTime.Year < Managers.FamilyData.child.curDate.Year)
-            || (date.Month <= Managers.FamilyData.child.curDate.Month)) ? false : true;
+            || (date.Year == Managers.FamilyData.child.curDate.Year && date.Month <= Managers.FamilyData.child.curDate.Month)) ? false : true;
 
         // 10월 1일이면서 아이가 10살이상일때 행사 공지
         if (Managers.FamilyData.child.curDate.Month == 10)

@@ -299,6 +299,7 @@ namespace UnityEngine
 		public void StopCoroutine(string method) { Engine.StopCoroutines(this, method); }
 		public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutine(this, routine); }
 		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.m_stopped = true; }
+		public void StopAllCoroutines() { Engine.StopCoroutines(this, null); }
 
 		public void Invoke(string method, float time) { Engine.AddInvoke(this, method, time, -1f); }
 		public void InvokeRepeating(string method, float time, float rate) { Engine.AddInvoke(this, method, time, rate); }

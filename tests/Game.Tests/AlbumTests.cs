@@ -75,6 +75,12 @@ namespace Game.Tests
 			game.Run("click " + Album + "/ngAlbumCollection/jobRanks2");
 			Assert.Equal(NGAlbum.CardType.Album, album.state);
 			Assert.Equal("Maria", album.labelDaughterName.text);
+			// Clara's 경감, then 아무도 모으지 못한 순경: the group's cards come first by ending, Clara's before Maria's 경찰청장.
+			foreach (string rank in new[] { "jobRanks1", "jobRanks0" })
+			{
+				game.Run("click " + Album + "/goToCollection", "click " + Album + "/ngAlbumCollection/gridCollection/Card201", "click " + Album + "/ngAlbumCollection/" + rank);
+				Assert.Equal("Clara", album.labelDaughterName.text);
+			}
 		}
 
 		[Fact]
@@ -219,8 +225,12 @@ namespace Game.Tests
 		{
 			var game = GameRun.InRoom();
 			Assert.Equal(1, NGHope.completeJobClassType);
+			// 조건이 둘인 형사 (경찰, 쇼콜라티에) is not open yet, and a row not in use takes no place.
+			Managers.table.m_tbl_QuestCondition[5].wReEndIndex02 = 4;
+			Managers.table.m_tbl_QuestCondition[7] = new GameTableStruct.QUESTCONDITION_TABLE { dwIndex = 7, szName = "순찰대장", wEndIndex = 7, wReEndIndex01 = 2, byJobClassType = 2, byJobType = 2 };
 			game.Run("call UI Root/Camera/NGCreate NGCreate.SetState Hope");
 			NGHope hope = UIManager.Inst.ngHope;
+			Assert.Equal("", hope.grid[1].transform.Find("1_01").GetComponent<HopeItem>().labelName.text);
 			HopeItem police = hope.grid[0].transform.Find("0_01").GetComponent<HopeItem>();
 			Assert.Equal("경찰", police.labelName.text);
 			Assert.True(police.goComplete.activeSelf);

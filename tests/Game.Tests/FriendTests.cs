@@ -44,6 +44,16 @@ namespace Game.Tests
 			Assert.True(server.world.accounts["000tester01"].friends.Single(f => f.szUserID == "000tester02").bSendTiara);
 			game.Run("wait 5");
 			Assert.True(rows[1].btnTiara.isEnabled);
+			// Lily's tiara flag is on: her button stays off.
+			Assert.False(rows[3].btnTiara.isEnabled);
+			// 내 티아라 받기 끄기, 메시지를 막아 두었으니 묻는다: Cancel keeps it on and sends nothing.
+			Managers.FriendsData.myData.byTiaraFlag = 1;
+			Managers.FriendsData.myData.bBlockMsg = true;
+			game.Run("click " + Rows + "/Item 3/btnTiara");
+			Assert.Equal(StringDefine.Get(20051), NGMessageBox.Inst.labelText.text);
+			game.Run("click UI Root/Camera/NGMessageBox/listenerCancel", "wait 0.3");
+			Assert.Equal(1, Managers.FriendsData.myData.byTiaraFlag);
+			Assert.DoesNotContain((byte)IG.NETWORK.Packet.FRIENDS + "/" + (byte)IG.NETWORK.Packet.FRIENDS_TIARAFLAG, server.Log);
 
 			// 베스트 프렌드 해제: asked, sent, and the list comes back with the mark gone.
 			game.Run("click " + Rows + "/Item 2/btnBestFriend");
@@ -64,7 +74,9 @@ namespace Game.Tests
 			// 앱 친구의 방: pester and gift, no invite.
 			Assert.True(UIManager.Inst.ngFriendMenu.goButtonPester.activeSelf);
 			Assert.False(UIManager.Inst.ngFriendMenu.goButtonInvite.activeSelf);
-			// 친구 방에서 친구 방으로: the menu acts for Lily, and my daughter stands in her room too.
+			// 친구 방에서 친구 방으로: the menu acts for Lily, and my daughter stands in her room too; the gift is hers,
+			// as the phone's friend of her family name, while she is not in my friends list.
+			Managers.FriendsData.dicFriendData.Remove("000tester03");
 			game.Run("call Managers PacketHandler.sendFriendVisit 000tester03", "wait 1", "send UI Root/Camera/NGFriendMenu OnButtonGift", "click UI Root/Camera/NGShop/btnClose");
 			Assert.Equal("000tester03", Managers.FamilyData.szPresentAccount);
 			Assert.Same(GameRoom.Inst.transform, EntityMgr.Instance.GetEntityMySelf().entityGO.transform.parent);

@@ -134,11 +134,15 @@ namespace Game.Tests
 			game.Run("click UI Root/Camera/NGMessageBox/listenerCancel", "wait 0.1");
 			Assert.Equal(NGMessageBox.eMessageBoxType.cancel, got);
 			Assert.False(NGMessageBox.Inst.gameObject.activeSelf);
+			// 앞의 상자가 답을 기다리는 중에 새 상자: the answer is the new box's alone.
+			NGMessageBox.eMessageBoxType? first = null;
+			NGMessageBox.Inst.Open("T", "question", NGMessageBox.eMessageBoxType.okeycancel, t => first = t);
 			NGMessageBox.Inst.Open("T", "sure", t => got = t, NGMessageBox.eMessageBoxType.okeycancel, "Yes", "No");
 			game.Run("wait 0.1");
 			Assert.Equal("Yes", NGMessageBox.Inst.labelOK.text);
 			game.Run("click UI Root/Camera/NGMessageBox/listenerOK", "wait 0.1");
 			Assert.Equal(NGMessageBox.eMessageBoxType.okey, got);
+			Assert.Null(first);
 		}
 
 		[Fact]

@@ -79,6 +79,12 @@ namespace Game.Tests
 			Managers.Packet.sendDayIndex(new sendPck_DayIndex { dwDayIndex = 0 });
 			game.Run("wait 0.3");
 			Assert.Equal(new DateTime(1210, 1, 2), Managers.FamilyData.child.curDate);
+			// 12월에 한 대화: it counts all that December.
+			Managers.FamilyData.child.communicationDate = new DateTime(1210, 12, 5);
+			Managers.Packet.sendDayIndex(new sendPck_DayIndex { dwDayIndex = 351 });
+			game.Run("wait 0.3");
+			Assert.Equal(new DateTime(1210, 12, 19), Managers.FamilyData.child.curDate);
+			Assert.True(Managers.FamilyData.child.bCommunication);
 
 			int gold = Managers.FamilyData.gold;
 			Managers.Packet.sendReqSchedule(new sendPck_ProgressReq { byType = 1, byKind = 2 });

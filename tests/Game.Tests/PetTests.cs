@@ -100,10 +100,18 @@ namespace Game.Tests
 			// 다시 모으기: the pet gathers again.
 			Assert.Equal(ePetState.Ing, sng.GetState());
 
-			// 친구의 도움 (Rose helped slot 3): a click checks it, the effect ends back at the countdown.
+			// 친구의 도움 (Rose helped slot 3, then Ivy and Lily): a click checks Rose's and Ivy's own picture comes up;
+			// the clicks check theirs, the effect ends back at the countdown.
 			NGPetSNG helped = EntityMgr.Instance.petContainer.GetPetSNG(3);
 			Assert.Equal(ePetState.FriendHelp, helped.GetState());
+			EntityMgr.Instance.petContainer.SetPetHelp(new revPck_HelpList.HelpInfo { szAccount = "000tester04", bySlot = 3 });
+			EntityMgr.Instance.petContainer.SetPetHelp(new revPck_HelpList.HelpInfo { szAccount = "000tester03", bySlot = 3 });
+			Texture rose = helped.uiTextureFriend.mainTexture;
 			game.Run("click Pet3/NGPetSNG(Clone)/uiSpriteIcon", "wait 1.5");
+			Assert.Equal(ePetState.FriendHelp, helped.GetState());
+			Assert.True(helped.uiTextureFriend.gameObject.activeSelf);
+			Assert.NotSame(rose, helped.uiTextureFriend.mainTexture);
+			game.Run("click Pet3/NGPetSNG(Clone)/uiSpriteIcon", "wait 1.5", "click Pet3/NGPetSNG(Clone)/uiSpriteIcon", "wait 1.5");
 			Assert.Empty(server.world.accounts["000tester01"].petHelps);
 			Assert.Equal(ePetState.Ing, helped.GetState());
 			// 메뉴: a gathering pet opens its menu; closing it goes back to gathering.

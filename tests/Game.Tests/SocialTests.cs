@@ -49,6 +49,19 @@ namespace Game.Tests
 			}
 			finally { Environment.SetEnvironmentVariable("GAME_LOCATION", null); }
 
+			// 주소를 받지 못하면: the load result goes (a failure), no update.
+			string xml = System.IO.Path.Combine(GameServerStandIn.GameServer.Dir, "web", "xml");
+			string load = (byte)IG.NETWORK.Packet.FRIENDS + "/" + (byte)IG.NETWORK.Packet.FRIENDS_GPSLOAD, update = (byte)IG.NETWORK.Packet.FRIENDS + "/" + (byte)IG.NETWORK.Packet.FRIENDS_GPSUPDATE;
+			int loads = server.Log.Count(l => l == load), updates = server.Log.Count(l => l == update);
+			System.IO.File.Move(xml, xml + ".keep");
+			try
+			{
+				game.Run("call KakaoManager KakaoManager.CallCheckGps");
+				Assert.True(game.WaitUntil(() => server.Log.Count(l => l == load) > loads, 5f));
+				Assert.Equal(updates, server.Log.Count(l => l == update));
+			}
+			finally { System.IO.File.Move(xml + ".keep", xml); }
+
 			// GPS off: the phone's answer asks to open the settings.
 			game.Run("send KakaoManager GpsCheckService check");
 			Assert.Equal(StringDefine.Get(15029), NGMessageBox.Inst.labelText.text);

@@ -96,7 +96,7 @@ namespace Game.Tests
 			Assert.True(UIManager.Inst.ngLogin.bOpenWeb && UIManager.Inst.ngLogin.goAgreeWeb.activeSelf);
 			Assert.Equal(URLData.urlAgreement, NativePlugin.Shown.Last());
 			game.Run("key Escape");
-			Assert.False(UIManager.Inst.ngLogin.bOpenWeb || UIManager.Inst.ngLogin.goAgreeWeb.activeSelf);
+			Assert.False(UIManager.Inst.ngLogin.bOpenWeb || UIManager.Inst.ngLogin.goAgreeWeb.activeSelf || UIManager.Inst.ngInlineWeb.bOpenWeb);
 			game.Run("click " + login + "listenerAgreeText", "click " + login + "listenerWebBtnClose");
 			Assert.False(UIManager.Inst.ngInlineWeb.bOpenWeb);
 
@@ -106,6 +106,11 @@ namespace Game.Tests
 			Assert.Equal(URLData.urlAgreement, NativePlugin.Shown.Last());
 			UIManager.Inst.ngLogin.LoginSuccess();
 			Assert.False(UIManager.Inst.ngLogin.goLoginMenu.activeSelf);
+			// 감춘 뒤 배경만 다시 그린 로그인 화면도 감출 수 있다.
+			UIManager.Inst.ngLogin.Show(false);
+			UIManager.Inst.ngLogin.DrawOnlyBG();
+			UIManager.Inst.ngLogin.Show(false);
+			Assert.False(UIManager.Inst.ngLogin.gameObject.activeSelf);
 		}
 
 		[Fact]

@@ -29,6 +29,8 @@ namespace Game.Tests
 				KakaoManager.ResVersionMgr.PrepareVerListData();
 				Directory.CreateDirectory(root + "ZipTemp");
 				File.WriteAllBytes(root + "ZipTemp/b.zip", b.Take(2000).ToArray());
+				// 새 판이 옛 판 위에 놓인다.
+				File.WriteAllBytes(root + "res_a.bin", new byte[] { 9 });
 
 				var down = new ThreadDownManager();
 				down.AddData("a", "res_a.bin", 3, a.Length);
@@ -46,6 +48,19 @@ namespace Game.Tests
 				again.AddData("a", "res_a.bin", 3, a.Length);
 				again.DownStart();
 				Assert.Equal(gets, server.Log.Count(l => l.StartsWith("GET")));
+
+				// 받을 수 없는 파일, 크기가 맞지 않는 파일: each is tried four times, then the quit alert, and no more.
+				foreach (string path in new[] { "res_missing.bin", "res_a.bin" })
+				{
+					NativePlugin.Shown.Clear();
+					gets = server.Log.Count(l => l.StartsWith("GET"));
+					var failing = new ThreadDownManager();
+					failing.AddData("c", path, 5, 100);
+					failing.DownStart();
+					Assert.Equal(gets + 4, server.Log.Count(l => l.StartsWith("GET")));
+					Assert.Equal(new[] { StringDefine.PreString(3) }, NativePlugin.Shown);
+					Assert.DoesNotContain("5|c", File.ReadAllLines(root + "version_list.dat"));
+				}
 			}
 			finally
 			{
@@ -106,6 +121,7 @@ namespace Game.Tests
 			Assert.Equal(Vector3.zero, me.entityGO.transform.Find("blob(Clone)").localPosition);
 			me.SetChat(new GUIStyle { fontSize = 20 }, "Hello");
 			me.SetFocusEntity();
+			game.Run("wait 0.1");
 			Assert.Equal(-10.35f, mesh.material.GetFloat("_RimIntesity"));
 			me.UnFocusEntity();
 			Assert.Equal(1.12f, mesh.material.GetFloat("_ColorIntensity"));

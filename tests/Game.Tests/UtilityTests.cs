@@ -17,6 +17,8 @@ namespace Game.Tests
 			Assert.All(values, v => Assert.InRange(v, 3, 5));
 			Assert.Equal(new[] { 3, 4, 5 }, values.Distinct().OrderBy(v => v));
 			Assert.Equal(30, q.GetCount());
+			// CreateRand 없이: the defaults, 0 to 99.
+			Assert.InRange(new RandQueue().GetRandValue(), 0, 99);
 		}
 
 		[Fact]

@@ -226,6 +226,7 @@ namespace XmlClass
 			}
 			catch( Exception )
 			{
+				www.Dispose();
 				yield break;
 			}
 			
