@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's assets (UnityEngine): Resources (files under 002_XmlClass/Resources,
+// Stand-in for the Unity engine's assets (UnityEngine): Resources (files under Resources,
 // placeholder prefabs), TextAsset, Texture2D, AudioClip, WWW (real HTTP through HTTP_PROXY, and file://),
 // AssetBundle, AsyncOperation. Missing art is a blank placeholder; nothing is drawn or played.
 using System;
@@ -117,7 +117,7 @@ namespace UnityEngine
 	public static class Resources
 	{
 		static string s_root;
-		/// <summary>The Resources folder: 002_XmlClass/Resources copied beside the program, or GAME_RESOURCES.</summary>
+		/// <summary>The Resources folder: the project's Resources copied beside the program, or GAME_RESOURCES.</summary>
 		public static string Root
 		{
 			get
