@@ -205,13 +205,13 @@ public class CAWindow : MonoBehaviour
 		toggleTab[0].value = true;
 
 		labelPrice.text = "x" + TableHelper.GetUseRuby(100 + fd.bySlot);
-		labelGoods.text = ITEM_TABLE.TypeName((byte)fd.bySlot);
+		labelGoods.text = ITEM_TABLE.TypeName(fd.bySlot);
 
 
 		// The window opens on the side opposite the item, at plus or minus 400.
 		transform.gameObject.transform.localPosition = new Vector3(fd.bLeft ? 400 : -400 ,0,0);
 		
-		EquipItem equipItem = EntityMgr.Instance.playerInventory.EquipItemList[(short)fd.bySlot];
+		EquipItem equipItem = EntityMgr.Instance.playerInventory.EquipItemList[fd.bySlot];
 
 		GameObject go;
 		int ColorNum = 0;
@@ -232,7 +232,7 @@ public class CAWindow : MonoBehaviour
 				go.name = data.dwID.ToString();
 			}
 			go.SetActive(true);
-			go.GetComponent<CAItemIcon>().SetIcon(data.bItemRate, (int)data.dwIconNumber, data.bItemGroup, (int)data.dwID, CheckItem((int)data.dwIconNumber, fd.byGrade, equipItem));
+			go.GetComponent<CAItemIcon>().SetIcon(data.bItemRate, data.dwIconNumber, data.bItemGroup, data.dwID, CheckItem(data.dwIconNumber, fd.byGrade, equipItem));
 			go.transform.parent = objGrid.transform;
 			UIEventListener.Get(go).onClick = funcItemClick;
 

@@ -24,7 +24,7 @@ public class ContentOpenItem : MonoBehaviour
     // 보이는 잠금: fades once the family point reaches it (while it stays shown).
     IEnumerator WaitOpen(GameTableStruct.OPENSYS_TABLE tbl, ContentOpenItem contentOpenItem)
     {
-        while (Managers.FamilyData.familyPoint < (float)tbl.dwFamilyResult)
+        while (Managers.FamilyData.familyPoint < tbl.dwFamilyResult)
         {
             if (!contentOpenItem.gameObject.activeInHierarchy)
                 yield break;
@@ -40,11 +40,11 @@ public class ContentOpenItem : MonoBehaviour
         {
             sprLock.enabled = true;
         }
-        if (Managers.FamilyData.familyPoint >= (float)tbl.dwFamilyResult)
+        if (Managers.FamilyData.familyPoint >= tbl.dwFamilyResult)
         {
-            TweenAlpha component = base.gameObject.GetComponent<TweenAlpha>();
-            component.ResetToBeginning();
-            component.PlayForward();
+            TweenAlpha tweenAlpha = base.gameObject.GetComponent<TweenAlpha>();
+            tweenAlpha.ResetToBeginning();
+            tweenAlpha.PlayForward();
         }
         else
         {
@@ -52,13 +52,13 @@ public class ContentOpenItem : MonoBehaviour
             {
                 if (Managers.FamilyData.IsTutorial(10) || Managers.FamilyData.bCommonTutorial)
                 {
-                    Coroutine routine = UIManager.Inst.StartCoroutine(this.TutorialHide());
+                    UIManager.Inst.StartCoroutine(this.TutorialHide());
                     return;
                 }
             }
             if (this.callbackHide != null)
             {
-                Coroutine routine2 = UIManager.Inst.StartCoroutine(this.callbackHide(this.tbl, this));
+                UIManager.Inst.StartCoroutine(this.callbackHide(this.tbl, this));
             }
         }
     }
@@ -116,27 +116,27 @@ public class ContentOpenItem : MonoBehaviour
             }
         }
         sprLock.enabled = bEnable;
-        Collider component = base.transform.parent.collider;
-        if (component)
+        Collider parentCollider = base.transform.parent.collider;
+        if (parentCollider)
         {
-            UIWidget[] componentsInChildren = component.GetComponentsInChildren<UIWidget>(true);
-            foreach (UIWidget uIWidget in componentsInChildren)
+            UIWidget[] componentsInChildren = parentCollider.GetComponentsInChildren<UIWidget>(true);
+            foreach (UIWidget widget in componentsInChildren)
             {
-                if (!uIWidget.gameObject.name.StartsWith("Lock"))
+                if (!widget.gameObject.name.StartsWith("Lock"))
                 {
-                    uIWidget.alpha = ((!bEnable) ? 1f : 0.25f);
+                    widget.alpha = ((!bEnable) ? 1f : 0.25f);
                 }
             }
-            component.enabled = !bEnable;
+            parentCollider.enabled = !bEnable;
         }
-        UIButton component2 = base.transform.parent.GetComponent<UIButton>();
-        if (component2)
+        UIButton parentButton = base.transform.parent.GetComponent<UIButton>();
+        if (parentButton)
         {
-            Color defaultColor = component2.defaultColor;
+            Color defaultColor = parentButton.defaultColor;
             defaultColor.a = ((!bEnable) ? 1f : 0.25f);
-            component2.defaultColor = defaultColor;
-            component2.enabled = false;
-            component2.enabled = true;
+            parentButton.defaultColor = defaultColor;
+            parentButton.enabled = false;
+            parentButton.enabled = true;
         }
     }
 
@@ -145,32 +145,32 @@ public class ContentOpenItem : MonoBehaviour
         this.tbl = tbl;
         base.gameObject.name = string.Format("Lock ({0}_{1})", tbl.bOpenIndex, tbl.dwFamilyResult);
         base.gameObject.transform.localPosition = new Vector3(0f, 4f, 0f);
-        BoxCollider component = base.gameObject.transform.parent.GetComponent<BoxCollider>();
-        BoxCollider component2 = base.gameObject.GetComponent<BoxCollider>();
-        if (component)
+        BoxCollider parentBox = base.gameObject.transform.parent.GetComponent<BoxCollider>();
+        BoxCollider box = base.gameObject.GetComponent<BoxCollider>();
+        if (parentBox)
         {
-            if (component2)
+            if (box)
             {
-                component2.center = component.center;
-                component2.size = component.size;
+                box.center = parentBox.center;
+                box.size = parentBox.size;
             }
         }
-        int num = 0;
-        UIWidget component3 = base.transform.parent.gameObject.GetComponent<UIWidget>();
-        if (component3)
+        int nMaxDepth = 0;
+        UIWidget parentWidget = base.transform.parent.gameObject.GetComponent<UIWidget>();
+        if (parentWidget)
         {
-            num = component3.depth;
+            nMaxDepth = parentWidget.depth;
         }
         UIWidget[] componentsInChildren = base.transform.parent.gameObject.GetComponentsInChildren<UIWidget>(true);
-        foreach (UIWidget uIWidget in componentsInChildren)
+        foreach (UIWidget widget in componentsInChildren)
         {
-            if (num < uIWidget.depth)
+            if (nMaxDepth < widget.depth)
             {
-                num = uIWidget.depth;
+                nMaxDepth = widget.depth;
             }
         }
-        this.sprLock.depth = num + 1;
-        this.bActive = ((float)tbl.dwFamilyResult > Managers.FamilyData.familyPoint);
+        this.sprLock.depth = nMaxDepth + 1;
+        this.bActive = (tbl.dwFamilyResult > Managers.FamilyData.familyPoint);
         base.gameObject.SetActive(this.bActive);
         this.EnableLockSprite(this.bActive, true);
     }

@@ -31,7 +31,7 @@ public class EntityInvitePlayer : EntityMyself
 
         mLoadState = PlayerLoadState.StartLoad;
 
-        bool retuBuild = base.InviteCharBuild(pck);
+        base.InviteCharBuild(pck);
 
 		// Speed is forced to 5 after the base build, replacing any value it set.
 		m_fSpeed = 5;

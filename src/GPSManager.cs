@@ -60,12 +60,11 @@ public class GPSManager : MonoBehaviour
 		if(KakaoManager.bGuest)
 			return;
 		
-		Coroutine cor = StartCoroutine(InitGPS());
+		StartCoroutine(InitGPS());
 	}
 	
 	public IEnumerator InitGPS()
 	{
-		int wait = 0;
 		if(!Input.location.isEnabledByUser)
 		{
 			debugMessage = "GPS not available";
@@ -112,7 +111,7 @@ public class GPSManager : MonoBehaviour
 		// One reading is enough, so the service stops right after it.
 		Input.location.Stop();
 		
-		Coroutine cor = StartCoroutine(GetAddress());
+		StartCoroutine(GetAddress());
 	}
 	
 	
@@ -134,7 +133,7 @@ public class GPSManager : MonoBehaviour
         
         	XmlReader reader = XmlReader.Create(new StringReader(w.text)); // xml parser를 통하여 원하는 node에 저장
         
-        bool topResult = reader.ReadToFollowing("GeocodeResponse"); //최상위 관계를 찾음.
+        reader.ReadToFollowing("GeocodeResponse"); //최상위 관계를 찾음.
         
         reader.ReadToFollowing("status");
         status = reader.ReadElementString();
@@ -150,7 +149,7 @@ public class GPSManager : MonoBehaviour
 		{
 			{
         			reader.ReadToFollowing("result");
-        			topResult = reader.ReadToFollowing("formatted_address");
+        			reader.ReadToFollowing("formatted_address");
 				
 				//여기 저장해 주세요. 
 				address = reader.ReadElementString();

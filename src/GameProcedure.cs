@@ -78,7 +78,7 @@ public class GameProcedure : MonoBehaviour
 			
 			
 		}
-		Coroutine three = StartCoroutine(UIManager.Inst.SetState( newStateType ));
+		StartCoroutine(UIManager.Inst.SetState( newStateType ));
 
         	NGStatus.s_bInitStatus = false;
         
@@ -196,7 +196,7 @@ public class GameProcedure : MonoBehaviour
 				else
 					AssetBundleManager.Instance.LoadScene(strValue);
 				
-				Component newState = SetState(t);	
+				SetState(t);	
 			}
 		}
 	}
@@ -260,7 +260,7 @@ public class GameProcedure : MonoBehaviour
 			fAddAddictionTime = .5f;
 		}
 		
-		Coroutine three = StartCoroutine("AddictionMessage", nStep-sec);
+		StartCoroutine("AddictionMessage", nStep-sec);
 	}
 
 
@@ -277,7 +277,7 @@ public class GameProcedure : MonoBehaviour
 				UIManager.Inst.ngChatting.SysMessage(StringDefine.Get(297));
 			
 			fAddAddictionTime = 1;
-			Coroutine three = StartCoroutine("AddictionMessage", 3600);
+			StartCoroutine("AddictionMessage", 3600);
 		}
 		else if(fGameAddictionTime == 2)
 		{
@@ -305,7 +305,7 @@ public class GameProcedure : MonoBehaviour
 			if(UIManager.Inst.ngChatting != null)
 				UIManager.Inst.ngChatting.SysMessage(StringDefine.Get(301));
 			fAddAddictionTime = .25f;
-			Coroutine three = StartCoroutine("AddictionMessage", 900);
+			StartCoroutine("AddictionMessage", 900);
 		}
 	}
 	

@@ -59,48 +59,48 @@ public class HelpOutItem : MonoBehaviour
 		this.spriteWork.spriteName = tbl.szHelpOutIcon;
 		this.texImage.gameObject.SetActive(false);
 		this.strEffect = tbl.szHelpOutEffect;
-		this.type = (int)tbl.dwID;
-		string text = string.Empty;
+		this.type = tbl.dwID;
+		string strDoneFormat = string.Empty;
 		// Slot types not listed here leave the text empty, so the done message is also empty.
-		switch ((UIIconType)(int)tbl.dwID)
+		switch ((UIIconType)tbl.dwID)
 		{
 		case UIIconType.BedSlot:
-			text = StringDefine.Get(17002);
+			strDoneFormat = StringDefine.Get(17002);
 			break;
 		case UIIconType.FireplaceSlot:
-			text = StringDefine.Get(17001);
+			strDoneFormat = StringDefine.Get(17001);
 			break;
 		case UIIconType.TeaTableSlot:
-			text = StringDefine.Get(17004);
+			strDoneFormat = StringDefine.Get(17004);
 			break;
 		case UIIconType.EntranceSlot:
-			text = StringDefine.Get(17005);
+			strDoneFormat = StringDefine.Get(17005);
 			break;
 		case UIIconType.SofaSlot:
-			text = StringDefine.Get(17006);
+			strDoneFormat = StringDefine.Get(17006);
 			break;
 		case UIIconType.BookshelfSlot:
-			text = StringDefine.Get(17003);
+			strDoneFormat = StringDefine.Get(17003);
 			break;
 		case UIIconType.FlowerpotSlot:
-			text = StringDefine.Get(17009);
+			strDoneFormat = StringDefine.Get(17009);
 			break;
 		case UIIconType.TableSlot:
-			text = StringDefine.Get(17010);
+			strDoneFormat = StringDefine.Get(17010);
 			break;
 		case UIIconType.Window01Slot:
-			text = StringDefine.Get(17008);
+			strDoneFormat = StringDefine.Get(17008);
 			break;
 		case UIIconType.SinkSlot:
-			text = StringDefine.Get(17007);
+			strDoneFormat = StringDefine.Get(17007);
 			break;
 		}
-		UIButton component = this.spriteWork.gameObject.GetComponent<UIButton>();
+		UIButton buttonWork = this.spriteWork.gameObject.GetComponent<UIButton>();
 		// NGUI restores normalSprite when the button state resets, so it must match the icon just
 		// set.
-		component.normalSprite = this.spriteWork.spriteName;
+		buttonWork.normalSprite = this.spriteWork.spriteName;
 		// {0} is replaced by the name of the room owner.
-		this.strDoneMessage = string.Format(text, Managers.FriendRoomData.data.strName);
+		this.strDoneMessage = string.Format(strDoneFormat, Managers.FriendRoomData.data.strName);
 	}
 
 	/// <summary>
@@ -246,12 +246,12 @@ public class HelpOutItem : MonoBehaviour
 					if (res != null)
 					{
 						this.goEffect = (UnityEngine.Object.Instantiate((UnityEngine.Object)res) as GameObject);
-						GameObject gameObject = EnvHouseCommon.EquipHouseSlots[(int)EnvHouseCommon.ConvertHouseSlot((UIIconType)this.type)];
-						if (gameObject)
+						GameObject goSlot = EnvHouseCommon.EquipHouseSlots[EnvHouseCommon.ConvertHouseSlot((UIIconType)this.type)];
+						if (goSlot)
 						{
 							if (this.goEffect)
 							{
-								this.goEffect.transform.position = gameObject.transform.position;
+								this.goEffect.transform.position = goSlot.transform.position;
 							}
 						}
 						// Keeps the effect one second past its particle duration, and Update then

@@ -329,13 +329,13 @@ public class KakaoManager : MonoBehaviour {
             w.assetBundle.Unload(false);
             w.Dispose();
             string tempStr = xmlListInfoAssetBundlesDoc.DocumentElement.GetAttribute(KakaoManager.CLIENT_MIN_VER);
-            bool bSuccess = Int32.TryParse(tempStr, out iClientMinVersion);
+            Int32.TryParse(tempStr, out iClientMinVersion);
 
             tempStr = xmlListInfoAssetBundlesDoc.DocumentElement.GetAttribute(KakaoManager.MARKET_REVIEW);
             Int32.TryParse(tempStr, out iMarketReviewSrv);
 
             tempStr = xmlListInfoAssetBundlesDoc.DocumentElement.GetAttribute(KakaoManager.RESOURCES_VER);
-            bSuccess = Int32.TryParse(tempStr, out iResourceVersion);
+            Int32.TryParse(tempStr, out iResourceVersion);
 
             StartLoadNotice();
         }
@@ -357,7 +357,7 @@ public class KakaoManager : MonoBehaviour {
 
         imgPath = AssetBundleHelper.persistentDataPath + "/temp";
 
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         kakaoMgr = this;
         _plugins = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
         Managers.DontDestory(gameObject);
@@ -393,7 +393,7 @@ public class KakaoManager : MonoBehaviour {
         SettingbyCounty();
         SetDataDownloadURL();
 
-        Coroutine sw = StartCoroutine(LoadReviewSvrXML());
+        StartCoroutine(LoadReviewSvrXML());
 
         if (bResDownloadThread)
         {
@@ -709,7 +709,7 @@ public class KakaoManager : MonoBehaviour {
             {
                 if (!Directory.Exists(imgPath))
                 {
-                    DirectoryInfo di = Directory.CreateDirectory(imgPath);
+                    Directory.CreateDirectory(imgPath);
                 }
                 string path = imgPath + "/." + System.IO.Path.GetFileName(szUrl);
                 if (File.Exists(path))
@@ -723,11 +723,11 @@ public class KakaoManager : MonoBehaviour {
                 }
                 else if (callback != null)
                 {
-                    Coroutine sw = StartCoroutine(StartProfileImg(userid, szUrl, callback));
+                    StartCoroutine(StartProfileImg(userid, szUrl, callback));
                 }
                 else
                 {
-                    Coroutine sw = StartCoroutine(StartProfileImg(userid, szUrl));
+                    StartCoroutine(StartProfileImg(userid, szUrl));
                 }
             }
             else if (callback != null)
@@ -741,7 +741,7 @@ public class KakaoManager : MonoBehaviour {
     {
         if (nWWWCount >= nCount)
         {
-            AsyncOperation o = Resources.UnloadUnusedAssets();
+            Resources.UnloadUnusedAssets();
             nWWWCount = 0;
         }
     }
@@ -802,7 +802,7 @@ public class KakaoManager : MonoBehaviour {
         // 외부에서 불려지는 지점이 일원화 되어 있지 않아 추가한 방어코드
         if (!Directory.Exists(imgPath))
         {
-            DirectoryInfo di = Directory.CreateDirectory(imgPath);
+            Directory.CreateDirectory(imgPath);
         }
         string path = imgPath + "/." + System.IO.Path.GetFileName(szUrl);
         if (File.Exists(path))
@@ -814,7 +814,7 @@ public class KakaoManager : MonoBehaviour {
         }
         else
         {
-            Coroutine sw = StartCoroutine(StartProfileImg(id, szUrl));
+            StartCoroutine(StartProfileImg(id, szUrl));
         }
     }
 
@@ -850,7 +850,7 @@ public class KakaoManager : MonoBehaviour {
     {
         string[] tempStr = arg.Split(new char[] { ',' });
         szToken = tempStr[0];
-        bool bSuccess = long.TryParse(tempStr[1], out nClientId);
+        long.TryParse(tempStr[1], out nClientId);
         szSdkver = tempStr[2];
 
         Managers.Packet.sendGameStart();
@@ -1043,7 +1043,7 @@ public class KakaoManager : MonoBehaviour {
                 return;
             }
 
-            int n = GpsCheckService("true");
+            GpsCheckService("true");
         }
         else if (Application.platform == RuntimePlatform.Android)
         {
@@ -1150,7 +1150,7 @@ public class KakaoManager : MonoBehaviour {
     {
         if (typeof(AssetBundleManager).GetMethod(arg) != null)
         {
-            object o = typeof(AssetBundleManager).GetMethod(arg).Invoke(AssetBundleManager.Instance, null);
+            typeof(AssetBundleManager).GetMethod(arg).Invoke(AssetBundleManager.Instance, null);
         }
         else if (arg == "AlterClose")
         {
@@ -1254,8 +1254,8 @@ public class KakaoManager : MonoBehaviour {
     {
         Texture2D result = new Texture2D(targetWidth, targetHeight, source.format, true);
         Color[] rpixels = result.GetPixels(0);
-        float incX = (1.0f / (float)targetWidth);
-        float incY = (1.0f / (float)targetHeight);
+        float incX = (1.0f / targetWidth);
+        float incY = (1.0f / targetHeight);
         for (int px = 0; px < rpixels.Length; px++)
         {
             rpixels[px] = source.GetPixelBilinear(incX * ((float)px % targetWidth), incY * Mathf.Floor(px / targetWidth));
@@ -1461,8 +1461,8 @@ public class KakaoManager : MonoBehaviour {
             //구매품목이 선물품이면
             if (Managers.FamilyData.bPresentPay)
             {
-                int lol = (int)payItem.dPayCount * 10;
-                NGMessageBox.Inst.Open ( StringDefine.Get ( 15008 ), string.Format(StringDefine.Get (15003), Managers.FriendsData.GetFriendName (Managers.FamilyData.szPresentAccount), lol.ToString())  , NGMessageBox.eMessageBoxType.okey);
+                int nPresentCount = payItem.dPayCount * 10;
+                NGMessageBox.Inst.Open ( StringDefine.Get ( 15008 ), string.Format(StringDefine.Get (15003), Managers.FriendsData.GetFriendName (Managers.FamilyData.szPresentAccount), nPresentCount.ToString())  , NGMessageBox.eMessageBoxType.okey);
                 package.byAccountLength = (byte)Managers.StrLength(Managers.FamilyData.szPresentAccount);
                 package.szAccount = Managers.FamilyData.szPresentAccount;
             }
@@ -1538,7 +1538,7 @@ public class KakaoManager : MonoBehaviour {
         Application.CaptureScreenshot(string.Format("/" + fileName));
 
         imagePath = string.Format(AssetBundleHelper.persistentDataPath + "/" + fileName);
-        Coroutine sw = StartCoroutine(loadimg(timeline == "true"));
+        StartCoroutine(loadimg(timeline == "true"));
     }
 
     IEnumerator loadimg(bool timeline)
@@ -1690,7 +1690,7 @@ public class KakaoManager : MonoBehaviour {
                 CallTWInit(_ixrerexAppID, _ixrerexAppKey);
             }
         }
-        catch (Exception e)
+        catch (Exception)
         {
             noticeData = new XmlClass.NoticeData();
             noticeData.listNotice = new List<XmlClass.Popup>()
@@ -1789,8 +1789,8 @@ public class KakaoManager : MonoBehaviour {
     {
         string[] tempStr = arg.Split(new char[] { ',' });
         Managers.bRetinaDisplay = tempStr[0] == "1";
-        bool bSuccess = Single.TryParse(tempStr[1], out Managers.deviceWidthPoint);
-        bSuccess = Single.TryParse(tempStr[2], out Managers.deviceHeightPoint);
+        Single.TryParse(tempStr[1], out Managers.deviceWidthPoint);
+        Single.TryParse(tempStr[2], out Managers.deviceHeightPoint);
 
     }
 

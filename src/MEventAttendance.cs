@@ -127,13 +127,13 @@ public class MEventAttendance : MonoBehaviour
 		{
 			if ( tbl.byCheckItemType != 0 )
 			{
-				SetReword( tbl.byCheckItemType, ( int )tbl.dwItemIndex, tbl.dwCheckItemCount );
+				SetReword( tbl.byCheckItemType, tbl.dwItemIndex, tbl.dwCheckItemCount );
 			}
 			else
 			{
 				if ( Managers.table.m_tbl_AttendGift.TryGetValue( 1, out tbl ) )
 				{
-					SetReword( tbl.byCheckItemType, ( int )tbl.dwItemIndex, tbl.dwCheckItemCount );
+					SetReword( tbl.byCheckItemType, tbl.dwItemIndex, tbl.dwCheckItemCount );
 				}
 			}
 		}

@@ -60,7 +60,7 @@ public class MEventEnding : MonoBehaviour
 
 		DateTime Day;
 
-		int count = UICommon.GetDay( "PMMEnding_lastTime", out Day );
+		UICommon.GetDay( "PMMEnding_lastTime", out Day );
 
 		// Year 1 is default(DateTime), so only a stored day is deleted.
 		if ( Day.Year != 1 )

@@ -80,6 +80,6 @@ public class MEventFacebook : MonoBehaviour
 	public void OnClose()
 	{
 		// Show(false) only deactivates this object.
-		bool show = Show( false );
+		Show( false );
 	}
 }

@@ -29,7 +29,7 @@ public class EventBanner
 			if ( TempFile.Read( popup.Image, out data ) )
 			{
 				Texture2D tex = new Texture2D( 1, 1 );
-				bool LoadImage = tex.LoadImage( data );
+				tex.LoadImage( data );
 				tex.Apply();
 
 				Image = tex;

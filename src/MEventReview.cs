@@ -105,7 +105,7 @@ public class MEventReview : MonoBehaviour
 
 			UIManager.Inst.ngMarketingEvent.gameObject.SetActive( true );
 
-			bool show = Show( true );
+			Show( true );
 		}
 	}
 

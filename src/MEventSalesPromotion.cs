@@ -111,7 +111,7 @@ public class MEventSalesPromotion : MonoBehaviour
 
 		// All three slots show reward 1's icon, and the third count is doubled: supply 5 gives 5,
 		// 5, 10. A missing item leaves the widgets unchanged.
-		if ( Managers.table.m_tbl_Item.TryGetValue( (int)tbl.dEReword1, out tblItem ) )
+		if ( Managers.table.m_tbl_Item.TryGetValue( tbl.dEReword1, out tblItem ) )
 		{
 			spriteItem[ 0 ].spriteName = tblItem.dwIconNumber.ToString();
 			spriteItem[ 1 ].spriteName = tblItem.dwIconNumber.ToString();
@@ -130,13 +130,13 @@ public class MEventSalesPromotion : MonoBehaviour
 	public void OnShop()
 	{
 		// Hides the pop-up before the shop opens.
-		bool show = Show( false );
+		Show( false );
 
 		UIManager.Inst.LoadShopPopup( true );
 	}
 
 	public void OnClose()
 	{
-		bool show = Show( false );
+		Show( false );
 	}
 }

@@ -578,7 +578,7 @@ public class NGAlbum : MonoBehaviour
 		Vector3 pos = GetEmptyPosition();
 		PacketHandler.Instance.SendInviteRoomListInsert(
 			iEmptyInviteNum2,
-			(byte)1,
+			1,
 			Managers.FamilyData.Userid,
 			Managers.FamilyData.FamilyName,
 			this.labelDaughterName.text,

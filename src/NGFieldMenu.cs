@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -52,7 +51,7 @@ public class NGFieldMenu : MonoBehaviour
 			Event_Script.DialogStart();
 			GameField.EnableActionState(0);
 			// GameField.funcMakeTent receives the button the player picked.
-			UIManager.Inst.ngMessageBox.Open(string.Empty, StringDefine.Get(3002), NGMessageBox.eMessageBoxType.okeycancel, new Action<NGMessageBox.eMessageBoxType>(GameField.funcMakeTent));
+			UIManager.Inst.ngMessageBox.Open(string.Empty, StringDefine.Get(3002), NGMessageBox.eMessageBoxType.okeycancel, GameField.funcMakeTent);
 			return;
 		}
 		UIManager.Inst.ngMessageBox.Open(string.Empty, StringDefine.Get(3003), NGMessageBox.eMessageBoxType.okey, null);
@@ -126,8 +125,8 @@ public class NGFieldMenu : MonoBehaviour
 		{
 			// Zone id / 1000 gives the zone group, e.g. 10234 gives 10. The minimap loads only in
 			// groups 10 and 11, and this press just starts loading it.
-			int num = Managers.Procedure.sCurZoneID / 1000;
-			if (num == 10 || num == 11)
+			int nZoneGroup = Managers.Procedure.sCurZoneID / 1000;
+			if (nZoneGroup == 10 || nZoneGroup == 11)
 			{
 				if (!NGMinimap.isLoading)
 				{

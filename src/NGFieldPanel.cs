@@ -37,13 +37,13 @@ public class NGFieldPanel : MonoBehaviour {
 		
 		for ( int i=0; i<MAX_FIELD_COUNT; i++ )
 		{
-			NGFieldItem tmp = fieldItems[ i ];
-			if ( tmp == null )
+			NGFieldItem fieldItem = fieldItems[ i ];
+			if ( fieldItem == null )
 					continue;
 			
-			tmp.selectedBT = sel;
+			fieldItem.selectedBT = sel;
 			
-			BossStage( tmp, i, sel );
+			BossStage( fieldItem, i, sel );
 		}
 	}
 	
@@ -53,7 +53,7 @@ public class NGFieldPanel : MonoBehaviour {
 		{
 			// Button i is lit when it equals the enum value, so BT order must match the
 			// fieldBtnSprite order. Every slot must be assigned.
-			if ( (int)sel == (int)i )
+			if ( (int)sel == i )
 				fieldBtnSprite[ i ].spriteName = SELECT_SPRITE;
 			else
 				fieldBtnSprite[ i ].spriteName = DESELECT_SPRITE;
@@ -66,8 +66,8 @@ public class NGFieldPanel : MonoBehaviour {
 	/// </summary>
 	void 	BossStage( NGFieldItem fieldItem, int stage, BT sel )
 	{
-		byte num1 		= 0;
-		byte num2 		= 0;
+		byte byStage 		= 0;
+		byte byNextStage 		= 0;
 		
 		fieldItem.SetBossIcon( stage );
 		fieldItem.SetFieldIcon( );
@@ -77,8 +77,8 @@ public class NGFieldPanel : MonoBehaviour {
 		{
 			if ( Managers.FamilyData.byMaxArea >= 1 )
 			{
-				num1 			= Managers.FamilyData.byStage1;
-				num2 			= Managers.FamilyData.byStage2;
+				byStage 			= Managers.FamilyData.byStage1;
+				byNextStage 			= Managers.FamilyData.byStage2;
 			}
 			
 			fieldItem.nSubType		= 0;
@@ -87,8 +87,8 @@ public class NGFieldPanel : MonoBehaviour {
 		{			
 			if ( Managers.FamilyData.byMaxArea >= 2 )
 			{
-				num1 			= Managers.FamilyData.byStage2;
-				num2 			= Managers.FamilyData.byStage3;
+				byStage 			= Managers.FamilyData.byStage2;
+				byNextStage 			= Managers.FamilyData.byStage3;
 			}
 			
 			fieldItem.nSubType		= 1;
@@ -97,8 +97,8 @@ public class NGFieldPanel : MonoBehaviour {
 		{			
 			if ( Managers.FamilyData.byMaxArea >= 3 )
 			{
-				num1 			= Managers.FamilyData.byStage3;
-				num2 			= Managers.FamilyData.byStage4;
+				byStage 			= Managers.FamilyData.byStage3;
+				byNextStage 			= Managers.FamilyData.byStage4;
 			}
 			
 			fieldItem.nSubType		= 2;
@@ -107,16 +107,16 @@ public class NGFieldPanel : MonoBehaviour {
 		{			
 			if ( Managers.FamilyData.byMaxArea >= 4 )
 			{
-				num1 			= Managers.FamilyData.byStage4;
-				num2 			= Managers.FamilyData.byStage5;
+				byStage 			= Managers.FamilyData.byStage4;
+				byNextStage 			= Managers.FamilyData.byStage5;
 			}
 			
 			fieldItem.nSubType		= 3;
 		}
 		
-		// && binds before ||. Example: num1 3 at slot 1 gives 3 > 2, so mark02. A num1 of 1 never
-		// qualifies, but any nonzero num2 does.
-		if ( num1 != 1 &&  num1 > stage + 1 || num2 != 0)
+		// && binds before ||. Example: byStage 3 at slot 1 gives 3 > 2, so mark02. A byStage of 1 never
+		// qualifies, but any nonzero byNextStage does.
+		if ( byStage != 1 &&  byStage > stage + 1 || byNextStage != 0)
 		{
 			fieldItem.bossState.spriteName = "MUI_schedulelmark02";
 		}
@@ -126,7 +126,7 @@ public class NGFieldPanel : MonoBehaviour {
 		}
 		
 //		필드 enable
-		fieldItem.FieldEnable( num1 >= stage + 1 );
+		fieldItem.FieldEnable( byStage >= stage + 1 );
 	}
 	
 	public void OnClick1( )

@@ -158,9 +158,7 @@ public class NGFriend : NGFriendSelect
 	
 	public string GetTooltip(FriendData friendData)
 	{
-		string str = string.Empty;
-		str = string.Format(StringDefine.Get(1120), GetScheduleSuccessCount(friendData.byGrade));
-		return str;
+		return string.Format(StringDefine.Get(1120), GetScheduleSuccessCount(friendData.byGrade));
 	}
 	
 	/// <summary>
@@ -170,7 +168,7 @@ public class NGFriend : NGFriendSelect
 	{
 		byte success = 0;
 		GameTableStruct.PMO_FAMILY_TABLE tableValue = null;
-		if( Managers.table.m_tbl_Family.TryGetValue( (int)byGrade, out tableValue ) == true )
+		if( Managers.table.m_tbl_Family.TryGetValue( byGrade, out tableValue ) == true )
 			success = tableValue.bSuccessCooperationStats;
 
 		return success;

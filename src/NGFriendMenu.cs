@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -68,16 +67,12 @@ public class NGFriendMenu : MonoBehaviour
 		}
 		this.bMyFriend = false;
 		// App friends are matched by family name, not by account.
-		using (Dictionary<string, FriendData>.ValueCollection.Enumerator enumerator = Managers.FriendsData.dicAppFriendData.Values.GetEnumerator())
+		foreach (FriendData appFriend in Managers.FriendsData.dicAppFriendData.Values)
 		{
-			while (enumerator.MoveNext())
+			if (Managers.FriendRoomData.data.strName == appFriend.familyName)
 			{
-				FriendData current = enumerator.Current;
-				if (Managers.FriendRoomData.data.strName == current.familyName)
-				{
-					this.bMyFriend = true;
-					break;
-				}
+				this.bMyFriend = true;
+				break;
 			}
 		}
 		if (this.bMyFriend)
@@ -192,18 +187,18 @@ public class NGFriendMenu : MonoBehaviour
 
 	private void LoadFriendRankHouse()
 	{
-		string text = "MyHouse_01";
+		string szScene = "MyHouse_01";
 		if (Managers.FriendRoomData.data != null)
 		{
-			GameTableStruct.HOUSECAMERA_TABLE hOUSECAMERA_TABLE = null;
+			GameTableStruct.HOUSECAMERA_TABLE houseCameraTable = null;
 			// Scenes are keyed by the owner's family rank. MyHouse_01 is used when there is no row
 			// or no room data.
-			if (Managers.table.m_tbl_HouseCamera.TryGetValue((int)Managers.FriendRoomData.data.byFamilyRank, out hOUSECAMERA_TABLE))
+			if (Managers.table.m_tbl_HouseCamera.TryGetValue(Managers.FriendRoomData.data.byFamilyRank, out houseCameraTable))
 			{
-				text = hOUSECAMERA_TABLE.szScene;
+				szScene = houseCameraTable.szScene;
 			}
 		}
-		AssetBundleManager.Instance.LoadScene(text);
+		AssetBundleManager.Instance.LoadScene(szScene);
 	}
 
 	public void OnButtonInvite()

@@ -18,7 +18,7 @@ public class NGFriendSelect : MonoBehaviour
 	int CompareGradeSort( FriendData a, FriendData b )
 	{		
 		// Sorts by descending grade. Byte values keep the difference within -255 to 255.
-		return (int)b.byGrade - a.byGrade;
+		return b.byGrade - a.byGrade;
 	}
 	
 	/// <summary>

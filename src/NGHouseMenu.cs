@@ -48,11 +48,10 @@ public class NGHouseMenu : MonoBehaviour
 	public void OnMenu2()
 	{
 		Managers.Audio.PushButtonSnd();
-		int num = (int)this.zoomState;
+		int nZoomState = (int)this.zoomState;
 		// Steps the zoom up within 0..3. At 3 it stays 3.
-		int num2 = Mathf.Clamp(num += 1, 0, 3);
-		num = num2;
-		this.zoomState = (eHouseZoomState)num;
+		nZoomState = Mathf.Clamp(nZoomState += 1, (int)eHouseZoomState.ZoomInDeep, (int)eHouseZoomState.ZoomOut);
+		this.zoomState = (eHouseZoomState)nZoomState;
 		if (GameHouse.Inst.GetGameHouseCamera() != null)
 		{
 			GameHouse.Inst.GetGameHouseCamera().HouseZoom((byte)this.zoomState, false);
@@ -62,11 +61,11 @@ public class NGHouseMenu : MonoBehaviour
 	public void OnMenu3()
 	{
 		Managers.Audio.PushButtonSnd();
-		int num = (int)this.zoomState;
+		int nZoomState = (int)this.zoomState;
 		// Steps the zoom down within 0..3. At 0 it stays 0. The last HouseZoom argument is true
 		// only on this path.
-		num = Mathf.Clamp(num -= 1, 0, 3);
-		this.zoomState = (eHouseZoomState)num;
+		nZoomState = Mathf.Clamp(nZoomState -= 1, (int)eHouseZoomState.ZoomInDeep, (int)eHouseZoomState.ZoomOut);
+		this.zoomState = (eHouseZoomState)nZoomState;
 		if (GameHouse.Inst.GetGameHouseCamera() != null)
 		{
 			GameHouse.Inst.GetGameHouseCamera().HouseZoom((byte)this.zoomState, true);

@@ -180,7 +180,7 @@ public class NGOption : MonoBehaviour
 	{
 		Managers.FamilyData.bFirstGameConnect = false;
 		
-		bool b = UIManager.Inst.LoadPrologueManager();
+		UIManager.Inst.LoadPrologueManager();
 		
 	}
 	
@@ -250,7 +250,7 @@ public class NGOption : MonoBehaviour
 			curOption.privateProfile = false;
 			toggle[3].value = false;
 			
-			Managers.Packet.SendKakaoMsgRevSet((byte)1);
+			Managers.Packet.SendKakaoMsgRevSet(1);
 		}
 	}
 	

@@ -91,7 +91,7 @@ public class NGPetHatching : MonoBehaviour {
         {
 	        // The egg gets 1% of the score at once, truncated, before the countdown is shown: 250
 	        // gives 2 and anything under 100 gives 0. Each StartEffect call adds it again.
-	        ngPetEgg.petData.dwExp += (int)((float)nTotalScore * 0.01f);
+	        ngPetEgg.petData.dwExp += (int)(nTotalScore * 0.01f);
         }
 	}
 
@@ -221,7 +221,7 @@ public class NGPetHatching : MonoBehaviour {
 		float fRatio = (EXP_DELTA_TIME - fExpDelta) / EXP_DELTA_TIME;
 		fRatio = Mathf.Clamp(fRatio, 0.0f, 1.0f);
 		if( uiLabelScore ) {
-			uiLabelScore.text = string.Format(StringDefine.Get(1225), (int)((float)nTotalScore*(1.0f - fRatio)));
+			uiLabelScore.text = string.Format(StringDefine.Get(1225), (int)(nTotalScore*(1.0f - fRatio)));
 			// The egg's info is refreshed every frame only while the score label exists.
 			if( ngPetEgg ) {
 				ngPetEgg.UpdateInfo();

@@ -285,9 +285,9 @@ public class NGPetPanel : MonoBehaviour
 		// three digits (after dividing by 100000) are the type, and the digits between them are
 		// the value. For example, 12345603 gives nFullEnchant 12345600, nEnchant 3, nEnchantType
 		// 12300000, fEnchantType about 1.23 and fEnchant about 4.56, with float rounding.
-		int nFullEnchant = (int)item.dwPosEnchant/100*100;
+		int nFullEnchant = item.dwPosEnchant/100*100;
 		int nEnchantType = nFullEnchant / 100000 * 100000;
-		int nEnchant = (int)item.dwPosEnchant - nFullEnchant;
+		int nEnchant = item.dwPosEnchant - nFullEnchant;
 
 		float fEnchantType = (float)nEnchantType / 10000000;
 		float fEnchant = (float)(nFullEnchant - fEnchantType*10000000)/10000;
@@ -516,15 +516,15 @@ public class NGPetPanel : MonoBehaviour
 
 		if(bEquipedPet == true)
 		{
-			if(EntityMgr.Instance.playerInventory.PetItemList.ContainsKey((short)Managers.FamilyData.byEquipPetSlot))
+			if(EntityMgr.Instance.playerInventory.PetItemList.ContainsKey(Managers.FamilyData.byEquipPetSlot))
 			{
-				EquipItem plItem = EntityMgr.Instance.playerInventory.PetItemList[(short)Managers.FamilyData.byEquipPetSlot];
+				EquipItem plItem = EntityMgr.Instance.playerInventory.PetItemList[Managers.FamilyData.byEquipPetSlot];
 				
 				if(plItem != null)
 				{
 					if(plItem.sItemCount == 0)
 					{
-						RemovePetData((byte)Managers.FamilyData.byEquipPetSlot);
+						RemovePetData(Managers.FamilyData.byEquipPetSlot);
 					}
 					else
 					{
@@ -555,7 +555,7 @@ public class NGPetPanel : MonoBehaviour
 				
 				// Drops any stale list entry left under the equip slot once the inventory no
 				// longer holds it.
-				RemovePetData((byte)Managers.FamilyData.byEquipPetSlot);
+				RemovePetData(Managers.FamilyData.byEquipPetSlot);
 			}
 		}
 		else
@@ -923,7 +923,7 @@ public class NGPetPanel : MonoBehaviour
 			GameTableStruct.ITEM_TABLE itemTable = null;
 			if(Managers.table.m_tbl_Item.TryGetValue(ngPet.dwIndex , out itemTable))
 			{
-				nPrice = (int)itemTable.dwSellPrice;
+				nPrice = itemTable.dwSellPrice;
 			}
 		}
 		
@@ -955,7 +955,7 @@ public class NGPetPanel : MonoBehaviour
 	{
 		if(ngPetSelect != null)
 		{
-			if(IsEatingPet((short)ngPetSelect.wSlot))
+			if(IsEatingPet(ngPetSelect.wSlot))
 			{
 				NGMessageBox.Inst.Open( StringDefine.Get(3500) , StringDefine.Get(1426), NGMessageBox.eMessageBoxType.okey);
 				return;
@@ -1184,7 +1184,7 @@ public class NGPetPanel : MonoBehaviour
 		{
 			if(ngPet != null)
 			{
-				if(EntityMgr.Instance.petContainer.Contains((short)ngPet.wSlot) && ngPet.dwIndex != DEFAULT_PET_ID)
+				if(EntityMgr.Instance.petContainer.Contains(ngPet.wSlot) && ngPet.dwIndex != DEFAULT_PET_ID)
 				{
 					uiLabelPosition.text = StringDefine.Get(161);		// 야외 보내기
 					if(uiButtonPosition != null)

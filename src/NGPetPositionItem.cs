@@ -154,7 +154,7 @@ public class NGPetPositionItem : UIDragDropItem {
     private Vector3 GetPosition()
     {
         Vector3 v = Vector3.zero;
-        EntityMyself myself = EntityMgr.Instance.GetEntityMySelf() as EntityMyself;
+        EntityMyself myself = EntityMgr.Instance.GetEntityMySelf();
         if( myself != null )
         {
             if( myself.entityGO )
@@ -241,7 +241,7 @@ public class NGPetPositionItem : UIDragDropItem {
                 if( petModel.animation != null )
                 {
                     petModel.animation.AddClip(clip, clip.name);
-                    bool bPlay = petModel.animation.Play(clip.name);
+                    petModel.animation.Play(clip.name);
                 }
             }
         }

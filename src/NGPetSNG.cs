@@ -86,7 +86,7 @@ public class NGPetSNG : MonoBehaviour
 	void Awake()
 	{
 		// One second is subtracted per tick by AddSecond.
-		addTimeSpan = new TimeSpan(0,0,(int)-1);
+		addTimeSpan = new TimeSpan(0,0,-1);
 		listHelpFriend.Clear();
 		
 		float fRate = 0;
@@ -94,11 +94,11 @@ public class NGPetSNG : MonoBehaviour
 		// 1280/width, so 1920 gives about 0.667.
 		if( Screen.width < 1280 )
 		{
-			fRate = (float)(Screen.width+400) / 1280.0f;
+			fRate = (Screen.width+400) / 1280.0f;
 		}				
 		else
 		{
-			fRate = 1280.0f/(float)Screen.width;
+			fRate = 1280.0f/Screen.width;
 		}
 		
 		vInitScale *= fRate;
@@ -473,7 +473,7 @@ public class NGPetSNG : MonoBehaviour
 		var now = DateTime.Now;
 		
 		var unix = new DateTime(1970, 1, 1, 0, 0, 0); // UNIX형 시간 시작시간
-        unix = unix.AddSeconds((double)(remainTime));  //s단위
+        unix = unix.AddSeconds(remainTime);  //s단위
         var utc = DateTime.SpecifyKind(unix, DateTimeKind.Utc);
         var timespan = utc.ToLocalTime() - now;
 		return timespan;

@@ -94,7 +94,7 @@ public class NGPray : MonoBehaviour
             }
             else
             {
-                NGMessageBox.Inst.Open(string.Empty, StringDefine.Get(3613), NGMessageBox.eMessageBoxType.okeycancel, new System.Action<NGMessageBox.eMessageBoxType>(this.OnOkBattleEndPray));
+                NGMessageBox.Inst.Open(string.Empty, StringDefine.Get(3613), NGMessageBox.eMessageBoxType.okeycancel, this.OnOkBattleEndPray);
             }
         }
         else
@@ -124,28 +124,24 @@ public class NGPray : MonoBehaviour
             this.goResult.SetActive(true);
             this.grid.Reposition();
         };
-        foreach (RewardAbility current in this.listAbility)
+        foreach (RewardAbility rewardAbility in this.listAbility)
         {
-            UnityEngine.Object.DestroyImmediate(current.gameObject);
+            UnityEngine.Object.DestroyImmediate(rewardAbility.gameObject);
         }
         this.listAbility.Clear();
-        UIPanel component = this.grid.transform.parent.GetComponent<UIPanel>();
-        if (component)
+        UIPanel panel = this.grid.transform.parent.GetComponent<UIPanel>();
+        if (panel)
         {
-            component.transform.localPosition = Vector3.zero;
-            component.clipOffset = Vector2.zero;
+            panel.transform.localPosition = Vector3.zero;
+            panel.clipOffset = Vector2.zero;
         }
-        int num = 0;
-        using (List<revPck_Pray.PrayStat>.Enumerator enumerator2 = pck.listPrayStat.GetEnumerator())
+        int nTotal = 0;
+        foreach (revPck_Pray.PrayStat prayStat in pck.listPrayStat)
         {
-            while (enumerator2.MoveNext())
-            {
-                revPck_Pray.PrayStat current2 = enumerator2.Current;
-                this.AddRewardAbility((int)current2.byStatType, current2.nStatValue, ref num);
-            }
+            this.AddRewardAbility(prayStat.byStatType, prayStat.nStatValue, ref nTotal);
         }
         this.grid.Reposition();
-        this.labelTotalPoint.text = string.Format("{0:+0;-0; 0}", num);
+        this.labelTotalPoint.text = string.Format("{0:+0;-0; 0}", nTotal);
     }
 
     private void OnOkBattleEndPray(NGMessageBox.eMessageBoxType param)

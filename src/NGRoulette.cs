@@ -83,7 +83,7 @@ public class NGRoulette : MonoBehaviour
 						{
 							GameTableStruct.ITEM_TABLE item_table;
 
-							if (Managers.table.m_tbl_Item.TryGetValue((int)tbl.dDlReward, out item_table))
+							if (Managers.table.m_tbl_Item.TryGetValue(tbl.dDlReward, out item_table))
 								{
 									str = item_table.dwIconNumber.ToString();
 
@@ -430,9 +430,9 @@ public class NGRoulette : MonoBehaviour
 		{
 			GameTableStruct.RULLET_TABLE tbl;
 
-			if (Managers.table.m_tbl_Rullet.TryGetValue((int)byResult, out tbl))
+			if (Managers.table.m_tbl_Rullet.TryGetValue(byResult, out tbl))
 			{
-				int nRewardCount = (int)tbl.dDlRewardCount;
+				int nRewardCount = tbl.dDlRewardCount;
 
 				RewardItem rewardItem = (RewardItem)Instantiate(baseRewardItem);
 				rewardItem.transform.parent = gridItem.transform;
@@ -486,11 +486,11 @@ public class NGRoulette : MonoBehaviour
 					case eRullet.ITEM:
 						funcEnd = delegate()
 						{
-							rewardItem.Set((int)tbl.dDlReward, (int)tbl.dDlRewardCount);
+							rewardItem.Set(tbl.dDlReward, tbl.dDlRewardCount);
 							rewardItem.gameObject.SetActive(true);
 							gridItem.Reposition();
 
-							UIManager.Inst.ngReward.AddItem((int)tbl.dDlReward);
+							UIManager.Inst.ngReward.AddItem(tbl.dDlReward);
 
 							UIManager.Inst.ngReward.ShowReward(StringDefine.Get(115), funcAuto);
 						};
@@ -536,15 +536,15 @@ public class NGRoulette : MonoBehaviour
 		// Resetting time starts the animation. AniTime is the last key's time.
 		time = 0.0f;
 
-		AniTime = animationCurve[(int)(animationCurve.length - 1)].time;
+		AniTime = animationCurve[animationCurve.length - 1].time;
 		const float p = 1.0f / 1800.0f;
 
 		goBoard.transform.localRotation.Set(0.0f, 0.0f, 0.0f, 1.0f);
-		Keyframe key = animationCurve[(int)(animationCurve.length - 1)];
+		Keyframe key = animationCurve[animationCurve.length - 1];
 		// Aims inside the result's 30-degree slot. Random.Range with ints excludes the max, so the
 		// jitter is -13 to 12. For byResult 4 with jitter 0: (360 - 90) * -1/1800 = -0.15.
 		key.value = (360.0f - ((byResult - 1) * 30.0f + UnityEngine.Random.Range(-13, 13))) * -p;
-		animationCurve.MoveKey((int)(animationCurve.length - 1), key);
+		animationCurve.MoveKey(animationCurve.length - 1, key);
 
 		Managers.FamilyData.child.bRouletteMode = false;
 	}

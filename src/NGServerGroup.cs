@@ -62,7 +62,7 @@ public class NGServerGroup : MonoBehaviour
 				continue;
 
 			if (callback != null)
-				callback((int)item.nIndex);
+				callback(item.nIndex);
 
 			gameObject.SetActive(false);
 			break;

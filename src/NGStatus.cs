@@ -124,13 +124,13 @@ public class NGStatus : MonoBehaviour {
 	/// </summary>
 	public void SetState(Type newState)
 	{
-		if (newState != (System.Type)typeof(GameRoom)
-			&& newState != (System.Type)typeof(GameBattle)
-			&& newState != (System.Type)typeof(GameFestival)
-			&& newState != (System.Type)typeof(GameField)
-			&& newState != (System.Type)typeof(GameFieldBattle)
-			&& newState != (System.Type)typeof(GameHouse)
-			&& newState != (System.Type)typeof(GameSchedule))
+		if (newState != typeof(GameRoom)
+			&& newState != typeof(GameBattle)
+			&& newState != typeof(GameFestival)
+			&& newState != typeof(GameField)
+			&& newState != typeof(GameFieldBattle)
+			&& newState != typeof(GameHouse)
+			&& newState != typeof(GameSchedule))
 		{
 			gameObject.SetActive(false);
 		    return;
@@ -143,17 +143,17 @@ public class NGStatus : MonoBehaviour {
         goStatusMy.gameObject.SetActive(true);
         copyReqAbility[0].gameObject.SetActive(false);
         copyReqAbility[1].gameObject.SetActive(false);
-        if (newState == (System.Type)typeof(GameRoom))
+        if (newState == typeof(GameRoom))
         {
             goRoomInfo.SetActive(true);
         }
 
-		if (newState == (System.Type)typeof(GameField))
+		if (newState == typeof(GameField))
 		{
 			goFieldInfo.SetActive(true);
 		}
 		
-		if (newState == (System.Type)typeof(GameRoom))
+		if (newState == typeof(GameRoom))
 		{
             goMail.SetActive(true);
             if (UIManager.Inst.ngMail != null)
@@ -179,7 +179,7 @@ public class NGStatus : MonoBehaviour {
                 UIManager.Inst.ngHelpOut.gameObject.SetActive(false);
             }
         }
-        if (newState == (System.Type)typeof(GameBattle) || newState == (System.Type)typeof(GameField) || newState == (System.Type)typeof(GameFieldBattle))
+        if (newState == typeof(GameBattle) || newState == typeof(GameField) || newState == typeof(GameFieldBattle))
         {
             UIManager.Inst.ngBuff.bIsArmor = true;
         }
@@ -189,7 +189,7 @@ public class NGStatus : MonoBehaviour {
         }
         UIManager.Inst.ngBuff.Refresh();   
 		
-		if (newState != (System.Type)typeof(GameRoom))
+		if (newState != typeof(GameRoom))
 		{
 			goBack.SetActive(false);
 		}
@@ -289,8 +289,8 @@ public class NGStatus : MonoBehaviour {
 
 				// Raw ability values are scaled and then truncated by the int cast. For example,
 				// 15250 * 0.01 gives "152Cm" and 45600 * 0.001 gives "45Kg".
-				float fHeigth = (int)(Managers.FamilyData.child.ability.GetAbility(73) ?? 0) * 0.01f;
-				float fWeigth = (int)(Managers.FamilyData.child.ability.GetAbility(74) ?? 0) * 0.001f;
+				float fHeigth = (Managers.FamilyData.child.ability.GetAbility(73) ?? 0) * 0.01f;
+				float fWeigth = (Managers.FamilyData.child.ability.GetAbility(74) ?? 0) * 0.001f;
 				uiLabel[(int)Label.OtherBodyText].text = (int)fHeigth + "Cm ";
 				uiLabel[(int)Label.OtherBodyText].text += (int)fWeigth + "Kg";
 
@@ -327,7 +327,7 @@ public class NGStatus : MonoBehaviour {
 					{
 						if (uiability.byAbilityType == 74)
 						{
-							uiability.value = (int)(Managers.FamilyData.child.ability.GetAbility(74) ?? 0) * 0.001f;
+							uiability.value = (Managers.FamilyData.child.ability.GetAbility(74) ?? 0) * 0.001f;
 							uiability.delta = 0;
 						}
                         AddOtherAbilityData(ref nIndex, uiability.name, (int)(uiability.value + uiability.delta), uiability.byAbilityType, UICommon.Color(218, 67, 72, 255));
@@ -379,7 +379,7 @@ public class NGStatus : MonoBehaviour {
 
 			case ("GameField") :				// 필드
 				GameTableStruct.ZONE_TABLE zone;
-				if (Managers.table.m_tbl_Zone.TryGetValue((int)Managers.Procedure.sCurZoneID, out zone))
+				if (Managers.table.m_tbl_Zone.TryGetValue(Managers.Procedure.sCurZoneID, out zone))
 				{
 					uiLabel[(int)Label.FieldName].text = zone.szMapMini;
 					uiLabel[(int)Label.FieldZone].text = zone.szLoadingImage;
@@ -506,7 +506,7 @@ public class NGStatus : MonoBehaviour {
         GameTableStruct.PMO_FAMILY_TABLE familyTable;
         if (abilityType >= 11 && abilityType <= 26)
         {
-            if (Managers.table.m_tbl_Family.TryGetValue((int)Managers.FamilyData.FamilyRank, out familyTable))
+            if (Managers.table.m_tbl_Family.TryGetValue(Managers.FamilyData.FamilyRank, out familyTable))
             {
                 short value = (short)Managers.FamilyData.child.abilityBase.GetAbility(abilityType);
                 if (value >= (familyTable.wFamilyAbilityMax + Ability.GetAbilityLimit(abilityType)))
@@ -1488,7 +1488,7 @@ public class NGStatus : MonoBehaviour {
 		if (Managers.FamilyData.dwEndingIndex > 0)
 		{
 			GameTableStruct.PMO_ENDING_TABLE endingInfo;
-			bool hasEndingInfo = Managers.table.m_tbl_Ending.TryGetValue(Managers.FamilyData.dwEndingIndex, out endingInfo);
+			Managers.table.m_tbl_Ending.TryGetValue(Managers.FamilyData.dwEndingIndex, out endingInfo);
 			
 			InfinityObj.SetActive(true);
 			uiLabel[0].text = string.Empty;
@@ -1658,13 +1658,6 @@ public class NGStatus : MonoBehaviour {
         if (level > 8)
             return;
         nVIPLevel = level;
-
-        bool bAct;
-
-        if (nVIPLevel >= 1)
-            bAct = true;
-        else
-            bAct = false;
 
         UIButton button = goVIP.GetComponent<UIButton>();
         if (button != null)

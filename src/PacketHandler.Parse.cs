@@ -118,7 +118,7 @@ public partial class PacketHandler : MonoBehaviour
 		revPck_GameServer pck = new revPck_GameServer();
 		packet.makeClass(pck);
 		nGameSID = pck.dwSID;
-		ServerConnect(pck.szIP, pck.nPort, 1, Application.platform == RuntimePlatform.Android ? (EventFunc)KakaoManager.Instance.CallTokenCheck : sendGameStart);
+		ServerConnect(pck.szIP, pck.nPort, 1, Application.platform == RuntimePlatform.Android ? KakaoManager.Instance.CallTokenCheck : sendGameStart);
 	}
 
 	public void ParserGuestLogin(revPacket packet)

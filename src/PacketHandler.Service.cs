@@ -65,7 +65,7 @@ public partial class PacketHandler : MonoBehaviour
         {
             // Add does not check for an existing entry with the same buff ID, so a repeated add
             // leaves two entries. The list is re-sorted after every add.
-            buffData addData = new buffData((int)pck.byCnt, pck.dwBuffID);
+            buffData addData = new buffData(pck.byCnt, pck.dwBuffID);
             Managers.FamilyData.child.buffList.Add(addData);
             Managers.FamilyData.child.buffList.Sort(new BuffIconComparer());
         }
@@ -90,7 +90,7 @@ public partial class PacketHandler : MonoBehaviour
 
             if (oldData != null)
             {
-                bool re = Managers.FamilyData.child.buffList.Remove(oldData);
+                Managers.FamilyData.child.buffList.Remove(oldData);
             }
         }
     }
@@ -563,8 +563,8 @@ public partial class PacketHandler : MonoBehaviour
         // The server is notified first. Then the child's month data, entity objects, pet and
         // entity manager are cleared before the start scene loads and the character is requested
         // again.
-        sendPacket notRerogint = new sendPacket((byte)IG.NETWORK.Packet.FIELD, (byte)IG.NETWORK.Packet.NOTRECOGNIZGAME);
-        SendPck(notRerogint.Data);
+        sendPacket notRecognizeGame = new sendPacket((byte)IG.NETWORK.Packet.FIELD, (byte)IG.NETWORK.Packet.NOTRECOGNIZGAME);
+        SendPck(notRecognizeGame.Data);
 
         QuestManager.Instans.IsEnding = false;
         

@@ -97,7 +97,7 @@ public class ShopItem : MonoBehaviour {
         // With no item row, the labels are cleared and the index is shown in red NGUI colour
         // markup. The badges are hidden, and the method returns before ShowOption and
         // UpdateGoldPrice, which need _tblItem.
-        if(!Managers.table.m_tbl_Item.TryGetValue((int)storeItem.dwItemIndex, out _tblItem))
+        if(!Managers.table.m_tbl_Item.TryGetValue(storeItem.dwItemIndex, out _tblItem))
         {
             labelPrice.text = labelItemName.text = labelItemCount.text = string.Empty;
             labelOption.text = "[ff0000]" + storeItem.dwItemIndex;

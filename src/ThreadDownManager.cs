@@ -29,12 +29,12 @@ public class ThreadDownManager
     {
         if(!Directory.Exists(KakaoManager.szRootPath + "ZIP"))
         {
-            DirectoryInfo dirInfo = Directory.CreateDirectory(KakaoManager.szRootPath + "ZIP");
+            Directory.CreateDirectory(KakaoManager.szRootPath + "ZIP");
         }
 
         if (!Directory.Exists(KakaoManager.szRootPath + "ZipTemp"))
         {
-            DirectoryInfo dirInfo = Directory.CreateDirectory(KakaoManager.szRootPath + "ZipTemp");
+            Directory.CreateDirectory(KakaoManager.szRootPath + "ZipTemp");
         }
         
         foreach (ResVersion ResVer in dicResVersion.Values)
@@ -103,14 +103,14 @@ public class ThreadDownManager
                 lNowFileSize += nReadSize;
                 nReadSize = stream.Read(bytes, 0, 1024);
 
-                KakaoManager.fDownloadPercent = (float)(lDownFileSize + lNowFileSize) / (float)ResVer.lSize;
+                KakaoManager.fDownloadPercent = (float)(lDownFileSize + lNowFileSize) / ResVer.lSize;
             }
             fileStream.Close();
             stream.Close();
             //다운로드한 파일의 사이즈가 맞지 않을경우 다시 다운로드 합니다.
             CheckFileValidation( ResVer, lDownFileSize + lNowFileSize);
         }
-        catch (System.Exception ex1)
+        catch (System.Exception)
         {
             fileStream.Close();
             if (stream != null)

@@ -104,10 +104,10 @@ public class UIKFLastWeek : NUIBase
 		{
 			// The reply is read as sorted by ascending rank, so the first and last rows give the
 			// new edges. The range only ever widens.
-			if(nTotalRankingMin > (int)recv.KFTotalRankingList[0].dwRealRank)
-				nTotalRankingMin = (int)recv.KFTotalRankingList[0].dwRealRank;
-			if(nTotalRankingMax < (int)recv.KFTotalRankingList[size - 1].dwRealRank)
-				nTotalRankingMax = (int)recv.KFTotalRankingList[size - 1].dwRealRank;
+			if(nTotalRankingMin > recv.KFTotalRankingList[0].dwRealRank)
+				nTotalRankingMin = recv.KFTotalRankingList[0].dwRealRank;
+			if(nTotalRankingMax < recv.KFTotalRankingList[size - 1].dwRealRank)
+				nTotalRankingMax = recv.KFTotalRankingList[size - 1].dwRealRank;
 			
 			totalRanking.MakeLastTotalRanking (recv);
 			totalSorter.MakeSortList_Total();
@@ -125,8 +125,8 @@ public class UIKFLastWeek : NUIBase
 		if(size > 0)
 		{
 			// The bounds are replaced, not widened, because this is the first load after opening.
-			nTotalRankingMin = (int)recv.KFTotalRankingList[0].dwRealRank;
-			nTotalRankingMax = (int)recv.KFTotalRankingList[size - 1].dwRealRank;
+			nTotalRankingMin = recv.KFTotalRankingList[0].dwRealRank;
+			nTotalRankingMax = recv.KFTotalRankingList[size - 1].dwRealRank;
 			
 			totalRanking.MakeLastTotalRanking (recv);
 			totalSorter.MakeSortList_Total();

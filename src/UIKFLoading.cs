@@ -68,7 +68,7 @@ public class UIKFLoading : MonoBehaviour {
 		
 		// The Y scale stretches on screens taller than 16:9 and is never below 1. For example,
 		// 720/1280 × 1.7778 = 1.0, and 1440/1920 gives 1.333.
-		float scaleFactor = Mathf.Max(((float)Screen.height / (float)Screen.width) * 1.7777777f, 1.0f);
+		float scaleFactor = Mathf.Max(((float)Screen.height / Screen.width) * 1.7777777f, 1.0f);
 		transform.localScale = new Vector3(1, scaleFactor, 1);			
 	}
 	
@@ -99,7 +99,7 @@ public class UIKFLoading : MonoBehaviour {
 			// The integer Random.Range excludes its upper bound, so this picks image 0 or 1.
 			int i = Random.Range(0, 2);
 			if(texture[i] != null) {
-				uiTexture.mainTexture = (Texture)texture[i];
+				uiTexture.mainTexture = texture[i];
 			}
 		}
 	}

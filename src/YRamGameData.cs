@@ -55,7 +55,7 @@ public class InvitedDaughters
 			// Without a table row for the family rank, two friend slots (10 and 11) are allowed.
 			int MaxFriendNum = 12;
 			GameTableStruct.PMO_FAMILY_TABLE databuff = null;
-			if(Managers.table.m_tbl_Family.TryGetValue((int)Managers.FamilyData.FamilyRank, out databuff))
+			if(Managers.table.m_tbl_Family.TryGetValue(Managers.FamilyData.FamilyRank, out databuff))
 				MaxFriendNum = 10 + databuff.bBestFriend;
 			
 			for(int i = 10; i < MaxFriendNum; ++i){
@@ -180,11 +180,11 @@ public class InvitedDaughters
 			// Only slots with both an invite and a feature are rebuilt.
 			if(info != null){
 				if(feature != null){
-					EntityMgr.Instance.InsertInviteChar((int)feature.byInviteNum, null);
+					EntityMgr.Instance.InsertInviteChar(feature.byInviteNum, null);
 					
 					EntityInvitePlayer entityIV = new EntityInvitePlayer();
 					
-					bool bResult = entityIV.InviteCharBuild(feature);
+					entityIV.InviteCharBuild(feature);
 					entityIV.AniRepeat = (info.byPlayAni == 1 ? true : false);
 					entityIV.m_strFamilyName = info.strFamilyName; 
 					if(Managers.FriendRoomData.bIsFrienRoom)
@@ -207,9 +207,9 @@ public class InvitedDaughters
 		float wall = Managers.FamilyData.GetWallPos(Managers.FamilyData.FamilyRank);
 		
 		for(int i = 0; i < pck.InviteList.Count; ++i){
-			int num = pck.InviteList[i].byInviteNum;
+			int nInviteNum = pck.InviteList[i].byInviteNum;
 			InviteDaughterInfo info = pck.InviteList[i];
-			SetInvite(num, info);
+			SetInvite(nInviteNum, info);
 			
 			if( Managers.FamilyData.child.roomInvite == this){
 				// Only for the current child's list: a position with x outside [wall, 34] or z
@@ -220,7 +220,7 @@ public class InvitedDaughters
 					Vector3 myPos = EntityMgr.Instance.GetEntityMySelf().entityGO.transform.localPosition;
 					info.fPoint1 = myPos.x + 0.4f;
 					info.fPoint2 = myPos.z + 0.4f;
-					SendInviteRoomListUpdate(num);
+					SendInviteRoomListUpdate(nInviteNum);
 				}
 			}
 		}
@@ -237,7 +237,7 @@ public class InvitedDaughters
 		for(int i = 0; i < pck.InviteList.Count; ++i){	
 			InviteDaughterFeature feature = pck.InviteList[i];
 			
-			InviteDaughterInfo info = GetInvitedDaughter((int)feature.byInviteNum);
+			InviteDaughterInfo info = GetInvitedDaughter(feature.byInviteNum);
 			if(info != null){
 				
 				EntityMgr.Instance.InsertInviteChar(info.byInviteNum, null);
