@@ -41,23 +41,23 @@ namespace Game.Tests
 				Assert.Contains(server.Log, l => l.EndsWith("res_b.bin from 2000"));
 				Assert.Equal(new[] { "3|a", "4|b" }, File.ReadAllLines(root + "version_list.dat"));
 
-				int gets = server.Log.Count(l => l.StartsWith("GET"));
+				int gets = server.Log.Count(l => l.StartsWith("GET " + KakaoManager.szWebRootAddr));
 				KakaoManager.ResVersionMgr = new ResourceVersionManager();
 				KakaoManager.ResVersionMgr.PrepareVerListData();
 				var again = new ThreadDownManager();
 				again.AddData("a", "res_a.bin", 3, a.Length);
 				again.DownStart();
-				Assert.Equal(gets, server.Log.Count(l => l.StartsWith("GET")));
+				Assert.Equal(gets, server.Log.Count(l => l.StartsWith("GET " + KakaoManager.szWebRootAddr)));
 
 				// 받을 수 없는 파일, 크기가 맞지 않는 파일: each is tried four times, then the quit alert, and no more.
 				foreach (string path in new[] { "res_missing.bin", "res_a.bin" })
 				{
 					NativePlugin.Shown.Clear();
-					gets = server.Log.Count(l => l.StartsWith("GET"));
+					gets = server.Log.Count(l => l.StartsWith("GET " + KakaoManager.szWebRootAddr));
 					var failing = new ThreadDownManager();
 					failing.AddData("c", path, 5, 100);
 					failing.DownStart();
-					Assert.Equal(gets + 4, server.Log.Count(l => l.StartsWith("GET")));
+					Assert.Equal(gets + 4, server.Log.Count(l => l.StartsWith("GET " + KakaoManager.szWebRootAddr)));
 					Assert.Equal(new[] { StringDefine.PreString(3) }, NativePlugin.Shown);
 					Assert.DoesNotContain("5|c", File.ReadAllLines(root + "version_list.dat"));
 				}
