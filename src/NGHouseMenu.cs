@@ -50,7 +50,7 @@ public class NGHouseMenu : MonoBehaviour
 		Managers.Audio.PushButtonSnd();
 		int nZoomState = (int)this.zoomState;
 		// Steps the zoom up within 0..3. At 3 it stays 3.
-		nZoomState = Mathf.Clamp(nZoomState += 1, (int)eHouseZoomState.ZoomInDeep, (int)eHouseZoomState.ZoomOut);
+		nZoomState = Mathf.Clamp(nZoomState + 1, (int)eHouseZoomState.ZoomInDeep, (int)eHouseZoomState.ZoomOut);
 		this.zoomState = (eHouseZoomState)nZoomState;
 		if (GameHouse.Inst.GetGameHouseCamera() != null)
 		{
@@ -64,7 +64,7 @@ public class NGHouseMenu : MonoBehaviour
 		int nZoomState = (int)this.zoomState;
 		// Steps the zoom down within 0..3. At 0 it stays 0. The last HouseZoom argument is true
 		// only on this path.
-		nZoomState = Mathf.Clamp(nZoomState -= 1, (int)eHouseZoomState.ZoomInDeep, (int)eHouseZoomState.ZoomOut);
+		nZoomState = Mathf.Clamp(nZoomState - 1, (int)eHouseZoomState.ZoomInDeep, (int)eHouseZoomState.ZoomOut);
 		this.zoomState = (eHouseZoomState)nZoomState;
 		if (GameHouse.Inst.GetGameHouseCamera() != null)
 		{
